@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Security;
+using ORM.Engine;
+namespace Order.Common{
+    /// <summary>
+    /// Транзакция биллинга
+    /// </summary>
+    [Serializable]
+    public class AccountTransactionInfo : BaseObject
+    {
+        /// <summary>
+        /// Ties a new transaction to one procedure, lot and bid (request), a funds purpose and a
+        /// trade module. The ids are plain ints here, though the stored properties are nullable.
+        /// </summary>
+        public static AccountTransactionInfo Create(int procedureId, int lotId, int requestId, AccountTransactionFundsPurpose purpose, TradeModule tradeModule)
+        {
+            return null;
+        }
+        public void SetBusinessOperationSum(decimal value)
+        {
+        }
+        public void SetBusinessOperationRequest(string value)
+        {
+        }
+        /// <summary>
+        /// Optional value arguments follow the typed columns of
+        /// AccountTransactionBusinessOperationAttribute; pass the one matching the attribute's
+        /// type.
+        /// </summary>
+        public AccountTransactionInfo AddBusinessOperationAttribute(BusinessOperationAttribute attribute, DateTime? dateValue = null, decimal? decimalValue = null, int? intValue = null, string stringValue = null)
+        {
+            return null;
+        }
+        public static AccountTransactionBusinessOperationAttribute CreateBusinessOperationAttribute(BusinessOperationAttribute attribute, DateTime? dateValue = null, decimal? decimalValue = null, int? intValue = null, string stringValue = null)
+        {
+            return null;
+        }
+        /// <summary>
+        /// Looks a transaction up by the external service together with the ID that service
+        /// assigned to it.
+        /// </summary>
+        public static AccountTransactionInfo GetByExternalID(int externalServiceID, string externalID, PathsCollection returnAttributes = null)
+        {
+            return null;
+        }
+        /// <summary>
+        /// Check CanConfirm before Confirm and CanRollback before Rollback.
+        /// </summary>
+        public bool CanConfirm()
+        {
+	        return true;
+        }
+        public bool CanRollback()
+        {
+	        return true;
+        }
+        public void Confirm()
+        {
+        }
+        public void Rollback()
+        {
+        }
+        public static List<AccountTransactionInfo> GetUnconfirmedTransactionInfos(IEnumerable<int> transactionInfoIds)
+        {
+            return null;
+        }
+        /// <summary>
+        /// The id is where the previous auto-rollback pass stopped, so a new pass can continue
+        /// after it rather than start over.
+        /// </summary>
+        public static List<AccountTransactionInfo> GetUnconfirmedTransactionInfosForAutoRollback(int lastProcessedAccountTransactionInfoId)
+        {
+            return null;
+        }
+        /// <summary>
+        /// Flags a transaction whose rollback failed and keeps the error message with it.
+        /// </summary>
+        public void SetRollbackFailed(string errorMessage)
+        {
+        }
+
+        /// <summary>
+        /// Hides the BaseObject member through new.
+        /// </summary>
+        public static new PathsCollection AllBaseAttributes { get { return null; } }
+
+        #region ID
+        public int ID { get { return default(int); } set { } }
+        #endregion
+        #region Procedure
+        public int? Procedure { get { return default(int?); } set { } }
+        #endregion
+        #region Lot
+        public int? Lot { get { return default(int?); } set { } }
+        #endregion
+        #region Request
+        public int? Request { get { return default(int?); } set { } }
+        #endregion
+        #region Purpose
+        public AccountTransactionFundsPurpose Purpose { get { return default(AccountTransactionFundsPurpose); } set { } }
+        #endregion
+        #region TradeModule
+        public TradeModule TradeModule { get { return default(TradeModule); } set { } }
+        #endregion
+        #region LastBlockingTransaction
+        public AccountTransaction LastBlockingTransaction { get { return default(AccountTransaction); } set { } }
+        #endregion
+        #region CreationDate
+        public DateTime CreationDate { get { return default(DateTime); } set { } }
+        #endregion
+        #region LastActionDate
+        public DateTime LastActionDate { get { return default(DateTime); } set { } }
+        #endregion
+        #region AccountTransactions
+        public ChildList AccountTransactions { get { return default(ChildList); } }
+        #endregion
+        #region AccountTransactionInfoDescription
+        public ChildList AccountTransactionInfoDescription { get { return default(ChildList); } }
+        #endregion
+        #region AccountTransactionBusinessOperationAttribute
+        public ChildList AccountTransactionBusinessOperationAttribute { get { return default(ChildList); } }
+        #endregion
+        #region ExternalID
+        public string ExternalID { get { return default(string); } set { } }
+        #endregion
+        #region ExternalService
+        public ExternalService ExternalService { get { return default(ExternalService); } set { } }
+        #endregion
+        #region IsConfirmed
+        /// <summary>
+        /// IsConfirmed and IsRollbacked record the two outcomes. An unconfirmed transaction is one
+        /// still waiting for confirmation or rollback.
+        /// </summary>
+        public bool IsConfirmed { get { return default(bool); } set { } }
+        #endregion
+        #region IsRollbacked
+        public bool IsRollbacked { get { return default(bool); } set { } }
+        #endregion
+        #region BusinessOperation
+        public BusinessOperation BusinessOperation { get { return default(BusinessOperation); } set { } }
+        #endregion
+        #region Account
+        public Account Account { get { return default(Account); } set { } }
+        #endregion
+        #region AggregationID
+        public string AggregationID { get { return default(string); } set { } }
+        #endregion
+        #region Sum
+        public decimal? Sum { get { return default(decimal?); } set { } }
+        #endregion
+    }
+}

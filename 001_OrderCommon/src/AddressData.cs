@@ -1,0 +1,111 @@
+namespace Order.Common
+{
+    using System;
+    using System.Xml.Serialization;
+
+    using ZENTANO.Billing.Common.Extensions;
+    using ZENTANO.Common.Region.GeoIdentification;
+
+    /// <summary>
+    /// Определяет данные адреса для получения кода налогового органа.
+    /// </summary>
+    [XmlRoot("address_data")]
+    public class AddressData
+    {
+        /// <summary>
+        /// Получает или задает код страны.
+        /// </summary>
+        [XmlElement("country_id")]
+        public int CountryId { get; set; }
+
+        /// <summary>
+        /// Получает или задает код региона.
+        /// </summary>
+        [XmlElement("region_id")]
+        public string RegionId { get; set; }
+
+        /// <summary>
+        /// Получает или задает полный адрес.
+        /// </summary>
+        [XmlElement("address")]
+        public string Address { get; set; }
+
+        /// <summary>
+        /// Получает или задает код ОКАТО.
+        /// </summary>
+        [XmlElement("okato")]
+        public string Okato { get; set; }
+
+        /// <summary>
+        /// Получает или задает название страны.
+        /// </summary>
+        [XmlElement("country")]
+        public string Country { get; set; }
+
+        /// <summary>
+        /// Получает или задает название региона.
+        /// </summary>
+        [XmlElement("region_name")]
+        public string RegionName { get; set; }
+
+        /// <summary>
+        /// Получает или задает город.
+        /// </summary>
+        [XmlElement("city")]
+        public string City { get; set; }
+
+        /// <summary>
+        /// Получает или задает населенный пункт.
+        /// </summary>
+        [XmlElement("populated_locality")]
+        public string PopulatedLocality { get; set; }
+
+        /// <summary>
+        /// Получает или задает улицу.
+        /// </summary>
+        [XmlElement("street")]
+        public string Street { get; set; }
+
+        /// <summary>
+        /// Получает или задает номер дома.
+        /// </summary>
+        [XmlElement("house")]
+        public string House { get; set; }
+
+        /// <summary>
+        /// Получает или задает номер офиса.
+        /// </summary>
+        [XmlElement("office")]
+        public string Office { get; set; }
+
+        /// <summary>
+        /// Получает или задает индекс.
+        /// </summary>
+        [XmlElement("index")]
+        public string Index { get; set; }
+
+        /// <summary>
+        ///  Получает или задает улицу КЛАДР.
+        /// </summary>
+        [XmlElement("kladr_street")]
+        public string KLADRStreet { get; set; }
+
+        /// <summary>
+        /// Создает данные адреса для получения кода налогового органа.
+        /// </summary>
+        /// <param name="organization">Юридическое лицо (ИП).</param>
+        /// <param name="user">Сертификат ключа подписи участника.</param>
+        /// <returns>Данные адреса для получения кода налогового органа.</returns>
+        public static AddressData Create(Participant organization, ParticipantDigitCertificate user)
+        {
+            // Null is returned for every pair of arguments, including when the organization or the
+            // certificate is null. No AddressData instance, and so no address_data XML root, comes
+            // out of this method. A caller that serializes the result or reads fields such as
+            // CountryId, Okato or RegionId must check for null first. Otherwise the serializer or
+            // the member access fails before any tax office code is looked up. The organization
+            // and certificate are not read, so a null argument does not cause an exception here,
+            // and no other value of them changes the result.
+            return null;
+        }
+    }
+}

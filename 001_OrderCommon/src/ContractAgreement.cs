@@ -1,0 +1,69 @@
+using System;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// Personal-data consent record; its files sit in two child lists, Files and HiddenFiles.
+    /// </summary>
+    [global::System.Serializable]
+    public class ContractAgreement : global::ORM.Engine.BaseObject
+	{
+        /// <summary>
+        /// Returns true in every case, so no state of the record blocks editing or deleting its
+        /// files.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public bool CanEditOrDeleteFiles()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The contract argument is not read; the answer is true for any contract passed, null
+        /// included.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public bool CanAddFiles(Contract contract)
+        {
+            return true;
+        }
+
+		/// <summary>
+		/// Hides the base AllBaseAttributes with new, so the result depends on the static type used
+		/// in the call.
+		/// </summary>
+		public new static global::ORM.Engine.PathsCollection AllBaseAttributes { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return default(global::ORM.Engine.PathsCollection); } }
+
+		/// <summary>
+		/// PK
+		/// </summary>
+		public int ID
+        {
+			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			get { return default(int); }
+			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			set { }
+		}
+
+        /// <summary>
+        /// Согласие субъекта персональных данных
+        /// </summary>
+		public bool IsContractAgreed
+		{
+			// The getter always yields true, whatever value was assigned through the setter.
+			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			get { return true; }
+			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			set { }
+		}
+
+        /// <summary>
+        /// Добавленные файлы согласий
+        /// </summary>
+		public global::ORM.Engine.ChildList Files { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return default(global::ORM.Engine.ChildList); } }
+        /// <summary>
+        /// Добавленные файлы проверенных согласий
+        /// </summary>
+		public global::ORM.Engine.ChildList HiddenFiles { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return default(global::ORM.Engine.ChildList); } }
+	}
+}

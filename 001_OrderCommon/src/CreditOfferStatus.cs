@@ -1,0 +1,44 @@
+using System;
+using ORM.Engine;
+
+
+namespace Order.Common
+{
+    [System.SerializableAttribute()]
+    public class CreditOfferStatus : BaseObject
+    {
+        #region System Static Fields and Properties
+
+        /// <summary>
+        /// Fixed status instances exposed as static getters; compare offers against these rather
+        /// than constructing new CreditOfferStatus objects.
+        /// </summary>
+        public static CreditOfferStatus Формируется {get;}
+        public static CreditOfferStatus Отправлена {get;}
+        public static CreditOfferStatus Отказ_в_выдаче_кредита {get;}
+        public static CreditOfferStatus Акцептована {get;}
+        public static CreditOfferStatus Отказ_поставщика {get;}
+        public static CreditOfferStatus Истек_срок_ожидания {get;}
+        public static CreditOfferStatus Отозвана_кредитной_организацией {get;}
+        public static CreditOfferStatus Отозвана_оператором {get;}
+        /// <summary>
+        /// Identifiers are Russian names with underscores for spaces; keep them unchanged, since
+        /// callers reference them by these names.
+        /// </summary>
+        public static CreditOfferStatus Ожидает_подтверждения_отзыва {get;}
+
+        #endregion
+
+        #region System Fields and Properties
+
+        /// <summary>
+        /// ID and Name describe each fixed instance; the static set above lists every status the
+        /// type defines.
+        /// </summary>
+        public static new PathsCollection AllBaseAttributes {get;}
+        public Int32 ID {get;set;}
+        public String Name {get;set;}
+
+        #endregion
+    }
+}

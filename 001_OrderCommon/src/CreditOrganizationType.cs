@@ -1,0 +1,24 @@
+using System;
+using ORM.Engine;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// A kind of lending organization; the static properties name the fixed kinds.
+    /// </summary>
+    [Serializable]
+    public class CreditOrganizationType : BaseObject
+    {
+        public static CreditOrganizationType ПИФ { get; }
+
+        public static CreditOrganizationType Микрофинансовая_организация { get; }
+
+        public static CreditOrganizationType Банк { get; }
+
+        public static PathsCollection AllBaseAttributes { get; }
+
+        public int ID { get; set; }
+
+        public string Name { get; set; }
+    }
+}

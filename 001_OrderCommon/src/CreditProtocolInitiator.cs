@@ -1,0 +1,34 @@
+using System;
+using ORM.Engine;
+
+
+namespace Order.Common
+{
+    [System.SerializableAttribute()]
+    public class CreditProtocolInitiator : BaseObject
+    {
+        #region System Static Fields and Properties
+
+        /// <summary>
+        /// The three fixed initiator instances: credit organisation, supplier and operator. Entries
+        /// reference one of these.
+        /// </summary>
+        public static CreditProtocolInitiator Кредитная_организация {get;}
+        public static CreditProtocolInitiator Поставщик {get;}
+        public static CreditProtocolInitiator Оператор {get;}
+
+        #endregion
+
+        #region System Fields and Properties
+
+        /// <summary>
+        /// Identifiers keep their Russian names; renaming them would break every caller that refers
+        /// to them.
+        /// </summary>
+        public static new PathsCollection AllBaseAttributes {get;}
+        public Int32 ID {get;set;}
+        public String Name {get;set;}
+
+        #endregion
+    }
+}

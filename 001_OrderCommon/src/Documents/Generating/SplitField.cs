@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Word = Microsoft.Office.Interop.Word;
+using ORM.Engine;
+
+namespace Order.Common.Documents.Generating
+{
+    public abstract class SplitField
+    {
+        private string _name;
+
+        public SplitField(string name) { this._name = name; }
+
+        public abstract IEnumerable<object> GetValues(BaseObject baseObject);
+
+        public bool IsMatched(Word.Field field) { return true; }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using ORM.Engine;
+using ORM.Engine.Attributes;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// Файл общественного обсуждения результатов
+    /// </summary>
+    [Serializable]
+    public class OosPublicDiscussionResultFile : DocumentFile
+    {
+        #region Properties
+
+        /// <summary>
+        /// Static attribute paths for this file type. Shared document fields come from
+        /// DocumentFile.
+        /// </summary>
+        public static PathsCollection AllBaseAttributes { get => default; }
+
+        /// <summary>
+        /// Общественное обсуждение результатов
+        /// </summary>
+        public OosPublicDiscussionResult PublicDiscussionResult { get => default; set { } }
+
+        /// <summary>
+        /// Этап общественного обсуждения результатов
+        /// </summary>
+        public OosPublicDiscussionResultStage PublicDiscussionResultStage { get => default; set { } }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using ORM.Engine;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// Фаза общественного обсуждения результатов
+    /// </summary>
+    [Serializable]
+    public class OosPublicDiscussionResultPhase : BaseObject
+    {
+        #region Properties
+
+        public static PathsCollection AllBaseAttributes { get => default; }
+        /// <summary>
+        /// A byte key, so phase IDs are limited to 0 through 255.
+        /// </summary>
+        public byte ID { get => default; set { } }
+        public string Code { get => default; set { } }
+        public string Name { get => default; set { } }
+
+        #endregion
+
+    }
+}

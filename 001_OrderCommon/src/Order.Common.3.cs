@@ -1,0 +1,489 @@
+namespace Order.Common
+{
+	using ORM.Engine;
+	using System;
+	using System.Runtime.CompilerServices;
+
+	/// <summary>
+	/// Marked serializable so the runtime's binary serializers can copy instances. Every type
+	/// reachable from its members must stay serializable as well, or serialization throws.
+	/// </summary>
+	[Serializable]
+	public class TimeZone : ORM.Engine.BaseObject
+	{
+		public static TimeZone Zone0
+		{
+			// NoInlining keeps this accessor a real call that the JIT never folds into its
+			// callers. The same attribute sits on every accessor in this file.
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone Zone1
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk_1
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk1
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk2
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk3
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk4
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk5
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk6
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk7
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk8
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static TimeZone ZoneMsk9
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.TimeZone);
+			}
+		}
+
+		public static PathsCollection AllBaseAttributes
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(ORM.Engine.PathsCollection);
+			}
+		}
+
+		public int ID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.Int32);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public string Name
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.String);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		/// <summary>
+		/// Winter and summer offsets are separate whole-hour integers, so a zone's offset is chosen
+		/// by season rather than stored once. A fractional-hour offset cannot be held here.
+		/// </summary>
+		public int WinterHourDiv
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.Int32);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public int SummerHourDiv
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.Int32);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+	}
+
+	/// <summary>
+	/// The four static members below are named review states of a customer's registration, one
+	/// instance per state.
+	/// </summary>
+	[Serializable]
+	public class CustomerState : ORM.Engine.BaseObject
+	{
+		public static CustomerState Формирование_документа
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.CustomerState);
+			}
+		}
+
+		public static CustomerState Отправлено_оператору
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.CustomerState);
+			}
+		}
+
+		public static CustomerState Утвержден_оператором
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.CustomerState);
+			}
+		}
+
+		public static CustomerState Отклонен_оператором
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.CustomerState);
+			}
+		}
+
+		public int ID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.Int32);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public string Name
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.String);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+	}
+
+	/// <summary>
+	/// One record per action taken on a customer. It links the acting User, the Customer, the
+	/// Participant and the CustomerState tied to that action.
+	/// </summary>
+	[Serializable]
+	public class CustomerAction : ORM.Engine.BaseObject
+	{
+		public int ID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.Int32);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public string ActionType
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.String);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public DateTime ActionDate
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.DateTime);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public string Comment
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.String);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public CustomerState CustomerState
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.CustomerState);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public User User
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.User);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public Customer Customer
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.Customer);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public Participant Participant
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.Participant);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		/// <summary>
+		/// Signature is a raw byte array with no stated encoding or length, so any code that checks
+		/// it must know the format used when it was produced.
+		/// </summary>
+		public byte[] Signature { 
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.Byte[]);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+	}
+
+	/// <summary>
+	/// Adds a link to a single DigitCertificate on top of what DocumentFile already carries.
+	/// </summary>
+	[Serializable]
+	public class DigitCertificateFile : DocumentFile
+	{
+		/// <summary>
+		/// This static belongs to DigitCertificateFile alone. Code that reads AllBaseAttributes
+		/// through TimeZone or another type gets that type's own collection instead.
+		/// </summary>
+		public static PathsCollection AllBaseAttributes
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(ORM.Engine.PathsCollection);
+			}
+		}
+
+		public DigitCertificate DigitCertificate
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(Order.Common.DigitCertificate);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+	}
+
+	[Serializable]
+	public class RegionRF : ORM.Engine.BaseObject
+	{
+		public int ID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.Int32);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public string Name
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.String);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+	}
+
+	[Serializable]
+	public class CustomerLevel : ORM.Engine.BaseObject
+	{
+		public int ID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.Int32);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+
+		public string Name
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return default(System.String);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+			}
+		}
+	}
+}

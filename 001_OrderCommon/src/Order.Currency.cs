@@ -1,0 +1,72 @@
+using ORM.Engine;
+using System;
+using Services.Common;
+
+namespace Order.Common
+{
+	[Serializable]
+	public class Currency : BaseObject
+	{
+			
+
+		/// <summary>
+		/// Always returns null here, so callers must handle a null currency.
+		/// </summary>
+		public static Currency RussianRouble
+		{
+			get
+			{            
+                return null;
+			}
+		}
+
+        public static Currency USD
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Always returns null; callers iterating it need a null check.
+        /// </summary>
+        public static PathsCollection AllBaseAttributes
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+		public string Code
+		{
+			get;set;
+		}
+
+		public string CharCode
+		{
+			get;set;
+		}
+
+        public string Name
+        {
+            get;set;
+        }
+
+		public string Countries
+		{
+			get;set;
+		}
+
+		/// <summary>
+		/// Always reads true; assigned values are discarded, so setting false has no effect.
+		/// </summary>
+		public  bool ContractCurrencyCBRFActual
+		{
+			get { return true; }
+            set { }
+		}
+
+	}
+}

@@ -1,0 +1,541 @@
+using System;
+using System.Runtime.CompilerServices;
+using ORM.Engine;
+using Rts.Tender.RestApiService.Models;
+using CreateFolderModel = Rts.Tender.RestApiService.Models.CreateFolderModel;
+
+namespace Order.Common {
+  #region dbo.Reduction
+
+  /// <summary>
+  ///Проведение торгов
+  ///</summary>
+  [Serializable]
+  public class Reduction : BaseObject {
+    /// <summary>
+    /// onlyPublishThisOne limits publication to the cancellation passed in; userId identifies who
+    /// acted.
+    /// </summary>
+    public void CreateAndPublishReductionCancelContractsForAllContracts(ReductionCancelContract publishedCancelContract,
+      bool onlyPublishThisOne, int userId) {
+      
+    }
+
+    public RequestForClarificationDoc Создать_Запрос_на_разъяснение_результатов_аукциона(Participant participant) {
+      return default(RequestForClarificationDoc);
+    }
+
+    /// <summary>
+    /// Overload without a list of requested attributes; the overload below lets the caller name the
+    /// attributes to load.
+    /// </summary>
+    public LotParticipant GetLotParticipant(int participantId) {
+      return default(LotParticipant);
+    }
+
+    /// <summary>
+    ///Получить участника по идентификатору
+    ///</summary>
+    ///<param name="participantId">Идентификатор участника лота</param>
+    ///<param name="returnAttributes">Запрашиваемые атрибуты</param>
+    ///<returns>Участник лота</returns>
+    public LotParticipant GetLotParticipant(int participantId, PathsCollection returnAttributes) {
+      return default(LotParticipant);
+    }
+
+    public void ContractConcludedOrRejected() {
+    }
+
+    private void CopyCommissionFromFirstProtocolToSecond(ReductionProtocol newSecondProtocol) {
+    }
+
+    /// <summary>
+    /// An expression-bodied property, so it is computed on every read and never stored; read it
+    /// again after the winner changes.
+    /// </summary>
+    public bool WinnerBestOfferIsNull => false;
+
+    public bool WinnerParticipantIsNull => false;
+
+    public bool ProductionCountriesRequired => false;
+
+    public Commission DelegatedCommission => default(Commission);
+
+    ///<summary>
+    /// Пересчитать по таймзоне заказчика
+    /// иногда время приходит без даты, тогда мы сохраняем дату уже как таймзона заказчика, соотвественно помечаем, что она нормальная
+    ///</summary>
+    public DateTime CustomerTimeDateUtc(DateTime utcDateTime) {
+      return default(DateTime);
+    }
+
+    /// <summary>
+    /// Static, so the shift for a zone is the same for every procedure; anything specific to a
+    /// customer goes through the instance methods below.
+    /// </summary>
+    private static TimeSpan GetTimeShiftForZone(TimeZone zone) {
+      return default(TimeSpan);
+    }
+
+    /// <summary>
+    /// Takes a date rather than returning one fixed value because the customer's shift can differ
+    /// from one date to another.
+    /// </summary>
+    public TimeSpan GetCustomerTimeZoneShiftForDate(DateTime date) {
+      return default(TimeSpan);
+    }
+
+    ///<summary>
+    /// Получить разницу в таймзоне в завимости от дня торгов (смещение по времени из положения о торгах)
+    ///</summary>
+    private TimeSpan GetReductionCustomerTimeZoneShiftForDate(DateTime date) {
+      return default(TimeSpan);
+    }
+
+    ///<summary>
+    /// Получить разницу в таймзоне в завимости от дня торгов (смещение по времени из торгов)
+    ///</summary>
+    public TimeSpan GetCustomerTimeZoneShiftForTradeBeginDate(DateTime date) {
+      return default(TimeSpan);
+    }
+    /// <summary>
+    /// Has no date argument, unlike the methods above. Use one of the date-based methods when the
+    /// value must match a particular day of the procedure.
+    /// </summary>
+    public TimeSpan CustomerTimeZoneShift => default(TimeSpan);
+
+    /// <summary>
+    /// The executor, comment and signature are passed in together, so a deletion always carries who
+    /// did it and the signed reason.
+    /// </summary>
+    public void DeleteContracts(int executorId, string executorType, string comment, byte[] sign) {
+    }
+
+    /// <summary>
+    /// contractStateFilter picks which delayed contracts go out. enableRegistratorHistory controls
+    /// whether the registrator history is written.
+    /// </summary>
+    public void SendDelayedPublicationContracts(bool enableRegistratorHistory, ContractState contractStateFilter) {
+    }
+
+    /// <summary>
+    /// Static and given only the contract, so the deadline cannot depend on the state of any
+    /// Reduction instance. Callers can use it without loading the procedure.
+    /// </summary>
+    public static DateTime GetParticipantContractActionDeadline(Contract contract) {
+      return default(DateTime);
+    }
+
+    /// <summary>
+    ///Первый протокол был опубликован в один день со вторым
+    ///</summary>
+    /// <returns>если торги вообще не были опубликованы, то уже можно судить</returns>
+    public bool WasFirstProtocolPublishedTheSameDay() {
+      return default(bool);
+    }
+
+    /// <summary>
+    /// Kept so existing callers still compile; the attribute only warns. New code should call
+    /// HasContracts instead.
+    /// </summary>
+    [Obsolete("Устарел. Использовать HasContracts")]
+    public bool HasContractsInServer() {
+      return default(bool);
+    }
+
+    public bool HasContracts() {
+      return default(bool);
+    }
+
+    public Customer ReductionInitiator => default(Customer);
+
+    public bool HasAnyPriceOffers() {
+      return default(bool);
+    }
+
+    /// <summary>
+    /// Same check as HasAnyPriceOffers, except that offers from the given lot participant are
+    /// ignored.
+    /// </summary>
+    public bool HasAnyPriceOffersExcept(LotParticipant lotPart) {
+      return default(bool);
+    }
+
+    public int GetVersionModificationFirstProtocol() {
+      return default(int);
+    }
+
+    public int GetVersionModificationSecondProtocol() {
+      return default(int);
+    }
+
+    /// <summary>
+    /// Static, so the same attribute set serves every procedure and is not tied to one instance.
+    /// </summary>
+    public static PathsCollection AllBaseAttributes => default(PathsCollection);
+
+
+    ///<summary>
+    ///Идентификатор
+    ///</summary>
+    public int ID { get; set; }
+
+    ///<summary>
+    ///Источники
+    ///</summary>
+    public int Sources { get; set; }
+
+    ///<summary>
+    ///Порядковый номер для экспорта
+    ///</summary>
+    public int ExportIndexNum { get; set; }
+
+    ///<summary>
+    ///Заказчик
+    ///</summary>
+    public Customer CustomerManager { get; set; }
+
+    ///<summary>
+    ///Состояние заказчика
+    ///</summary>
+    public CommonState CustomerManagerStatus { get; set; }
+
+    ///<summary>
+    ///От имени заказчика
+    ///</summary>
+    public Customer ForCustomer { get; set; }
+
+    ///<summary>
+    ///Подразделение заказчика
+    ///</summary>
+    public int CustomerFlags { get; set; }
+
+    ///<summary>
+    ///Количество участников, которое определяется заказчиком изначально
+    ///</summary>
+    public int FirstProtocolParticipantCount { get; set; }
+
+    ///<summary>
+    ///Количество участников, полученных в результате ввода предложений (который заказчик устанавливает в рамках допустимого согласно положения или своих правил по завершению 1 этапа)
+    ///</summary>
+    public int AuctionParticipantCount { get; set; }
+
+    ///<summary>
+    ///Статус процедуры
+    ///</summary>
+    public ReductionStatus Status { get; set; }
+
+    ///<summary>
+    ///ОКДП
+    ///</summary>
+    public OKDP OKDP { get; set; }
+
+    ///<summary>
+    ///Стадия торгов
+    ///</summary>
+    public ReductionStage Stage { get; set; }
+
+    ///<summary>
+    ///Номер
+    ///</summary>
+    public string Number { get; set; }
+
+    ///<summary>
+    ///UUID
+    ///</summary>
+    public string Guid { get; set; }
+
+    ///<summary>
+    ///Тестовая закупка
+    ///</summary>
+    public bool IsDemo { get; set; }
+
+    ///<summary>
+    ///Содержит разъяснения
+    ///</summary>
+    public bool IsContainsExplanations { get; set; }
+
+    ///<summary>
+    ///Заблокирована
+    ///</summary>
+    public bool IsBlocked { get; set; }
+
+    ///<summary>
+    ///Контрактация заблокирована
+    ///</summary>
+    public bool IsContractBlocked { get; set; }
+
+    /// <summary>
+    ///Причина блокировки
+    ///</summary>
+    public string BlockedReason { get; set; }
+
+    /// <summary>
+    ///Дата блокировки
+    ///</summary>
+    public DateTime BlockedDate { get; set; }
+
+    /// <summary>
+    ///Кто заблокировал
+    ///</summary>
+    public ComplaintAction BlockedComplaintAction { get; set; }
+
+    ///<summary>
+    ///Дата, на которую выполнялась последняя выгрузка (при каждой следующей будем выгружать с LastExportDate до DateTime.Now).
+    ///</summary>
+    public DateTime LastExportDate { get; set; }
+
+    ///<summary>
+    ///Дата, на которую выполнялась последняя выгрузка фин. документов (  контракты, факт поставки, акты обследования и тд) в РФ (при каждой следующей будем выгружать с LastExportDateRF до DateTime.Now)
+    ///</summary>
+    public DateTime LastExportDateRF { get; set; }
+
+    ///<summary>
+    ///Изменяются Процедуры
+    ///</summary>
+    public int ChangePrevReduction { get; set; }
+
+    ///<summary>
+    ///Информация об изменениях
+    ///</summary>
+    public string ChangeInfo { get; set; }
+
+    ///<summary>
+    ///Номер изменения
+    ///</summary>
+    public int ChangeNumber { get; set; }
+
+    ///<summary>
+    ///История изменений
+    ///</summary>
+    public bool IsChangeHistory { get; set; }
+
+    ///<summary>
+    ///Родительская Процедура
+    ///</summary>
+    public Reduction ParentReduction { get; set; }
+
+    /// <summary>
+    /// Created once per instance by the initializer and never replaced, so callers can keep a
+    /// reference to it. Each change record links back to its procedure through the
+    /// "ParentReduction" property named here, so renaming that property on ReductionChange breaks
+    /// the link.
+    /// </summary>
+    public ChildList ReductionChanges { get; } =
+      new ChildList(typeof(ReductionChange), "ParentReduction", null);
+
+    ///<summary>
+    ///Тема закупки
+    ///</summary>
+    public string Subject { get; set; }
+
+    ///<summary>
+    ///Ссылка на ЭТП
+    ///</summary>
+    public string Link { get; set; }
+
+    ///<summary>
+    ///Для субъектов малого предпринимательства
+    ///</summary>
+    public bool ForSmallBusiness { get; set; }
+
+    ///<summary>
+    ///Для государственных нужд
+    ///</summary>
+    public bool ForCountryNeeds { get; set; }
+
+    ///<summary>
+    ///Для лиц с ограниченными возможностями
+    ///</summary>
+    public bool ForInvalids { get; set; }
+
+    ///<summary>
+    ///Дата создания
+    ///</summary>
+    public DateTime CreateDate { get; set; }
+
+    ///<summary>
+    ///Дата публикации
+    ///</summary>
+    public DateTime PublicationDate { get; set; }
+
+    ///<summary>
+    ///Место заказчика
+    ///</summary>
+    public string CustomerPlace { get; set; }
+
+    ///<summary>
+    ///Почтовый адрес заказчика
+    ///</summary>
+    public string CustomerPostAddress { get; set; }
+
+    ///<summary>
+    ///Email заказчика
+    ///</summary>
+    public string CustomerEMail { get; set; }
+
+    ///<summary>
+    ///Контактный телефон заказчика
+    ///</summary>
+    public string CustomerContactPhone { get; set; }
+
+    ///<summary>
+    ///Контактное лицо заказчика
+    ///</summary>
+    public string CustomerContactPerson { get; set; }
+
+    ///<summary>
+    ///Количество участвующих в закупке организаций (с учетом преференций)
+    ///</summary>
+    public int ParticipantsCount => default(int);
+
+    ///<summary>
+    ///Торги на понижение
+    ///</summary>
+    public bool DownturnTrading { get; set; }
+
+    ///<summary>
+    ///Причина отклонения
+    ///</summary>
+    public string RejectReason { get; set; }
+
+    ///<summary>
+    ///Дата изменения
+    ///</summary>
+    public DateTime LastChangeDate { get; set; }
+
+    ///<summary>
+    ///Групповая закупка
+    ///</summary>
+    public bool IsGroupReduction { get; set; }
+
+    /// <summary>
+    /// A single lot reference, held apart from the LotParticipants list below.
+    /// </summary>
+    public ReductionLot ReductionLot { get; set; }
+
+    ///<summary>
+    ///Преференции
+    ///</summary>
+    public ChildList ReductionPreferences { get; } =
+      new ChildList(typeof(ReductionPreference), "ParentReduction", null);
+
+    ///<summary>
+    ///Участники закупки
+    ///</summary>
+    public ChildList ReductionCustomers { get; } =
+      new ChildList(typeof(ReductionCustomer), "ParentReduction", null);
+
+    ///<summary>
+    ///Приобретаемые товары
+    ///</summary>
+    public ChildList ReductionGoods { get; } =
+      new ChildList(typeof(ReductionGoodsList), "ParentReduction", null);
+
+    ///<summary>
+    ///Требуются первые части заявок
+    ///</summary>
+    public bool FirtsFilesRequired { get; set; }
+
+    ///<summary>
+    ///Требуются заявки на участие в закупке
+    ///</summary>
+    public bool Second_p1_ch1FilesRequired { get; set; }
+
+    ///<summary>
+    ///Требуются дополнительные документы к заявке на участие в закупке
+    ///</summary>
+    public bool Second_p1_ch2FilesRequired { get; set; }
+
+    ///<summary>
+    ///Требуется КС 2,3
+    ///</summary>
+    public bool CapitalConstructionRequired { get; set; }
+
+    ///<summary>
+    ///Первые части заявок
+    ///</summary>
+    public ChildList FirtsFiles => default(ChildList);
+
+    ///<summary>
+    ///Заявки на участие в закупке
+    ///</summary>
+    public ChildList Second_p1_ch1Files => default(ChildList);
+
+    ///<summary>
+    ///Дополнительные документы к заявкам
+    ///</summary>
+    public ChildList Second_p1_ch2Files => default(ChildList);
+
+    ///<summary>
+    ///Документы КС2,3
+    ///</summary>
+    public ChildList CapitalConstructionFiles => default(ChildList);
+
+    /// <summary>
+    /// Computed on every read rather than stored like the child lists above, so two reads do not
+    /// have to return the same instance.
+    /// </summary>
+    public ChildList AuctionFiles => default(ChildList);
+
+    public ChildList OtherFiles => default(ChildList);
+
+    ///<summary>
+    ///Отмена Предметов Советов Директоров
+    ///</summary>
+    public ChildList CancelFiles => default(ChildList);
+
+    public ChildList HistoryFiles => default(ChildList);
+
+    ///<summary>
+    ///Апрошенные части
+    ///</summary>
+    public ChildList SpareParts => default(ChildList);
+
+    ///<summary>
+    ///История действий
+    ///</summary>
+    public ChildList PerformedActions => default(ChildList);
+
+    ///<summary>
+    ///Подпись
+    ///</summary>
+    public byte[] Signature { get; set; }
+
+    ///<summary>
+    ///Требуется исключить из расчетов
+    ///</summary>
+    public bool IsDisable { get; set; }
+
+    ///<summary>
+    ///Участники лотов
+    ///</summary>
+    public ChildList LotParticipants => default(ChildList);
+
+    ///<summary>
+    ///Полученный протокол первой закупки
+    ///</summary>
+    public ReductionProtocol ProtocolFirstValuation { get; set; }
+
+    ///<summary>
+    ///Полученный протокол второй закупки
+    ///</summary>
+    public ReductionProtocol ProtocolSecondValuation { get; set; }
+
+    ///<summary>
+    ///Печатная форма
+    ///</summary>
+    public DocumentFile PrintForm { get; set; }
+
+    ///<summary>
+    ///Протокол рассмотрения заявок
+    ///</summary>
+    public DocumentFile ProtocolQuery { get; set; }
+
+    ///<summary>
+    ///Протокол торгов
+    ///</summary>
+    public DocumentFile ProtocolTrade { get; set; }
+  }
+  #endregion
+}

@@ -1,0 +1,14 @@
+using ORM.Engine;
+using System;
+
+namespace Order.Common
+{
+	/// <summary>
+	/// Serializable lets instances be copied by value across serialization boundaries; adds nothing
+	/// to BaseObject.
+	/// </summary>
+	[Serializable]
+	public class Reduction : BaseObject
+	{
+	}
+}

@@ -1,0 +1,17 @@
+namespace Order.Common
+{
+    #region Usings
+
+    using ORM.Engine;
+    using System;
+
+    #endregion Usings
+
+    /// <summary>
+    /// Таблица снижений
+    /// </summary>
+    [Serializable]
+    public class Reduction : BaseObject
+    {
+	}
+}

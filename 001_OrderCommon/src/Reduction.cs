@@ -1,0 +1,1460 @@
+using Order.Common;
+using ORM.Engine;
+using ORM.Engine.Cfg;
+using ORM.Engine.SchemaBuilder;
+using ORM.Engine.SchemaBuilder.Column;
+using RestApiService.Client.RestApiServiceReference;
+using Rts.Tender.RestApiService.Contracts.Notifications;
+using Rts.Tender.RestApiService.Contracts.Notifications.v2;
+using RTS.Web.Utils;
+using Rts.Tender.CommonServices.Notifications;
+using SecurityService.Client;
+using Services.Common;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using CustomerSortingField = Order.Common.Customer.Sorting.Field;
+using LotParticipantSortingField = Order.Common.LotParticipant.Sorting.Field;
+using RealtyTradeReduction = Rts.RealtyTradeData.Reduction;
+using Rts.RestApiContracts;
+using System.Runtime.CompilerServices;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// Торги организованные по 94 ФЗ или 44 ФЗ.
+    /// </summary>
+    [Serializable]
+    public partial class Reduction : BaseObject
+    {
+        #region Доступ к полям объекта
+
+        /// <summary>
+        /// The time is read once, so every participant in one call gets the same unblock date. When
+        /// the event is null, only the dates are updated.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetUnblockDateNow(IEnumerable<LotParticipant> lotParticipants, LotParticipantUnblockEvent lotParticipantUnblockEvent)
+        {
+            var unblockDateNow = DateTime.Now;
+
+            foreach (var lotParticipant in lotParticipants)
+            {
+                lotParticipant.UpdateUnblockDate(unblockDateNow);
+
+                // A null event is allowed and means nothing is recorded besides the date.
+                if (lotParticipantUnblockEvent != null)
+                    lotParticipantUnblockEvent.AddLotParticipant(lotParticipant);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string ExportProtocolEFInvalidationFL44_OOS_5_1(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Экспортировать протокол ЕФ на 44ФЗ.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ExportProtocolEF1FL44_OOS_4_4(
+            bool includeFileContent,
+            int oldIndexNum,
+            NotificationObject notificationObject,
+            int? versionModification = null)
+        {
+            return ReductionEFExport.ExportProtocolEF1FL44_OOS_4_4(
+                this,
+                includeFileContent,
+                oldIndexNum,
+                notificationObject,
+                versionModification
+                );
+        }
+
+        /// <summary>
+        /// Экспортировать итоговый протокол ЕФ на 44ФЗ
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ExportProtocolEF2FL44_OOS_4_4(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject)
+        {
+            return ReductionEFExport.ExportProtocolEF2FL44_OOS_4_4(this, includeFileContent, oldIndexNum, notificationObject);
+        }
+
+        /// <summary>
+        /// Экспортировать отдельный протокол ЕФ на 44ФЗ
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ExportProtocolEF3FL44_OOS_4_4(
+            bool includeFileContent,
+            int oldIndexNum,
+            NotificationObject notificationObject,
+            int? versionModification = null)
+        {
+            return ReductionEFExport.ExportProtocolEF3FL44_OOS_4_4(
+                this,
+                includeFileContent,
+                oldIndexNum,
+                notificationObject,
+                versionModification
+                );
+        }
+
+        /// <summary>
+        /// Экспортировать протокол ЕФ Об отмене процедуры закупки на 44ФЗ
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ExportProtocolCancelFL44_OOS_4_4(bool includeFileContent,
+            string protocolNumber,
+            DocumentFile printForm,
+            string comment,
+            int oldIndexNum,
+            List<BaseObject> files)
+        {
+            return ReductionEFExport.ExportProtocolCancelFL44_OOS_4_4(
+                this,
+                includeFileContent,
+                protocolNumber,
+                printForm,
+                comment,
+                oldIndexNum,
+                files
+                );
+        }
+
+        /// <summary>
+        /// Экспортировать протокол ЕФ Об отмене аукциона
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string ExportProtocolCancelFL94(
+            bool IsIncludeFileContent,
+            string protocolNumber,
+            DocumentFile printForm,
+            string comment,
+            int oldIndexNum,
+            List<BaseObject> files)
+        {
+            return ReductionEFExport.ExportProtocolCancelFL94(this, IsIncludeFileContent, protocolNumber, printForm, comment, oldIndexNum, files);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string ExportTimeEFFL94(int oldIndexNum)
+        {
+            return ReductionEFExport.ExportTimeEFFL94(this, oldIndexNum);
+        }
+
+        /// <summary>
+        /// Добавить ответ 
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void AddAdmissionResult94FL(XmlTools builder, CommissionResult commissionResult)
+        {
+            ReductionEFExport.AddAdmissionResult94FL(builder, commissionResult);
+        }
+
+        /// <summary>
+        /// Экспортировать первый протокол ЕФ на 94ФЗ
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string ExportProtocolEF1FL94(bool includeFileContent, int oldIndexNum)
+        {
+            return ReductionEFExport.ExportProtocolEF1FL94(this, includeFileContent, oldIndexNum);
+        }
+
+        /// <summary>
+        /// Экспортировать второй протокол ЕФ на 94ФЗ
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ExportProtocolEF2FL94(bool includeFileContent, int oldIndexNum)
+        {
+            return ReductionEFExport.ExportProtocolEF2FL94(this, includeFileContent, oldIndexNum);
+        }
+
+        /// <summary>
+        /// Экспортировать итоговый протокол ЕФ на 94ФЗ
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ExportProtocolEF3FL94(bool includeFileContent, int oldIndexNum)
+        {
+            return ReductionEFExport.ExportProtocolEF3FL94(this, includeFileContent, oldIndexNum);
+        }
+
+        /// <summary>
+        /// 44-ФЗ Последняя жалоба на торги
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ComplaintExecution GetLastComplaintExecution()
+        {
+            // The result is cast with as, so it is null both when nothing is found and when the
+            // record is of another type.
+            return ComplaintExecution.GetLastComplaintExecutionByReductionId(ID) as ComplaintExecution;
+        }
+
+        /// <summary>
+        /// 44-ФЗ Последняя жалоба с заполненным УД по указанного номера заявки и аукциона
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ComplaintExecution GetLastComplaintExecutionByLotParticipantNumber(string reductionNumber, PathsCollection pathsCollection)
+        {
+            return ComplaintExecution.GetLastComplaintExecutionByLotParticipantNumber(reductionNumber, ID, pathsCollection) as ComplaintExecution;
+        }
+        /// <summary>
+        /// 94-ФЗ Окончание периода уточнения данных протоколов
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsDatesResetRequired()
+        {
+            // True only for an FH-origin reduction that came from the exchange and has no Tid yet.
+            return RealReduction.Origin == ReductionOrigin.FH &&
+                   RealReduction.IsReductionFromFLexchange &&
+                   RealReduction.Tid == null;
+        }
+
+        /// <summary>
+        /// Sets the deadline and stamps the current time as the unblock date on every technically
+        /// unblocked participant that has no permanent unblock event. The same participants' IDs
+        /// are returned through the out array.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SetMaintanenceReblockingDeadline(DateTime maintenanceReblockingDeadline, LotParticipantUnblockEvent lotParticipantUnblockEvent, out int[] lotParticipantToReblockIds)
+        {
+            MaintenanceReblockingDeadline = maintenanceReblockingDeadline;
+
+            // The array is built before any dates change. SetUnblockDateNow below evaluates the
+            // same filter again, lazily, while it iterates.
+            lotParticipantToReblockIds = LotParticipants.Where(lp => lp.TechnicalUnblocked == true && lp.GetPermanentUnblockEvent() == null).Select(lp => lp.ID).ToArray();
+
+            SetUnblockDateNow(LotParticipants.Where(lp => lp.TechnicalUnblocked == true && lp.GetPermanentUnblockEvent() == null), lotParticipantUnblockEvent);
+        }
+
+        /// <summary>
+        /// Продолжительность торгов
+        /// </summary>
+        public TimeSpan Продолжительность_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Начальная цена торгов
+        /// </summary>
+        public decimal Начальная_цена_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Лучшая цена на торгах
+        /// </summary>
+        public decimal Лучшая_цена_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Размер обеспечения в рублях (система электронных торгов)
+        /// </summary>
+        public decimal Размер_обеспечения_заявки_на_участие_в_рублях { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Направление торгов
+        /// </summary>
+        public string Направление_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Направление торгов не секретное
+        /// </summary>
+        public string Направление_торгов_несекретное { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Учитывать преференции
+        /// </summary>
+        public bool Учитывать_преференции { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        public bool HasEnabledReductionPreferences { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Крайний срок публикации первого протокола (ч. 16 ст 3 94-ФЗ)
+        /// </summary>
+        /// <remarks>
+        /// В аукционах по 44 и 223 не задается. Расчитывается автоматически в бд по 20 календарных дней до даты проведения торгов
+        /// </remarks>
+        public DateTime Крайний_срок_публикации_первого_протокола { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Крайний срок публикации итогового протокола (ч. 16 ст 3 94-ФЗ)
+        /// </summary>
+        public DateTime Крайний_срок_публикации_итогового_протокола { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Крайний срок направления проекта контракта заказчиком (для s_complete только 223)
+        /// </summary>
+        public DateTime Крайний_срок_направления_проекта_контракта_заказчиком { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        public DateTimeOffset TradeBeginDate_Local { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        #endregion
+
+        /// <summary>
+        /// Pauses the trade. In s_begin the state becomes s_bladder through RealReduction, and the
+        /// begin date is copied. In s_suspend a new status record is added, so the earlier pause
+        /// time is kept. In any other state only StopDate is set.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Поставить_лот_на_пузу(DateTime stop_time, string comment)
+        {
+            //Если торги идут нужно немедленно остановить проведение торгов
+            if (TenderState == TenderState.s_begin)
+            {
+                //Определить время пузы
+                if (!RealReduction.GetSaveFlag())
+                {
+                    ErrorManager.AddStackTrace(new Exception("Данные по процедуре закупки находятся в рассинхронизированном с БД состоянии"));
+                    return;
+                }
+
+                // The state is switched before TradeBeginDate is overwritten with the local begin
+                // date.
+                RealReduction.SetTenderState(TenderState.s_bladder, true);
+                RealReduction.TradeBeginDate = TradeBeginDate_Local;
+            }
+            else if (TenderState == TenderState.s_suspend)
+            {
+                // Если торги уже пришли на пузу, то добавим в таблицу статусов новую запись, чтобы не затереть предыдущее время
+                SetTenderState(TenderState.s_bladder, Customer_ID, comment, DateTimeOffset.Now);
+            }
+
+            //заполнить время пузы
+            StopDate = stop_time;
+        }
+
+        /// <summary>
+        ///	Рекомендации по участнику
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Торги_Рекомендации_по_ценовому_предложению(LotParticipant lot_part, out decimal recomended_best_val,
+            out decimal from1, out decimal to1, out decimal from2, out decimal to2)
+        {
+            return Торги_Рекомендации_по_ценовому_предложению(lot_part, Шаг_торгов_максимальный, out recomended_best_val,
+                out from1, out to1, out from2, out to2);
+        }
+
+        /// <summary>
+        ///	Рекомендации по участнику
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Торги_Рекомендации_по_ценовому_предложению(LotParticipant lot_part, decimal step, out decimal recomended_best_val,
+            out decimal from1, out decimal to1, out decimal from2, out decimal to2)
+        {
+            recomended_best_val = 0;
+            from1 = to1 = 0;
+            from2 = to2 = 0;
+            return true;
+        }
+        /// <summary>
+        /// Вопрос : можно ли заказчику создать контракт
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsProtocolStateReadyForContractCreate(out string errorMessage)
+        {
+            // Like the other questions below, this only delegates. RealReduction must be set,
+            // because a call on a null reference throws.
+            return RealReduction.IsProtocolStateReadyForContractCreate(out errorMessage);
+        }
+
+        /// <summary>
+        /// Вопрос : можно ли заказчику создать контракт
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_может_ли_заказчик_создать_контракт(Customer customer, out string err)
+        {
+            return RealReduction.Вопрос_может_ли_заказчик_создать_контракт(customer, out err);
+        }
+
+        /// <summary>
+        /// Получить контракт
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Contract Получить_контракт_заказчика(Customer customer)
+        {
+            return RealReduction.Получить_контракт_заказчика(customer);
+        }
+
+        /// <summary>
+        /// Задать контракт
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Задать_контракт_заказчика(Customer customer, Contract contract)
+        {
+            return RealReduction.Задать_контракт_заказчика(customer, contract);
+        }
+
+        /// <summary>
+        /// Вопрос : Можно удалять аукцион ?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Разрешено_удалять()
+        {
+            return RealReduction.Вопрос_Разрешено_удалять();
+        }
+
+        /// <summary>
+        /// Вопрос : Это размещенный заказчиком аукцион ?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Это_размещенный_лот()
+        {
+            return RealReduction.Вопрос_Это_размещенный_лот();
+        }
+
+        /// <summary>
+        /// Вопрос : Можно ли изменить данные по аукциону ?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Разрешено_вносить_изменения()
+        {
+            return RealReduction.Вопрос_Разрешено_вносить_изменения();
+        }
+
+        /// <summary>
+        /// Вопрос : Можно ли изменить данные по аукциону ?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Разрешено_вносить_изменения(out string s)
+        {
+            return RealReduction.Вопрос_Разрешено_вносить_изменения(out s);
+        }
+
+        /// <summary>
+        /// Вопрос: Можно ли отменить аукцион?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Можно_ли_отменить_аукцион()
+        {
+            return RealReduction.Вопрос_Можно_ли_отменить_аукцион();
+        }
+
+        /// <summary>
+        /// Вопрос: Можно ли отменить аукцион?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Можно_ли_отменить_аукцион(out string s)
+        {
+            return RealReduction.Вопрос_Можно_ли_отменить_аукцион(out s);
+        }
+
+        /// <summary>
+        /// Используется для 1-го и 3-го протокола аукциона.
+        /// Перед уходом с этой вкладки нужно сохранить модифицированные
+        /// в таблице 'это протокол' регламентные даты протокола, и после 
+        /// этого производить какие-либо действия которые могут создать 
+        /// или отменить протокол 
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Можно_ли_подать_протокол_рассмотрения_заявок(out string err, ReductionProtocol first_protocol)
+        {
+            return RealReduction.Вопрос_Можно_ли_подать_протокол_рассмотрения_заявок(out err, first_protocol);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool CanCreateSingleRequestProtocol(ReductionProtocol singleRequestProtocol, out string errorMessage)
+        {
+            return RealReduction.CanCreateSingleRequestProtocol(singleRequestProtocol, out errorMessage);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool HasSingleRequestProtocol()
+        {
+            return RealReduction.HasSingleRequestProtocol();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool CanCreateSingleRequestProtocol(out string errorMessage)
+        {
+            return RealReduction.CanCreateSingleRequestProtocol(out errorMessage);
+        }
+
+        /// <summary>
+        /// Вопрос: Можно ли подать итоговый протокол?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Можно_ли_подать_итоговый_протокол(ReductionProtocol second_protocol)
+        {
+            return RealReduction.Вопрос_Можно_ли_подать_итоговый_протокол(second_protocol);
+        }
+
+        /// <summary>
+        /// Вопрос: Можно ли подать итоговый протокол?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Можно_ли_подать_итоговый_протокол(out string err, ReductionProtocol second_protocol)
+        {
+            return RealReduction.Вопрос_Можно_ли_подать_итоговый_протокол(out err, second_protocol);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsFirstProtocolOneRequestDelayedPublication()
+        {
+            return RealReduction.IsFirstProtocolOneRequestDelayedPublication();
+        }
+
+        /// <summary>
+        /// Вопрос: Является ли аукцион состоявшимся?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Аукцион_признан_состоявшимся()
+        {
+            return RealReduction.Вопрос_Аукцион_признан_состоявшимся();
+        }
+
+        /// <summary>
+        /// Вопрос: Можно ли добавить разъяснения ?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Разрешено_добавлять_разъяснения(out string err)
+        {
+            return RealReduction.Вопрос_Разрешено_добавлять_разъяснения(out err);
+        }
+
+        /// <summary>
+        /// Вопрос: Можно ли подать запрос на разъяснения?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Разрешено_подавать_запрос_на_разъяснения()
+        {
+            return RealReduction.Вопрос_Разрешено_подавать_запрос_на_разъяснения();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Разрешено_подавать_запрос_на_разъяснения_результатов_аукциона(out string s)
+        {
+            return RealReduction.Вопрос_Разрешено_подавать_запрос_на_разъяснения_результатов_аукциона(out s);
+        }
+
+        /// <summary>
+        /// Шаг торгов - минимальное значение процентного изменения цены
+        /// </summary>
+        public decimal Шаг_торгов_минимальный { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Шаг торгов - максимальное значение процентного изменения цены
+        /// </summary>
+        public decimal Шаг_торгов_максимальный { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Получить число поданных заявок
+        /// </summary>
+        public int Получить_число_поданных_заявок { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Получить список предложений отсортированный
+        /// </summary>
+        public List<BaseObject> Получить_список_предложений_отсортированный { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Определить Участника с которым будет заключен контракт
+        /// </summary>
+        public LotParticipant Получить_предварительного_участника_с_которым_будет_заключен_контракт { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Получить победителей
+        /// </summary>
+        public List<BaseObject> Получить_победителей { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Получить 3x победителей
+        /// </summary>
+        public List<BaseObject> Получить_3x_победителей { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Получить победителя
+        /// </summary>
+        public LotParticipant Победитель { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Все заявки на участие
+        /// </summary>
+        public List<BaseObject> Все_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Полученные заявки на участие
+        /// </summary>
+        public List<BaseObject> Полученные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Допущенные заявки на участие
+        /// </summary>
+        public List<BaseObject> Допущенные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Ожидающие на рассмотрение заказчиком заявки
+        /// </summary>
+        public List<BaseObject> Ожидающие_на_рассмотрение_заказчиком_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Допущенные заявки на участие отсортированный по предложениям
+        /// </summary>
+        public List<BaseObject> Допущенные_заявки_на_участие_отсортированный_по_предложениям { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Не допущенные заявки на участие
+        /// </summary>
+		public List<BaseObject> Не_допущенные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Получить список участников сделавших предложения
+        /// </summary>
+        public List<BaseObject> Получить_список_участников_сделавших_предложения { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Допущенные по второй части заявки
+        /// </summary>
+        public List<BaseObject> Допущенные_по_второй_части_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Допущенные по второй части заявки отсортированный по предложениям
+        /// </summary>
+        public List<BaseObject> Допущенные_по_второй_части_заявки_отсортированный_по_предложениям { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Не допущенные по второй части заявки
+        /// </summary>
+        public List<BaseObject> Не_допущенные_по_второй_части_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Файлы для отображения в вебе [LotDoc]
+        /// </summary>
+        public List<BaseObject> Файлы_для_отображения_в_вебе_LotDoc { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Файлы для отображения в вебе
+        /// </summary>
+        public List<BaseObject> Файлы_для_отображения_в_вебе { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        #region Поля таблицы Reduction не соотв. объекту
+
+        /// <summary>
+        /// Цена контракта
+        /// </summary>
+        public decimal Цена_контракта { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Валюта аукциона
+        /// </summary>
+        public string Валюта_аукциона { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        #endregion
+
+        /// <summary>
+        /// Saving is delegated to RealReduction, so a wrapper instance persists the underlying
+        /// reduction.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override BaseObject Save(bool checkExisting, bool onlySave)
+        {
+            return RealReduction.Save(checkExisting, onlySave);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override SaveProcess GetSaveProcess(bool checkExisting, bool onlySave)
+        {
+            return RealReduction.GetSaveProcess(checkExisting, onlySave);
+        }
+
+        /// <summary>
+        /// Обертка над стандартным сохранением объекта, используется для синхронизаируем
+        /// изменений полей торгов
+        /// </summary>
+        /// <image url="~/Images/ORM/Reduction_SaveAndSync.jpg" scale="100"/>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Reduction SaveAndSynchProcedure(bool forceSynchronization = false)
+        {
+            // This lets a standalone object, with no RealReduction, save through itself.
+            if (RealReduction == null)
+                RealReduction = this;
+
+            // A full save: existing rows are checked, and the save is not limited to saving only.
+            return RealReduction.SaveAndSynchProcedure(true, false, forceSynchronization);
+        }
+
+        /// <summary>
+        /// Обертка над стандартным сохранением объекта, используется для синхронизации изменений полей торгов
+        /// </summary>
+        /// <image url="~/Images/ORM/Reduction_SaveAndSync.jpg" scale="100"/>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Reduction SaveOnlyAndSynchProcedure()
+        {
+            if (RealReduction == null)
+                RealReduction = this;
+
+            // Existing rows are not checked, only saving is done, and synchronization is never
+            // forced.
+            return RealReduction.SaveAndSynchProcedure(false, true, false);
+        }
+
+        /// <summary>
+        /// Returns RealReduction, not this. Callers that use the result rely on RealReduction
+        /// having been set, as the two wrappers above do.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Reduction SaveAndSynchProcedure(bool checkExisting, bool onlySave, bool forceSynchronization = false)
+        {
+            base.Save(checkExisting, onlySave);
+
+            return RealReduction;
+        }
+
+        /// <summary>
+        /// Получить ссылку на внешнюю сущность torgi
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ReductionIntegrationReferencing GetReductionIntegrationReferencing()
+        {
+            // Returns the first referencing for this ID, or null when there is none.
+            return ReductionIntegrationReferencing.GetReductionIntegrationsReferencings(ID, true).FirstOrDefault()
+                   as ReductionIntegrationReferencing;
+        }
+
+        /// <summary>
+        /// Выполнить логику АМ в случае, если изменилась начальная цена.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DoTradeMaintenanceSumChangedLogic()
+        {
+            // Every published credit request for this procedure number is processed separately,
+            // each with its own save and its own notification send.
+            var creditRequests = GetPublishedCreditRequests(Number);
+
+            foreach (var creditRequest in creditRequests)
+            {
+                DoTradeMaintenanceSumChangedLogicForCreditRequest(creditRequest.Id);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static List<CreditRequest> GetPublishedCreditRequests(string procedureNumber)
+        {
+            // With no procedure number there are no requests, so nothing is recalculated.
+            if (procedureNumber == null)
+            {
+                return new List<CreditRequest>();
+            }
+
+            // The number is trimmed before the lookup, so surrounding spaces in Number do not
+            // prevent a match.
+            var descriptor = new BaseObjectContainer.ListDescriptor
+            {
+                WhereClause = new BaseObjectContainer.EntityParamDescriptor(CreditRequest.Sql.Fields.ProcedureNumber, procedureNumber.Trim())
+            };
+
+            // All requests for the number are loaded, and the Published filter is applied in
+            // memory.
+            return descriptor.FindList<CreditRequest>()
+                .Where(creditRequest => creditRequest.Status == Status.Published)
+                .ToList();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static CreditRequest GetCreditRequest(int creditRequestId)
+        {
+            var descriptor = new BaseObjectContainer.Descriptor
+            {
+                WhereClause = new BaseObjectContainer.EntityParamDescriptor(CreditRequest.Sql.Fields.Id, creditRequestId)
+            };
+
+            return descriptor.FindValue<CreditRequest>();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static List<CreditOffer> GetCreditOffers(int creditRequestId)
+        {
+            // Offers come in ascending placement date, so updates and notifications follow the
+            // order the offers were placed.
+            var descriptor = new BaseObjectContainer.ListDescriptor
+            {
+                WhereClause = new BaseObjectContainer.EntityParamDescriptor(CreditOffer.Sql.Fields.CreditRequestId, creditRequestId),
+                OrderByClause = new BaseObjectContainer.OrderByParamDescriptor(CreditOffer.Sql.Fields.PlacementDate, SortOrder.Ascending)
+            };
+
+            return descriptor.FindList<CreditOffer>();
+        }
+
+        /// <summary>
+        /// Brings each lender's offer for one credit request in line with the participant's current
+        /// security sum. Changed offers are saved in one batch, and their placers are notified by
+        /// email.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DoTradeMaintenanceSumChangedLogicForCreditRequest(int creditRequestId)
+        {
+            var creditRequest = GetCreditRequest(creditRequestId);
+            var creditOffers = GetCreditOffers(creditRequestId);
+            var lotParticipants = ZENTANOFabric.GetPopulatedLotParticipants(BestPriceValue, AuctionDirection, Direction, StepBestPriceValue, StepType,
+                false, ID);
+
+            var updatedCreditOffers = new List<CreditOffer>();
+
+            var notifications = new Notifications();
+
+            // Read once before the loop, so every notification in this run carries the same
+            // context.
+            var contextIdentity = OrderManager.GetCurrentContextIdentity();
+
+            foreach (var creditOffer in creditOffers)
+            {
+                // An offer whose participant is not among the populated participants is left
+                // unchanged and gets no notification.
+                var lotParticipant = lotParticipants.Find(обьект => обьект.ID == creditOffer.OfferingLotParticipantId);
+
+                if (lotParticipant == null)
+                    continue;
+
+                var maintenanceSum = lotParticipant.WhatMaintenanceSum();
+
+                // An equal sum means no save and no notification, so repeated runs notify only
+                // about real changes.
+                if (creditOffer.RefundSum == maintenanceSum)
+                {
+                    continue;
+                }
+
+                creditOffer.RefundSum = maintenanceSum;
+                updatedCreditOffers.Add(creditOffer);
+
+                // A missing user or customer type ID is sent as 0.
+                notifications.Add(new NotificationAboutChangeAmOffer(creditOffer.CreditRequestId, creditOffer.Id, Number)
+                {
+                    NotificationDisplayType = NotificationDisplayType.Email,
+                    UserId = new ApiIdentity(creditOffer.PlacementUserId, creditOffer.PlacementUserTypeId ?? 0),
+                    CustomerId = new ApiIdentity(creditOffer.PlacementCustomerId, creditOffer.PlacementCustomerTypeId ?? 0),
+                    ContextIdentification = contextIdentity,
+                    TradeBeginDate = TradeBeginDate_Local
+                });
+            }
+
+            var itemsToSave = new List<NonPersistent>();
+
+            // The credit request itself goes into the batch only when a session ID is present.
+            // Changed offers are always saved.
+            var sessionId = SessionControl.GetInstance().SessionId;
+
+            if (!string.IsNullOrEmpty(sessionId))
+            {
+                itemsToSave.Add(creditRequest);
+            }
+
+            // With no session and no changed offers, the batch is empty.
+            itemsToSave.AddRange(updatedCreditOffers);
+
+            // Пакетное сохранение, дабы не смущать завязанную на транзакции логику журналирования и схд создания новой записи.
+            BaseObjectContainer.SaveList(itemsToSave);
+
+            // The request's own notifications are added after the save and even when no offer
+            // changed.
+            notifications.AddRange(creditRequest.NotificationFixingMaintenanceChanges());
+
+            // Nothing is sent when there is not a single notification.
+            if (notifications.Count > 0)
+            {
+                NotificationManager.GetNotificationManagerInstanceWithCurrentLogin()
+                    .AddNotification(GlobalNotificationParameters.NOTIFICATIONS_MQ_EXCHANGE_NAME, notifications);
+            }
+        }
+
+        /// <summary>
+        /// Получить список заказчиков для отправления на согласование (нужно для уведомлений)
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<BaseObject> GetReductionCustomersForSendingNotifications()
+        {
+            return BaseObjectContainer.FindList<Customer>(
+                    list: new BaseObjectContainer.ListDescriptor
+                    {
+                        JoinClause = ReductionCustomer.Sql.Joins.JoinOnCustomerId,
+                        WhereClause = new BaseObjectContainer.EntityParamDescriptor(ReductionCustomer.Sql.Fields.ReductionId, ID)
+                    },
+                    returnAttributes: new PathsCollection
+                    {
+                        RestApiPaths.Customer.MainNamePath,
+                        RestApiPaths.Customer.ICPathFullPath,
+                        RestApiPaths.ReductionCustomer.DelegatedCustomerMainNamePath,
+                        RestApiPaths.Customer.OmsEmailPath,
+                        RestApiPaths.ReductionCustomer.NotificationSettingsPath,
+                        RestApiPaths.NotificationSettingId,
+                        RestApiPaths.NotificationSettings.SettingDataPath
+                    })
+                .Cast<BaseObject>()
+                .ToList();
+        }
+
+        /// <summary>
+        /// Проверка параметров редукциона на предмет перерасчётов цен в договоре
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool CanRecomputeContractPrices()
+        {
+            // Decides from this reduction's contracts alone. With no contracts the result is
+            // false.
+            var allContracts = BaseObjectContainer.FindList<Контракт>(
+                new BaseObjectContainer.ListDescriptor
+                {
+                    WhereClause = new BaseObjectContainer.EntityParamDescriptor(Order.Common.Контракт.SQLFields.Reduction_ID, ID)
+                });
+
+            // т.к. нет удобного способа проверить только часть условия из обещанного 
+            // в соответствии с ТЗ, то безоговорчно разрешаем пересчёт для любого редукциона,
+            // имеющего хотя бы один конрактр с типом "Договор" (т.к. AmendContract запрещён в любом случае)
+            var onlyBaseContractsExist = allContracts.Any(c => c.Type == ContractType.Contract);
+
+            // если существуют доп.соглашения, то выявляем возможно ли их изменение:
+            var amendContractsMutable = allContracts.Any(c => c.Type == ContractType.AmendContract &&
+                      c.Status == ContractProcedureStatus.Undefined && (c.WinnerAccepted == null || c.WinnerAccepted == false));
+
+            // For example, a single amendment with status Undefined and WinnerAccepted null gives
+            // true. The same amendment with WinnerAccepted true, and no base contract, gives
+            // false.
+            return onlyBaseContractsExist || amendContractsMutable;
+        }
+
+        /// <summary>
+        /// Пересчитать кол-во участников в первом протоколе.
+        /// </summary>
+        /// <remarks>Используется при формировании протокола для закрытия сессии.</remarks>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RefreshFirstProtocolParticipantCount()
+        {
+            // Takes the first protocol whose exact type is ReductionProtocol, so derived protocol
+            // types are skipped. Without one, nothing changes.
+            var firstProtocol = ProtocolLine_DB.Where(v => v.Version == ReductionProtocol.FIRST_PROTOCOL_VERSION).FirstOrDefault(v => v.GetType() == typeof(ReductionProtocol));
+
+            if (firstProtocol == null)
+                return;
+
+            // With preferences every application is counted; otherwise only participants who made
+            // an offer. The protocol is changed here but not saved.
+            firstProtocol.ParticipantSendingBidsCount = Учитывать_преференции
+                ? Все_заявки_на_участие.Count
+                : Получить_список_участников_сделавших_предложения.Count;
+        }
+
+        /// <summary>
+        /// По 44ФЗ. Получить заказчика как организатора торгов.
+        /// </summary>
+        /// <remarks>Взаимодействует со свойствами "Размещающий заказчик" и "Является ли размещающий заказчик уполномоченным органом".</remarks>
+        public Customer RealOrganizer { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Существует ли протокол подведения итогов заключения контракта
+        /// </summary>
+        public bool SingleRequestProtocolExists { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Последний созданный протокол
+        /// </summary>
+        public ReductionProtocol LastProtocol { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// Печатная форма последнего протокола
+        /// </summary>
+        public DocumentFile LastProtocolPrintForm { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+
+        /// <summary>
+        /// ФЗ-44 Закупка признана неосуществленной?
+        /// </summary>
+        public bool IsFrustratedReductionByFL44 { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+
+        /// <summary>
+        /// ФЗ-44. Получить окончательный результат проверки закупки комиссией оос.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public OosComplaintCheckResult GetLastCheckResultOos(PathsCollection returnAttributes = null)
+        {
+            return ComplaintCheckResult.GetLastCheckResultOosByReductionId(ID, returnAttributes) as OosComplaintCheckResult;
+        }
+
+        /// <summary>
+        /// ФЗ-44. Получить последнюю жалобу закупки
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Complaint GetLastComplaint(PathsCollection returnAttributes = null)
+        {
+            return Complaint.GetLastComplaint(this, returnAttributes);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool CanDenyAgreementBySupervisoryAuthority()
+        {
+            return Complaint.CanDenyAgreementBySupervisoryAuthority(this);
+        }
+
+        /// <summary>
+        /// Получить заказчика для текущего активного заказчика в редукционе из реестра заказчиков
+        /// </summary>
+        /// <remarks>В первую очередь нужен для детей РПО</remarks>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ReductionCustomer GetReductionCustomerForCurrentCustomer()
+        {
+            return ReductionCustomer.GetReductionCustomerForCurrentCustomer(this);
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsAgreementWithSupervisoryAuthorityRequired(Customer customer)
+        {
+            return CalculateSupervisoryAuthorityApprovalRequired(Направление_торгов);
+        }
+
+        /// <summary>
+        /// Builds one untyped table for reports. Columns created without a type hold strings, so
+        /// each value is converted on Add. Rows are positional: every Rows.Add must pass sixteen
+        /// values in the column order below.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetCustomerRequisitesForReport()
+        {
+            var customersRequisites = new DataTable();
+
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.Number.ToString()));
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.MainName.ToString()));
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.INN.ToString()));
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.KPP.ToString()));
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.BCCode.ToString()));
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.RCCode.ToString()));
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.USCode.ToString()));
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.OKPO.ToString()));
+            customersRequisites.Columns.Add(new DataColumn(CustomerSortingField.OKATO.ToString()));
+
+            customersRequisites.Columns.Add(new DataColumn(LotParticipantSortingField.BoardDate.ToString()));
+
+            customersRequisites.Columns.Add(new DataColumn("PostalCode"));
+            customersRequisites.Columns.Add(new DataColumn("Street"));
+            customersRequisites.Columns.Add(new DataColumn("House"));
+            customersRequisites.Columns.Add(new DataColumn("City"));
+            customersRequisites.Columns.Add(new DataColumn("RegionCode"));
+            customersRequisites.Columns.Add(new DataColumn("Email"));
+
+            // The top authorized customer is read without a null check, so GetTopAuthCustomer must
+            // return a customer.
+            var topCustomer = Customer.GetTopAuthCustomer(ID);
+
+            // The first row is the top customer. INN, KPP and the BC code stay empty, the Roo and
+            // Fil keys go into RCCode and USCode, and the municipality code goes into the OKATO
+            // column. The current time fills BoardDate.
+            customersRequisites.Rows.Add(
+                topCustomer.Number,
+                topCustomer.MainName,
+                null,
+                null,
+                null,
+                topCustomer.ICPathFull.RooKey,
+                topCustomer.ICPathFull.FilKey,
+                null,
+                topCustomer.MunicipalityCode,
+                DateTime.Now,
+                topCustomer.MainPostalCode,
+                null,
+                null,
+                topCustomer.MainCity,
+                topCustomer.MainRegionCode,
+                topCustomer.Email);
+
+            // ReSharper disable once CollectionNeverUpdated.Local
+            var customersConditions = new Dictionary<CustomerSortingField, SortOrder>();
+
+            // No sort conditions are passed, since the dictionary stays empty.
+            var customers = ZENTANOFabric.GetReductionCustomers(ID, customersConditions);
+
+            // Participants are selected from the same customers listed below. Their rows come
+            // after all customer rows.
+            var sortedLotParticipants = GetSortedLotParticipants(customers, Показывать_участников_предложивших_цену_выше_НМЦК);
+
+            foreach (var customer in customers)
+            {
+                // One row per customer. BoardDate is left empty.
+                customersRequisites.Rows.Add(
+                    customer.Number,
+                    customer.MainName,
+                    customer.INN,
+                    customer.KPP,
+                    customer.ICPathFull.BCKey,
+                    customer.ICPathFull.RooKey,
+                    customer.ICPathFull.FilKey,
+                    customer.OKPO,
+                    customer.OKATO,
+                    null,
+                    customer.MainPostalCode,
+                    customer.MainStreet,
+                    customer.MainHouse,
+                    customer.MainCity,
+                    customer.MainRegionCode,
+                    customer.Email);
+            }
+
+            foreach (var lotParticipant in sortedLotParticipants)
+            {
+                // One row per participant. RTSValueHasBeenDeprived fills the RCCode column and the
+                // territory code fills OKATO.
+                customersRequisites.Rows.Add(
+                    null,
+                    null,
+                    null,
+                    lotParticipant.ParticipantKPP,
+                    null,
+                    lotParticipant.RTSValueHasBeenDeprived,
+                    null,
+                    null,
+                    lotParticipant.TerritoryCode,
+                    lotParticipant.SpecifiedBoardDate,
+                    lotParticipant.PostIndex,
+                    lotParticipant.Street,
+                    lotParticipant.House,
+                    lotParticipant.City,
+                    lotParticipant.RegionCode,
+                    null);
+            }
+
+            return customersRequisites;
+        }
+
+        /// <summary>
+        /// Поиск протокола для замещения (переподачи)
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ReductionProtocol GetProtocolForReplacement(ComplaintExecution complaintExecution)
+        {
+            return ReductionProtocol.GetProtocolForSubstitution(this, complaintExecution);
+        }
+
+        /// <summary>
+        /// Все ли контракты в аукционе заключены и опубликованы
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool AreAllContractsConcluded()
+        {
+            // Participants that have a published contract, found through the join on
+            // Participant_ID, are compared against all contracts of the reduction.
+            var lotParticipants = BaseObjectContainer.FindList<LotParticipant>(new BaseObjectContainer.ListDescriptor
+            {
+                WhereClause = new BaseObjectContainer.EntityParamDescriptor(LotParticipant.SQLTableName, LotParticipant.SQLFields.ReductionId, ID),
+                JoinClause = @" INNER JOIN Контракт ON Контракт.Participant_ID = LotParticipant.ID ",
+                ConditionClause = $"Контракт.Статус = {StatusPublished}"
+            });
+
+            var сontracts = BaseObjectContainer.FindList<Контракт>(new BaseObjectContainer.ListDescriptor
+            {
+                WhereClause = new BaseObjectContainer.EntityParamDescriptor("Контракт", Order.Common.Контракт.SQLFields.Reduction_ID, ID)
+            });
+
+            // Only the counts are compared. Three contracts and three participants with published
+            // contracts give true, and no contracts with no such participants also gives true.
+            return lotParticipants.Count == сontracts.Count;
+        }
+
+        /// <summary>
+        /// Поля аукциона для проверки актуальности информации АМ
+        /// </summary>
+        public static PathsCollection PathsForReblockingMaintenanceCheck { [MethodImpl(MethodImplOptions.NoInlining)] get => new PathsCollection
+
+        {
+            $"Reduction.{SQLFields.CloseTime}",
+            $"Reduction.{SQLFields.SEtpLotId}",
+            $"Reduction.{SQLFields.SEtpType}",
+            $"Reduction.{SQLFields.Direction}",
+            $"Reduction.{SQLFields.DocumentPackageId}",
+            $"Reduction.{SQLFields.Origin}",
+            $"Reduction.{SQLFields.IsFrustratedReductionByFl44}",
+            $"Reduction.{SQLFields.PlacingNoticeNo}",
+
+            $"complaint_execution.{ComplaintExecution.SQL.Fields.CloseTime}",
+            $"complaint_execution.{ComplaintExecution.SQL.Fields.DateTimePlaced}",
+            $"complaint_execution.{ComplaintExecution.SQL.Fields.DecisionDate}",
+            $"complaint_execution.{ComplaintExecution.SQL.Fields.MinBeginDate}",
+
+	        $"FirstProtocol.{ReductionProtocol.SQLFields2.IsDelayed}",
+            $"SecondProtocol.{ReductionProtocol.SQLFields2.IsDelayed}",
+            $"FirstProtocol.{SQLFields.IsOneRequestDelayedPublication}",
+            $"Complaint.{Complaint.SQLFields.ResultDate}",
+
+            $"Complaint.{Complaint.SQLFields.ReductionId}",
+            $"Complaint.{Complaint.SQLFields.ExecutionId}",
+            $"Complaint.{Complaint.SQLFields.IsTerminationDispute}",
+
+            $"ComplaintExecution.{SQLFields.ReductionId}",
+            $"ComplaintExecution.{SQLFields.DenyAcceptedType}",
+
+            $"OOSComplaint_CheckResult.{SQLFields.ReductionId}",
+            $"Execution_CheckResult.{SQLFields.ExecutionId}",
+
+            $"FirstProtocol.{ReductionProtocol.SQLFields2.Id}",
+            $"SecondProtocol.{ReductionProtocol.SQLFields2.Id}",
+
+             $"OOSComplaint_CheckResult.{ComplaintCheckResult.SQLFields.Type}",
+
+            $"Reduction.{SQLFields.Close_Time_230FZ}",
+           
+            $"Reduction.{SQLFields.DocumentPackageId}",
+	        "DocumentPackage.Id",
+            "DocumentPackage.Type",
+            $"DocumentPackage.{DocumentPackage.SQLFields.ReductionId}",
+            $"DocumentPackage.{DocumentPackage.SQLFields.PurchaseNoticeNumber}"
+        }; }
+
+       
+
+        /// <summary>
+        /// The date is adjusted only for a completed reduction recognised as frustrated under
+        /// 44-FZ. In every other case minBeginDate is returned unchanged.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DateTime? CheckComplaintExecutionMinDateForProtocolAction(DateTime? minBeginDate)
+        {
+            return Status == ReductionStatus.S_COMPLETE && IsFrustratedReductionByFL44
+                ? ComplaintExecution.GetMinDateTimeForProtocol(ID, minBeginDate)
+                : minBeginDate;
+        }
+
+        /// <summary>
+        /// Carries blocking state over from prevReduction. A participant here is matched to a
+        /// previous one only when all three of ParticipantKPP, ParticipantDistribPlace and
+        /// ParticipantINN are equal. The reblocking deadline is copied first. Parent links are
+        /// rebuilt next, then unblock state is copied, and complaints are moved last.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MoveBlockingFrom(Reduction prevReduction)
+        {
+            MaintenanceReblockingDeadline = prevReduction.MaintenanceReblockingDeadline;
+
+            var prevDocLotParticipants = prevReduction.LotParticipants;
+            var prevDocLotParticipantsTechnicalUnblocked = prevDocLotParticipants.Where(x => x.TechnicalUnblocked == true).ToList();
+            // This query is deferred and runs again in the foreach below. It filters on
+            // TechnicalUnblocked of the previous participants, which the loop never changes, so
+            // both runs select the same participants.
+            var lotParticipants = LotParticipants.Where(lp => prevDocLotParticipantsTechnicalUnblocked.Any(y => y.ParticipantKPP == lp.ParticipantKPP &&
+                                                                                                  y.ParticipantDistribPlace == lp.ParticipantDistribPlace &&
+                                                                                                  y.ParticipantINN == lp.ParticipantINN));
+
+            // Parent links are rebuilt only for participants whose match was technically
+            // unblocked. Each parent list still receives every previous participant with the same
+            // three keys, not only the unblocked ones.
+            var lotParticipantsList = lotParticipants.ToList();
+            //очищаем список родительских заявок текущей процедуры
+            lotParticipantsList.ForEach(lp => lp.ParentLotParticipants.Clear());
+            //добавляем в список родительских заявок информацию из прошлого торга
+            lotParticipantsList.ForEach(lp => lp.ParentLotParticipants
+                    .AddRange(prevDocLotParticipants.Where(prevLp => prevLp.ParticipantKPP == lp.ParticipantKPP &&
+                                                                     prevLp.ParticipantDistribPlace == lp.ParticipantDistribPlace &&
+                                                                     prevLp.ParticipantINN == lp.ParticipantINN)));
+
+            
+
+            foreach (var lotParticipant in lotParticipants)
+            {
+                var parentLotParticipant = prevDocLotParticipantsTechnicalUnblocked.FirstOrDefault(lp => lp.ParticipantKPP == lotParticipant.ParticipantKPP &&
+                                                                                                         lp.ParticipantDistribPlace ==
+                                                                                                         lotParticipant.ParticipantDistribPlace &&
+                                                                                                         lp.ParticipantINN == lotParticipant.ParticipantINN);
+
+                if (parentLotParticipant == null)
+                    continue;
+
+                var permanentUnblockEvent = parentLotParticipant.GetPermanentUnblockEvent() as LotParticipantUnblockEvent;
+
+                // The unblock date is the creation time of the parent's permanent unblock event.
+                // When the parent has no such event, its UnTechnicalUnblockDate is used instead.
+                lotParticipant.UpdateUnblockDate(permanentUnblockEvent?.Created ?? parentLotParticipant.UnTechnicalUnblockDate);
+
+                lotParticipant.TechnicalUnblocked = true;
+
+                // Unblocked is copied only when the parent is blocked. Otherwise the current
+                // participant keeps its own value.
+                if (parentLotParticipant.IsBlocked)
+                    lotParticipant.Unblocked = parentLotParticipant.Unblocked;
+
+                if (permanentUnblockEvent != null)
+                {
+                    // Each complaint behind the permanent event gets a new unblock event for this
+                    // participant and lists this participant. Every complaint is saved at once
+                    // inside the loop, not in one batch.
+                    foreach (var complaint in permanentUnblockEvent.Complaints)
+                    {
+                        lotParticipant.AddUnblockEvent(LotParticipantUnblockEvent.Create(lotParticipant, lotParticipant.UninitiatedForFOUser, false, complaint));
+                        complaint.AddLotParticipant(lotParticipant);
+                        complaint.SaveAndSynchProcedure();
+                    }
+                }
+            }
+
+            // Complaints and their executions are moved only after all participants have their
+            // unblock state.
+            MoveComplaintsFrom(prevReduction);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MoveComplaintsFrom(Reduction prevReduction)
+        {
+            ReductionManager.AdjustComplaintsExecutionsFromPreviousReduction(this, prevReduction);
+        }
+
+        /// <summary>
+        /// The file is removed from the print forms and saved at once through the synchronizing
+        /// save.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HideHistoryFile(DocumentFile documentFile)
+        {
+            PrintForm_DB.Remove(documentFile);
+            this.SaveAndSynchProcedure();
+        }
+
+        /// <summary>
+        /// Recalculates whether trading may start, for types 2 and 21 in an ReductionEtpP package
+        /// only. With no parent, another type or no parent Tid, it returns and leaves both flags
+        /// unchanged.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RefreshEnableToTradeStartFlag(bool forceResetEndTimeFixedFlag = false)
+        {
+            if (Parent == null)
+            {
+                return;
+            }
+
+            if ((Type != 2 && Type != 21) || Parent.Type != DocumentPackageType.ReductionEtpP)
+            {
+                return;
+            }
+
+            var pTid = GetParentReductionTid(Parent.ParentId);
+
+            if (pTid == null)
+            {
+                return;
+            }
+
+            // When the flag is true, IsEndTimeFixed is also cleared. When it is false,
+            // IsEndTimeFixed keeps its value.
+            EnableToTradeStart = IsTimingOverlapped(pTid.Value);
+
+            if (EnableToTradeStart)
+            {
+                IsEndTimeFixed = false;
+            }
+        }
+
+        #region 1. Проверка дат ЗД
+
+        /// <summary>
+        /// Проверить дату окончания приема заявок
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Проверить_дату_окончания_приема_заявок(out string err)
+        {
+            return RealReduction.Проверить_дату_окончания_приема_заявок(out err);
+        }
+
+        /// <summary>
+        /// Проверить дату окончании рассмотрения заявок
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Проверить_дату_окончания_рассмотрения_заявок(out string err)
+        {
+            return RealReduction.Проверить_дату_окончания_рассмотрения_заявок(out err);
+        }
+
+        /// <summary>
+        /// Проверить "Дата проведения торгов"
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Проверить_дату_проведения_аукциона(out string err)
+        {
+            return RealReduction.Проверить_дату_проведения_аукциона(out err);
+        }
+        #endregion
+
+        #region 7. Установка блокировки торгов и контракта
+        /// <summary>
+        /// Вопрос: Аукцион заблокирован внутренней логикой системы?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Аукцион_заблокирован()
+        {
+            return RealReduction.Вопрос_Аукцион_заблокирован();
+        }
+
+        /// <summary>
+        /// Вопрос: Заключения контракта заблокировано внутренней логикой системы?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Заключение_Контракта_заблокировано()
+        {
+            return RealReduction.Вопрос_Заключение_Контракта_заблокировано();
+        }
+
+        /// <summary>
+        /// Вопрос: Есть ли блокировка?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Наличие_Блокировки()
+        {
+            return RealReduction.Вопрос_Наличие_Блокировки();
+        }
+
+
+        /// <summary>
+        /// Вопрос: Все ли заказчики утвердили аукцион
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Все_ли_заказчики_утвердили_аукцион()
+        {
+            return RealReduction.Вопрос_Все_ли_заказчики_утвердили_аукцион();
+        }
+
+        /// <summary>
+        /// Вопрос: Есть ли отклонения от заказчиков
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Есть_ли_отклонения_от_заказчиков()
+        {
+            return RealReduction.Вопрос_Есть_ли_отклонения_от_заказчиков();
+        }
+
+        /// <summary>
+        /// Вопрос: Есть ли в списке заказчик на утверждение
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Есть_ли_в_списке_заказчик_на_утверждение(Customer customer)
+        {
+            return RealReduction.Вопрос_Есть_ли_в_списке_заказчик_на_утверждение(customer);
+        }
+
+        /// <summary>
+        /// Вопрос: Это дочерний заказчик группового аукциона?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Это_дочерний_заказчик_группового_аукциона(Customer customer)
+        {
+            return RealReduction.Вопрос_Это_дочерний_заказчик_группового_аукциона(customer);
+        }
+        #endregion 7. Установка блокировки торгов и контракта
+
+        /// <summary>
+        /// Вопрос: Можно ли отменить редукцион?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Можно_ли_отменить_редукцион()
+        {
+            return RealReduction.Вопрос_Можно_ли_отменить_редукцион();
+        }
+
+        /// <summary>
+        /// Вопрос: По этой процедуре можно заблокировать аукцион?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Можно_ли_заблокировать_аукцион()
+        {
+            return RealReduction.Вопрос_Можно_ли_заблокировать_аукцион();
+        }
+
+        /// <summary>
+        /// Вопрос: Можно ли смотреть заявки?
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Вопрос_Можно_ли_смотреть_заявки(Customer customer, out string reason, bool ignoreLotParticipantCheck = false)
+        {
+            return RealReduction.Вопрос_Можно_ли_смотреть_заявки(customer, out reason, ignoreLotParticipantCheck);
+        }
+    }
+}

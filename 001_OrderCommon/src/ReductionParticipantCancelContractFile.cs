@@ -1,0 +1,35 @@
+using System;
+using ORM.Engine;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// Файл для ReductionCancelContract.
+    /// </summary>
+    [Serializable]
+    public class ReductionParticipantCancelContractFile : DocumentFile
+    {
+        /// <summary>
+        /// Holds the base attribute paths for this file type, exposed read-only through
+        /// AllBaseAttributes.
+        /// </summary>
+        private static PathsCollection allBaseAttributes;
+
+        /// <summary>
+        /// Набор базовых атрибутов
+        /// </summary>
+        public static PathsCollection AllBaseAttributes
+        {
+            get { return allBaseAttributes; }
+        }
+
+        /// <summary>
+        /// ReductionCancelContract
+        /// </summary>
+        public ReductionCancelContract ReductionParticipantCancelContract { get; set; }
+
+        static ReductionParticipantCancelContractFile()
+        {
+        }
+    }
+}

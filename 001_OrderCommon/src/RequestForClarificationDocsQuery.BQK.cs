@@ -1,0 +1,62 @@
+using System;
+using System.Text;
+using ORM.Common;
+using ORM.Engine;
+using System.Data.SqlClient;
+using ORM.Engine.Attributes;
+using System.Runtime.Serialization;
+using System.Dynamic;
+using ORM.Engine.ObjectTracking;
+
+namespace Order.Common
+{
+	/// <summary>
+	/// Marked serializable and implements ISerializable, so the (SerializationInfo,
+	/// StreamingContext) constructor and GetObjectData must keep writing and reading the same field
+	/// names.
+	/// </summary>
+	[Serializable]
+	public class RequestForClarificationDocsQuery : IQuery, ISerializable
+	{
+		private int _reductionId;
+		private bool _isExecuted;
+		private LockingHint _lockingHint;
+		public RequestForClarificationDocsQuery(int reductionId, bool isExecuted)
+		{
+		}
+		public LockingHint LockingHint
+		{
+			get
+			{
+				return default(LockingHint);
+			}
+			set
+			{
+			}
+		}
+		/// <summary>
+		/// Takes joinsCounter by ref so every query sharing one command numbers its joins without
+		/// clashing.
+		/// </summary>
+		public void BuildCommand(StringBuilder command, SqlParameterCollection parameters, ref int joinsCounter)
+		{
+		}
+		public void PrebuildOuterQueryPaths(CommandBuilder outerQueryBuilder, ref int joinsCounter)
+		{
+		}
+		public object Run()
+		{
+			return default(object);
+		}
+		/// <summary>
+		/// The runtime calls this constructor on deserialization; it must restore every field that
+		/// GetObjectData writes.
+		/// </summary>
+		public RequestForClarificationDocsQuery(SerializationInfo info, StreamingContext context)
+		{
+		}
+		public void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+		}
+	}
+}

@@ -1,0 +1,58 @@
+namespace Order.Common
+{
+	using System;
+	using ORM.Engine;
+	
+	[Serializable]
+	public class SynkObjectType : BaseObject
+	{
+		public static SynkObjectType Аукцион94ФЗ { get; }
+		
+		public static SynkObjectType Контракт { get; }
+		
+		public static SynkObjectType Справочная_информация { get; }
+		
+		public static SynkObjectType Жалоба { get; }
+		
+		public static SynkObjectType Аукцион44ФЗ { get; }
+		
+		public static SynkObjectType Обсуждение_закупок { get; }
+		
+		public static PathsCollection AllBaseAttributes
+		{
+			get
+			{
+				// Each call builds a new collection: a type entry with an empty column name, then
+				// ID, Name and Code.
+				return new PathsCollection(
+					new ColumnDescriptionAttribute(string.Empty, "SynkObjectType", "Order.Common.SynkObjectType"),
+					new ColumnDescriptionAttribute("ID", "ID", "System.Int32", "SynkObjectType.ID"),
+					new ColumnDescriptionAttribute("Name", "Название", "System.String", "SynkObjectType.Name"),
+					new ColumnDescriptionAttribute("Code", "Код", "System.String", "SynkObjectType.Code")
+				);
+			}
+		}
+		
+		public int ID
+		{
+			get;
+			set;
+		}
+		
+		public string Name
+		{
+			get;
+			set;
+		}
+		
+		/// <summary>
+		/// Code is a string column separate from Name. A new property needs its own entry in
+		/// AllBaseAttributes under the same name and type.
+		/// </summary>
+		public string Code
+		{
+			get;
+			set;
+		}
+	}
+}

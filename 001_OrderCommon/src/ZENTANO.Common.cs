@@ -1,0 +1,458 @@
+namespace Order.Common
+{
+    using System;
+    using System.Xml.Serialization;
+    using System.Runtime.CompilerServices;
+    using ORM.Engine;
+    using ORM.Engine.Common;
+    using System.Data.Common;
+    /// <summary>
+    /// Marked serializable so instances can be copied by .NET binary and remoting serialization.
+    /// Each member carries NoInlining, so the JIT keeps every call as its own method frame.
+    /// </summary>
+    [SerializableAttribute()]
+    public class AccessLog : BaseObject
+    {
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public static bool IsLoggingRequired()
+        {
+            return default(bool);
+        }
+
+        /// <summary>
+        /// All four parameters are optional and default to null, so a caller may pass none, some or
+        /// all of them by name.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public static Order.Common.AccessLog StartAccess(
+                    ORM.Engine.BaseObject baseObject = default(ORM.Engine.BaseObject),
+                    FormType formType = default(FormType),
+                    string reason = default(string),
+                    string comment = default(string))
+        {
+            return default(Order.Common.AccessLog);
+        }
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public void EndAccess()
+        {
+        }
+
+        public static ORM.Engine.PathsCollection AllBaseAttributes
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(ORM.Engine.PathsCollection);
+            }
+        }
+        /// <summary>
+        /// Int32 key, so identifiers run up to 2,147,483,647.
+        /// </summary>
+        public System.Int32 ID
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(System.Int32);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public Order.Common.DigitCertificate UserDigitCertificate
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(Order.Common.DigitCertificate);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string ClientHostAddress
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public System.DateTime StartDate
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(System.DateTime);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        /// <summary>
+        /// Nullable, unlike StartDate, so an entry can exist with no end time set. Readers must
+        /// handle HasValue being false.
+        /// </summary>
+        public System.Nullable<System.DateTime> EndDate
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(System.Nullable<System.DateTime>);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string Reason
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string Comment
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        /// <summary>
+        /// Nullable int, so an entry can refer to no object at all. A null here is distinct from an
+        /// ID of 0.
+        /// </summary>
+        public System.Nullable<System.Int32> ObjectID
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(System.Nullable<System.Int32>);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        /// <summary>
+        /// Points to a ClientType row, one of the four static instances declared on that class.
+        /// </summary>
+        public Order.Common.ClientType ClientType
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(Order.Common.ClientType);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public Order.Common.FormType FormType
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(Order.Common.FormType);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+    }
+
+    [SerializableAttribute()]
+    public class ClientType : BaseObject
+    {
+        /// <summary>
+        /// The four static members are fixed role instances. Compare roles against these members
+        /// rather than against their Name text.
+        /// </summary>
+        public static Order.Common.ClientType Администратор
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(Order.Common.ClientType);
+            }
+        }
+        public static Order.Common.ClientType Оператор
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(Order.Common.ClientType);
+            }
+        }
+        public static Order.Common.ClientType Заказчик
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(Order.Common.ClientType);
+            }
+        }
+        public static Order.Common.ClientType Поставщик
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(Order.Common.ClientType);
+            }
+        }
+
+        public static ORM.Engine.PathsCollection AllBaseAttributes
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(ORM.Engine.PathsCollection);
+            }
+        }
+        /// <summary>
+        /// Byte key, so this table can hold at most 256 distinct IDs (0 to 255).
+        /// </summary>
+        public System.Byte ID
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(System.Byte);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string Name
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+    }
+
+    [SerializableAttribute()]
+    public class FormType : BaseObject
+    {
+        public static ORM.Engine.PathsCollection AllBaseAttributes
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(ORM.Engine.PathsCollection);
+            }
+        }
+
+        /// <summary>
+        /// Byte key, like ClientType, so at most 256 form types (0 to 255) can be told apart.
+        /// </summary>
+        public System.Byte ID
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(System.Byte);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string Name
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        /// <summary>
+        /// Stored separately from Name, so a display name can change while this value stays the
+        /// same.
+        /// </summary>
+        public string FormTypeName
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string ObjectTypeName
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+    }
+
+    [SerializableAttribute()]
+    public class Industry : BaseObject
+    {
+        public static ORM.Engine.PathsCollection AllBaseAttributes
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(ORM.Engine.PathsCollection);
+            }
+        }
+
+        /// <summary>
+        /// Int32 key, unlike the Byte keys of ClientType and FormType, so the industry list is not
+        /// held to 256 entries.
+        /// </summary>
+        public System.Int32 ID
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(System.Int32);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string Name
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+    }
+
+    [SerializableAttribute()]
+    public class OKPD2 : BaseObject
+    {
+        public static ORM.Engine.PathsCollection AllBaseAttributes
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(ORM.Engine.PathsCollection);
+            }
+        }
+
+        /// <summary>
+        /// Kept as a string rather than a number, so any leading zeros or separators in the code
+        /// are preserved.
+        /// </summary>
+        public string Code
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        /// <summary>
+        /// Refers to another OKPD2 of the same type, so codes form a hierarchy. Code that walks
+        /// Parent should expect a null at the top of the chain.
+        /// </summary>
+        public Order.Common.OKPD2 Parent
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(Order.Common.OKPD2);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string Name
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        public string Comment
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(string);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        /// <summary>
+        /// A boolean flag kept on the row itself, so a code can be marked with it while its row and
+        /// any links to it stay in place.
+        /// </summary>
+        public bool Actual
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                return default(bool);
+            }
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,67 @@
+#pragma warning disable
+namespace Order.Common
+{
+	using System;
+	using System.Data;
+	using System.Collections.Generic;
+	using ORM.Engine;
+	using ORM.Common;
+
+	/// <summary>
+	/// Единицы измерения
+	/// </summary>
+	[Serializable]
+	public class MeasureUnit : BaseObject
+	{
+		/// <summary>
+		/// The new modifier hides BaseObject's static CacheTable, so code typed as BaseObject still
+		/// reaches the base member.
+		/// </summary>
+		public static new DataTable CacheTable { get { return null; } }
+		
+		
+		/// <summary>
+		/// This also hides the base static RunCache; static members bind at compile time, so the
+		/// call must name MeasureUnit.
+		/// </summary>
+		public static new List<BaseObject> RunCache(string filter, string order, int top) {
+			return null;
+		}
+		
+		public static new PathsCollection AllAttributes { get { return null; } }
+		
+		/// <summary>
+		/// Код
+		/// </summary>
+		public string Code { get { return null; } set { } }
+		
+		/// <summary>
+		/// Наименование
+		/// </summary>
+		public string Name { get { return null; } set { } }
+		
+		/// <summary>
+		/// Обозначение
+		/// </summary>
+		public string Designation { get { return null; } set { } }
+		
+		/// <summary>
+		/// Группа
+		/// </summary>
+		public MeasureUnitGroup Group { get { return null; } set { } }
+	}
+	[Serializable]
+	public class MeasureUnitGroup : BaseObject
+	{
+		/// <summary>
+		/// Идентификатор
+		/// </summary>
+		public Int32 ID { get { return 0; } set { } }
+		
+		/// <summary>
+		/// Имя
+		/// </summary>
+		public String Name { get { return null; } set { } }
+	}
+}
+#pragma warning restore
