@@ -10,7 +10,7 @@ namespace SignatureValidationService {
         /// <returns>Клиент сервиса</returns>
         public static global::Services.Common.Utils.ServiceClient<global::SignatureValidationService.Contract.ISignatureValidationService> Create(string remoteAddress)
         {
-            return null;
+            return new global::Services.Common.Utils.ServiceClient<global::SignatureValidationService.Contract.ISignatureValidationService>(remoteAddress);
         }
     }
 }

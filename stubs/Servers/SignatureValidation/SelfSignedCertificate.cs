@@ -1,0 +1,44 @@
+// Stand-in for CertificateRequest.CreateSelfSigned, which Mono lacks: RSA test certificates made in code.
+using System;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+
+namespace Stubs.Servers.SignatureValidation
+{
+	public static class SelfSignedCertificate
+	{
+		/// <summary>A self-signed X.509 certificate (sha256RSA, valid for a year) with its private key.</summary>
+		public static X509Certificate2 Create(string subject)
+		{
+			var rsa = new RSACryptoServiceProvider(2048);
+			var key = rsa.ExportParameters(false);
+			var sha256Rsa = Der(0x30, CryptoConfig.EncodeOID("1.2.840.113549.1.1.11"), new byte[] { 5, 0 });
+			var rsaEncryption = Der(0x30, CryptoConfig.EncodeOID("1.2.840.113549.1.1.1"), new byte[] { 5, 0 });
+			var name = new X500DistinguishedName(subject).RawData;
+			var validity = Der(0x30, Time(DateTime.UtcNow.AddDays(-1)), Time(DateTime.UtcNow.AddYears(1)));
+			var publicKey = Der(0x30, rsaEncryption, Der(3, new byte[] { 0 }, Der(0x30, Integer(key.Modulus), Integer(key.Exponent))));
+			var tbs = Der(0x30, Integer(BitConverter.GetBytes(DateTime.UtcNow.Ticks).Reverse().ToArray()), sha256Rsa, name, validity, name, publicKey);
+			var signature = rsa.SignData(tbs, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+			return new X509Certificate2(Der(0x30, tbs, sha256Rsa, Der(3, new byte[] { 0 }, signature))).CopyWithPrivateKey(rsa);
+		}
+
+		private static byte[] Der(byte tag, params byte[][] parts)
+		{
+			var body = parts.SelectMany(part => part).ToArray();
+			var length = body.Length < 128 ? new[] { (byte)body.Length } : new byte[] { 0x82, (byte)(body.Length >> 8), (byte)body.Length };
+			return new[] { tag }.Concat(length).Concat(body).ToArray();
+		}
+
+		private static byte[] Integer(byte[] value)
+		{
+			return Der(2, value[0] >= 0x80 ? new byte[] { 0 } : new byte[0], value);
+		}
+
+		private static byte[] Time(DateTime time)
+		{
+			return Der(0x17, Encoding.ASCII.GetBytes(time.ToString("yyMMddHHmmss") + "Z"));
+		}
+	}
+}
