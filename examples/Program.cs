@@ -2,9 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Security.Cryptography.Pkcs;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using Order.Common.Utils;
 using RestApiService.Client;
+using SignatureValidationService;
 using Stubs.Servers.RestApiService;
+using Stubs.Servers.SignatureValidation;
 using Telsavel.Tender.RestApiService.Models;
 using Telsavel.Tender.RestApiService.Models.Filters;
 
@@ -21,6 +26,7 @@ namespace Example
 			TextUtils.TryParseFullName("Иванов Иван Иванович", out last, out first, out middle);
 			Console.WriteLine("Full name: last={0}, first={1}, middle={2}", last, first, middle);
 			RestApiServiceSearch();
+			CheckSignature();
 			return 0;
 		}
 
@@ -43,6 +49,22 @@ namespace Example
 					RestApiServiceClient.GetAuthorizationStringForCustomer("ivanov"), new CustomerProcedureSearchFilter { StateId = 1, PageNumber = 1, PageSize = 10 });
 				Console.WriteLine("Procedures in state 1: {0} of {1}", string.Join(", ", page.Items.Select(p => p.Number + " " + p.Name)), page.TotalCount);
 				Console.WriteLine("Procedure 0010 has ID {0}", RestApiServiceClient.GetProcedureReference("0010").Id);
+			}
+		}
+
+		/// <summary>
+		/// Starts the signature validation service's stand-in and checks a detached signature through its client.
+		/// </summary>
+		private static void CheckSignature()
+		{
+			var data = Encoding.UTF8.GetBytes("Протокол подведения итогов");
+			var cms = new SignedCms(new ContentInfo(data), true);
+			cms.ComputeSignature(new CmsSigner(SelfSignedCertificate.Create("CN=Signer")));
+			using (var server = new SignatureValidationServer(18733, AppDomain.CurrentDomain.BaseDirectory))
+			using (var client = ClientFactory.Create(server.Address))
+			{
+				var info = client.Channel.VerifySignature(data, cms.Encode());
+				Console.WriteLine("Signature: valid={0}, signer={1}", info.Valid, new X509Certificate2(info.Certificate).Subject);
 			}
 		}
 	}
