@@ -22,9 +22,11 @@ namespace Order.Common
 
         public override object Deserialize(IDictionary<string, object> dictionary, Type type, JavaScriptSerializer serializer)
         {
-            // Always returns null, so JSON read back through this converter never rebuilds a
-            // certificate.
-            return null;
+            // The DER bytes come back as a list of numbers when read from JSON text.
+            return
+                dictionary.TryGetValue("Certificate", out object raw) ?
+                new X509Certificate2(serializer.ConvertToType<byte[]>(raw))
+                : null;
         }
 
         // Предоставляет доступ к потенциально обработанным сериализатором типам.
