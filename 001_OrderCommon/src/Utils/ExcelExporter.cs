@@ -55,7 +55,7 @@ namespace Order.Common.Utils
             Type excelApplicationType = null;
             // A null type here means the Excel ProgID is not registered on this machine, so the
             // method returns the not-installed message instead of throwing.
-            if (null != (excelApplicationType = Type.GetTypeFromProgID("Excel.Application")))
+            if (null != (excelApplicationType = GetTypeFromProgID("Excel.Application")))
             {
                 try
                 {
@@ -108,6 +108,26 @@ namespace Order.Common.Utils
             }
 
             return ExcelNotInstalled;
+        }
+
+        #endregion
+
+        #region Private methods
+
+        /// <summary>
+        /// Type.GetTypeFromProgID gives null for a ProgID that is not registered; a runtime
+        /// without COM activation (Mono) throws instead, which means the same here.
+        /// </summary>
+        private static Type GetTypeFromProgID(string progID)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(progID);
+            }
+            catch (NotImplementedException)
+            {
+                return null;
+            }
         }
 
         #endregion
