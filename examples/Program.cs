@@ -27,6 +27,7 @@ namespace Example
 			Console.WriteLine("Full name: last={0}, first={1}, middle={2}", last, first, middle);
 			RestApiServiceSearch();
 			CheckSignature();
+			HashPassword();
 			return 0;
 		}
 
@@ -66,6 +67,17 @@ namespace Example
 				var info = client.Channel.VerifySignature(data, cms.Encode());
 				Console.WriteLine("Signature: valid={0}, signer={1}", info.Valid, new X509Certificate2(info.Certificate).Subject);
 			}
+		}
+
+		/// <summary>
+		/// A user's password is stored as a bcrypt hash and checked at sign-in.
+		/// </summary>
+		private static void HashPassword()
+		{
+			string stored = BCrypt.HashPassword("секрет-2024", 6);
+			Console.WriteLine("Password hash: {0}", stored);
+			Console.WriteLine("Sign-in with the right password: {0}, with a wrong one: {1}",
+				BCrypt.Verify("секрет-2024", stored), BCrypt.Verify("секрет-2025", stored));
 		}
 	}
 }
