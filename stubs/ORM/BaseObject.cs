@@ -1,0 +1,250 @@
+// Stands in for the platform's ORM: BaseObject (one dictionary of attribute values per object behind every
+// access style the entities use) and ObjectStore, the in-memory database (objects kept per type and ID).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace ORM.Engine
+{
+    [Serializable]
+    public partial class BaseObject
+    {
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+
+        public BaseObject()
+        {
+            // Get-only ChildList auto-properties are filled from the store like the dictionary ones.
+            for (var t = GetType(); t != typeof(BaseObject); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.FieldType == typeof(ChildList) && f.Name.EndsWith(">k__BackingField") && f.GetValue(this) == null)
+                        f.SetValue(this, new ChildList(this, f.Name.Substring(1, f.Name.IndexOf('>') - 1)));
+        }
+
+        // ---- the attribute dictionary ----
+
+        public bool HasValue(string name) => _values.ContainsKey(name);
+
+        /// <summary>Untyped read: the stored value, a ChildList for a ChildList property, or null.</summary>
+        public object GetRaw(string name)
+        {
+            if (_values.TryGetValue(name, out var v)) return v;
+            var p = GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (p != null && p.PropertyType == typeof(ChildList))
+                return _values[name] = new ChildList(this, name);
+            return null;
+        }
+
+        public void SetRaw(string name, object value) => _values[name] = value;
+
+        internal static T Convert<T>(object v)
+        {
+            if (v == null) return default(T);
+            if (v is T t) return t;
+            var target = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            if (target.IsEnum) return (T)Enum.ToObject(target, v);
+            if (v is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
+                return (T)System.Convert.ChangeType(v, target);
+            return (T)v;
+        }
+
+        public T Get<T>(string name) => Convert<T>(GetRaw(name));
+        public void Set(string name, object value) => SetRaw(name, value);
+        public T GetValue<T>(string name) => Convert<T>(GetRaw(name));
+        public object GetValue(string name) => GetRaw(name);
+        public void SetValue(string name, object value) => SetRaw(name, value);
+        public object this[string name] { get { return GetRaw(name); } set { SetRaw(name, value); } }
+        public object GetAttribute(string name) => GetRaw(name);
+        public T GetAttribute<T>(string name) => Convert<T>(GetRaw(name));
+        public void SetAttribute(string name, object value) => SetRaw(name, value);
+        public T GetObject<T>(string name) => Convert<T>(GetRaw(name));
+        public void SetObject(string name, object value) => SetRaw(name, value);
+        public object GetReferenceValue(string name) => GetRaw(name);
+        public void SetReferenceValue(string name, object value) => SetRaw(name, value);
+        public void SetProperty(string name, object value) => SetRaw(name, value);
+        public string GetStringProperty(string name) => Get<string>(name);
+        public bool GetBoolProperty(string name) => Get<bool>(name);
+        public int GetIntProperty(string name) => Get<int>(name);
+        public decimal GetDecimalProperty(string name) => Get<decimal>(name);
+        public DateTime GetDateTimeProperty(string name) => Get<DateTime>(name);
+        public DateTime? GetDateTimeNullableProperty(string name) => Get<DateTime?>(name);
+        protected string _GetAttributeValue_String(string name) => Get<string>(name);
+        protected int _GetAttributeValue_Int(string name) => Get<int>(name);
+        protected decimal _GetAttributeValue_Decimal(string name) => Get<decimal>(name);
+        protected DateTime _GetAttributeValue_DateTime(string name) => Get<DateTime>(name);
+        protected T _GetAttributeValue_BaseObject<T>(string name) where T : BaseObject => Get<T>(name);
+        protected void _SetAttributeValue(string name, object value) => SetRaw(name, value);
+        protected void _SetAttributeReferenceValue(string name, BaseObject value) => SetRaw(name, value);
+        protected T GetPropertyValue<T>([CallerMemberName] string name = null) => Get<T>(name);
+        protected void SetPropertyValue(object value, [CallerMemberName] string name = null) => SetRaw(name, value);
+        protected T GetObjectRef<T>([CallerMemberName] string name = null) where T : BaseObject => Get<T>(name);
+        protected void SetObjectRef(BaseObject value, [CallerMemberName] string name = null) => SetRaw(name, value);
+
+        /// <summary>Attribute keys given as paths or other key objects are stored under their name.</summary>
+        internal static string KeyOf(object key) => key is Path p ? p.Name : key is DataServiceObject.NetProperty n ? n.Name : key?.ToString();
+        public object GetOriginalValue(object attribute) => GetRaw(KeyOf(attribute));
+        public void SetOriginalValue(object attribute, object value) => SetRaw(KeyOf(attribute), value);
+        public void SetWithoutControl(object attribute, object value) => SetRaw(KeyOf(attribute), value);
+
+        protected readonly DataServiceObject.PropertyTable __properties = new DataServiceObject.PropertyTable();
+        protected object __GetValue(DataServiceObject.NetProperty property) => GetRaw(property.Name);
+        protected void __SetValue(DataServiceObject.NetProperty property, object value) => SetRaw(property.Name, value);
+
+        public ChildList GetChildList(string name) => (ChildList)(GetRaw(name) ?? (_values[name] = new ChildList(this, name)));
+
+        /// <summary>A name "Owner.List" names the child's back-reference before the dot.</summary>
+        public ChildList GetChildList<T>(string name) where T : BaseObject
+        {
+            if (!_values.TryGetValue(name, out var v))
+            {
+                var dot = name.LastIndexOf('.');
+                v = _values[name] = dot < 0 ? new ChildList(this, typeof(T), null) : new ChildList(this, typeof(T), name.Substring(0, dot));
+            }
+            return (ChildList)v;
+        }
+
+        // ---- persistence ----
+
+        protected static DateTime last_update;
+        public static PathsCollection AllBaseAttributes => new PathsCollection();
+        public static PathsCollection AllAttributes => new PathsCollection();
+
+        /// <summary>The object's ID: the "ID" attribute, else its C# property ID.</summary>
+        public int ObjectID
+        {
+            get
+            {
+                if (_values.TryGetValue("ID", out var v) && v != null) return System.Convert.ToInt32(v);
+                var p = GetType().GetProperty("ID");
+                return p != null && p.CanRead ? System.Convert.ToInt32(p.GetValue(this) ?? 0) : 0;
+            }
+            internal set
+            {
+                _values["ID"] = value;
+                var p = GetType().GetProperty("ID");
+                if (p != null && p.CanWrite) p.SetValue(this, System.Convert.ChangeType(value, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
+            }
+        }
+
+        public bool IsNew => !ObjectStore.Contains(this);
+
+        protected virtual void BeforeSave() { }
+
+        /// <summary>Keeps the object itself in the store (a new one gets the next ID), then the children added to its lists.</summary>
+        public virtual void Save()
+        {
+            BeforeSave();
+            ObjectStore.Put(this);
+            foreach (var list in _values.Values.OfType<ChildList>().ToList())
+                list.SaveAdded();
+            for (var t = GetType(); t != typeof(BaseObject); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.FieldType == typeof(ChildList)) ((ChildList)f.GetValue(this))?.SaveAdded();
+        }
+
+        public virtual void Delete() => ObjectStore.Remove(this);
+
+        public static T LoadObject<T>(int id) where T : BaseObject => (T)ObjectStore.Find(typeof(T), id);
+        public static BaseObject LoadObject(Type type, int id) => ObjectStore.Find(type, id);
+
+        /// <summary>The first stored T whose attribute (path) equals the value, or null.</summary>
+        public static T LoadObject<T>(string path, object value) where T : BaseObject =>
+            ObjectStore.All(typeof(T)).Cast<T>().FirstOrDefault(o => Criterion.Same(PathReader.Read(o, path), value));
+
+        public static T GetPregeneratedObject<T>(int id) where T : BaseObject => LoadObject<T>(id);
+        public static BaseObject SearchByID(Type type, int id) => ObjectStore.Find(type, id);
+
+        /// <summary>Stored objects of this object's type that meet a criterion (null: all).</summary>
+        public BaseObject[] FindObjects(Criterion criterion, params object[] paths) =>
+            ObjectStore.All(GetType()).Where(o => criterion == null || criterion.Match(o)).ToArray();
+
+        /// <summary>Stored objects of this object's type that meet a SQL/OQL condition in its simple forms.</summary>
+        public BaseObject[] FindObjects(string where, params object[] paths) => FindObjects(SqlCondition.Parse(where), paths);
+
+        public override string ToString() => GetType().Name + "#" + ObjectID;
+    }
+
+    /// <summary>The database: objects by type and ID, the objects themselves, so every field persists.</summary>
+    public static class ObjectStore
+    {
+        private static readonly Dictionary<Type, SortedDictionary<int, BaseObject>> _tables = new Dictionary<Type, SortedDictionary<int, BaseObject>>();
+        private static readonly Dictionary<Type, int> _lastId = new Dictionary<Type, int>();
+        private static readonly object _lock = new object();
+
+        private static Type Root(Type t) { while (t.BaseType != null && t.BaseType != typeof(BaseObject) && t.BaseType != typeof(object)) t = t.BaseType; return t; }
+
+        public static bool Contains(BaseObject o)
+        {
+            lock (_lock)
+                return _tables.TryGetValue(o.GetType(), out var table) && table.TryGetValue(o.ObjectID, out var s) && ReferenceEquals(s, o);
+        }
+
+        public static void Put(BaseObject o)
+        {
+            lock (_lock)
+            {
+                var root = Root(o.GetType());
+                _lastId.TryGetValue(root, out var last);
+                var id = o.ObjectID;
+                if (id == 0) o.ObjectID = id = last + 1;
+                _lastId[root] = Math.Max(last, id);
+                if (!_tables.TryGetValue(o.GetType(), out var table)) _tables[o.GetType()] = table = new SortedDictionary<int, BaseObject>();
+                table[id] = o;
+            }
+        }
+
+        public static void Remove(BaseObject o)
+        {
+            lock (_lock)
+                if (_tables.TryGetValue(o.GetType(), out var table)) table.Remove(o.ObjectID);
+        }
+
+        public static BaseObject Find(Type type, int id) => All(type).FirstOrDefault(o => o.ObjectID == id);
+
+        /// <summary>The stored objects of the type and its subtypes, by ID.</summary>
+        public static List<BaseObject> All(Type type)
+        {
+            lock (_lock)
+                return _tables.Where(t => type.IsAssignableFrom(t.Key)).SelectMany(t => t.Value.Values).OrderBy(o => o.ObjectID).ToList();
+        }
+
+        public static void Clear() { lock (_lock) { _tables.Clear(); _lastId.Clear(); } }
+    }
+
+    /// <summary>The generated property table of the older entity files (__properties["Name"]).</summary>
+    public static class DataServiceObject
+    {
+        [Serializable]
+        public class NetProperty
+        {
+            public NetProperty(string name) { Name = name; }
+            public string Name { get; }
+        }
+
+        [Serializable]
+        public class PropertyTable
+        {
+            public NetProperty this[string name] => new NetProperty(name);
+        }
+    }
+
+    /// <summary>Reads dotted paths: the attribute dictionary first, then the C# property, following references.</summary>
+    public static class PathReader
+    {
+        public static object Read(object target, string path)
+        {
+            foreach (var part in path.Split('.'))
+            {
+                if (target == null) return null;
+                var name = part.Trim().Trim('[', ']');
+                if (target is BaseObject bo && bo.HasValue(name)) { target = bo.GetRaw(name); continue; }
+                var p = target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (p != null) { target = p.GetValue(target); continue; }
+                if (target is BaseObject b2) { target = b2.GetRaw(name); continue; }
+                return null;
+            }
+            return target;
+        }
+    }
+}
