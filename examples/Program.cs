@@ -5,6 +5,8 @@ using System.Linq;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using ORM.Engine;
+using Order.Common;
 using Order.Common.Utils;
 using RestApiService.Client;
 using SignatureValidationService;
@@ -28,6 +30,7 @@ namespace Example
 			RestApiServiceSearch();
 			CheckSignature();
 			HashPassword();
+			SaveAndLoadEtp();
 			return 0;
 		}
 
@@ -78,6 +81,19 @@ namespace Example
 			Console.WriteLine("Password hash: {0}", stored);
 			Console.WriteLine("Sign-in with the right password: {0}, with a wrong one: {1}",
 				BCrypt.Verify("секрет-2024", stored), BCrypt.Verify("секрет-2025", stored));
+		}
+
+		/// <summary>
+		/// An operator registers a platform with its payment requisites; the back office loads it by ID.
+		/// </summary>
+		private static void SaveAndLoadEtp()
+		{
+			var etp = new Etp { Name = "Площадка", URL = "https://etp.example", EnableFinancialServices = true };
+			etp.Save();
+			new EtpPaymentRequisites { Etp = etp, INN = "7701000002", BIK = "044525000", SettlementBankName = "Банк" }.Save();
+
+			Etp loaded = BaseObject.LoadObject<Etp>(etp.ID);
+			Console.WriteLine("Platform {0}: {1}, requisites for blanks: INN {2}", loaded.ID, loaded.Name, loaded.GetEtpPaymentRequisitesForCreatingBlank().INN);
 		}
 	}
 }
