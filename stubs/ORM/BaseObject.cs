@@ -104,6 +104,18 @@ namespace ORM.Engine
             return (ChildList)v;
         }
 
+        // ---- change notification ----
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangingEventHandler PropertyChanging;
+
+        protected void OnPropertyChanged([CallerMemberName] string name = null) =>
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+
+        /// <summary>Tells the listeners that the attribute is about to take the value.</summary>
+        protected void RaisePropertyChanging(string name, object value) =>
+            PropertyChanging?.Invoke(this, new System.ComponentModel.PropertyChangingEventArgs(name));
+
         // ---- persistence ----
 
         protected static DateTime last_update;
@@ -153,6 +165,9 @@ namespace ORM.Engine
             ObjectStore.All(typeof(T)).Cast<T>().FirstOrDefault(o => Criterion.Same(PathReader.Read(o, path), value));
 
         public static T GetPregeneratedObject<T>(int id) where T : BaseObject => LoadObject<T>(id);
+
+        /// <summary>The stored T whose Guid attribute is the given one, or null.</summary>
+        public static T SelectOne<T>(Guid guid) where T : BaseObject => LoadObject<T>("Guid", guid);
         public static BaseObject SearchByID(Type type, int id) => ObjectStore.Find(type, id);
 
         /// <summary>Stored objects of this object's type that meet a criterion (null: all).</summary>

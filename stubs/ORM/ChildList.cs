@@ -81,6 +81,12 @@ namespace ORM.Engine
             if (_items != null && !_items.Contains(child)) _items.Add(child);
         }
 
+        public void AddRange(IEnumerable children) { foreach (BaseObject child in children) Add(child); }
+        public bool Contains(BaseObject child) => Items.Contains(child);
+
+        /// <summary>True when a child has the ID.</summary>
+        public bool Contains(int id) => Items.Any(o => o.ObjectID == id);
+
         /// <summary>Takes the child out of this list (the stored object stays).</summary>
         public bool Remove(BaseObject child)
         {

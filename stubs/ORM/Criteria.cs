@@ -90,6 +90,7 @@ namespace ORM.Engine
             if (b is Enum) b = Convert.ToInt64(b);
             if (IsNumber(a) && IsNumber(b)) return Convert.ToDecimal(a).CompareTo(Convert.ToDecimal(b));
             if (a is DateTime da && b is DateTime db) return da.CompareTo(db);
+            if ((a is Guid || b is Guid) && Guid.TryParse(a.ToString(), out var ga) && Guid.TryParse(b.ToString(), out var gb)) return ga.CompareTo(gb);
             if (a is bool ba && (b is bool || IsNumber(b))) return ba.CompareTo(b is bool bb ? bb : Convert.ToDecimal(b) != 0);
             if (IsNumber(a) && b is string sb && decimal.TryParse(sb, NumberStyles.Any, CultureInfo.InvariantCulture, out var nb)) return Convert.ToDecimal(a).CompareTo(nb);
             if (IsNumber(b) && a is string sa && decimal.TryParse(sa, NumberStyles.Any, CultureInfo.InvariantCulture, out var na)) return na.CompareTo(Convert.ToDecimal(b));
