@@ -11,7 +11,7 @@ namespace Order.Common
     /// end dates and the number of days overdue.
     /// </summary>
     [Serializable]
-    public class ComplaintExpiration : BaseObject
+    public partial class ComplaintExpiration : BaseObject
     {
         #region Свойства ORM
 

@@ -10,7 +10,7 @@ namespace Order.Common
     /// by its position.
     /// </summary>
     [Serializable]
-    public class ComplaintState : BaseObject
+    public partial class ComplaintState : BaseObject
     {
         #region Экземпляры
         #region Жалоба

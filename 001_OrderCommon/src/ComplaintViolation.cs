@@ -9,7 +9,7 @@ namespace Order.Common
     /// Задача жалоба
     /// </summary>
     [Serializable]
-    public class ComplaintViolation : BaseObject
+    public partial class ComplaintViolation : BaseObject
     {
         #region Свойства ORM
         /// <summary>
