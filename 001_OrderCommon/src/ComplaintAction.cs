@@ -76,7 +76,7 @@ namespace Order.Common
 			}
 		}
 
-		public string Type
+		public ComplaintActionType Type
 		{
 			get => _Type;
 			set
