@@ -7,7 +7,7 @@ namespace Order.Common
     /// Вид жалобы
     /// </summary>
 	[Serializable]
-	public class ComplaintCardType : BaseObject
+	public partial class ComplaintCardType : BaseObject
 	{
 		/// <summary>
 		/// An explicit static constructor, even empty, stops the type being marked beforefieldinit.
