@@ -9,7 +9,7 @@ namespace Order.Common
     /// Статус запроса информации о завершении действии договора.
     /// </summary>
     [ObjectXmlSerializer, Serializable]
-    public class RequestForContractTerminationState : BaseObject
+    public partial class RequestForContractTerminationState : BaseObject
     {
         #region Obtain Object
 
