@@ -11,7 +11,7 @@ namespace Order.Common
 	/// several of these rows.
 	/// </summary>
 	[global::System.SerializableAttribute()]
-	public class ComplaintExecutionAction : BaseObject
+	public partial class ComplaintExecutionAction : BaseObject
 	{
 
         #region *** AllBaseAttributes ***

@@ -11,7 +11,7 @@ namespace Order.Common
 	/// maps one kind to a fixed row Guid.
 	/// </summary>
 	[global::System.SerializableAttribute()]
-	public class ComplaintExecutionActionType : BaseObject
+	public partial class ComplaintExecutionActionType : BaseObject
 	{
         #region Static
         /// <summary>
