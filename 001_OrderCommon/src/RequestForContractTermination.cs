@@ -13,7 +13,7 @@ namespace Order.Common
     /// PassedToRegistration and Cancelled, and a terminal acceptance cancels the contract.
     /// </summary>
     [Serializable()]
-    public class RequestForContractTermination : BaseObject
+    public partial class RequestForContractTermination : BaseObject
     {
         #region GetOrCreate Methods
         [MethodImpl(MethodImplOptions.NoInlining)]
