@@ -3,7 +3,7 @@ using ORM.Engine;
 using Order.Common.Helpers;
 using Order.Common.SignatureValidationHelper;
 using ICLCrypt.Interop;
-using Order.Common.Configuration;
+using static Order.Common.Configuration;
 using System.Runtime.CompilerServices;
 
 namespace Order.Common
