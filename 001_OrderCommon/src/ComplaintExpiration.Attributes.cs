@@ -10,6 +10,19 @@ namespace Order.Common
         private static PathsCollection _categoryBaseLinkedAttributesPath;
         private static int _countAttributes;
 
+        /// <summary>
+        /// Пользователь сессии, от имени которого создаются сроки (null outside a session).
+        /// </summary>
+        private static User User
+        {
+            get { return GlobalProcessor.CurrentUser; }
+        }
+
+        /// <summary>
+        /// Состояния участников задачи (the creator's and the offender's), as the expiration was created with them.
+        /// </summary>
+        public object[] ObjectStates { get; set; }
+
         /// <summary>Путь к идентификатору срока.</summary>
         public static PropertyPath AtComplaintExpirationID
         {
