@@ -3,6 +3,7 @@ using ORM.Engine.Attributes;
 using ORM.Engine.SqlEngine.Support;
 using System;
 using System.ComponentModel.DataAnnotations;
+using RequiredAttribute = System.ComponentModel.DataAnnotations.RequiredAttribute;
 using System.Runtime.Serialization;
 
 namespace Order.Common
