@@ -1,0 +1,30 @@
+using System;
+using System.Linq;
+using ORM.Engine;
+
+namespace Order.Common.Helpers
+{
+    /// <summary>
+    /// Работа с клиентами: sending the notices (SMS and mail) that are waiting.
+    /// </summary>
+    public static class ClientHelper
+    {
+        /// <summary>
+        /// Sends the notices that are due: each stored notice not sent yet whose scheduled time (UTC) has come is
+        /// processed into its message and marked sent now.
+        /// </summary>
+        public static void Note()
+        {
+            var now = DateTime.UtcNow;
+            var due = ObjectStore.All(typeof(NotificationObject)).Cast<NotificationObject>()
+                .Where(n => n.MessageSendDate == null && !(n.ScheduledSendDate > now))
+                .ToList();
+            foreach (var notification in due)
+            {
+                NotificationObjectProcess.ProcessMessageNotificationObject(notification);
+                notification.MessageSendDate = now;
+                notification.Save();
+            }
+        }
+    }
+}
