@@ -62,6 +62,25 @@ namespace Order.Common
 			}
 		}
 
+		/// <summary>
+		/// Records the action (its name) in the history of the complaint, with the complaint's state, the action's
+		/// user and the server time; an action without a complaint has no history to record in.
+		/// </summary>
+		private void DoAction(string действие)
+		{
+			if (Complaint == null)
+				return;
+			var запись = new ComplaintHistory
+			{
+				Complaint = Complaint,
+				EventDate = Core.Instance.TimeManager.GetCurrentTime(),
+				Comment = действие,
+				State = Complaint.State,
+				User = User
+			};
+			запись.Save();
+		}
+
 		#region Пути атрибутов карточки
 		public static PropertyPath AtComplaintActionDescription { get { return new PropertyPath("Description", typeof(string)); } }
 		public static PropertyPath AtComplaintActionExpiration { get { return new PropertyPath("Expiration", typeof(ComplaintExpiration)); } }

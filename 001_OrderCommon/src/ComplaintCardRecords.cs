@@ -9,6 +9,21 @@ namespace Order.Common
     [Serializable]
     public class ComplaintHistory : BaseObject
     {
+        /// <summary>Жалоба.</summary>
+        public Complaint Complaint { get; set; }
+
+        /// <summary>Дата события.</summary>
+        public DateTime EventDate { get; set; }
+
+        /// <summary>Событие.</summary>
+        public string Comment { get; set; }
+
+        /// <summary>Состояние жалобы при событии.</summary>
+        public ComplaintState State { get; set; }
+
+        /// <summary>Пользователь.</summary>
+        public User User { get; set; }
+
         public static PropertyPath AtComplaintHistoryID { get { return new PropertyPath("ID", typeof(int)); } }
         public static PropertyPath AtComplaintHistoryEventDate { get { return new PropertyPath("EventDate", typeof(DateTime)); } }
         public static PropertyPath AtComplaintHistoryComment { get { return new PropertyPath("Comment", typeof(string)); } }
