@@ -10,8 +10,8 @@ namespace Order.Common {
   /// <summary>
   ///Проведение торгов
   ///</summary>
-  [Serializable]
-  public class Reduction : BaseObject {
+  //[Serializable] declared in Reduction.cs
+  public partial class Reduction : BaseObject {
     /// <summary>
     /// onlyPublishThisOne limits publication to the cancellation passed in; userId identifies who
     /// acted.

@@ -12,8 +12,8 @@ namespace Order.Common
 	/// Marked [Serializable], so fields such as _inviteHasSent are included by binary
 	/// serialization.
 	/// </summary>
-	[Serializable]
-    public class Reduction : BaseObject
+	//[Serializable] declared in Reduction.cs
+    public partial class Reduction : BaseObject
     {
         /// <summary>
         /// Protocol document and its trade number are separate properties, so setting one does not

@@ -8,7 +8,7 @@ namespace Order.Common
 	/// to BaseObject.
 	/// </summary>
 	[Serializable]
-	public class Reduction : BaseObject
+	public partial class Reduction : BaseObject
 	{
 	}
 }

@@ -11,7 +11,7 @@ namespace Order.Common
     /// Таблица снижений
     /// </summary>
     [Serializable]
-    public class Reduction : BaseObject
+    public partial class Reduction : BaseObject
     {
 	}
 }

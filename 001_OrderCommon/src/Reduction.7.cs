@@ -10,7 +10,7 @@ namespace Order.Common
 	/// Serializable lets instances be copied by value between components.
 	/// </summary>
 	[Serializable]
-	public class Reduction: BaseObject
+	public partial class Reduction: BaseObject
 	{
 	}
 }

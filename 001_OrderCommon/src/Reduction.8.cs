@@ -16,7 +16,7 @@ namespace Order.Common
     /// no members beyond BaseObject.
     /// </summary>
     [Serializable()]
-    public class Reduction : BaseObject
+    public partial class Reduction : BaseObject
     {
 	}
 }

@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ORM.Engine;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// Источник процедуры
+    /// </summary>
+    public enum ReductionOrigin
+    {
+        Undefined = 0,
+        /// <summary>Процедура пришла из ФХ (обмен по ФЗ)</summary>
+        FH = 1
+    }
+
+    /// <summary>
+    /// Состояние проведения торгов
+    /// </summary>
+    public enum TenderState
+    {
+        s_none = 0,
+        /// <summary>Торги идут</summary>
+        s_begin,
+        /// <summary>Торги приостановлены</summary>
+        s_suspend,
+        /// <summary>Торги поставлены на паузу</summary>
+        s_bladder
+    }
+
+    /// <summary>
+    /// Атрибуты процедуры, которыми пользуются её методы: состояние торгов, связь с реальной
+    /// процедурой, пакет документов, сроки блокировки.
+    /// </summary>
+    public partial class Reduction
+    {
+        /// <summary>
+        /// Признак последней версии при поиске по номеру и версии
+        /// </summary>
+        public const int LAST_VERSION = -1;
+
+        /// <summary>
+        /// Статус опубликованного (заключенного) контракта
+        /// </summary>
+        private const int StatusPublished = 10;
+
+        /// <summary>
+        /// Имена колонок таблицы процедур и связанных с ней таблиц
+        /// </summary>
+        public static class SQLFields
+        {
+            public const string CloseTime = "CloseTime";
+            public const string SEtpLotId = "SEtpLotId";
+            public const string SEtpType = "SEtpType";
+            public const string Direction = "Direction";
+            public const string DocumentPackageId = "DocumentPackage_ID";
+            public const string Origin = "Origin";
+            public const string IsFrustratedReductionByFl44 = "IsFrustratedReductionByFl44";
+            public const string PlacingNoticeNo = "PlacingNoticeNo";
+            public const string IsOneRequestDelayedPublication = "IsOneRequestDelayedPublication";
+            public const string ReductionId = "Reduction_ID";
+            public const string DenyAcceptedType = "DenyAcceptedType";
+            public const string ExecutionId = "Execution_ID";
+            public const string Close_Time_230FZ = "Close_Time_230FZ";
+        }
+
+        /// <summary>
+        /// Процедура, которой делегируются вопросы и сохранение. Автономный объект ссылается сам на себя.
+        /// </summary>
+        public Reduction RealReduction { get; set; }
+
+        /// <summary>
+        /// Источник процедуры
+        /// </summary>
+        public ReductionOrigin Origin { get { return GetPropertyValue<ReductionOrigin>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Процедура получена по обмену с ФЗ
+        /// </summary>
+        public bool IsReductionFromFLexchange { get { return GetPropertyValue<bool>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Идентификатор процедуры на торговой площадке
+        /// </summary>
+        public int? Tid { get { return GetPropertyValue<int?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Тип процедуры
+        /// </summary>
+        public int Type { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Заказчик процедуры
+        /// </summary>
+        public int Customer_ID { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Начало торгов
+        /// </summary>
+        public DateTimeOffset TradeBeginDate { get { return GetPropertyValue<DateTimeOffset>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Время паузы торгов
+        /// </summary>
+        public DateTime StopDate { get { return GetPropertyValue<DateTime>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Крайний срок повторной блокировки по обеспечению
+        /// </summary>
+        public DateTime? MaintenanceReblockingDeadline { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Разрешён ли старт торгов
+        /// </summary>
+        public bool EnableToTradeStart { get { return GetPropertyValue<bool>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Время окончания торгов зафиксировано
+        /// </summary>
+        public bool IsEndTimeFixed { get { return GetPropertyValue<bool>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Пакет документов, в который входит процедура
+        /// </summary>
+        public DocumentPackage Parent { get { return GetObjectRef<DocumentPackage>(); } set { SetObjectRef(value); } }
+
+        /// <summary>
+        /// Состояние проведения торгов
+        /// </summary>
+        public TenderState TenderState { get { return GetPropertyValue<TenderState>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// История состояний торгов: каждая смена состояния добавляет запись
+        /// </summary>
+        public List<TenderStateRecord> TenderStateHistory
+        {
+            get
+            {
+                var history = GetPropertyValue<List<TenderStateRecord>>();
+                if (history == null)
+                {
+                    history = new List<TenderStateRecord>();
+                    SetPropertyValue(history);
+                }
+                return history;
+            }
+        }
+
+        /// <summary>
+        /// Показывать участников, предложивших цену выше НМЦК
+        /// </summary>
+        public bool Показывать_участников_предложивших_цену_выше_НМЦК { get { return GetPropertyValue<bool>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Протоколы процедуры
+        /// </summary>
+        public IEnumerable<ReductionProtocol> ProtocolLine_DB { get { return GetChildList<ReductionProtocol>("Reduction.ProtocolLine_DB").Cast<ReductionProtocol>(); } }
+
+        /// <summary>
+        /// Печатные формы процедуры
+        /// </summary>
+        public ChildList PrintForm_DB { get { return GetChildList<DocumentFile>("PrintForm_DB"); } }
+
+        /// <summary>
+        /// Данные процедуры совпадают с сохранёнными: объект сохранён в хранилище.
+        /// </summary>
+        public bool GetSaveFlag()
+        {
+            return !IsNew;
+        }
+
+        /// <summary>
+        /// Сменить состояние торгов; addHistory оставляет запись в истории состояний.
+        /// </summary>
+        public void SetTenderState(TenderState state, bool addHistory)
+        {
+            TenderState = state;
+            if (addHistory)
+            {
+                TenderStateHistory.Add(new TenderStateRecord(state, Customer_ID, null, DateTimeOffset.Now));
+            }
+        }
+
+        /// <summary>
+        /// Сменить состояние торгов, добавив запись в историю состояний (время прежней паузы сохраняется).
+        /// </summary>
+        public void SetTenderState(TenderState state, int customerId, string comment, DateTimeOffset date)
+        {
+            TenderState = state;
+            TenderStateHistory.Add(new TenderStateRecord(state, customerId, comment, date));
+        }
+
+        /// <summary>
+        /// Tid процедуры пакета документов с данным идентификатором, null если её нет или Tid не задан.
+        /// </summary>
+        public static int? GetParentReductionTid(int parentId)
+        {
+            return ObjectStore.All(typeof(Reduction)).Cast<Reduction>()
+                .Where(r => r.Parent != null && r.Parent.ObjectID == parentId && r.Tid != null)
+                .Select(r => r.Tid)
+                .FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Пересекаются ли сроки торгов этой процедуры со сроками процедуры с данным Tid:
+        /// торги здесь начинаются не позже торгов там.
+        /// </summary>
+        public bool IsTimingOverlapped(int tid)
+        {
+            var other = ObjectStore.All(typeof(Reduction)).Cast<Reduction>().FirstOrDefault(r => r.Tid == tid && r != this);
+            if (other == null)
+            {
+                return false;
+            }
+            return TradeBeginDate <= other.TradeBeginDate;
+        }
+
+        /// <summary>
+        /// Требуется ли согласование с контролирующим органом для направления торгов
+        /// (направления, названные в конфигурации процедуры как требующие согласования).
+        /// </summary>
+        public bool CalculateSupervisoryAuthorityApprovalRequired(string direction)
+        {
+            return HasAgreeingSupervisoryAuthority == true && !string.IsNullOrEmpty(direction);
+        }
+    }
+
+    /// <summary>
+    /// Запись истории состояний торгов
+    /// </summary>
+    [Serializable]
+    public class TenderStateRecord
+    {
+        public TenderStateRecord(TenderState state, int customerId, string comment, DateTimeOffset date)
+        {
+            State = state;
+            CustomerId = customerId;
+            Comment = comment;
+            Date = date;
+        }
+
+        public TenderState State { get; }
+        public int CustomerId { get; }
+        public string Comment { get; }
+        public DateTimeOffset Date { get; }
+    }
+}
