@@ -5,7 +5,7 @@ using System;
 namespace Order.Common
 {
     [Serializable]
-    public class LotParticipantStatus : BaseObject
+    public partial class LotParticipantStatus : BaseObject
     {
         public int ID { get; set; } = 0;
 

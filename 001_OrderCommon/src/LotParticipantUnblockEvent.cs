@@ -10,7 +10,7 @@ namespace Order.Common
     /// known event is exposed as a static property of this same type.
     /// </summary>
     [Serializable]
-    public class LotParticipantUnblockEvent : ORM.Engine.BaseObject
+    public partial class LotParticipantUnblockEvent : ORM.Engine.BaseObject
     {
         /// <summary>
         /// These properties declare only a getter and no initializer in the shown code, so nothing
