@@ -1,0 +1,6 @@
+// Stands in for the platform services' namespaces that the entity files import and use nothing from yet.
+// A namespace reaches other assemblies only with a type in it, hence the internal markers.
+namespace Services.Common.Exceptions { internal static class NamespaceMarker { } }
+namespace Services.Common.Model { internal static class NamespaceMarker { } }
+namespace Services.CustomerEds.Common.Contracts { internal static class NamespaceMarker { } }
+namespace Services.CustomerEds.Common.Model { internal static class NamespaceMarker { } }

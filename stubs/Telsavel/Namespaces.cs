@@ -1,0 +1,3 @@
+// Stands in for the REST API service infrastructure namespace that the entity files import and use nothing from yet.
+// A namespace reaches other assemblies only with a type in it, hence the internal markers.
+namespace Telsavel.Tender.RestApiService.Infrastructure.Daos { internal static class NamespaceMarker { } }
