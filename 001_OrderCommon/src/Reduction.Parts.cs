@@ -246,3 +246,43 @@ namespace Order.Common
         public DateTimeOffset Date { get; }
     }
 }
+
+namespace Order.Common
+{
+    public partial class Reduction
+    {
+        /// <summary>Лучшая цена торгов</summary>
+        public decimal BestPriceValue { get { return GetPropertyValue<decimal>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Направление аукциона (на понижение или повышение)</summary>
+        public int AuctionDirection { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Код направления торгов</summary>
+        public int Direction { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Шаг от лучшей цены</summary>
+        public decimal StepBestPriceValue { get { return GetPropertyValue<decimal>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Вид шага торгов</summary>
+        public int StepType { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>
+        /// Заявки процедуры для отчёта по заказчикам: неотозванные, упорядоченные по ценовому
+        /// предложению; предложения выше НМЦК (сумма максимальных цен заказчиков) - только если
+        /// showAboveStartPrice.
+        /// </summary>
+        public List<LotParticipant> GetSortedLotParticipants(IEnumerable<Customer> customers, bool showAboveStartPrice)
+        {
+            var startPrice = ObjectStore.All(typeof(ReductionCustomer)).Cast<ReductionCustomer>()
+                .Where(rc => rc.Reduction == this && customers.Contains(rc.Customer))
+                .Sum(rc => rc.MaxPrice);
+
+            return ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
+                .Where(lp => lp.Reduction == this && !lp.IsCancel)
+                .Where(lp => showAboveStartPrice || lp.Index <= startPrice)
+                .OrderBy(lp => lp.Index)
+                .ThenBy(lp => lp.ObjectID)
+                .ToList();
+        }
+    }
+}
