@@ -10,7 +10,7 @@ namespace Order.Common
     /// independently and none is checked here.
     /// </summary>
     [Serializable]
-    public class ReductionIntegrationReferencing : BaseObject //Переходы с электронной площадки на требования
+    public partial class ReductionIntegrationReferencing : BaseObject //Переходы с электронной площадки на требования
     {
         #region Keys
 

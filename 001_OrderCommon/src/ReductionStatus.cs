@@ -8,7 +8,7 @@ namespace Order.Common
     /// Status entry for a price-reduction bid; the ID keys the entry and Name is its label.
     /// </summary>
     [Serializable]
-    public class ReductionStatus : BaseObject
+    public partial class ReductionStatus : BaseObject
     {
         public int ID
         {

@@ -1,0 +1,37 @@
+using System.Linq;
+using ORM.Engine;
+
+namespace Order.Common
+{
+	public partial class ReductionProtocol
+	{
+		/// <summary>Номер версии первого протокола (рассмотрения заявок)</summary>
+		public const int FIRST_PROTOCOL_VERSION = 1;
+
+		/// <summary>Имена колонок таблицы протоколов</summary>
+		public static class SQLFields2
+		{
+			public const string Id = "ID";
+			public const string IsDelayed = "IsDelayed";
+		}
+
+		/// <summary>Номер версии протокола процедуры (1 - первый протокол)</summary>
+		public int Version { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
+
+		/// <summary>
+		/// Протокол процедуры, подлежащий замещению по исполнению предписания: последний по дате
+		/// изменения протокол того типа, который предписание требует заменить; null если его нет.
+		/// </summary>
+		public static ReductionProtocol GetProtocolForSubstitution(Reduction reduction, ComplaintExecution complaintExecution)
+		{
+			var protocolType = complaintExecution.ProtocolTypeToReplace;
+			if (protocolType == null)
+				return null;
+
+			return ObjectStore.All(typeof(ReductionProtocol)).Cast<ReductionProtocol>()
+				.Where(p => p.Reduction == reduction && p.ProtocolType != null && p.ProtocolType.ID == protocolType.ID)
+				.OrderByDescending(p => p.ChangeDate)
+				.FirstOrDefault();
+		}
+	}
+}
