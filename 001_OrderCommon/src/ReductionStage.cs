@@ -6,7 +6,7 @@ namespace Order.Common
 	/// Класс ReductionStage: бизнес-объект
 	/// </summary>
 	[Serializable()]
-	public class ReductionStage : ORM.Engine.BaseObject
+	public partial class ReductionStage : ORM.Engine.BaseObject
 	{
 		/// <summary>
 		/// Each stage resolves from a fixed key string on every access, so changing a key points
