@@ -6,9 +6,10 @@ using ORM.Engine;
 namespace Order.Common
 {
     /// <summary>
-    /// Перенос и копирование файлов протокола между списками файлов.
+    /// Файл протокола; перенос и копирование файлов протокола между списками файлов.
     /// </summary>
-    public static class ProtocolFile
+    [Serializable]
+    public class ProtocolFile : DocumentFile
     {
         /// <summary>
         /// Перенести файл в список target (copy = false: файл перепривязывается к владельцу списка)

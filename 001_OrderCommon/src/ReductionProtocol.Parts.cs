@@ -15,6 +15,15 @@ namespace Order.Common
 			public const string IsDelayed = "IsDelayed";
 		}
 
+		/// <summary>Файл протокола</summary>
+		public ProtocolFile ProtocolFile { get { return GetObjectRef<ProtocolFile>(); } set { SetObjectRef(value); } }
+
+		/// <summary>Файл протокола только со сканом подписи</summary>
+		public DocumentFile ProtocolWithScanFile { get { return GetObjectRef<DocumentFile>(); } set { SetObjectRef(value); } }
+
+		/// <summary>Другой файл протокола</summary>
+		public DocumentFile OtherFile { get { return GetObjectRef<DocumentFile>(); } set { SetObjectRef(value); } }
+
 		/// <summary>Номер версии протокола процедуры (1 - первый протокол)</summary>
 		public int Version { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
 
