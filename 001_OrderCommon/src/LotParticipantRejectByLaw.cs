@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization.Json;
+using ORM.Engine;
 
 namespace Order.Common
 {
