@@ -286,3 +286,122 @@ namespace Order.Common
         }
     }
 }
+
+namespace Order.Common
+{
+    public partial class Reduction
+    {
+        /// <summary>Путь к идентификатору процедуры</summary>
+        public static PropertyPath AtReductionID { get { return new PropertyPath("ID"); } }
+
+        /// <summary>Путь к наименованию (предмету) процедуры</summary>
+        public static PropertyPath AtReductionName { get { return new PropertyPath("Subject"); } }
+
+        /// <summary>Идентификатор процедуры (то же, что ID)</summary>
+        public int Id { get { return ID; } }
+
+        /// <summary>Наименование процедуры</summary>
+        public string Name { get { return GetPropertyValue<string>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Предмет договора</summary>
+        public string ContractSubject { get { return GetPropertyValue<string>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Заказчик (организатор) процедуры</summary>
+        public Customer Customer { get { return GetObjectRef<Customer>(); } set { SetObjectRef(value); } }
+
+        /// <summary>Площадка процедуры</summary>
+        public Etp Etp { get { return GetObjectRef<Etp>(); } set { SetObjectRef(value); } }
+
+        /// <summary>Валюта процедуры</summary>
+        public Currency Currency { get { return GetObjectRef<Currency>(); } set { SetObjectRef(value); } }
+
+        /// <summary>Начальная цена</summary>
+        public decimal? StartPrice { get { return GetPropertyValue<decimal?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Сумма разблокировки обеспечения</summary>
+        public decimal? UnblockSum { get { return GetPropertyValue<decimal?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Тестовая процедура</summary>
+        public bool IsTest { get { return GetPropertyValue<bool>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Есть участники</summary>
+        public bool? HasMembers { get { return GetPropertyValue<bool?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Торги не состоялись с самого начала</summary>
+        public bool TradeFailFromStart { get { return GetPropertyValue<bool>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Требуется ли ввод первого протокола (null - не определено)</summary>
+        public bool? MustEnterFirstProtocol { get { return GetPropertyValue<bool?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Код региона по КЛАДР</summary>
+        public string KladrCodeRegionRF { get { return GetPropertyValue<string>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Коды головных организаций через точку с запятой</summary>
+        public string HeadOrgCode { get { return GetPropertyValue<string>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Дополнительные поля процедуры</summary>
+        public string AdditionalFields { get { return GetPropertyValue<string>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Идентификаторы участников первой части (через запятую): текущие и зафиксированные</summary>
+        public string CurrentPartFirstParticipantsIDs { get { return GetPropertyValue<string>(); } set { SetPropertyValue(value); } }
+        public string FirstPartParticipantsIDs { get { return GetPropertyValue<string>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Текущий шаг процедуры</summary>
+        public int? CurrentStepIDExtFieldParsed { get { return GetPropertyValue<int?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Код вида отмены процедуры</summary>
+        public int? cancelTypeExtFieldParsed { get { return GetPropertyValue<int?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Дата изменения процедуры</summary>
+        public DateTime ChangeDate { get { return GetPropertyValue<DateTime>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Окончание приёма заявок</summary>
+        public DateTime? CollectionEnd { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+        public DateTime? RequestEndDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Дата окончания процедуры</summary>
+        public DateTime? EndDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Дата отзыва</summary>
+        public DateTime? DateRecall { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Дата продления публикации</summary>
+        public DateTime? DateProlongationOfPublication { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Сроки протоколов</summary>
+        public DateTime? ProtocolExpirationDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+        public DateTime? FirstProtocolExpirationDateMSK { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+        public DateTime? SecondProtocolExpirationDateMSK { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Даты публикации протоколов</summary>
+        public DateTime? QueryProtocolPublishDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+        public DateTime? TradeProtocolPublishDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+        public DateTime? ResultProtocolPublishDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+        public DateTime? SingleProtocolPublishDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Текущий этап процедуры</summary>
+        public ReductionStage GetCurrentReductionStage()
+        {
+            return Stage;
+        }
+
+        /// <summary>
+        /// Последняя дата публикации заявок (анкет) участников процедуры; null если опубликованных нет.
+        /// </summary>
+        public DateTime? MaxAnketi()
+        {
+            return ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
+                .Where(lp => lp.Reduction == this && lp.Published != null)
+                .Select(lp => lp.Published)
+                .Max();
+        }
+
+        /// <summary>
+        /// Добавить дочерний объект процедуры; он сохраняется вместе с процедурой.
+        /// </summary>
+        public void AddToChilds(BaseObject child)
+        {
+            GetChildList("Childs").Add(child);
+        }
+    }
+}
