@@ -8,7 +8,7 @@ namespace Order.Common
 	/// to cross a serialization boundary.
 	/// </summary>
 	[Serializable]
-	public class ReductionCancelContract : BaseObject
+	public partial class ReductionCancelContract : BaseObject
 	{
 		/// <summary>
 		/// Returns null, so code that enumerates the base attribute paths must accept an absent

@@ -16,7 +16,7 @@ namespace Order.Common
     /// Отмена/отказ участника от участия в переторжке
     /// </summary>
     [Serializable]
-    public class ReductionParticipantCancelContract : BaseObject
+    public partial class ReductionParticipantCancelContract : BaseObject
     {
         private static PathsCollection allBaseAttributes;
         private ChildList files;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using ORM.Engine;
 
@@ -23,6 +24,30 @@ namespace Order.Common
 
 		/// <summary>Другой файл протокола</summary>
 		public DocumentFile OtherFile { get { return GetObjectRef<DocumentFile>(); } set { SetObjectRef(value); } }
+
+		/// <summary>Число участников, подавших предложения</summary>
+		public int ParticipantSendingBidsCount { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
+
+		/// <summary>Дата публикации протокола</summary>
+		public DateTime? PublicationDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+		/// <summary>Дата и время протокола</summary>
+		public DateTime? ProtocolDateTime { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+		/// <summary>Дата публикации на zakupki.gov.ru</summary>
+		public DateTime? ZakupkiGovPublicationDate { get { return GetPropertyValue<DateTime?>(); } set { SetPropertyValue(value); } }
+
+		/// <summary>Дата события протокола (публикации)</summary>
+		public DateTime OccurDate { get { return GetPropertyValue<DateTime>(); } set { SetPropertyValue(value); } }
+
+		/// <summary>Номер редакции протокола</summary>
+		public int RevisionNumber { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }
+
+		/// <summary>Тип протокола (то же, что ProtocolType)</summary>
+		public ProtocolType Type { get { return ProtocolType; } }
+
+		/// <summary>Объект процедуры, по которому составлен протокол (например, объект лота)</summary>
+		public BaseObject Procedure { get { return GetObjectRef<BaseObject>(); } set { SetObjectRef(value); } }
 
 		/// <summary>Номер версии протокола процедуры (1 - первый протокол)</summary>
 		public int Version { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }

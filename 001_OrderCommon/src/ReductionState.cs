@@ -4,7 +4,7 @@ using System;
 namespace Order.Common
 {
     [Serializable]
-    public class ReductionState : BaseObject
+    public partial class ReductionState : BaseObject
     {
         [DBIgnore(true)]
         public static ReductionState Подача_заявок => new ReductionState { ID = 1 };
