@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
+using System.Xml.XPath;
 using ORM.Engine;
 using ORM.Engine.DBQuery;
 using RTS.Web.Utils.Extensions;

@@ -2,7 +2,5 @@
 // A namespace reaches other assemblies only with a type in it, hence the internal markers.
 namespace AlroLin.Common { internal static class NamespaceMarker { } }
 namespace AlroLin.Common.Config { internal static class NamespaceMarker { } }
-namespace AlroLin.Order.DI { internal static class NamespaceMarker { } }
 namespace AlroLin.OrderService.NPESwitcher { internal static class NamespaceMarker { } }
-namespace AlroLin.Services.Common { internal static class NamespaceMarker { } }
 namespace AlroLin.Services.Common.Util.CustomManagedOpenSsl { internal static class NamespaceMarker { } }
