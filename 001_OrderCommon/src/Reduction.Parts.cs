@@ -405,3 +405,21 @@ namespace Order.Common
         }
     }
 }
+
+namespace Order.Common
+{
+    public partial class Reduction
+    {
+        /// <summary>Действия по жалобам на процедуру (действия жалоб, поданных на эту процедуру)</summary>
+        public ChildList ComplaintActions { get { return new ChildList(this, typeof(ComplaintAction), "Complaint.Reduction"); } }
+
+        /// <summary>Порядок проведения процедуры организатором</summary>
+        public OrganizerOrder OrganizerOrder { get { return GetPropertyValue<OrganizerOrder>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Страна поставки</summary>
+        public Country Country { get { return GetObjectRef<Country>(); } set { SetObjectRef(value); } }
+
+        /// <summary>Заявка участника, к которому относится действие по процедуре</summary>
+        public LotParticipant ParticipantHim { get { return GetObjectRef<LotParticipant>(); } set { SetObjectRef(value); } }
+    }
+}
