@@ -8,7 +8,7 @@ namespace Order.Common
     /// Жалоба на результат переторжки
     /// </summary>
     [Serializable]
-    public class ReductionComplaint : BaseObject
+    public partial class ReductionComplaint : BaseObject
     {
         private static PathsCollection allBaseAttributes;
 

@@ -5,7 +5,7 @@ using System.Linq;
 namespace Order.Common
 {
     [Serializable]
-    public class ReductionCustomer : BaseObject
+    public partial class ReductionCustomer : BaseObject
     {
         public static PathsCollection AllBaseAttributes { get; }
         public int ID { get; set; }

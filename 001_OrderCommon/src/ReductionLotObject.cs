@@ -9,7 +9,7 @@ namespace Order.Common
     /// One item of a reduction lot, with classification, unit, unit price, quantity and sum.
     /// </summary>
     [Serializable]
-    public class ReductionLotObject : BaseObject // Предмет лота редукциона
+    public partial class ReductionLotObject : BaseObject // Предмет лота редукциона
     {
         #region Keys
 
