@@ -423,3 +423,31 @@ namespace Order.Common
         public LotParticipant ParticipantHim { get { return GetObjectRef<LotParticipant>(); } set { SetObjectRef(value); } }
     }
 }
+
+namespace Order.Common
+{
+    public partial class Reduction
+    {
+        /// <summary>
+        /// Обновить вычисляемые данные процедуры: идентификаторы текущих (неотозванных) заявок
+        /// первой части, через запятую, в порядке идентификаторов.
+        /// </summary>
+        public void LoadCustomData()
+        {
+            CurrentPartFirstParticipantsIDs = string.Join(", ", ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
+                .Where(lp => lp.Reduction == this && !lp.IsCancel)
+                .Select(lp => lp.ObjectID));
+        }
+
+        /// <summary>
+        /// Последняя дата разъяснения (ответа на запрос разъяснений) по процедуре; null если ответов нет.
+        /// </summary>
+        public static DateTime? GetLastClarificationDate(Reduction reduction)
+        {
+            return ObjectStore.All(typeof(RequestForClarificationDoc)).Cast<RequestForClarificationDoc>()
+                .Where(d => d.Reduction == reduction && d.AnswerDate != default(DateTime))
+                .Select(d => (DateTime?)d.AnswerDate)
+                .Max();
+        }
+    }
+}
