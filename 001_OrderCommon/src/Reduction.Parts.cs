@@ -451,3 +451,29 @@ namespace Order.Common
         }
     }
 }
+
+namespace Order.Common
+{
+    public partial class Reduction
+    {
+        /// <summary>Номенклатура оборудования процедуры (записи, ссылающиеся на процедуру через Reduction)</summary>
+        public IEnumerable<ReductionNomEquipment> ReductionNomEquipments
+        {
+            get { return ChildrenByReduction<ReductionNomEquipment>(); }
+        }
+
+        /// <summary>Записи ZZZious процедуры (ссылающиеся на процедуру через Reduction)</summary>
+        public List<ZZZious> ZZZious
+        {
+            get { return ChildrenByReduction<ZZZious>(); }
+        }
+
+        private List<T> ChildrenByReduction<T>()
+        {
+            return ObjectStore.All(typeof(T))
+                .Where(o => PathReader.Read(o, "Reduction") == this)
+                .Cast<T>()
+                .ToList();
+        }
+    }
+}
