@@ -7,7 +7,7 @@ namespace Order.Common
 	/// Serializable lets instances be copied by value across serialization boundaries; adds nothing
 	/// to BaseObject.
 	/// </summary>
-	[Serializable]
+	//[Serializable] declared in Reduction.cs
 	public partial class Reduction : BaseObject
 	{
 	}

@@ -10,7 +10,7 @@ namespace Order.Common
     /// <summary>
     /// Таблица снижений
     /// </summary>
-    [Serializable]
+    //[Serializable] declared in Reduction.cs
     public partial class Reduction : BaseObject
     {
 	}

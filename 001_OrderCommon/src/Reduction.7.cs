@@ -9,7 +9,7 @@ namespace Order.Common
 	/// <summary>
 	/// Serializable lets instances be copied by value between components.
 	/// </summary>
-	[Serializable]
+	//[Serializable] declared in Reduction.cs
 	public partial class Reduction: BaseObject
 	{
 	}

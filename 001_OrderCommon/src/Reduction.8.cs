@@ -15,7 +15,7 @@ namespace Order.Common
     /// Serializable so instances can be copied by value across serialization boundaries; declares
     /// no members beyond BaseObject.
     /// </summary>
-    [Serializable()]
+    //[Serializable()] declared in Reduction.cs
     public partial class Reduction : BaseObject
     {
 	}

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 
 namespace Order.Common
 {
-    [Serializable]
+    //[Serializable] declared in Reduction.cs
     public partial class Reduction : BaseObject
     {
         /// <summary>
