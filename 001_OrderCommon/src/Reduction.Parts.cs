@@ -477,3 +477,18 @@ namespace Order.Common
         }
     }
 }
+
+namespace Order.Common
+{
+    public partial class Reduction
+    {
+        /// <summary>
+        /// Новая (несохранённая) запись истории регистратора по процедуре на текущий момент;
+        /// eventType - вид события (значение RegistratorEventTypes или его код).
+        /// </summary>
+        public RegistratorHistory CreateRegistratorHistory<TEvent>(TEvent eventType)
+        {
+            return RegistratorHistory.Create((RegistratorEventTypes)System.Convert.ToInt32(eventType), DateTime.Now, this);
+        }
+    }
+}
