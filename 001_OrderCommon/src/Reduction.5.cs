@@ -7,8 +7,8 @@ namespace Order.Common
 	/// Serializable lets instances be copied by value across serialization boundaries; adds nothing
 	/// to BaseObject.
 	/// </summary>
-	[Serializable]
-	public class Reduction : BaseObject
+	//[Serializable] declared in Reduction.cs
+	public partial class Reduction : BaseObject
 	{
 	}
 }

@@ -10,8 +10,8 @@ namespace Order.Common
     /// <summary>
     /// Таблица снижений
     /// </summary>
-    [Serializable]
-    public class Reduction : BaseObject
+    //[Serializable] declared in Reduction.cs
+    public partial class Reduction : BaseObject
     {
 	}
 }

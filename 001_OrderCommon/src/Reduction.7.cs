@@ -9,8 +9,8 @@ namespace Order.Common
 	/// <summary>
 	/// Serializable lets instances be copied by value between components.
 	/// </summary>
-	[Serializable]
-	public class Reduction: BaseObject
+	//[Serializable] declared in Reduction.cs
+	public partial class Reduction: BaseObject
 	{
 	}
 }

@@ -15,8 +15,8 @@ namespace Order.Common
     /// Serializable so instances can be copied by value across serialization boundaries; declares
     /// no members beyond BaseObject.
     /// </summary>
-    [Serializable()]
-    public class Reduction : BaseObject
+    //[Serializable()] declared in Reduction.cs
+    public partial class Reduction : BaseObject
     {
 	}
 }

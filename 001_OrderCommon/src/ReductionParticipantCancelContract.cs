@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
+using System.Xml.XPath;
 using ORM.Engine;
 using ORM.Engine.DBQuery;
 using RTS.Web.Utils.Extensions;
@@ -16,7 +17,7 @@ namespace Order.Common
     /// Отмена/отказ участника от участия в переторжке
     /// </summary>
     [Serializable]
-    public class ReductionParticipantCancelContract : BaseObject
+    public partial class ReductionParticipantCancelContract : BaseObject
     {
         private static PathsCollection allBaseAttributes;
         private ChildList files;

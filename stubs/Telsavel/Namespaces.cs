@@ -1,3 +1,6 @@
 // Stands in for the platform's service clients namespace that the request-for-termination file imports and uses nothing from yet.
 // A namespace reaches other assemblies only with a type in it, hence the internal marker.
 namespace Telsavel.Tender.Common.ServiceClients { internal static class NamespaceMarker { } }
+// Stands in for the REST API service infrastructure namespace that the entity files import and use nothing from yet.
+// A namespace reaches other assemblies only with a type in it, hence the internal markers.
+namespace Telsavel.Tender.RestApiService.Infrastructure.Daos { internal static class NamespaceMarker { } }
