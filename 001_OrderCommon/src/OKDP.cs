@@ -8,7 +8,7 @@ namespace Order.Common
     /// Класс, представляющий обертку макета ОКДП
     /// </summary>
     [Serializable]
-    public class OKDP : BaseObject
+    public partial class OKDP : BaseObject
     {
         /// <summary>
         /// Состав иерархии

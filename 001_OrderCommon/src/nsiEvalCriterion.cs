@@ -7,7 +7,7 @@ namespace Order.Common
     /// Класс, представляющий обертку таблицы критерий оценки и сопоставления заявок
     /// </summary>
     [Serializable]
-    public class nsiEvalCriterion : BaseObject
+    public partial class nsiEvalCriterion : BaseObject
     {
         /// <summary>
         /// This hides the base member; access it through nsiEvalCriterion to get this table's

@@ -7,7 +7,7 @@ namespace Order.Common
     /// Класс, представляющий обертку таблицы единиц измерения
     /// </summary>
     [Serializable]
-    public class nsiOKEI : BaseObject
+    public partial class nsiOKEI : BaseObject
     {
         /// <summary>
         /// This hides BaseObject's member; only a reference typed as nsiOKEI returns the unit

@@ -7,7 +7,7 @@ namespace Order.Common
     /// Класс, представляющий обертку таблицы причин решения о признании процедуры не состоявшейся
     /// </summary>
     [Serializable]
-    public class nsiRejectReason : BaseObject
+    public partial class nsiRejectReason : BaseObject
     {
         /// <summary>
         /// This hides the base static member; call it through nsiRejectReason to get this table's
