@@ -5,7 +5,7 @@ using Rts.Field.Attributes;
 namespace Order.Common
 {
      [Serializable]
-     public class ContractState : BaseObject
+     public partial class ContractState : BaseObject
      {
          /// <summary>
          /// Each property fetches the state row by a fixed ID through Get and casts it. The IDs are

@@ -8,7 +8,7 @@ namespace Order.Common
 	/// Признак
 	/// </summary>
 	[Serializable]
-	public class Sign : BaseObject
+	public partial class Sign : BaseObject
 	{
 		#region Поля
 

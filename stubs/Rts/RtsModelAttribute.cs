@@ -29,6 +29,7 @@ namespace Rts.Field.Attributes
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public class RtsNotNullModelAttribute : Attribute
     {
+        public RtsNotNullModelAttribute() { }
         public RtsNotNullModelAttribute(string caption) { Caption = caption; }
         public string Caption { get; }
     }
