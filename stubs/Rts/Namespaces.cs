@@ -1,0 +1,3 @@
+// Stands in for namespaces of the platform's Rts libraries that the project's files import (or alias) without
+// using anything from them; a namespace reaches other assemblies only with a type in it, hence the markers.
+namespace Rts.Informer.Common.TestML { internal static class NamespaceMarker { } }

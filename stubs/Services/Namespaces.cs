@@ -1,0 +1,3 @@
+// Stands in for namespaces of the platform's service libraries that the project's files import without using
+// anything from them; a namespace reaches other assemblies only with a type in it, hence the internal markers.
+namespace Services.Common.Contracts { internal static class NamespaceMarker { } }
