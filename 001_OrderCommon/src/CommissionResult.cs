@@ -7,7 +7,7 @@ namespace Order.Common
     /// Результат.
     /// </summary>
     [Serializable]
-    public class CommissionResult : BaseObject
+    public partial class CommissionResult : BaseObject
     {
         #region ↓ Свойства объекта, видимые клиенту
         /// <summary>

@@ -14,7 +14,7 @@ namespace Order.Common.Documents.Generating
 	/// Класс, отвечающий за генерацию документов по оценке расчета итоговой оценки членов комиссии по лоту в виде документа MS Word
 	/// </summary>
 	[Serializable]
-	public abstract class ProtocolDocumentGenerator : MSWordDocumentGenerator
+	public abstract partial class ProtocolDocumentGenerator : MSWordDocumentGenerator
 	{
 		/// <summary>
 		/// Класс, содержащий информацию о результате расчета коммерческого предложения по всем необходимым для формирования документа основанию по указанному оценщику и участнику лота

@@ -1,0 +1,33 @@
+using System;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// The vote results that the protocol generators compare and print: each is one shared value, equal only
+    /// to itself, whose text is its name.
+    /// </summary>
+    public partial class CommissionResult
+    {
+        public static readonly CommissionResult Accepted = new CommissionResult("Accepted");
+        public static readonly CommissionResult NotAccepted = new CommissionResult("NotAccepted");
+        public static readonly CommissionResult AbsendedAccept = new CommissionResult("AbsendedAccept");
+        public static readonly CommissionResult ClaimsWithdrawalAccept = new CommissionResult("ClaimsWithdrawalAccept");
+        public static readonly CommissionResult ClaimsWithdrawalReject = new CommissionResult("ClaimsWithdrawalReject");
+
+        private readonly string _vote;
+
+        public CommissionResult()
+        {
+        }
+
+        private CommissionResult(string vote)
+        {
+            _vote = vote;
+        }
+
+        public override string ToString()
+        {
+            return _vote ?? base.ToString();
+        }
+    }
+}
