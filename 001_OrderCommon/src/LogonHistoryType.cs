@@ -7,7 +7,7 @@ namespace Order.Common
 	/// Тип события входа
 	/// </summary>
 	[Serializable]
-	public partial class LogonHistoryType : BaseObject
+	public class LogonHistoryType : BaseObject
 	{
 		#region Значения атрибутов по умолчанию
 

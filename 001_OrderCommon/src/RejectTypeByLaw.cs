@@ -4,7 +4,7 @@ using System.Runtime.Serialization.Json;
 namespace Order.Common
 {
     [Serializable]
-    public class RejectTypeByLaw : BaseObject
+    public class RejectTypeByLaw : ORM.Engine.BaseObject
     {
         #region Стандартные правовые основания отклонения
 
@@ -201,11 +201,11 @@ namespace Order.Common
         /// This returns a new collection on every call, built from the path set of this class, so
         /// callers can change it freely.
         /// </summary>
-        public static PathsCollection AllBaseAttributes
+        public static ORM.Engine.PathsCollection AllBaseAttributes
         {
             get
             {
-                return new PathsCollection(_PathsSetOfCurrentClass);
+                return new ORM.Engine.PathsCollection(_PathsSetOfCurrentClass);
             }
         }
 

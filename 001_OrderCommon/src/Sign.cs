@@ -8,7 +8,7 @@ namespace Order.Common
 	/// Признак
 	/// </summary>
 	[Serializable]
-	public partial class Sign : BaseObject
+	public class Sign : BaseObject
 	{
 		#region Поля
 

@@ -8,7 +8,7 @@ namespace Order.Common
 	/// Модуль торгов
 	/// </summary>
 	[Serializable]
-	public partial class TradeModule : BaseObject
+	public class TradeModule : BaseObject
 	{
 		#region Значения атрибутов по умолчанию
 
