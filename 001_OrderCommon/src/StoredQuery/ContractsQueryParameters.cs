@@ -14,7 +14,7 @@ namespace Order.Common.StoredQuery
     /// </summary>
     [DataContract(Namespace = XmlTagsNames.StoredQueries.QueryNamespace)]
     [Serializable]
-    public class ContractsQueryParameters : StoredParamsForPagedQuery
+    public partial class ContractsQueryParameters : StoredParamsForPagedQuery
     {
         #region Конструкторы
 
