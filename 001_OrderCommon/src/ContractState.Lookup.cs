@@ -9,5 +9,31 @@ namespace Order.Common
 		{
 			return LoadObject<ContractState>(id);
 		}
+
+		// The IDs of the states above by the names the contract logic gives them.
+		public const int PublishedProjectId = 57;
+		public const int SignedByParticipantId = 58;
+		public const int RejectedByParticipantId = 59;
+		public const int SignedByCustomerId = 60;
+		public const int ConcludedId = 10;
+		public const int AnnulledId = 20;
+		public const int TerminatedId = 1022;
+
+		/// <summary>Подписан участником.</summary>
+		public static ContractState SignedByParticipant { get { return Подписан_участником; } }
+
+		/// <summary>Отменен.</summary>
+		public static ContractState Canceled { get { return Отменен; } }
+
+		public int Id
+		{
+			get { return ID; }
+		}
+
+		/// <summary>On agreement (in time or late).</summary>
+		public bool IsAgreement
+		{
+			get { return ID == 24 || ID == 26; }
+		}
 	}
 }
