@@ -15,7 +15,7 @@ using OrderUsers = Order.Common.Commands.UserCommands;
 namespace Order.Common;
 
 [Serializable]
-public class Contract : BaseObject {
+public partial class Contract : BaseObject {
     public int ID { get; set; }
 
     public string Guid { get; set; }
