@@ -5,7 +5,7 @@ using Rts.Field.Attributes;
 namespace Order.Common
 {
      [Serializable]
-     public class ContractAction : BaseObject
+     public partial class ContractAction : BaseObject
      {
          public static new PathsCollection AllBaseAttributes { get { return BaseObject.AllBaseAttributes; } }
 
