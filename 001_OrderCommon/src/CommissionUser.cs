@@ -8,7 +8,7 @@ namespace Order.Common {
   /// role, the owning commission, the customer and the identifiers.
   /// </summary>
   [Serializable]
-  public class CommissionUser : BaseObject {
+  public partial class CommissionUser : BaseObject {
     /// <summary>
     /// All three outputs are out parameters, so each is assigned on every return and callers need
     /// not initialise them first.
