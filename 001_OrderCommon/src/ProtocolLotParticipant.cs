@@ -5,7 +5,7 @@ namespace Order.Common
 
     /// <summary>Класс участника процедуры закупки</summary>
     [Serializable]
-    public class ProtocolLotParticipant
+    public partial class ProtocolLotParticipant
         : BaseObject
     {
         /// <summary>
