@@ -18,7 +18,7 @@ namespace Order.Common
     /// Процедура закупки
     /// </summary>
     [Serializable()]
-    public class Procedure : BaseObject
+    public partial class Procedure : BaseObject
     {
 
         public new static PathsCollection AllBaseAttributes
