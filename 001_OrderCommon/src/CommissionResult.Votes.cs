@@ -16,6 +16,12 @@ namespace Order.Common
 
         private readonly string _vote;
 
+        /// <summary>A member's vote of this result (Voting.VoteEnum as a number).</summary>
+        public int Vote { get; set; }
+
+        /// <summary>Whether the member was absent (null: not recorded).</summary>
+        public bool? IsAbsent { get; set; }
+
         public CommissionResult()
         {
         }
