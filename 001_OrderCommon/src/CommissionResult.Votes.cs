@@ -3,8 +3,8 @@ using System;
 namespace Order.Common
 {
     /// <summary>
-    /// The vote results that the protocol generators compare and print: each is one shared value, equal only
-    /// to itself, whose text is its name.
+    /// The vote results that the protocol generators compare and print (each one shared value, equal only to
+    /// itself, whose text is its name), and the vote and absence a member's result row carries.
     /// </summary>
     public partial class CommissionResult
     {
