@@ -19,6 +19,12 @@ namespace Order.Common
 		public const int AnnulledId = 20;
 		public const int TerminatedId = 1022;
 
+		/// <summary>The path of a contract's state ID, for conditions on contracts.</summary>
+		public static Path GetIdPath()
+		{
+			return new Path(typeof(ContractState), "ContractState.ID");
+		}
+
 		/// <summary>Подписан участником.</summary>
 		public static ContractState SignedByParticipant { get { return Подписан_участником; } }
 
