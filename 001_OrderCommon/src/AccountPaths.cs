@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using ORM.Engine;
 
 namespace Order.Common
@@ -52,5 +54,12 @@ namespace Order.Common
 		public PropertyPath CreditLimit { get { return Sub("CreditLimit"); } }
 		public PropertyPath CloseCreditLimit { get { return Sub("CloseCreditLimit"); } }
 		public PropertyPath IsDeleted { get { return Sub("IsDeleted"); } }
+
+		/// <summary>The account along this path is one of the accounts (equal), or none of them (not equal).</summary>
+		public Criterion Equal(IEnumerable<BaseObject> accounts, bool equal)
+		{
+			var ids = accounts.Select(a => a.ObjectID).ToList();
+			return Criterion.Create(Name, ids, equal ? CriterionOperator.In : CriterionOperator.NotIn);
+		}
 	}
 }

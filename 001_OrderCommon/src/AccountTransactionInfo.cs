@@ -7,7 +7,7 @@ namespace Order.Common{
     /// Транзакция биллинга
     /// </summary>
     [Serializable]
-    public class AccountTransactionInfo : BaseObject
+    public partial class AccountTransactionInfo : BaseObject
     {
         /// <summary>
         /// Ties a new transaction to one procedure, lot and bid (request), a funds purpose and a

@@ -11,7 +11,7 @@ namespace Order.Common
     /// along with the objects that refer to them.
     /// </summary>
     [Serializable]
-    public class AccountTransactionState : BaseObject
+    public partial class AccountTransactionState : BaseObject
     {
         /// <summary>
         /// Attribute paths the ORM.Engine layer treats as the base set for this type.

@@ -10,7 +10,7 @@ namespace Order.Common
     /// property. The Serializable attribute lets instances go through .NET binary serialization.
     /// </summary>
     [Serializable]
-    public class AccountTransactionType : BaseObject
+    public partial class AccountTransactionType : BaseObject
     {
         public static AccountTransactionType _
         {

@@ -8,7 +8,7 @@ namespace Order.Common
     /// Схема заполнения таблицы, в котором отображаются суммы участников.
     /// </summary>
     [Serializable]
-    public class AccountValidation : BaseObject
+    public partial class AccountValidation : BaseObject
     {
         public static PathsCollection AllBaseAttributes { get; }
 

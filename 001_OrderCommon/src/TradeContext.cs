@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ORM.Engine;
+
+namespace Order.Common
+{
+	/// <summary>
+	/// The accounts' trading context: the lookups of transaction types and states, the tables of accounts and
+	/// transactions, the per-thread connection data, and the booking of transactions and account history.
+	/// </summary>
+	public static class TradeContext
+	{
+		public static LookupTable<AccountTransactionType> AccountTransactionTypes { get; } = new LookupTable<AccountTransactionType>();
+		public static LookupTable<AccountTransactionState> AccountTransactionStates { get; } = new LookupTable<AccountTransactionState>();
+		public static AccountTable Accounts { get; } = new AccountTable();
+		public static AccountTransactionTable AccountTransactions { get; } = new AccountTransactionTable();
+		public static TradeConnectionStorage ConnectionStorage { get; } = new TradeConnectionStorage();
+
+		/// <summary>The condition every object of the type meets when it is read through this context.</summary>
+		public static Criterion CreationFilter(Type type)
+		{
+			return new Criterion(o => type.IsInstanceOfType(o), "type is " + type.Name);
+		}
+
+		/// <summary>Writes an action of the account into its history; direct_save stores it at once.</summary>
+		public static AccountTransactionAction AddObjectHistory(Account account, string actionType, string comment, bool directSave)
+		{
+			var action = new AccountTransactionAction();
+			action.Account = account;
+			action.Type = actionType;
+			action.Comment = comment;
+			action.Date = DateTime.Now;
+			account.History.Add(action);
+			if (directSave)
+				action.Save();
+			return action;
+		}
+
+		/// <summary>
+		/// Books a transaction of the account: the balances before and after are noted on it, and it is stored when
+		/// save is set and skipSave is not.
+		/// </summary>
+		public static AccountTransaction AddTransaction(AccountTransactionType type, AccountTransactionState state, LotParticipant lotParticipant,
+			Reduction reduction, Account account, decimal sum, DocumentFile file, bool save, string comment,
+			Account destinationAccount = null, PaymentRequisites requisites = null, CreditRequest creditRequest = null,
+			AccountTransaction parentTransaction = null, AccountTransactionInfo transactionInfo = null, bool skipSave = false)
+		{
+			var now = DateTime.Now;
+			var trans = new AccountTransaction();
+			trans.Type = type;
+			trans.State = state;
+			trans.LotParticipant = lotParticipant;
+			trans.Reduction = reduction;
+			trans.Account = account;
+			trans.DestinationAccount = destinationAccount;
+			trans.Sum = sum;
+			trans.DocumentFile = file;
+			trans.Comment = comment;
+			trans.PaymentRequisites = requisites;
+			trans.CreditRequest = creditRequest;
+			trans.ParentTransaction = parentTransaction;
+			trans.AccountTransactionInfo = transactionInfo;
+			trans.CreateDate = now;
+			trans.ActionDate = now;
+			trans["Date"] = now;
+			if (account != null)
+				trans.Before(account);
+			if (save && !skipSave)
+				trans.Save();
+			if (account != null)
+				trans.After(account);
+			return trans;
+		}
+
+		public static AccountTransaction AddTransaction(AccountTransactionType type, AccountTransactionState state, LotParticipant lotParticipant,
+			Reduction reduction, Account account, decimal sum, DocumentFile file, bool save, string comment,
+			CreditRequest creditRequest, AccountTransactionInfo transactionInfo = null)
+		{
+			return AddTransaction(type, state, lotParticipant, reduction, account, sum, file, save, comment, null, null, creditRequest, null, transactionInfo);
+		}
+
+		public static AccountTransaction AddTransaction(AccountTransactionType type, AccountTransactionState state, LotParticipant lotParticipant,
+			Reduction reduction, Account account, decimal sum, DocumentFile file, bool save, string comment,
+			Account destinationAccount, CreditRequest creditRequest, AccountTransactionInfo transactionInfo = null)
+		{
+			return AddTransaction(type, state, lotParticipant, reduction, account, sum, file, save, comment, destinationAccount, null, creditRequest, null, transactionInfo);
+		}
+
+		/// <summary>
+		/// Books a transaction and marks whether it is a fiat service of the operator: its type is one of the given
+		/// service types.
+		/// </summary>
+		public static AccountTransaction AddTransaction(AccountTransactionType type, AccountTransactionState state, LotParticipant lotParticipant,
+			Reduction reduction, Account account, decimal sum, DocumentFile file, bool save, string comment,
+			IEnumerable<AccountTransactionType> fiatServiceTypes)
+		{
+			var trans = AddTransaction(type, state, lotParticipant, reduction, account, sum, file, false, comment);
+			trans["FiatService"] = type != null && fiatServiceTypes.Any(t => t.ObjectID == type.ObjectID);
+			if (save)
+				trans.Save();
+			return trans;
+		}
+
+		/// <summary>A deposit by the participant to the account, executed, with the bank document number.</summary>
+		public static AccountTransaction Зачисление_участником_суммы_на_виртуальный_счет(Account account, Reduction reduction, decimal sum,
+			string documentNumber, string comment, string commentHash = null, DateTime? date = null, CreditRequest creditRequest = null)
+		{
+			var type = AccountTransactionTypes.GetObjectByKey("Зачисление_средств") as AccountTransactionType;
+			var state = AccountTransactionStates.GetObjectByKey("Исполнен") as AccountTransactionState;
+			var trans = AddTransaction(type, state, null, reduction, account, sum, null, false, comment, null, null, creditRequest);
+			trans.BankDocumentID = documentNumber;
+			trans.CommentHash = commentHash;
+			if (date.HasValue)
+			{
+				trans.ActionDate = date.Value;
+				trans["Date"] = date.Value;
+			}
+			trans.Save();
+			return trans;
+		}
+	}
+
+	/// <summary>The stored accounts: searches, the per-date number sequence and the aggregate balances of a participant.</summary>
+	public class AccountTable
+	{
+		public Account[] Find(Criterion criterion, PathsCollection paths)
+		{
+			return ObjectStore.All(typeof(Account)).Where(o => criterion == null || criterion.Match(o)).Cast<Account>().ToArray();
+		}
+
+		/// <summary>The next number of the participant's accounts opened on that date: their count that day plus one.</summary>
+		public int GetNextAccountNumberForDate(Participant participant, DateTime date)
+		{
+			return ObjectStore.All(typeof(Account)).Cast<Account>()
+				.Count(a => Criterion.Same(a.Participant, participant) && a.CreationDate.Date == date.Date) + 1;
+		}
+
+		/// <summary>
+		/// Balance of the participant's accounts from the executed transactions up to the date (inclusive or not):
+		/// money leaving an account for another adds, every other row subtracts, as Account's own balance counts.
+		/// </summary>
+		public decimal GetSumForParticipantAccounts(object participant, DateTime date, bool inclusive, string eOrigin = null,
+			int? excludedAccountId = null, bool includeDeleted = false)
+		{
+			var ids = AccountIds(participant, eOrigin, excludedAccountId, includeDeleted);
+			return Done(date, inclusive).Where(t => Touches(t, ids))
+				.Sum(t => (IsFrom(t, ids) && !IsTo(t, ids) ? 1 : -1) * t.Sum);
+		}
+
+		/// <summary>Blocked money of the participant's accounts: holds (type 4) less their releases (types 7, 8, 14, 21, 25).</summary>
+		public decimal GetBlockedSumForParticipantAccounts(object participant, DateTime date, string eOrigin = null,
+			int? excludedAccountId = null, bool includeDeleted = false)
+		{
+			var ids = AccountIds(participant, eOrigin, excludedAccountId, includeDeleted);
+			return Done(date, false).Where(t => IsFrom(t, ids)).Sum(t =>
+			{
+				var type = t.Type == null ? 0 : t.Type.ObjectID;
+				return (type == 4 ? 1 : (type == 7 || type == 8 || type == 14 || type == 21 || type == 25) ? -1 : 0) * t.Sum;
+			});
+		}
+
+		/// <summary>Money the participant's accounts sent to other accounts up to the date.</summary>
+		public decimal GetOffsetSumForParticipantAccounts(object participant, DateTime date, string eOrigin = null)
+		{
+			var ids = AccountIds(participant, eOrigin, null, false);
+			return Done(date, false).Where(t => IsFrom(t, ids) && !IsTo(t, ids)).Sum(t => t.Sum);
+		}
+
+		/// <summary>Service payments (transactions of the given types) of the participant's accounts awaiting payment.</summary>
+		public decimal GetWaitingPaySumSumForParticipantAccounts(object participant, DateTime date, string eOrigin, int[] serviceTypeIds,
+			int? excludedAccountId = null, bool includeDeleted = false)
+		{
+			var ids = AccountIds(participant, eOrigin, excludedAccountId, includeDeleted);
+			return Done(date, true).Where(t => Touches(t, ids) && t.Type != null && serviceTypeIds.Contains(t.Type.ObjectID)).Sum(t => t.Sum);
+		}
+
+		/// <summary>The participant's (given as the object or its ID) accounts, of the origin's platform if one is given.</summary>
+		private static HashSet<int> AccountIds(object participant, string eOrigin, int? excludedAccountId, bool includeDeleted)
+		{
+			return new HashSet<int>(ObjectStore.All(typeof(Account)).Cast<Account>()
+				.Where(a => Criterion.Same(a.Participant, participant))
+				.Where(a => includeDeleted || !Equals(a.GetRaw("IsDeleted"), true))
+				.Where(a => eOrigin == null || a.Etp != null && a.Etp.Code == eOrigin)
+				.Where(a => excludedAccountId == null || a.ObjectID != excludedAccountId)
+				.Select(a => a.ObjectID));
+		}
+
+		private static IEnumerable<AccountTransaction> Done(DateTime date, bool inclusive)
+		{
+			var done = TradeContext.AccountTransactionStates.GetObjectByKey("Исполнен").ObjectID;
+			return ObjectStore.All(typeof(AccountTransaction)).Cast<AccountTransaction>()
+				.Where(t => t.State != null && t.State.ObjectID == done)
+				.Where(t => t.GetRaw("Date") is DateTime d && (inclusive ? d <= date : d < date));
+		}
+
+		private static bool IsFrom(AccountTransaction t, HashSet<int> ids) { return t.Account != null && ids.Contains(t.Account.ObjectID); }
+		private static bool IsTo(AccountTransaction t, HashSet<int> ids) { return t.DestinationAccount != null && ids.Contains(t.DestinationAccount.ObjectID); }
+		private static bool Touches(AccountTransaction t, HashSet<int> ids) { return IsFrom(t, ids) || IsTo(t, ids); }
+	}
+
+	/// <summary>The stored account transactions.</summary>
+	public class AccountTransactionTable
+	{
+		public AccountTransaction[] Find(Criterion criterion, params Path[] paths)
+		{
+			return ObjectStore.All(typeof(AccountTransaction)).Where(o => criterion == null || criterion.Match(o)).Cast<AccountTransaction>().ToArray();
+		}
+
+		/// <summary>The account's latest transactions (from it or to it) up to the date, newest first, at most top.</summary>
+		public IEnumerable<AccountTransaction> GetLastTransactionsByDate(Account account, DateTime date, int top, params Path[] paths)
+		{
+			return ObjectStore.All(typeof(AccountTransaction)).Cast<AccountTransaction>()
+				.Where(t => Criterion.Same(t.Account, account) || Criterion.Same(t.DestinationAccount, account))
+				.Where(t => t.GetRaw("Date") is DateTime d && d <= date)
+				.OrderByDescending(t => (DateTime)t.GetRaw("Date"))
+				.Take(top)
+				.ToList();
+		}
+	}
+
+	/// <summary>Stored lookup rows of a type, reached by their code (Name or Code attribute) or by their ID as text.</summary>
+	public class LookupTable<T> where T : BaseObject
+	{
+		public BaseObject GetObjectByKey(string key)
+		{
+			var rows = ObjectStore.All(typeof(T));
+			var row = rows.FirstOrDefault(o => key == o.ObjectID.ToString())
+				?? rows.FirstOrDefault(o => Equals(o.GetRaw("Name"), key) || Equals(o.GetRaw("Code"), key));
+			if (row == null)
+				throw new KeyNotFoundException(typeof(T).Name + " '" + key + "' is not stored");
+			return row;
+		}
+	}
+
+	/// <summary>Per-thread values handed between the context and the searches (e.g. "FILTER").</summary>
+	public class TradeConnectionStorage
+	{
+		[ThreadStatic]
+		private static Dictionary<string, object> _threadData;
+
+		public Dictionary<string, object> ThreadData
+		{
+			get { return _threadData ?? (_threadData = new Dictionary<string, object>()); }
+		}
+	}
+}
