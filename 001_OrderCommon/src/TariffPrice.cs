@@ -6,7 +6,7 @@ namespace Order.Common {
   using ORM.Engine;
 
   [Serializable()]
-  public class TariffPrice : BaseObject {
+  public partial class TariffPrice : BaseObject {
     public static PathsCollection AllBaseAttributes {
       get {
         return new PathsCollection();

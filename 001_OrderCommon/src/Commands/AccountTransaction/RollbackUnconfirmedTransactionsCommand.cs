@@ -9,7 +9,7 @@ namespace Order.Common.Commands.AccountTransaction
     /// Откатывает уже неподтвержденные финансовые операции
     /// </summary>
     [Serializable]
-    public class RollbackUnconfirmedTransactionsCommand : ICommand
+    public partial class RollbackUnconfirmedTransactionsCommand : ICommand
     {
         public int[] AccountTransactionInfoIds { get; set; }
 
