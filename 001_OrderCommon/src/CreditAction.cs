@@ -7,7 +7,7 @@ namespace Order.Common
   /// Marked serializable so instances can be copied by value across serialization boundaries.
   /// </summary>
   [Serializable]
-  public class CreditAction : BaseObject
+  public partial class CreditAction : BaseObject
   {
     /// <summary>
     /// Shared by every instance and settable only inside this class; nothing shown here assigns it.

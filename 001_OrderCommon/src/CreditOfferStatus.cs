@@ -5,7 +5,7 @@ using ORM.Engine;
 namespace Order.Common
 {
     [System.SerializableAttribute()]
-    public class CreditOfferStatus : BaseObject
+    public partial class CreditOfferStatus : BaseObject
     {
         #region System Static Fields and Properties
 

@@ -5,7 +5,7 @@ using ORM.Engine;
 namespace Order.Common
 {
     [System.SerializableAttribute()]
-    public class CreditOrganizationParameters : BaseObject
+    public partial class CreditOrganizationParameters : BaseObject
     {
         #region System Fields and Properties
 

@@ -7,7 +7,7 @@ namespace Order.Common
     /// A promotion code issued by one lender with a validity end date.
     /// </summary>
     [Serializable]
-    public class CreditPromotionCode : BaseObject
+    public partial class CreditPromotionCode : BaseObject
     {
         public static PathsCollection AllBaseAttributes { get; }
 

@@ -8,7 +8,7 @@ using Order.Common;
 namespace Order.Common
 {
     [Serializable]
-    public class CreditProtocol : BaseObject
+    public partial class CreditProtocol : BaseObject
     {
         /// <summary>
         /// Returns at most the 20 newest non-deleted protocol rows for one request and one lender,

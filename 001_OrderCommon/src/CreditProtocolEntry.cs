@@ -8,7 +8,7 @@ namespace Order.Common
     /// Links one message to a credit protocol and records which party initiated it.
     /// </summary>
     [System.SerializableAttribute()]
-    public class CreditProtocolEntry : BaseObject
+    public partial class CreditProtocolEntry : BaseObject
     {
         #region System Fields and Properties
 

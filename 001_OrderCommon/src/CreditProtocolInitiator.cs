@@ -5,7 +5,7 @@ using ORM.Engine;
 namespace Order.Common
 {
     [System.SerializableAttribute()]
-    public class CreditProtocolInitiator : BaseObject
+    public partial class CreditProtocolInitiator : BaseObject
     {
         #region System Static Fields and Properties
 

@@ -8,7 +8,7 @@ namespace Order.Common
 	/// Допуск ЭТП-отправителя к ролям ЭТП-получателя при переводе денежных средств
 	/// </summary>
 	[Serializable]
-	public class EtpMoneyTransferAdmission : BaseObject
+	public partial class EtpMoneyTransferAdmission : BaseObject
 	{
 		#region Чтение и запись
 		
