@@ -7,7 +7,7 @@ namespace Order.Common
     using System.Data.SqlTypes;
     using System.Linq;
     [Serializable]
-    public  class CreditOffer : BaseObject {
+    public  partial class CreditOffer : BaseObject {
         /// <summary>
         /// This is a fixed contract fee shared by all offers and is not stored per instance.
         /// </summary>

@@ -194,3 +194,19 @@ namespace Order.Common
         }
     }
 }
+
+namespace Order.Common
+{
+    /// <summary>The stage of the order (the lot's trade) a protocol belongs to.</summary>
+    public enum OrderStatus
+    {
+        Active,
+        FinishLotPart
+    }
+
+    public partial class CreditProtocol
+    {
+        /// <summary>The stage of the lot's trade the protocol was drawn up at.</summary>
+        public OrderStatus OrderStatus { get; set; }
+    }
+}
