@@ -258,3 +258,19 @@ namespace Order.Common
     }
   }
 }
+
+namespace Order.Common
+{
+  public partial class CreditRequest
+  {
+    /// <summary>The ID of the participant's account that holds the credit's sum, if the credit has one.</summary>
+    public int? SumID { get; set; }
+
+    /// <summary>The state of the request: its status.</summary>
+    public CreditRequestStatus State
+    {
+      get { return CreditRequestStatus; }
+      set { CreditRequestStatus = value; }
+    }
+  }
+}

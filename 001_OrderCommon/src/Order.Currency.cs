@@ -5,7 +5,7 @@ using Services.Common;
 namespace Order.Common
 {
 	[Serializable]
-	public class Currency : BaseObject
+	public partial class Currency : BaseObject
 	{
 			
 
