@@ -266,6 +266,9 @@ namespace Order.Common
     /// <summary>The ID of the participant's account that holds the credit's sum, if the credit has one.</summary>
     public int? SumID { get; set; }
 
+    /// <summary>The open lot of the procedure the credit is asked for.</summary>
+    public Lot OpenLot { get; set; }
+
     /// <summary>The state of the request: its status.</summary>
     public CreditRequestStatus State
     {

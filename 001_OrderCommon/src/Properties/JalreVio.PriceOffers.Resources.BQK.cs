@@ -5,7 +5,7 @@ namespace Order.Common.Properties
 	/// </summary>
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-	internal class Resources
+	internal partial class Resources
 	{
 		/// <summary>
 		/// Kept as object, so ResourceManager must return it cast to

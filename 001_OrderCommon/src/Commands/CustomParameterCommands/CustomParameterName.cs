@@ -92,6 +92,14 @@ namespace Order.Common.Commands.CustomParameterCommands
         /// <summary>
         /// Показывать требуемые действия со стороны Организатора закупки по договорам
         /// </summary>
-        ShowRequiredActionByCustomerContracts = 23
+        ShowRequiredActionByCustomerContracts = 23,
+        /// <summary>
+        /// Дата раскрытия снижения цены (дата окончания скидки)
+        /// </summary>
+        AD_UNFOLDING_DATE_CATCHER_DISCOUNT = 24,
+        /// <summary>
+        /// Запрос документов подлежит отправке
+        /// </summary>
+        CP_QUERY_IS_TO_BE_DELIVERED = 25
     }
 }
