@@ -3,7 +3,7 @@ namespace Order.Common
     /// <summary>
     /// Action names are matched as exact strings, so the text must stay unchanged.
     /// </summary>
-    public static class ContractActionType
+    public partial class ContractActionType : ORM.Engine.BaseObject
     {
         public const string ContractCancel = "Отказ от заключения контракта";
         public const string ContractCancelByParticipant = "Отказ поставщика от заключения контракта";

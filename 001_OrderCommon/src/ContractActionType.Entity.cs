@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ORM.Engine;
+
+namespace Order.Common
+{
+    /// <summary>
+    /// A kind of contract action, a stored row named by its constant identifier (the action's name); the state the
+    /// contract takes with it is named the same way.
+    /// </summary>
+    [Serializable]
+    public partial class ContractActionType
+    {
+        public const string ContractSignedParticipantId = "Контракт подписан участником";
+        public const string ContractRejectedParticipantId = "Участник отказался от подписания контракта";
+        public const string ContractExpiredParticipantId = "Истек срок подписания контракта участником";
+        public const string ContractTerminatedCustomerId = "Контракт расторгнут заказчиком";
+        public const string ContractTerminatedParticipantId = "Контракт расторгнут участником";
+        public const string ContractAgreementRejectedSupervisoryAuthorityId = "Соглашение отклонено контролирующим органом";
+        public const string ContractAlreadyConcluded = "Контракт уже заключен";
+        public const string ContractSignCustomerOffKnowlegments = "Контракт подписан заказчиком вне площадки";
+        public const string ContractPrepareFailure = "Ошибка подготовки контракта";
+
+        public int ID
+        {
+            get { return Get<int>("ID"); }
+            set { Set("ID", value); }
+        }
+
+        public int Id
+        {
+            get { return ID; }
+            set { ID = value; }
+        }
+
+        /// <summary>The constant identifier: the action's name.</summary>
+        public string Name
+        {
+            get { return Get<string>("Name"); }
+            set { Set("Name", value); }
+        }
+
+        /// <summary>The constant identifier of the state the contract takes with the action.</summary>
+        public string ContractStateId
+        {
+            get { return Get<string>("ContractStateId"); }
+            set { Set("ContractStateId", value); }
+        }
+
+        /// <summary>The ID of the stored action type with the constant identifier.</summary>
+        public static int ByConstIdArch(string constId)
+        {
+            var type = ObjectStore.All(typeof(ContractActionType)).Cast<ContractActionType>().FirstOrDefault(t => t.Name == constId);
+            if (type == null)
+                throw new KeyNotFoundException("ContractActionType '" + constId + "' is not stored");
+            return type.ObjectID;
+        }
+
+        /// <summary>The condition on an action that its type has the constant identifier.</summary>
+        public static Criterion TableResourcePath(string constId)
+        {
+            return Criterion.Equal("ContractActionType.Name", constId);
+        }
+    }
+}
