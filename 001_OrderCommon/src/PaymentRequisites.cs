@@ -7,7 +7,7 @@ namespace Order.Common
     /// Класс, представляющий обертку платежных реквизитов
     /// </summary>
     [Serializable]
-    public class PaymentRequisites : BaseObject
+    public partial class PaymentRequisites : BaseObject
     {
         /// <summary>
         /// This hides BaseObject's member; use the PaymentRequisites type to get this table's
