@@ -6,7 +6,7 @@ using DateTime = System.DateTime;
 namespace Order.Common
 {
     [Serializable]
-    public class TariffPolicy : BaseObject
+    public partial class TariffPolicy : BaseObject
     {
         public static TariffPolicy CreateNewTariffPolicy()
         {
