@@ -6,6 +6,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 
 using ORM.Engine;
+using Path = ORM.Engine.Path;
 using Order.Common.Types;
 using Telsavel.Models;
 
