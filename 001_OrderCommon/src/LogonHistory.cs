@@ -9,7 +9,7 @@ namespace Order.Common
     /// Класс для фиксации в БД времени входа пользователей в клиентское приложение
     /// </summary>
 	[Serializable]
-	public class LogonHistory : BaseObject
+	public partial class LogonHistory : BaseObject
 	{
         public static void OnLogonByConsole_Администратора(string comment, string clientHostAddress)
 		{

@@ -7,7 +7,7 @@ namespace Order.Common
 	/// Тип события входа
 	/// </summary>
 	[Serializable]
-	public class LogonHistoryType : BaseObject
+	public partial class LogonHistoryType : BaseObject
 	{
 		#region Значения атрибутов по умолчанию
 
