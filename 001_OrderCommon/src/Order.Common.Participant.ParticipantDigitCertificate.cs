@@ -18,7 +18,7 @@ namespace Order.Common
     /// Цифровой сертификат участника из БД OrderDB
     /// </summary>
     [Serializable]
-    public class ParticipantDigitCertificate : DigitCertificate
+    public partial class ParticipantDigitCertificate : DigitCertificate
     {
         #region GetDigitCertificateForAuthentication
 
