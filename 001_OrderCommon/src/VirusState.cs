@@ -7,7 +7,7 @@ namespace Order.Common
     /// Проверка этого файла на вирус
     /// </summary>
     [Serializable]
-    public class VirusState : BaseObject
+    public partial class VirusState : BaseObject
     {
         #region Статические поля
 
