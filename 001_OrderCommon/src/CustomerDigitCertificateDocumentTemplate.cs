@@ -8,7 +8,7 @@ namespace Order.Common
     /// Протокол сертификата ЭЦП заказчика и шаблона документа
     /// </summary>
     [Serializable]
-    public class CustomerDigitCertificateDocumentTemplate : BaseObject
+    public partial class CustomerDigitCertificateDocumentTemplate : BaseObject
     {
         /// <summary>
         /// Получить все атрибуты со всеми вложенными атрибутами
