@@ -1,0 +1,15 @@
+// Stands in for the platform's security client library (SecurityClient): the names of the HTTP headers that
+// carry a certificate logon (the certificate's ID, the logon type and the signed token).
+namespace SecurityClient.BaseSecurityClient
+{
+    public class Client
+    {
+        public const string AUTH_CERT_HEADER = "X-Auth-Certificate";
+        public const string AUTH_TYPE_HEADER = "X-Auth-Type";
+        public const string AUTH_TOKEN_HEADER = "X-Auth-Token";
+    }
+}
+
+// The signing file imports this namespace and uses nothing from it; a namespace reaches other assemblies only
+// with a type in it, hence the internal marker.
+namespace SecurityClient.TDBSecurityClient { internal static class NamespaceMarker { } }
