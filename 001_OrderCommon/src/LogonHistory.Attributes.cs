@@ -7,7 +7,7 @@ namespace Order.Common
 		/// <summary>Every stored attribute of a logon history record.</summary>
 		private static PathsCollection LogonHistory_AllBaseAttributes()
 		{
-			return TypeHelper.GetAllAttributesByType(typeof(LogonHistory));
+			return global::TELSAVEL.Professional.ORM.Engine.Utils.TypeHelper.GetAllAttributesByType(typeof(LogonHistory));
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Order.Common
 		/// </summary>
 		private static object GetStaticInstance(Apartment apartment, string protectedKey, object id)
 		{
-			return LoadObject<ParticipantType>(Convert.ToInt32(id));
+			return LoadObject<ParticipantType>(System.Convert.ToInt32(id));
 		}
 	}
 }
