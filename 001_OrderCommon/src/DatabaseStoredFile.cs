@@ -7,7 +7,7 @@ namespace Order.Common
     /// Serialization also needs BaseObject to be serializable, or it throws.
     /// </summary>
     [Serializable]
-    public class DatabaseStoredFile : BaseObject
+    public partial class DatabaseStoredFile : BaseObject
     {
         public int ID
         {
