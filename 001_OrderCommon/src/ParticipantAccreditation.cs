@@ -182,10 +182,10 @@ namespace Order.Common
                 // here is not included when all base attributes are requested.
                 return new PathsCollection()
         {
-        _ID,_участник,_тип_аккредитации,_состояние_аккредитации,
-        _дата_изменения_состояния,_дата_аккредитации,_дата_начала,
-        _дата_окончания,_ЭЦП,_idUser,_OtcAccreditationId,
-        _OtcLastChangeDate
+        nameof(_ID),nameof(_участник),nameof(_тип_аккредитации),nameof(_состояние_аккредитации),
+        nameof(_дата_изменения_состояния),nameof(_дата_аккредитации),nameof(_дата_начала),
+        nameof(_дата_окончания),nameof(_ЭЦП),nameof(_idUser),nameof(_OtcAccreditationId),
+        nameof(_OtcLastChangeDate)
         };
             }
         }
