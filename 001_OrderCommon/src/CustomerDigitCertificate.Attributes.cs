@@ -10,6 +10,14 @@ namespace Order.Common
         public List<CustomerDigitCertificateDocumentTemplate> ProtocolDocumentTemplates { get; set; } = new List<CustomerDigitCertificateDocumentTemplate>();
 
         /// <summary>
+        ///     Атрибуты сущности в запросе, где сертификат выбран под своим псевдонимом
+        /// </summary>
+        public static class Alias
+        {
+            public static readonly PathCharacteristic ID = new PathCharacteristic("ID");
+        }
+
+        /// <summary>
         ///     Атрибуты сущности
         /// </summary>
         public static class Attributes

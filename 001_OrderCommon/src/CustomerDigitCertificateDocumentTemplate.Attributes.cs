@@ -13,6 +13,14 @@ namespace Order.Common
         public bool IsDefault { get; set; }
 
         /// <summary>
+        ///     Ссылки на родительские сущности, по которым шаблон присоединяется к ним в запросе
+        /// </summary>
+        public static class RelationsWithParents
+        {
+            public static readonly PathCharacteristic CustomerDigitCertificate = Attributes.CustomerDigitCertificate;
+        }
+
+        /// <summary>
         ///     Атрибуты сущности
         /// </summary>
         public static class Attributes

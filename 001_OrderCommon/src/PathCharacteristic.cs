@@ -22,6 +22,12 @@ namespace Order.Common
 			_referenced = referencedBaseAttributes;
 		}
 
+		/// <summary>The condition "this attribute equals the value".</summary>
+		public Criterion EqualTo(object value)
+		{
+			return Criterion.Create(Name, value);
+		}
+
 		/// <summary>This attribute with the referenced entity's base attributes under it (just the attribute for a plain value).</summary>
 		public PathsCollection AllBaseAttributes
 		{
