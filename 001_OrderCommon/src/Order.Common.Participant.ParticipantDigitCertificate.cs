@@ -6,6 +6,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 
 using ORM.Engine;
+using Path = ORM.Engine.Path;
 using Order.Common.Types;
 using Telsavel.Models;
 
@@ -17,7 +18,7 @@ namespace Order.Common
     /// Цифровой сертификат участника из БД OrderDB
     /// </summary>
     [Serializable]
-    public class ParticipantDigitCertificate : DigitCertificate
+    public partial class ParticipantDigitCertificate : DigitCertificate
     {
         #region GetDigitCertificateForAuthentication
 
