@@ -9,7 +9,7 @@ namespace Order.Common
     /// below look up fixed rows by that key.
     /// </summary>
     [Serializable]
-    public class DataType : ORM.Engine.BaseObject
+    public partial class DataType : ORM.Engine.BaseObject
     {
         
         public static DataType IntValue

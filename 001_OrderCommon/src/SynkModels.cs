@@ -8,7 +8,7 @@ namespace Order.Common
     /// key, so the numbers 1 to 11 must match the stored reference data.
     /// </summary>
     [Serializable]
-    public class SynkState : BaseObject
+    public partial class SynkState : BaseObject
     {
         #region Load static
         /// <summary>
@@ -128,7 +128,7 @@ namespace Order.Common
     /// the stored reference rows.
     /// </summary>
     [Serializable]
-    public class SynkMessageType : BaseObject
+    public partial class SynkMessageType : BaseObject
     {
         #region Load static
 

@@ -4,7 +4,7 @@ namespace Order.Common
 	using ORM.Engine;
 	
 	[Serializable]
-	public class SynkObjectType : BaseObject
+	public partial class SynkObjectType : BaseObject
 	{
 		public static SynkObjectType Аукцион94ФЗ { get; }
 		
