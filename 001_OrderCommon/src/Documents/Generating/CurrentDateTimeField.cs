@@ -6,6 +6,7 @@ using Word=Microsoft.Office.Interop.Word;
 
 namespace Order.Common.Documents.Generating
 {
+    using Word = Microsoft.Office.Interop.Word;
     /// <summary>
     /// Produces the current time for a field: with a format it returns text, and with no format
     /// plus the shift it returns the raw DateTime.

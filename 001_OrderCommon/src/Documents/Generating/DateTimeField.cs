@@ -6,6 +6,7 @@ using Word=Microsoft.Office.Interop.Word;
 
 namespace Order.Common.Documents.Generating
 {
+    using Word = Microsoft.Office.Interop.Word;
     public class DateTimeField : PathField
     {
 

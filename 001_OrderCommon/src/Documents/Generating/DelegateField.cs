@@ -4,6 +4,7 @@ using Word = Microsoft.Office.Interop.Word;
 
 namespace Order.Common.Documents.Generating
 {
+    using Word = Microsoft.Office.Interop.Word;
     /// <summary>
     /// Поле, значение которого определяет делегат
     /// </summary>

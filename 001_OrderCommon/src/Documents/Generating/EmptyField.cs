@@ -3,6 +3,7 @@ using Word=Microsoft.Office.Interop.Word;
 
 namespace Order.Common.Documents.Generating
 {
+    using Word = Microsoft.Office.Interop.Word;
     /// <summary>
     /// Always yields an empty string, so the field renders as blank.
     /// </summary>

@@ -4,10 +4,11 @@ using ORM.Engine;
 
 namespace Order.Common.Documents.Generating
 {
+    using Word = Microsoft.Office.Interop.Word;
     /// <summary>
     /// Base for a template field: it matches Word fields by name or alias and supplies their value.
     /// </summary>
-    public abstract class Field
+    public partial class Field
     {
         public string Name { get; private set; }
         public string[] Aliases { get; private set; }
@@ -56,7 +57,7 @@ namespace Order.Common.Documents.Generating
         /// mswordField is the Word field being filled, and subclasses may read its code or
         /// position.
         /// </summary>
-        public abstract object GetValue(BaseObject baseObject, Word.Field mswordField);
+        public virtual partial object GetValue(BaseObject baseObject, Word.Field mswordField);
         #endregion
     }
 }

@@ -10,7 +10,7 @@ namespace Order.Common.Documents.Generating
 {
     //Генератор документов
     [Serializable]
-    public abstract class MSWordDocumentGenerator : IDocumentGenerator
+    public abstract partial class MSWordDocumentGenerator : IDocumentGenerator
     {
         [NonSerialized]
         private WordLogger _wordLogger;
@@ -134,19 +134,19 @@ namespace Order.Common.Documents.Generating
         /// Создает набор полей, которые относятся не к таблицам.
         /// </summary>
         /// <returns>Сформированный набор полей, которые относятся не к таблицам.</returns>
-        protected abstract IEnumerable<Field> CreateSingleFields();
+        protected virtual partial IEnumerable<Field> CreateSingleFields();
         
         /// <summary>
         /// Создает набор полей, которые входят в таблицы.
         /// </summary>
         /// <returns>Сформированный набор полей, которые входят в таблицы.</returns>
-        protected abstract IEnumerable<TableFields> CreateTableFields();
+        protected virtual partial IEnumerable<TableFields> CreateTableFields();
         
         /// <summary>
         /// Создает набор репитеров таблиц.
         /// </summary>
         /// <returns>Сформированный набор репитеров таблиц.</returns>
-        protected abstract IEnumerable<TableRepeater> CreateTableRepeaters();
+        protected virtual partial IEnumerable<TableRepeater> CreateTableRepeaters();
 
         /// <summary>
         /// Генерирует MS Word документ.

@@ -3,6 +3,7 @@ using Word=Microsoft.Office.Interop.Word;
 
 namespace Order.Common.Documents.Generating
 {
+    using Word = Microsoft.Office.Interop.Word;
     /// <summary>
     /// Это поля, для которых необходимо получать значения из пути
     /// </summary>    

@@ -5,6 +5,7 @@ using Word=Microsoft.Office.Interop.Word;
 
 namespace Order.Common.Documents.Generating
 {
+    using Word = Microsoft.Office.Interop.Word;
     /// <summary>
     /// Numbers table rows as "1.", "2.", and so on, with state kept between calls, so Initialize
     /// must run before each fill.

@@ -9,7 +9,7 @@ namespace Order.Common.Documents.Generating
     /// Генератор документа протокола рассмотрения заявок
     /// </summary>
     [Serializable]
-    public class SecondProtocolDocumentGenerator : ProtocolDocumentGenerator
+    public partial class SecondProtocolDocumentGenerator : ProtocolDocumentGenerator
     {
         #region Свойства
 

@@ -7,7 +7,7 @@ namespace Order.Common.Documents.Generating
 	/// generated protocol.
 	/// </summary>
 	[Serializable]
-	public class SecondProtocolParticipantInfo
+	public partial class SecondProtocolParticipantInfo
 	{
 		public int ID;
 		public int OtcID;

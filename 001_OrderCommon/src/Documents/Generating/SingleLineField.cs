@@ -4,6 +4,7 @@ using Word=Microsoft.Office.Interop.Word;
 
 namespace Order.Common.Documents.Generating
 {
+    using Word = Microsoft.Office.Interop.Word;
     /// <summary>
     /// Для получения в одну строчку, переводы на новые строчки заменяются пробелами
     /// </summary>    

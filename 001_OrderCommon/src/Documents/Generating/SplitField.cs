@@ -4,7 +4,8 @@ using ORM.Engine;
 
 namespace Order.Common.Documents.Generating
 {
-    public abstract class SplitField
+    using Word = Microsoft.Office.Interop.Word;
+    public abstract partial class SplitField
     {
         private string _name;
 

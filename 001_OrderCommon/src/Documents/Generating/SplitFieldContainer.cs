@@ -3,7 +3,7 @@ namespace Order.Common.Documents.Generating
     /// <summary>
     /// Класс, который хранит параметры для полей-разделителей
     /// </summary>
-    public class SplitFieldContainer
+    public partial class SplitFieldContainer
     {
         #region Свойства
         /// <summary>

@@ -6,7 +6,7 @@ namespace Order.Common.Documents.Generating
     /// <summary>
     /// Класс, который используется для таблиц, так как определяет порядок и набор полей, которые будут передаваться в таблицу
     /// </summary>
-    public abstract class TableFields
+    public abstract partial class TableFields
     {
         #region Свойства
         /// <summary>
