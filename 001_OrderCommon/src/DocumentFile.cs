@@ -26,6 +26,7 @@ using Config = BaseTrade.Contracts.Order.Common.CommonConfig;
 using StorageService.Client.Extensions;
 using StorageService.Client.Service;
 using StorageService.Model;
+using Path = System.IO.Path;
 
 namespace Order.Common
 {
@@ -33,7 +34,7 @@ namespace Order.Common
     /// Файл документа
     /// </summary>
     [Serializable]
-    public class DocumentFile : DatabaseStoredFile
+    public partial class DocumentFile : DatabaseStoredFile
     {
         /// <summary>
         /// The escaped set of invalid file-name and path characters is used as the pattern for

@@ -5,7 +5,7 @@ using ORM.Engine;
 namespace Order.Common
 {
 	[Serializable]
-	public class DocumentFileInfo : BaseObject
+	public partial class DocumentFileInfo : BaseObject
 	{
 		#region Чтение и запись
 		

@@ -9,7 +9,6 @@ namespace ZENTANO.Common.Documents.Generating.WordDocuments.Wcf { internal stati
 namespace ZENTANO.Common.Extensions { internal static class NamespaceMarker { } }
 namespace ZENTANO.Common.Extentions.Basic { internal static class NamespaceMarker { } }
 namespace ZENTANO.Common.Region.GeoIdentification { internal static class NamespaceMarker { } }
-namespace ZENTANO.Common.Services.Security { internal static class NamespaceMarker { } }
 namespace ZENTANO.Data.Common { internal static class NamespaceMarker { } }
 namespace ZENTANO.Metadata.Process { internal static class NamespaceMarker { } }
 namespace ZENTANOTenderWpf4.DataLib.Secondary { internal static class NamespaceMarker { } }
