@@ -200,6 +200,17 @@ namespace Order.Common
         }
 
         /// <summary>
+        /// The hash of a content written to the registry: SHA-256, in Base64 (null for no content).
+        /// </summary>
+        public static string CalcHash(byte[] content)
+        {
+            if (content == null)
+                return null;
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+                return System.Convert.ToBase64String(sha.ComputeHash(content));
+        }
+
+        /// <summary>
         /// The storage service's request for this file's content.
         /// </summary>
         private FileRequest CreateFileRequest()

@@ -9,7 +9,7 @@ namespace Order.Common
     /// Шаблон документа
     /// </summary>
     [Serializable]
-    public class DocumentTemplate : BaseObject
+    public partial class DocumentTemplate : BaseObject
     {
         /// <summary>
         /// Получить все атрибуты со всеми вложенными атрибутами

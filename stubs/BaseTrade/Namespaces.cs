@@ -9,5 +9,4 @@ namespace BaseTrade.Public.CommonServices.Contracts.Messages.WithAttributes.Requ
 namespace BaseTrade.Public.CommonServices.Contracts.Personal { internal static class NamespaceMarker { } }
 namespace BaseTrade.Public.CommonServices.Infrastructures.Localization.Services { internal static class NamespaceMarker { } }
 namespace BaseTrade.Public.CommonServices.Utils { internal static class NamespaceMarker { } }
-namespace BaseTrade.Public.Cryptography { internal static class NamespaceMarker { } }
 namespace BaseTrade.Public.Cryptography.Message { internal static class NamespaceMarker { } }
