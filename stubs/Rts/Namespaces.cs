@@ -18,7 +18,6 @@ namespace Rts.Tender.RestApiService.Common.ApiHelpers { internal static class Na
 namespace Rts.Tender.RestApiService.Contracts.Clients { internal static class NamespaceMarker { } }
 namespace Rts.Tender.RestApiService.Contracts.Notifications { internal static class NamespaceMarker { } }
 namespace Rts.Tender.RestApiService.Contracts.Notifications.v2 { internal static class NamespaceMarker { } }
-namespace Rts.Tender.RestApiService.Models { internal static class NamespaceMarker { } }
 namespace Rts.Tender.RestApiService.Models.ClarificationRequest { internal static class NamespaceMarker { } }
 namespace Rts.Tender.RestApiService.Models.Filters { internal static class NamespaceMarker { } }
 namespace Rts.Tender.RestApiService.Models.Users { internal static class NamespaceMarker { } }
