@@ -4,7 +4,7 @@ namespace Order.Common
 	using ORM.Engine;
 	
 	[Serializable]
-	public class SynkFAS : BaseObject
+	public partial class SynkFAS : BaseObject
 	{
 		public static PathsCollection AllBaseAttributes
 		{

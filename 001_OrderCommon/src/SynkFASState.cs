@@ -4,7 +4,7 @@ namespace Order.Common
 	using ORM.Engine;
 	
 	[Serializable]
-	public class SynkFASState : BaseObject
+	public partial class SynkFASState : BaseObject
 	{
 		public static SynkFASState Ожидает_импорта { get; }
 		
