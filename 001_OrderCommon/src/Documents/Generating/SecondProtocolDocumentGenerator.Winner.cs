@@ -1,0 +1,29 @@
+using System;
+using System.Linq;
+
+namespace Order.Common.Documents.Generating
+{
+    public partial class SecondProtocolDocumentGenerator
+    {
+        /// <summary>
+        /// The lot the protocol is generated for: the generator's data key is the lot's ID.
+        /// </summary>
+        protected int LotId
+        {
+            get { return Convert.ToInt32(DataObjectPrimaryKey); }
+        }
+
+        /// <summary>
+        /// The winning application of the lot when the lot has exactly one; null when it has
+        /// none or several.
+        /// </summary>
+        protected LotParticipant GetSingleLotParticipantWinner()
+        {
+            var winners = LotParticipant.Find(new LotParticipant.Filter { LotIdEqual = LotId })
+                .Where(p => p.IsWinner)
+                .Take(2)
+                .ToList();
+            return winners.Count == 1 ? winners[0] : null;
+        }
+    }
+}
