@@ -93,6 +93,15 @@ namespace Order.Common
             Save();
         }
 
+        /// <summary>
+        /// The contract this file documents may still be terminated (cleared once it is).
+        /// </summary>
+        public bool CanTerminate
+        {
+            get { return GetDescription("CanTerminate") as bool? ?? false; }
+            set { SetDescription("CanTerminate", value); }
+        }
+
         public int DocVersion
         {
             get { return GetDescription("DocVersion") as int? ?? 0; }

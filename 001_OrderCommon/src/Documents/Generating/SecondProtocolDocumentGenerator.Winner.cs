@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace Order.Common.Documents.Generating
@@ -11,6 +12,19 @@ namespace Order.Common.Documents.Generating
         protected int LotId
         {
             get { return Convert.ToInt32(DataObjectPrimaryKey); }
+        }
+
+        /// <summary>
+        /// The applications of the protocol (the protocol's lot participants, the same objects
+        /// each time, so changes made to them reach the document); empty without a protocol.
+        /// </summary>
+        protected List<ProtocolLotParticipant> ProtocolLotsParticipants
+        {
+            get
+            {
+                var protocol = ParentObject as IProtocol<ProtocolLotParticipant>;
+                return protocol == null ? new List<ProtocolLotParticipant>() : protocol.LotParticipants.ToList();
+            }
         }
 
         /// <summary>
