@@ -1,7 +1,7 @@
-// Stand-in for Microsoft Word's COM interop assembly (Microsoft.Office.Interop.Word): documents kept in memory.
-// A document is read from a text file in which a field is written as {code}; it holds its body text, its
-// fields and the tables added to it, and is saved back as text (field results in place of the fields, table
-// rows as tab-separated cells). No Word ProgID is registered.
+// Stand-in for Microsoft Word's COM interop assembly (Microsoft.Office.Interop.Word): documents kept in memory as
+// paragraphs and tables of text; no Word ProgID is registered. A document file is plain UTF-8 text: one paragraph
+// a line, a line starting with '|' is a table row whose cells are separated by '|' (consecutive rows form one
+// table), and a field is written {{code}}, its code being also its shown result. SaveAs2 writes the same form.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,472 +12,560 @@ using System.Text.RegularExpressions;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public enum WdSaveOptions { wdDoNotSaveChanges = 0, wdSaveChanges = -1 }
-    public enum WdParagraphAlignment { wdAlignParagraphLeft = 0, wdAlignParagraphCenter = 1 }
-    public enum WdBorderType { wdBorderTop = -1, wdBorderLeft = -2, wdBorderBottom = -3, wdBorderRight = -4, wdBorderHorizontal = -5, wdBorderVertical = -6 }
-    public enum WdLineStyle { wdLineStyleNone = 0, wdLineStyleSingle = 1 }
-    public enum WdLineWidth { wdLineWidth050pt = 4, wdLineWidth150pt = 12 }
-    public enum WdColor { wdColorAutomatic = -16777216 }
-
-    public class Application
-    {
-        public Application()
-        {
-            Documents = new Documents(this);
-            Selection = new Selection(this);
-        }
-
-        public bool Visible { get; set; }
-        public Documents Documents { get; }
-        public Document ActiveDocument { get; internal set; }
-        public Selection Selection { get; }
-
-        public void Quit(params object[] options)
-        {
-            Documents.CloseAll();
-        }
-    }
-
-    public class Documents : IEnumerable<Document>
-    {
-        private readonly Application _application;
-        private readonly List<Document> _documents = new List<Document>();
-
-        internal Documents(Application application) { _application = application; }
-
-        public int Count => _documents.Count;
-
-        /// <summary>Reads the file's text; each {code} in it becomes a field whose result is empty.</summary>
-        public Document Open(object fileName, params object[] options)
-        {
-            var document = new Document(_application);
-            document.Load(File.ReadAllText((string)fileName, Encoding.UTF8));
-            _documents.Add(document);
-            _application.ActiveDocument = document;
-            return document;
-        }
-
-        public Document Add(params object[] options)
-        {
-            var document = new Document(_application);
-            _documents.Add(document);
-            _application.ActiveDocument = document;
-            return document;
-        }
-
-        internal void Remove(Document document)
-        {
-            _documents.Remove(document);
-            if (_application.ActiveDocument == document) _application.ActiveDocument = _documents.LastOrDefault();
-        }
-
-        internal void CloseAll() { foreach (var d in _documents.ToList()) Remove(d); }
-
-        public IEnumerator<Document> GetEnumerator() => _documents.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public class Document
-    {
-        internal Document(Application application)
-        {
-            Application = application;
-            Content = new Range(this);
-        }
-
-        public Application Application { get; }
-
-        /// <summary>The body: text pieces and fields, in order, and the tables added to it.</summary>
-        public Range Content { get; }
-
-        /// <summary>Every field of the document: the body's, then the table cells', 1-based.</summary>
-        public Fields Fields => new Fields(Content.AllFields().ToList());
-
-        /// <summary>Every table of the document, 1-based.</summary>
-        public Tables Tables => new Tables(Content, Content.AllTables().ToList());
-
-        /// <summary>The last characters: writing their text writes at the current selection.</summary>
-        public Characters Characters => new Characters(this);
-
-        internal void Load(string text)
-        {
-            var position = 0;
-            foreach (Match m in Regex.Matches(text, @"\{([^{}]*)\}"))
-            {
-                Content.Pieces.Add(text.Substring(position, m.Index - position));
-                Content.Pieces.Add(new Field(Content, m.Groups[1].Value.Trim()));
-                position = m.Index + m.Length;
-            }
-            Content.Pieces.Add(text.Substring(position));
-        }
-
-        public void SaveAs2(object fileName, params object[] options)
-        {
-            File.WriteAllText((string)fileName, Content.Render(), Encoding.UTF8);
-        }
-
-        public void SaveAs(ref object fileName)
-        {
-            SaveAs2(fileName);
-        }
-
-        public void Close(params object[] options)
-        {
-            Application.Documents.Remove(this);
-        }
-    }
-
-    /// <summary>
-    /// A part of a document: text pieces and fields in order, tables added to it, and the cell or row it
-    /// belongs to when it lies in a table.
-    /// </summary>
-    public class Range
-    {
-        internal readonly List<object> Pieces = new List<object>();
-        internal readonly List<Table> OwnTables = new List<Table>();
-
-        internal Range(Document document) { Document = document; }
-
-        public Document Document { get; }
-        internal Cell Cell { get; set; }
-        internal Row Row { get; set; }
-        internal Table Table { get; set; }
-
-        /// <summary>The text with each field's result in its place; setting it replaces the whole content.</summary>
-        public string Text
-        {
-            get { return Render(); }
-            set { Pieces.Clear(); Pieces.Add(value ?? ""); }
-        }
-
-        public Range FormattedText { get { return this; } set { Text = value?.Text; } }
-
-        public int Start { get; set; }
-        public int End { get; set; }
-
-        public Font Font { get; } = new Font();
-        public ParagraphFormat ParagraphFormat { get; } = new ParagraphFormat();
-
-        public Fields Fields => new Fields(AllFields().ToList());
-        public Tables Tables => new Tables(this, OwnTables);
-
-        /// <summary>The rows of the range: its own row, the rows of its table, or the rows of its tables.</summary>
-        public Rows Rows
-        {
-            get
-            {
-                if (Row != null) return new Rows(Row.Table, new List<Row> { Row });
-                if (Cell != null) return new Rows(Cell.Row.Table, new List<Row> { Cell.Row });
-                if (Table != null) return Table.Rows;
-                return new Rows(null, OwnTables.SelectMany(t => t.RowList).ToList());
-            }
-        }
-
-        /// <summary>The cells of the range: its own cell, or the cells of its row or table.</summary>
-        public Cells Cells
-        {
-            get
-            {
-                if (Cell != null) return new Cells(new List<Cell> { Cell });
-                if (Row != null) return Row.Cells;
-                if (Table != null) return new Cells(Table.RowList.SelectMany(r => r.CellList).ToList());
-                return new Cells(new List<Cell>());
-            }
-        }
-
-        public void Select()
-        {
-            Document.Application.Selection.Range = this;
-        }
-
-        public void InsertParagraphAfter()
-        {
-            Pieces.Add("\r");
-        }
-
-        internal IEnumerable<Field> AllFields()
-        {
-            foreach (var piece in Pieces)
-                if (piece is Field f) yield return f;
-            if (Row != null)
-                foreach (var f in Row.CellList.SelectMany(c => c.Range.AllFields())) yield return f;
-            if (Table != null)
-                foreach (var f in Table.RowList.SelectMany(r => r.CellList).SelectMany(c => c.Range.AllFields())) yield return f;
-            foreach (var f in OwnTables.SelectMany(t => t.RowList).SelectMany(r => r.CellList).SelectMany(c => c.Range.AllFields()))
-                yield return f;
-        }
-
-        internal IEnumerable<Table> AllTables() => OwnTables;
-
-        internal string Render()
-        {
-            var text = new StringBuilder();
-            if (Row != null) return string.Join("\t", Row.CellList.Select(c => c.Range.Render()));
-            if (Table != null) return Table.Render();
-            foreach (var piece in Pieces)
-                text.Append(piece is Field f ? f.Result.Render() : (string)piece);
-            foreach (var table in OwnTables)
-                text.Append("\r").Append(table.Render());
-            return text.ToString();
-        }
-    }
-
-    public class Font
-    {
-        public int Bold { get; set; }
-    }
-
-    public class ParagraphFormat
-    {
-        public WdParagraphAlignment Alignment { get; set; }
-    }
-
-    public class Characters
-    {
-        private readonly Document _document;
-        internal Characters(Document document) { _document = document; }
-
-        /// <summary>The selected range (or the document's content when nothing is selected).</summary>
-        public Range Last => _document.Application.Selection.Range ?? _document.Content;
-    }
-
-    /// <summary>A field: its code and its result, in the range that holds it.</summary>
-    public class Field
-    {
-        private readonly Range _owner;
-
-        internal Field(Range owner, string code)
-        {
-            _owner = owner;
-            Code = new Range(owner.Document);
-            Code.Pieces.Add(code);
-            Result = new Range(owner.Document) { Cell = owner.Cell };
-        }
-
-        public Range Code { get; }
-        public Range Result { get; }
-
-        public void Select()
-        {
-            Result.Select();
-        }
-
-        /// <summary>Takes the field (and its result) out of the document.</summary>
-        public void Delete()
-        {
-            _owner.Pieces.Remove(this);
-        }
-    }
-
-    public class Fields : IEnumerable<Field>
-    {
-        private readonly List<Field> _fields;
-        internal Fields(List<Field> fields) { _fields = fields; }
-
-        public int Count => _fields.Count;
-        public Field this[int index] => _fields[index - 1];
-
-        public IEnumerator<Field> GetEnumerator() => _fields.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public class Tables : IEnumerable<Table>
-    {
-        private readonly Range _owner;
-        private readonly List<Table> _tables;
-
-        internal Tables(Range owner, List<Table> tables) { _owner = owner; _tables = tables; }
-
-        public int Count => _tables.Count;
-        public Table this[int index] => _tables[index - 1];
-
-        /// <summary>A new table of numRows x numColumns empty cells at the end of the range.</summary>
-        public Table Add(Range range, int numRows, int numColumns, params object[] options)
-        {
-            var table = new Table(range.Document);
-            for (var r = 0; r < numRows; r++) table.AddRow(numColumns, null);
-            range.OwnTables.Add(table);
-            return table;
-        }
-
-        public IEnumerator<Table> GetEnumerator() => _tables.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public class Table
-    {
-        internal readonly List<Row> RowList = new List<Row>();
-        private readonly Dictionary<WdBorderType, Border> _borders = new Dictionary<WdBorderType, Border>();
-
-        internal Table(Document document)
-        {
-            Document = document;
-            Range = new Range(document) { Table = this };
-        }
-
-        public Document Document { get; }
-        public Range Range { get; }
-        public Rows Rows => new Rows(this, RowList);
-        public Columns Columns => new Columns(RowList.Count == 0 ? 0 : RowList.Max(r => r.CellList.Count));
-        public Borders Borders => new Borders(_borders);
-
-        /// <summary>The cell at 1-based row and column.</summary>
-        public Cell Cell(int row, int column) => RowList[row - 1].CellList[column - 1];
-
-        public void Select() => Range.Select();
-
-        internal Row AddRow(int cells, Row before)
-        {
-            var row = new Row(this);
-            for (var c = 0; c < cells; c++) row.CellList.Add(new Cell(row));
-            if (before == null) RowList.Add(row); else RowList.Insert(RowList.IndexOf(before), row);
-            return row;
-        }
-
-        internal string Render() => string.Join("\r", RowList.Select(r => r.Range.Render()));
-    }
-
-    public class Rows : IEnumerable<Row>
-    {
-        private readonly Table _table;
-        private readonly List<Row> _rows;
-
-        internal Rows(Table table, List<Row> rows) { _table = table; _rows = rows; }
-
-        public int Count => _rows.Count;
-        public Row this[int index] => _rows[index - 1];
-        public Row First => _rows.FirstOrDefault();
-        public Row Last => _rows.LastOrDefault();
-
-        /// <summary>A new row before the row of beforeRow (at the end without one), with as many cells as that row.</summary>
-        public Row Add(object beforeRow = null)
-        {
-            var before = (beforeRow as Range)?.Row ?? beforeRow as Row;
-            var cells = before != null ? before.CellList.Count : (_table.RowList.LastOrDefault()?.CellList.Count ?? 1);
-            return _table.AddRow(cells, before);
-        }
-
-        public IEnumerator<Row> GetEnumerator() => _rows.ToList().GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public class Row
-    {
-        internal readonly List<Cell> CellList = new List<Cell>();
-        private readonly Dictionary<WdBorderType, Border> _borders = new Dictionary<WdBorderType, Border>();
-
-        internal Row(Table table)
-        {
-            Table = table;
-            Range = new Range(table.Document) { Row = this };
-        }
-
-        public Table Table { get; }
-        public Range Range { get; }
-        public int Index => Table.RowList.IndexOf(this) + 1;
-        public int RowIndex => Index;
-        public Cells Cells => new Cells(CellList);
-        public Rows Rows => new Rows(Table, new List<Row> { this });
-        public Borders Borders => new Borders(_borders);
-
-        public void Select() => Range.Select();
-
-        public void Delete() => Table.RowList.Remove(this);
-    }
-
-    public class Cells : IEnumerable<Cell>
-    {
-        private readonly List<Cell> _cells;
-        internal Cells(List<Cell> cells) { _cells = cells; }
-
-        public int Count => _cells.Count;
-        public Cell this[int index] => _cells[index - 1];
-
-        public IEnumerator<Cell> GetEnumerator() => _cells.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public class Cell
-    {
-        internal Cell(Row row)
-        {
-            Row = row;
-            Range = new Range(row.Table.Document) { Cell = this };
-        }
-
-        internal Row Row { get; }
-        public Range Range { get; }
-        public int RowIndex => Row.Index;
-        public int ColumnIndex => Row.CellList.IndexOf(this) + 1;
-
-        /// <summary>Splits the cell into numRows x numColumns cells, placed side by side in its row; this cell keeps its content.</summary>
-        public void Split(object numRows = null, object numColumns = null)
-        {
-            var count = (numRows == null ? 1 : Convert.ToInt32(numRows)) * (numColumns == null ? 2 : Convert.ToInt32(numColumns));
-            var at = Row.CellList.IndexOf(this) + 1;
-            for (var i = 1; i < count; i++) Row.CellList.Insert(at, new Cell(Row));
-        }
-    }
-
-    public class Columns
-    {
-        internal Columns(int count) { Count = count; }
-        public int Count { get; }
-    }
-
-    public class Borders
-    {
-        private readonly Dictionary<WdBorderType, Border> _borders;
-        internal Borders(Dictionary<WdBorderType, Border> borders) { _borders = borders; }
-
-        public Border this[WdBorderType type]
-        {
-            get
-            {
-                if (!_borders.TryGetValue(type, out var border)) _borders[type] = border = new Border();
-                return border;
-            }
-        }
-    }
-
-    public class Border
-    {
-        public WdLineStyle LineStyle { get; set; }
-        public WdLineWidth LineWidth { get; set; }
-        public WdColor Color { get; set; }
-    }
-
-    /// <summary>The application's selection: a range, set by Select().</summary>
-    public class Selection
-    {
-        private readonly Application _application;
-        internal Selection(Application application) { _application = application; }
-
-        public Range Range { get; internal set; }
-
-        /// <summary>Inserts rows below the selected row (or the last row of the selected table).</summary>
-        public void InsertRowsBelow(object numRows = null)
-        {
-            var row = Range?.Row ?? Range?.Cell?.Row ?? Range?.Table?.RowList.LastOrDefault();
-            if (row == null) return;
-            var table = row.Table;
-            var count = numRows == null ? 1 : Convert.ToInt32(numRows);
-            for (var i = 0; i < count; i++)
-            {
-                var at = table.RowList.IndexOf(row) + 1;
-                var added = new Row(table);
-                for (var c = 0; c < row.CellList.Count; c++) added.CellList.Add(new Cell(added));
-                table.RowList.Insert(at, added);
-            }
-        }
-
-        /// <summary>Deletes the selected row, or clears the selected text.</summary>
-        public void Delete(params object[] options)
-        {
-            if (Range == null) return;
-            if (Range.Row != null) Range.Row.Delete();
-            else Range.Text = "";
-            Range = null;
-        }
-    }
+	public enum WdSaveOptions { wdDoNotSaveChanges = 0, wdPromptToSaveChanges = -2, wdSaveChanges = -1 }
+	public enum WdBorderType { wdBorderTop = -1, wdBorderLeft = -2, wdBorderBottom = -3, wdBorderRight = -4, wdBorderHorizontal = -5, wdBorderVertical = -6 }
+	public enum WdLineWidth { wdLineWidth025pt = 2, wdLineWidth050pt = 4, wdLineWidth075pt = 6, wdLineWidth100pt = 8, wdLineWidth150pt = 12 }
+	public enum WdLineStyle { wdLineStyleNone = 0, wdLineStyleSingle = 1 }
+	public enum WdColor { wdColorAutomatic = -16777216, wdColorBlack = 0 }
+	public enum WdParagraphAlignment { wdAlignParagraphLeft = 0, wdAlignParagraphCenter = 1, wdAlignParagraphRight = 2 }
+
+	/// <summary>Text of a paragraph or of a table cell.</summary>
+	internal class TextHolder
+	{
+		public TextHolder(string text, Cell cell = null) { Text = text ?? string.Empty; Cell = cell; }
+		public string Text;
+		public Cell Cell;
+	}
+
+	public class Application
+	{
+		public Application()
+		{
+			Documents = new Documents(this);
+		}
+
+		public bool Visible { get; set; }
+		public Documents Documents { get; private set; }
+		public Document ActiveDocument { get; internal set; }
+		public Selection Selection { get; internal set; }
+		public bool HasQuit { get; private set; }
+
+		public void Quit(object saveChanges = null, object originalFormat = null, object routeDocument = null)
+		{
+			HasQuit = true;
+			ActiveDocument = null;
+		}
+	}
+
+	public class Documents : IEnumerable<Document>
+	{
+		private readonly Application _application;
+		private readonly List<Document> _documents = new List<Document>();
+
+		internal Documents(Application application) { _application = application; }
+
+		public int Count { get { return _documents.Count; } }
+
+		/// <summary>Reads the file (see the header for its form) into a new active document.</summary>
+		public Document Open(object fileName, params object[] options)
+		{
+			var document = new Document(_application);
+			document.Load(File.ReadAllLines((string)fileName, Encoding.UTF8));
+			return Activate(document);
+		}
+
+		public Document Add(object template = null, params object[] options)
+		{
+			return Activate(new Document(_application));
+		}
+
+		private Document Activate(Document document)
+		{
+			_documents.Add(document);
+			_application.ActiveDocument = document;
+			_application.Selection = new Selection(new Range(document));
+			return document;
+		}
+
+		internal void Remove(Document document)
+		{
+			_documents.Remove(document);
+			if (_application.ActiveDocument == document)
+				_application.ActiveDocument = _documents.LastOrDefault();
+		}
+
+		public IEnumerator<Document> GetEnumerator() { return _documents.GetEnumerator(); }
+		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+	}
+
+	public class Document
+	{
+		/// <summary>Paragraphs (TextHolder) and tables in document order.</summary>
+		internal readonly List<object> Blocks = new List<object>();
+
+		internal Document(Application application) { Application = application; }
+
+		public Application Application { get; private set; }
+
+		internal void Load(IEnumerable<string> lines)
+		{
+			Table table = null;
+			foreach (var line in lines)
+			{
+				if (line.StartsWith("|"))
+				{
+					if (table == null)
+						Blocks.Add(table = new Table(this));
+					var cells = line.Trim().Trim('|').Split('|');
+					table.AddRow(table.RowList.Count, cells.Select(c => c.Trim()).ToArray());
+				}
+				else
+				{
+					table = null;
+					Blocks.Add(new TextHolder(line));
+				}
+			}
+		}
+
+		internal IEnumerable<TextHolder> Holders()
+		{
+			foreach (var block in Blocks)
+			{
+				var holder = block as TextHolder;
+				if (holder != null)
+					yield return holder;
+				else
+					foreach (var h in ((Table)block).Holders())
+						yield return h;
+			}
+		}
+
+		internal List<Table> TableList { get { return Blocks.OfType<Table>().ToList(); } }
+
+		public Fields Fields { get { return new Fields(this, Holders()); } }
+		public Tables Tables { get { return new Tables(this, null); } }
+		public Range Content { get { return new Range(this); } }
+
+		/// <summary>The document's characters; Last is the range of its last character.</summary>
+		public Characters Characters { get { return new Characters(this); } }
+
+		public bool Closed { get; private set; }
+
+		/// <summary>The text of the document in the file form described in the header.</summary>
+		public string Text
+		{
+			get
+			{
+				var text = new StringBuilder();
+				foreach (var block in Blocks)
+				{
+					var holder = block as TextHolder;
+					if (holder != null)
+						text.AppendLine(holder.Text);
+					else
+						foreach (var row in ((Table)block).RowList)
+							text.AppendLine("| " + string.Join(" | ", row.CellList.Select(c => c.Holder.Text)) + " |");
+				}
+				return text.ToString();
+			}
+		}
+
+		public void SaveAs2(object fileName, params object[] options)
+		{
+			File.WriteAllText((string)fileName, Text, Encoding.UTF8);
+		}
+
+		public void Close(object saveChanges = null, object originalFormat = null, object routeDocument = null)
+		{
+			Closed = true;
+			Application.Documents.Remove(this);
+		}
+	}
+
+	public class Characters
+	{
+		private readonly Document _document;
+		internal Characters(Document document) { _document = document; }
+
+		public int Count { get { return _document.Holders().Sum(h => h.Text.Length); } }
+
+		/// <summary>The last character of the last paragraph or cell (an empty range when the document is empty).</summary>
+		public Range Last
+		{
+			get
+			{
+				var holder = _document.Holders().LastOrDefault();
+				if (holder == null)
+					_document.Blocks.Add(holder = new TextHolder(string.Empty));
+				return new Range(_document, holder, true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A part of a document: the whole document, a paragraph or cell, a row, a table, a field or the
+	/// last character of a paragraph.
+	/// </summary>
+	public class Range
+	{
+		private readonly Document _document;
+		private readonly TextHolder _holder;
+		private readonly bool _lastCharacter;
+		private Font _font;
+		private ParagraphFormat _paragraphFormat;
+
+		internal Range(Document document) { _document = document; }
+		internal Range(Document document, TextHolder holder, bool lastCharacter = false) { _document = document; _holder = holder; _lastCharacter = lastCharacter; }
+		internal Range(Row row) { _document = row.Table.Document; Row = row; }
+		internal Range(Table table) { _document = table.Document; Table = table; }
+		internal Range(Field field) { _document = field.Document; Field = field; _holder = field.Holder; }
+
+		internal Row Row { get; private set; }
+		internal Table Table { get; private set; }
+		internal Field Field { get; private set; }
+		internal Document Document { get { return _document; } }
+
+		internal IEnumerable<TextHolder> Holders()
+		{
+			if (_holder != null) return new[] { _holder };
+			if (Row != null) return Row.CellList.Select(c => c.Holder);
+			if (Table != null) return Table.Holders();
+			return _document.Holders();
+		}
+
+		/// <summary>Cells are joined by tabs, paragraphs and rows by "\r".</summary>
+		public string Text
+		{
+			get
+			{
+				if (Field != null) return Field.CodeText;
+				if (_lastCharacter) return _holder.Text.Length == 0 ? string.Empty : _holder.Text.Substring(_holder.Text.Length - 1);
+				if (_holder != null) return _holder.Text;
+				if (Row != null) return string.Join("\t", Row.CellList.Select(c => c.Holder.Text));
+				if (Table != null) return string.Join("\r", Table.RowList.Select(r => new Range(r).Text));
+				return _document.Text;
+			}
+			set
+			{
+				value = value ?? string.Empty;
+				if (Field != null) { Field.Replace(value); return; }
+				if (_lastCharacter) { _holder.Text = _holder.Text.Length == 0 ? value : _holder.Text.Substring(0, _holder.Text.Length - 1) + value; return; }
+				var holders = Holders().ToList();
+				for (int i = 0; i < holders.Count; i++)
+					holders[i].Text = i == 0 ? value : string.Empty;
+			}
+		}
+
+		public Range FormattedText { get { return this; } }
+
+		public int Start { get; set; }
+		public int End { get; set; }
+
+		public Fields Fields { get { return new Fields(_document, Holders()); } }
+
+		public Cells Cells
+		{
+			get
+			{
+				if (Row != null) return new Cells(Row.CellList);
+				if (Table != null) return new Cells(Table.RowList.SelectMany(r => r.CellList).ToList());
+				return new Cells(Holders().Where(h => h.Cell != null).Select(h => h.Cell).ToList());
+			}
+		}
+
+		public Rows Rows
+		{
+			get
+			{
+				if (Row != null) return new Rows(new List<Row> { Row });
+				if (Table != null) return new Rows(Table.RowList);
+				return new Rows(Holders().Where(h => h.Cell != null).Select(h => h.Cell.Row).Distinct().ToList());
+			}
+		}
+
+		public Tables Tables { get { return new Tables(_document, this); } }
+
+		public Font Font { get { return _font ?? (_font = new Font()); } }
+		public ParagraphFormat ParagraphFormat { get { return _paragraphFormat ?? (_paragraphFormat = new ParagraphFormat()); } }
+
+		public void Select()
+		{
+			_document.Application.Selection = new Selection(this);
+		}
+
+		/// <summary>Adds an empty paragraph after the paragraph, or after the table, of this range.</summary>
+		public void InsertParagraphAfter()
+		{
+			_document.Blocks.Insert(BlockIndex() + 1, new TextHolder(string.Empty));
+		}
+
+		/// <summary>The index of the block (paragraph or table) holding the start of this range.</summary>
+		internal int BlockIndex()
+		{
+			var table = Table ?? (Row != null ? Row.Table : null);
+			var holder = _holder ?? Holders().FirstOrDefault();
+			if (table == null && holder != null && holder.Cell != null)
+				table = holder.Cell.Row.Table;
+			if (table != null)
+				return _document.Blocks.IndexOf(table);
+			return holder == null ? _document.Blocks.Count - 1 : _document.Blocks.IndexOf(holder);
+		}
+
+		public void Delete()
+		{
+			Text = string.Empty;
+		}
+	}
+
+	public class Font { public int Bold { get; set; } }
+	public class ParagraphFormat { public WdParagraphAlignment Alignment { get; set; } }
+
+	public class Selection
+	{
+		internal Selection(Range range) { Range = range; }
+
+		public Range Range { get; private set; }
+
+		/// <summary>Adds empty rows (as many cells as the selected row) below the selected row.</summary>
+		public void InsertRowsBelow(object numRows)
+		{
+			var row = Range.Rows.Count == 0 ? null : Range.Rows.Last;
+			if (row == null)
+				throw new InvalidOperationException("The selection is not in a table");
+			var count = Convert.ToInt32(numRows);
+			for (int i = 0; i < count; i++)
+				row.Table.AddRow(row.Index, new string[row.CellList.Count]);
+		}
+
+		/// <summary>Deletes the selected rows or table, else the selected text.</summary>
+		public void Delete()
+		{
+			if (Range.Row != null)
+				Range.Row.Delete();
+			else if (Range.Table != null)
+				Range.Document.Blocks.Remove(Range.Table);
+			else
+				Range.Text = string.Empty;
+		}
+	}
+
+	/// <summary>A field {{code}} of a paragraph or cell; the first such text there is the field.</summary>
+	public class Field
+	{
+		internal Field(TextHolder holder, string code, Document document) { Holder = holder; CodeText = code; Document = document; }
+
+		internal TextHolder Holder { get; private set; }
+		internal string CodeText { get; private set; }
+		internal Document Document { get; private set; }
+
+		private string Marker { get { return "{{" + CodeText + "}}"; } }
+
+		/// <summary>The field's shown text; setting it replaces the field by the text.</summary>
+		public Range Result { get { return new Range(this); } }
+
+		/// <summary>The field's code (the same text as its result).</summary>
+		public Range Code { get { return new Range(this); } }
+
+		internal void Replace(string text)
+		{
+			var at = Holder.Text.IndexOf(Marker, StringComparison.Ordinal);
+			if (at >= 0)
+				Holder.Text = Holder.Text.Substring(0, at) + text + Holder.Text.Substring(at + Marker.Length);
+		}
+
+		/// <summary>Replaces the field by its result text.</summary>
+		public void Unlink() { Replace(CodeText); }
+
+		/// <summary>Removes the field and its text.</summary>
+		public void Delete() { Replace(string.Empty); }
+	}
+
+	public class Fields : IEnumerable
+	{
+		private static readonly Regex FieldPattern = new Regex(@"\{\{(.*?)\}\}");
+		private readonly List<Field> _fields;
+
+		internal Fields(Document document, IEnumerable<TextHolder> holders)
+		{
+			_fields = holders.SelectMany(h => FieldPattern.Matches(h.Text).Cast<Match>()
+				.Select(m => new Field(h, m.Groups[1].Value, document))).ToList();
+		}
+
+		public int Count { get { return _fields.Count; } }
+
+		/// <summary>Fields count from 1, as in Word.</summary>
+		public Field this[int index] { get { return _fields[index - 1]; } }
+
+		public IEnumerator GetEnumerator() { return _fields.GetEnumerator(); }
+	}
+
+	public class Tables : IEnumerable
+	{
+		private readonly Document _document;
+		private readonly Range _range;
+
+		internal Tables(Document document, Range range) { _document = document; _range = range; }
+
+		private List<Table> List
+		{
+			get
+			{
+				if (_range == null) return _document.TableList;
+				var holders = _range.Holders().ToList();
+				return _document.TableList.Where(t => t.Holders().Any(holders.Contains)).ToList();
+			}
+		}
+
+		public int Count { get { return List.Count; } }
+
+		/// <summary>Tables count from 1, as in Word.</summary>
+		public Table this[int index] { get { return List[index - 1]; } }
+
+		/// <summary>Inserts an empty table of the given size after the paragraph or table of the range.</summary>
+		public Table Add(Range range, int numRows, int numColumns, object defaultTableBehavior = null, object autoFitBehavior = null)
+		{
+			var table = new Table(_document);
+			for (int i = 0; i < numRows; i++)
+				table.AddRow(i, new string[numColumns]);
+			_document.Blocks.Insert(range.BlockIndex() + 1, table);
+			return table;
+		}
+
+		public IEnumerator GetEnumerator() { return List.GetEnumerator(); }
+	}
+
+	public class Table
+	{
+		internal readonly List<Row> RowList = new List<Row>();
+		private readonly Borders _borders = new Borders();
+
+		internal Table(Document document) { Document = document; }
+
+		internal Document Document { get; private set; }
+
+		internal IEnumerable<TextHolder> Holders() { return RowList.SelectMany(r => r.CellList.Select(c => c.Holder)); }
+
+		/// <summary>Inserts a row of the given cell texts at the zero-based position.</summary>
+		internal Row AddRow(int position, string[] cells)
+		{
+			var row = new Row(this);
+			foreach (var text in cells)
+				row.CellList.Add(new Cell(row, text));
+			RowList.Insert(Math.Min(position, RowList.Count), row);
+			return row;
+		}
+
+		public Rows Rows { get { return new Rows(RowList, this); } }
+		public Columns Columns { get { return new Columns(RowList.Count == 0 ? 0 : RowList.Max(r => r.CellList.Count)); } }
+		public Range Range { get { return new Range(this); } }
+		public Borders Borders { get { return _borders; } }
+
+		/// <summary>Rows and columns count from 1.</summary>
+		public Cell Cell(int row, int column) { return RowList[row - 1].CellList[column - 1]; }
+	}
+
+	public class Columns
+	{
+		internal Columns(int count) { Count = count; }
+		public int Count { get; private set; }
+	}
+
+	public class Rows : IEnumerable
+	{
+		private readonly List<Row> _rows;
+		private readonly Table _table;
+
+		internal Rows(List<Row> rows, Table table = null) { _rows = rows; _table = table; }
+
+		public int Count { get { return _rows.Count; } }
+
+		/// <summary>Rows count from 1.</summary>
+		public Row this[int index] { get { return _rows[index - 1]; } }
+		public Row First { get { return _rows.First(); } }
+		public Row Last { get { return _rows.Last(); } }
+
+		/// <summary>Adds an empty row (as many cells as the row it goes before) before the row of the range, or at the end.</summary>
+		public Row Add(object beforeRow = null)
+		{
+			var table = _table ?? _rows.First().Table;
+			var before = beforeRow is Range ? ((Range)beforeRow).Rows.First : beforeRow as Row;
+			var cells = (before ?? table.RowList.Last()).CellList.Count;
+			return table.AddRow(before == null ? table.RowList.Count : before.Index - 1, new string[cells]);
+		}
+
+		public IEnumerator GetEnumerator() { return _rows.ToList().GetEnumerator(); }
+	}
+
+	public class Row
+	{
+		internal readonly List<Cell> CellList = new List<Cell>();
+		private readonly Borders _borders = new Borders();
+
+		internal Row(Table table) { Table = table; }
+
+		internal Table Table { get; private set; }
+
+		/// <summary>The row's position in its table, from 1.</summary>
+		public int Index { get { return Table.RowList.IndexOf(this) + 1; } }
+		public int RowIndex { get { return Index; } }
+		public Range Range { get { return new Range(this); } }
+		public Cells Cells { get { return new Cells(CellList); } }
+		public Rows Rows { get { return new Rows(new List<Row> { this }, Table); } }
+		public Borders Borders { get { return _borders; } }
+
+		public void Select() { Range.Select(); }
+		public void Delete() { Table.RowList.Remove(this); }
+	}
+
+	public class Cells : IEnumerable
+	{
+		private readonly List<Cell> _cells;
+		internal Cells(List<Cell> cells) { _cells = cells; }
+
+		public int Count { get { return _cells.Count; } }
+
+		/// <summary>Cells count from 1.</summary>
+		public Cell this[int index] { get { return _cells[index - 1]; } }
+
+		public IEnumerator GetEnumerator() { return _cells.ToList().GetEnumerator(); }
+	}
+
+	public class Cell
+	{
+		internal Cell(Row row, string text) { Row = row; Holder = new TextHolder(text, this); }
+
+		internal Row Row { get; private set; }
+		internal TextHolder Holder { get; private set; }
+
+		public Range Range { get { return new Range(Row.Table.Document, Holder); } }
+		public int RowIndex { get { return Row.Index; } }
+		public int ColumnIndex { get { return Row.CellList.IndexOf(this) + 1; } }
+
+		/// <summary>
+		/// Splits the cell into numColumns cells of its row, or into numRows rows: the new cells are
+		/// empty and come after it (the new rows below have empty cells).
+		/// </summary>
+		public void Split(object numRows, object numColumns)
+		{
+			int rows = Convert.ToInt32(numRows), columns = Convert.ToInt32(numColumns);
+			var at = Row.CellList.IndexOf(this);
+			for (int i = 1; i < columns; i++)
+				Row.CellList.Insert(at + i, new Cell(Row, string.Empty));
+			for (int i = 1; i < rows; i++)
+				Row.Table.AddRow(Row.Index - 1 + i, new string[Row.CellList.Count]);
+		}
+	}
+
+	public class Borders
+	{
+		private readonly Dictionary<WdBorderType, Border> _borders = new Dictionary<WdBorderType, Border>();
+
+		public Border this[WdBorderType type]
+		{
+			get
+			{
+				Border border;
+				if (!_borders.TryGetValue(type, out border))
+					_borders[type] = border = new Border();
+				return border;
+			}
+		}
+	}
+
+	public class Border
+	{
+		public WdLineStyle LineStyle { get; set; }
+		public WdLineWidth LineWidth { get; set; }
+		public WdColor Color { get; set; }
+	}
 }
