@@ -7,7 +7,7 @@ namespace Order.Common {
   /// the fixed set, and finishing on time is kept apart from finishing late.
   /// </summary>
   [Serializable]
-  public class CalendarEventStatus : BaseObject {
+  public partial class CalendarEventStatus : BaseObject {
     public static CalendarEventStatus В_работе { [MethodImpl(MethodImplOptions.NoInlining)] get; }
     public static CalendarEventStatus Срок_истек { [MethodImpl(MethodImplOptions.NoInlining)] get {
 

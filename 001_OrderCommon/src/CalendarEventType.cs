@@ -9,7 +9,7 @@ namespace Order.Common {
   /// named static is one fixed kind.
   /// </summary>
   [Serializable]
-  public class CalendarEventType : BaseObject {
+  public partial class CalendarEventType : BaseObject {
     public static CalendarEventType Публикация_разъяснения_по_запросу_на_разъяснение_документации {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get {

@@ -8,7 +8,7 @@ namespace Order.Common
     /// accessor returns null, so callers comparing against them get null.
     /// </summary>
     [Serializable]
-    public class CommonState : BaseObject
+    public partial class CommonState : BaseObject
     {
         public static new CommonState Формирование { get { return null; } }
         public static new CommonState На_рассмотрении { get { return null; } }
