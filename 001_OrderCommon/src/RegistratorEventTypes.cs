@@ -278,5 +278,22 @@ namespace Order.Common
         [CommonTools.Description("Зачисление денежных средств на счет участника размещения заказа")]
         i_28001_zachislenie_denezhnyx_sredstv_na_schet_uchastnika_razmeshenia_zakaza = 28001,
 
+        /// <summary>
+        /// Participant login with a digital signature certificate (the same event as 20001).
+        /// </summary>
+        [CommonTools.Description("Вход участника размещения заказа в закрытую часть системы оператора по ЭЦП")]
+        ParticipantInnLogin = i_20001_vxod_uchastnika_razmeshheniya_zakaza_v_zakrytuyu_chast_sistemy_operatora_po_ecp,
+
+        /// <summary>
+        /// Publication records of protocols in the unified information system have their own
+        /// stage, 29.
+        /// </summary>
+        [CommonTools.Description("Протокол публикации в ЕИС")]
+        ProtocolPublishedMessage = 29001,
+        [CommonTools.Description("Протокол публикации в ЕИС (протокол разъяснений)")]
+        ProtocolQueryPublishedMessage = 29002,
+        [CommonTools.Description("Протокол публикации в ЕИС (итоговый протокол)")]
+        ProtocolResultPublishedMessage = 29003,
+
     }
 }
