@@ -7,7 +7,7 @@ namespace Order.Common
     /// Serializing also walks Message and DocumentFile, so both must be serializable.
     /// </summary>
     [Serializable]
-    public class MessageFile : BaseObject
+    public partial class MessageFile : BaseObject
     {
         public int ID
         {

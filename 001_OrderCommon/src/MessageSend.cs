@@ -2,12 +2,13 @@ using System;
 using System.Data;
 using System.Text;
 using System.Runtime.Serialization.Json;
+using ORM.Engine;
 
 
 namespace Order.Common
 {
     [Serializable]
-    public class MessageSend : BaseObject
+    public partial class MessageSend : BaseObject
     {
         /// <summary>
         /// Наименование организации, на которую отсылаем сообщение
