@@ -10,6 +10,7 @@ namespace Order.Common
     using System.Linq;
     using System.Security.Cryptography.X509Certificates;
     using System.Security.Cryptography.Cms;
+    using System.Transactions;
 
     /// <summary>
     /// История регистратора

@@ -8,7 +8,7 @@ namespace Order.Common
 	/// pointing at the entries involved.
 	/// </summary>
 	[global::System.Serializable]
-	public class RegistratorHistoryFile : global::ORM.Engine.BaseObject
+	public partial class RegistratorHistoryFile : global::ORM.Engine.BaseObject
 	{
 		public static global::ORM.Engine.PathsCollection AllBaseAttributes { get; private set; }
 
