@@ -11,7 +11,7 @@ namespace Order.Common
     /// must also be serializable, or serialization fails.
     /// </summary>
     [Serializable]
-    public class NotificationObject : BaseObject
+    public partial class NotificationObject : BaseObject
     {
 
         public static void ExecuteNow(NotificationObject obj)
