@@ -183,7 +183,7 @@ namespace Order.Common
     }
 
     [SerializableAttribute()]
-    public class ClientType : BaseObject
+    public partial class ClientType : BaseObject
     {
         /// <summary>
         /// The four static members are fixed role instances. Compare roles against these members
