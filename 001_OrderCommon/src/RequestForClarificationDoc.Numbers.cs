@@ -62,6 +62,17 @@ namespace Order.Common
             Save();
         }
 
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, object> _clients =
+            new System.Collections.Concurrent.ConcurrentDictionary<Type, object>();
+
+        /// <summary>
+        /// Клиент службы площадки этого типа, один на приложение.
+        /// </summary>
+        private static T client<T>() where T : class, new()
+        {
+            return (T)_clients.GetOrAdd(typeof(T), t => new T());
+        }
+
         /// <summary>
         /// Запросы того же участника, по дате создания.
         /// </summary>
