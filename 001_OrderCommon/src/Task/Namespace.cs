@@ -1,0 +1,3 @@
+// Background tasks; the notification processing imports the namespace before any type is placed
+// in it.
+namespace Order.Common.Task { internal static class NamespaceMarker { } }
