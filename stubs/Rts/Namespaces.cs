@@ -35,3 +35,6 @@ namespace Rts.Web.ClientReports.ReportServices { internal static class Namespace
 namespace Rts.Web.ServiceProxy { internal static class NamespaceMarker { } }
 namespace Rts.Web.ServiceProxy.RestApiService.Client { internal static class NamespaceMarker { } }
 namespace Rts.Web.ServiceProxy.RestApiService.Client.Notification { internal static class NamespaceMarker { } }
+// Stands in for namespaces of the platform's Rts libraries that the project imports but takes no
+// type from. A namespace reaches other assemblies only with a type in it, hence the markers.
+namespace Rts.RestApiService.Models.SearchFilter { internal static class NamespaceMarker { } }
