@@ -83,8 +83,16 @@ namespace ORM.Engine
 
         /// <summary>Attribute keys given as paths or other key objects are stored under their name.</summary>
         internal static string KeyOf(object key) => key is Path p ? p.Name : key is DataServiceObject.NetProperty n ? n.Name : key?.ToString();
-        public object GetOriginalValue(object attribute) => GetRaw(KeyOf(attribute));
-        public void SetOriginalValue(object attribute, object value) => SetRaw(KeyOf(attribute), value);
+        /// <summary>The attribute's value wrapped by its kind (StringValue, Int32Value, ChildListValue, ...).</summary>
+        public object GetOriginalValue(object attribute)
+        {
+            var name = KeyOf(attribute);
+            var p = GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var raw = GetRaw(name);
+            return AttributeValue.For(p?.PropertyType ?? raw?.GetType() ?? typeof(object), raw);
+        }
+
+        public void SetOriginalValue(object attribute, object value) => SetRaw(KeyOf(attribute), value is AttributeValue w ? w.RawValue : value);
         public void SetWithoutControl(object attribute, object value) => SetRaw(KeyOf(attribute), value);
 
         protected readonly DataServiceObject.PropertyTable __properties = new DataServiceObject.PropertyTable();
@@ -223,6 +231,9 @@ namespace ORM.Engine
             lock (_lock)
                 return _tables.Where(t => type.IsAssignableFrom(t.Key)).SelectMany(t => t.Value.Values).OrderBy(o => o.ObjectID).ToList();
         }
+
+        /// <summary>The types that have stored objects.</summary>
+        public static List<Type> AllTypes() { lock (_lock) return _tables.Keys.ToList(); }
 
         public static void Clear() { lock (_lock) { _tables.Clear(); _lastId.Clear(); } }
     }

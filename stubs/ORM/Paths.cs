@@ -11,7 +11,7 @@ namespace ORM.Engine
 {
     /// <summary>An attribute path such as "Participant.ID"; children are the paths loaded under it.</summary>
     [Serializable]
-    public class Path
+    public partial class Path
     {
         public Path(string name) { Name = name; }
         public Path(Type type, string name) : this(name) { OwnerType = type; }
@@ -58,7 +58,7 @@ namespace ORM.Engine
 
     /// <summary>The paths to load; BeginGroup/EndGroup put the paths between them under the last one added.</summary>
     [Serializable]
-    public class PathsCollection : IEnumerable<Path>
+    public partial class PathsCollection : IEnumerable<Path>
     {
         private readonly List<Path> _paths = new List<Path>();
         private readonly Stack<PathsCollection> _groups = new Stack<PathsCollection>();
@@ -138,8 +138,8 @@ namespace ORM.Engine
     public enum Behavior { Always, IfEmpty }
     public enum ORMSimpleType { Int, TinyInt, NVarChar, DateTime, Bit, Decimal, Money, VarBinary }
     public enum ORMBool { No, Yes }
-    public enum SqlCommonDbType { ffString, ffDateTime, ffIntN, ffInt, ffBit, ffDecimal, ffMoney, ffGuid, ffBinary }
-    [Flags] public enum ColumnFlags { None = 0, Updateable = 1, Insertable = 2 }
+    public enum SqlCommonDbType { ffString, ffDateTime, ffIntN, ffInt, ffBit, ffDecimal, ffMoney, ffGuid, ffBinary, ffInt32, ffByte }
+    [Flags] public enum ColumnFlags { None = 0, Updateable = 1, Insertable = 2, Autogeneration = 4 }
     public enum IndexType { Default, Reference, Index }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
@@ -174,7 +174,7 @@ namespace ORM.Engine
     public class TableAttribute : Attribute { public TableAttribute() { } public TableAttribute(string name) { Name = name; } public string Name { get; set; } public string Schema { get; set; } }
 
     [AttributeUsage(AttributeTargets.All)]
-    public class ColumnAttribute : Attribute
+    public partial class ColumnAttribute : Attribute
     {
         public string Name { get; set; }
         public SqlCommonDbType DbType { get; set; }
@@ -193,9 +193,9 @@ namespace ORM.Engine
         public bool GenerateIndexOn { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.All)] public class BaseObjectConfigAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All)] public class BaseObjectAttributeConfigAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All)] public class BaseObjectAttributeReferenceConfigAttribute : Attribute { }
+    [AttributeUsage(AttributeTargets.All)] public partial class BaseObjectConfigAttribute : Attribute { }
+    [AttributeUsage(AttributeTargets.All)] public partial class BaseObjectAttributeConfigAttribute : Attribute { }
+    [AttributeUsage(AttributeTargets.All)] public partial class BaseObjectAttributeReferenceConfigAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.All)]
     public class ORMClassMemberAttribute : Attribute

@@ -1,0 +1,190 @@
+// Stands in for the platform's ORM: the further access styles of BaseObject (Attr, HasData, the wrapped
+// values of GetOriginalValue, _GetID/_SetID, generated-style path lists, lookup rows by Вернуть, typed
+// collections) and the ORM's small helper types that go with them. All of them read and write the one
+// attribute dictionary and the in-memory store.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Dynamic;
+using System.Linq;
+using System.Reflection;
+using TELSAVEL.Professional.ORM.Engine.Utils;
+
+namespace ORM.Engine
+{
+    public partial class BaseObject
+    {
+        public const int DELETE_STATUS_NOT_APPLICABLE = 0;
+        public const int DELETE_STATUS_VALID = 1;
+        public const int DELETE_STATUS_MARK = 2;
+
+        /// <summary>Reads the attribute named by the key (a path, a name, ...).</summary>
+        public object Attr(object key) => GetRaw(KeyOf(key));
+
+        /// <summary>Writes the attribute named by the key.</summary>
+        public void Attr(object key, object value) => SetRaw(KeyOf(key), value is AttributeValue w ? w.RawValue : value);
+
+        /// <summary>True when the attribute holds a value.</summary>
+        public bool HasData(object key) => GetRaw(KeyOf(key)) != null;
+
+        /// <summary>The object's ID as the generated entities keep it.</summary>
+        protected int _GetID() => ObjectID;
+
+        protected void _SetID(string id) => ObjectID = int.Parse(id);
+
+        /// <summary>Every public attribute of the entity type, as paths.</summary>
+        protected static PathsCollection _GetAllBaseAttributes(Type type) => TypeHelper.GetAllAttributesByType(type);
+        protected static PathsCollection GetAllBaseAttributes(Type type) => TypeHelper.GetAllAttributesByType(type);
+        protected static PathsCollection InitCurrentClassPaths(Type type) => TypeHelper.GetAllAttributesByType(type);
+
+        /// <summary>The attributes every stored object has (the stand-in keeps none of its own beyond the ID).</summary>
+        public static Dictionary<string, Path> BaseAttributes => new Dictionary<string, Path>();
+
+        /// <summary>
+        /// The stored row whose attribute equals the value, of the type the caller converts the result to
+        /// (TradeModule x = Вернуть("ID", 1)); null when there is none.
+        /// </summary>
+        protected static dynamic Вернуть(string attribute, object value) => new LookupRow(attribute, value);
+
+        /// <summary>Fills the collection from the store: the objects of its type that pass its filter.</summary>
+        public static BaseCollection<T> GetCollection<T>(BaseCollection<T> collection, PathsCollection paths = null) where T : BaseObject
+        {
+            collection.Load();
+            return collection;
+        }
+
+        /// <summary>Stored objects of T whose attributes equal the table's values (all of them when none are given).</summary>
+        public static T[] SearchByAttributes<T>(Hashtable values = null) where T : BaseObject =>
+            ObjectStore.All(typeof(T)).Cast<T>().Where(o => values == null || values.Cast<DictionaryEntry>()
+                .All(e => Criterion.Same(PathReader.Read(o, (string)e.Key), e.Value))).ToArray();
+
+        /// <summary>True when a stored object answers to the key.</summary>
+        public static bool IsInitObject(ObjectID id, PathsCollection paths) => id.Find() != null;
+
+        public static BaseObject Fetch(ObjectID id) => id.Find();
+
+        /// <summary>A transaction over the store; nothing is rolled back in memory.</summary>
+        public static TransactionScopeWrapper CreateTransactionScope() => new TransactionScopeWrapper();
+
+        /// <summary>The child list of T ordered by a key.</summary>
+        public IEnumerable<T> GetOrderedChildList<T>(Func<T, object> key, bool descending) where T : BaseObject
+        {
+            var list = GetChildList<T>(typeof(T).Name + "s").Cast<T>();
+            return descending ? list.OrderByDescending(key) : list.OrderBy(key);
+        }
+
+        public IEnumerable<T> GetChildList<T>() where T : BaseObject => GetChildList<T>(typeof(T).Name + "s").Cast<T>();
+
+        public object GetObjectValue(string name) => GetRaw(name);
+        public DateTime GetDateTimeValue(string name) => Get<DateTime>(name);
+        protected void SetObjectValue(object key, object value) => Attr(key, value);
+    }
+
+    /// <summary>A key of a stored object: its class and one attribute's value.</summary>
+    [Serializable]
+    public class ObjectID
+    {
+        public ObjectID(string className, object attribute, object value) { ClassName = className; Attribute = BaseObject.KeyOf(attribute); Value = value; }
+
+        public string ClassName { get; }
+        public string Attribute { get; }
+        public object Value { get; }
+
+        internal BaseObject Find()
+        {
+            var name = ClassName.Substring(ClassName.LastIndexOf('.') + 1);
+            return ObjectStore.AllTypes().Where(t => t.Name == name)
+                .SelectMany(ObjectStore.All).FirstOrDefault(o => Criterion.Same(PathReader.Read(o, Attribute), Value));
+        }
+    }
+
+    /// <summary>The answer of Вернуть: becomes the stored object of the type it is converted to.</summary>
+    public class LookupRow : DynamicObject
+    {
+        private readonly string _attribute;
+        private readonly object _value;
+
+        public LookupRow(string attribute, object value) { _attribute = attribute; _value = value; }
+
+        public override bool TryConvert(ConvertBinder binder, out object result)
+        {
+            result = ObjectStore.All(binder.Type).FirstOrDefault(o => Criterion.Same(PathReader.Read(o, _attribute), _value));
+            return true;
+        }
+    }
+
+    /// <summary>A list of stored objects of T chosen by a filter; filled by GetCollection.</summary>
+    [Serializable]
+    public class BaseCollection<T> : List<T> where T : BaseObject
+    {
+        private object _filter;
+
+        public void SetFilter(object filter) { _filter = filter; }
+
+        internal void Load()
+        {
+            Clear();
+            AddRange(ObjectStore.All(typeof(T)).Cast<T>().Where(o => FilterMatch.Match(_filter, o)));
+        }
+    }
+
+    /// <summary>Evaluates any of the condition kinds (criterion, filter, condition text) against an object.</summary>
+    internal static class FilterMatch
+    {
+        public static bool Match(object filter, object o)
+        {
+            switch (filter)
+            {
+                case null: return true;
+                case Criterion c: return c.Match(o);
+                case Filter f: return f.Match(o);
+                case IFilter i: return i.Match(o);
+                case string s: return SqlCondition.Parse(s)?.Match(o) ?? true;
+                default: throw new NotSupportedException("Unknown condition kind " + filter.GetType().Name);
+            }
+        }
+    }
+
+    /// <summary>A condition of the newer query style.</summary>
+    public interface IFilter
+    {
+        bool Match(object obj);
+    }
+
+    /// <summary>A unit of work over the store; Complete marks it done.</summary>
+    public sealed class TransactionScopeWrapper : IDisposable
+    {
+        public bool Completed { get; private set; }
+        public void Complete() { Completed = true; }
+        public void Dispose() { }
+    }
+
+    // ---- values wrapped by their kind, as GetOriginalValue/SetOriginalValue of the older entities pass them ----
+
+    [Serializable]
+    public abstract class AttributeValue
+    {
+        public abstract object RawValue { get; }
+
+        /// <summary>The wrapper of the kind that fits the property's type.</summary>
+        internal static AttributeValue For(Type type, object value)
+        {
+            var t = Nullable.GetUnderlyingType(type) ?? type;
+            if (t == typeof(ChildList)) return new ChildListValue((ChildList)value);
+            if (t == typeof(string)) return new StringValue((string)value);
+            if (t == typeof(int)) return new Int32Value(value == null ? 0 : Convert.ToInt32(value));
+            if (t == typeof(DateTime)) return new DateTimeValue(value == null ? default(DateTime) : (DateTime)value);
+            if (t == typeof(byte[])) return new ByteArrayValue((byte[])value);
+            if (t.IsEnum) return new EnumValue(value == null ? (Enum)Enum.ToObject(t, 0) : (Enum)Enum.ToObject(t, value));
+            return new ObjectValue(value);
+        }
+    }
+
+    [Serializable] public class StringValue : AttributeValue { public StringValue(string value) { Value = value; } public string Value { get; set; } public override object RawValue => Value; }
+    [Serializable] public class Int32Value : AttributeValue { public Int32Value(int value) { Value = value; } public int Value { get; set; } public override object RawValue => Value; }
+    [Serializable] public class DateTimeValue : AttributeValue { public DateTimeValue(DateTime value) { Value = value; } public DateTime Value { get; set; } public override object RawValue => Value; }
+    [Serializable] public class ByteArrayValue : AttributeValue { public ByteArrayValue(byte[] value) { Value = value; } public byte[] Value { get; set; } public override object RawValue => Value; }
+    [Serializable] public class EnumValue : AttributeValue { public EnumValue(Enum value) { Value = value; } public Enum Value { get; set; } public override object RawValue => Value; }
+    [Serializable] public class ObjectValue : AttributeValue { public ObjectValue(object value) { Value = value; } public object Value { get; set; } public override object RawValue => Value; }
+    [Serializable] public class ChildListValue : AttributeValue { public ChildListValue(ChildList value) { Value = value; } public ChildList Value { get; set; } public override object RawValue => Value; }
+}

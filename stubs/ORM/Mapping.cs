@@ -1,0 +1,161 @@
+// Stands in for the platform's ORM: the further mapping attributes of the entity files (the generated-style
+// config attributes, the object-XML attributes, table names) and PathAttribute, the index-ordered attribute
+// paths of the older entities. They describe tables; the in-memory store keeps objects whole, so beyond
+// naming paths they carry their settings only.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+
+namespace ORM.Engine
+{
+    public enum AccessType { None, Read, Full }
+    public enum SourceObject { TableName, ClassName }
+    public enum DataType { Int, TinyInt, Number, Boolean, String, VarNChar, DateTime, Object }
+
+    public partial class BaseObjectConfigAttribute
+    {
+        public string ClassName { get; set; }
+        public string TableName { get; set; }
+        public string IDFieldName { get; set; }
+        public string MainPathName { get; set; }
+        public int DeleteStatus { get; set; }
+    }
+
+    public partial class BaseObjectAttributeConfigAttribute
+    {
+        public string DBColumnName { get; set; }
+        public AccessType AllowAccess { get; set; }
+    }
+
+    public partial class BaseObjectAttributeReferenceConfigAttribute
+    {
+        public Type RelatedDataType { get; set; }
+        public string RelatedPathName { get; set; }
+        public string DBColumnName { get; set; }
+        public AccessType AllowAccess { get; set; }
+    }
+
+    public partial class ColumnAttribute
+    {
+        public bool IsOutput { get; set; }
+        public bool IsPrimaryKey { get; set; }
+        public bool IsIdentity { get; set; }
+    }
+
+    /// <summary>The tables an entity is read from and written to.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class CommonTableNameAttribute : Attribute
+    {
+        public string InsertTableName { get; set; }
+        public string SelectTableName { get; set; }
+        public string UpdateTableName { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class BaseObjectTypeAttribute : Attribute
+    {
+        public BaseObjectTypeAttribute(bool insertable, bool updateable) { Insertable = insertable; Updateable = updateable; }
+        public bool Insertable { get; }
+        public bool Updateable { get; }
+    }
+
+    /// <summary>A column of a listing: its name, caption, CLR type name and attribute path.</summary>
+    public class ColumnDescriptionAttribute : Attribute
+    {
+        public ColumnDescriptionAttribute(string name, string caption, string typeName, string path = null)
+        {
+            Name = name; Caption = caption; TypeName = typeName; Path = path;
+        }
+
+        public string Name { get; }
+        public string Caption { get; }
+        public string TypeName { get; }
+        public string Path { get; }
+    }
+
+    /// <summary>A path of the attribute-list classes (XAttributesList.Name).</summary>
+    [Serializable]
+    public class PathCharacteristic : PropertyPath
+    {
+        public PathCharacteristic(string name) : base(name) { }
+        public PathCharacteristic(string name, Type type) : base(name, type) { }
+    }
+
+    /// <summary>
+    /// An attribute path of the older entities, declared as a static field in the order of the
+    /// ORMClassMember attributes' AttributeIndex; it takes the FieldName of the member with its index.
+    /// A reference (DataType.Object) carries the paths loaded under it.
+    /// </summary>
+    [Serializable]
+    public class PathAttribute : PropertyPath
+    {
+        private static readonly Dictionary<Type, int> _declared = new Dictionary<Type, int>();
+
+        public PathAttribute(DataType type) : this(type, null) { }
+
+        public PathAttribute(DataType type, PathsCollection children) : base(NameInDeclaringType())
+        {
+            DataType = type;
+            if (children != null) Children.AddRange(children);
+        }
+
+        public DataType DataType { get; }
+
+        /// <summary>The static field initializers run in the declaring type's type constructor, which is the caller.</summary>
+        private static string NameInDeclaringType()
+        {
+            var owner = new StackTrace().GetFrames()?.Select(f => f.GetMethod()).FirstOrDefault(m => m.IsConstructor && m.IsStatic)?.DeclaringType;
+            if (owner == null) return null;
+            int index;
+            lock (_declared) { _declared.TryGetValue(owner, out index); _declared[owner] = index + 1; }
+            return owner.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .Select(p => new { p.Name, Member = p.GetCustomAttribute<ORMClassMemberAttribute>() })
+                .Where(p => p.Member != null && p.Member.AttributeIndex == index)
+                .Select(p => p.Member.FieldName ?? p.Name).FirstOrDefault();
+        }
+    }
+
+    public partial class Path
+    {
+        /// <summary>Display settings of a mapped property.</summary>
+        [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = true)]
+        public class FuncAttribute : Attribute
+        {
+            public string DisplayName { get; set; }
+        }
+    }
+}
+
+namespace ORM.Engine.Attributes
+{
+    /// <summary>The entity is read from and written to object XML.</summary>
+    [AttributeUsage(AttributeTargets.Class)] public class ObjectXmlSerializerAttribute : Attribute { }
+
+    /// <summary>The key attribute of the entity.</summary>
+    [AttributeUsage(AttributeTargets.Property)] public class KeyAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public class IdDBAttribute : Attribute
+    {
+        public string Name { get; set; }
+        public string SequenceName { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property)] public class RequiredAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public class SizeAttribute : Attribute { public SizeAttribute(int size) { Size = size; } public int Size { get; } }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public class DataTypeAttribute : Attribute { public DataTypeAttribute(System.Data.DbType type) { Type = type; } public System.Data.DbType Type { get; } }
+
+    /// <summary>A reference to another object, kept in the column that the source names.</summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class ReferenceInObject2Attribute : Attribute
+    {
+        public ReferenceInObject2Attribute(ORM.Engine.SourceObject source) { Source = source; }
+        public ORM.Engine.SourceObject Source { get; }
+    }
+}
