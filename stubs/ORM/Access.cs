@@ -38,7 +38,7 @@ namespace ORM.Engine
         protected static PathsCollection InitCurrentClassPaths(Type type) => TypeHelper.GetAllAttributesByType(type);
 
         /// <summary>The attributes every stored object has (the stand-in keeps none of its own beyond the ID).</summary>
-        public static Dictionary<string, Path> BaseAttributes => new Dictionary<string, Path>();
+        public static Dictionary<string, global::ORM.Engine.Path> BaseAttributes => new Dictionary<string, global::ORM.Engine.Path>();
 
         /// <summary>
         /// The stored row whose attribute equals the value, of the type the caller converts the result to

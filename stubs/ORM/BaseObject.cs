@@ -82,7 +82,7 @@ namespace ORM.Engine
         protected void SetObjectRef(BaseObject value, [CallerMemberName] string name = null) => SetRaw(name, value);
 
         /// <summary>Attribute keys given as paths or other key objects are stored under their name.</summary>
-        internal static string KeyOf(object key) => key is Path p ? p.Name : key is DataServiceObject.NetProperty n ? n.Name : key?.ToString();
+        internal static string KeyOf(object key) => key is global::ORM.Engine.Path p ? p.Name : key is DataServiceObject.NetProperty n ? n.Name : key?.ToString();
         /// <summary>The attribute's value wrapped by its kind (StringValue, Int32Value, ChildListValue, ...).</summary>
         public object GetOriginalValue(object attribute)
         {

@@ -12,7 +12,6 @@ namespace ORM.Engine
 {
     public enum AccessType { None, Read, Full }
     public enum SourceObject { TableName, ClassName }
-    public enum DataType { Int, TinyInt, Number, Boolean, String, VarNChar, DateTime, Object }
 
     public partial class BaseObjectConfigAttribute
     {
@@ -93,15 +92,16 @@ namespace ORM.Engine
     {
         private static readonly Dictionary<Type, int> _declared = new Dictionary<Type, int>();
 
-        public PathAttribute(DataType type) : this(type, null) { }
+        /// <summary>The value kind is the entities' own DataType row (DataType.Int, DataType.Object, ...).</summary>
+        public PathAttribute(object dataType) : this(dataType, null) { }
 
-        public PathAttribute(DataType type, PathsCollection children) : base(NameInDeclaringType())
+        public PathAttribute(object dataType, PathsCollection children) : base(NameInDeclaringType())
         {
-            DataType = type;
+            DataType = dataType;
             if (children != null) Children.AddRange(children);
         }
 
-        public DataType DataType { get; }
+        public object DataType { get; }
 
         /// <summary>The static field initializers run in the declaring type's type constructor, which is the caller.</summary>
         private static string NameInDeclaringType()
@@ -157,5 +157,50 @@ namespace ORM.Engine.Attributes
     {
         public ReferenceInObject2Attribute(ORM.Engine.SourceObject source) { Source = source; }
         public ORM.Engine.SourceObject Source { get; }
+    }
+}
+
+namespace ORM.Engine
+{
+    public partial class BaseObject
+    {
+        /// <summary>
+        /// The path type as the entities name it (inside an entity, Path is this one, so it does not clash with
+        /// System.IO.Path); Path.ID is the ID path, and Path.X the paths of the entity X that are built by name.
+        /// </summary>
+        [Serializable]
+        public class Path : global::ORM.Engine.Path
+        {
+            public Path(string name) : base(name) { }
+            public Path(Type type, string name) : base(type, name) { }
+            public Path(string alias, string name) : base(alias, name) { }
+
+            public static readonly global::ORM.Engine.Path ID = new global::ORM.Engine.Path("ID");
+
+            /// <summary>Paths of OosUnfairSupplierInfo by attribute name (Path.OosUnfairSupplierInfo.State.Fields("ID")).</summary>
+            public static dynamic OosUnfairSupplierInfo => new PathBuilder();
+            public static dynamic OosUnfairSupplierInfoState => new PathBuilder();
+
+            /// <summary>A path of the given attribute name.</summary>
+            public static global::ORM.Engine.Path Create(string name) => new global::ORM.Engine.Path(name);
+
+            // Inside an entity the file-path helpers are reached by the same name; they are System.IO.Path's.
+            public static string GetExtension(string path) => System.IO.Path.GetExtension(path);
+            public static string GetFileNameWithoutExtension(string path) => System.IO.Path.GetFileNameWithoutExtension(path);
+            public static string Combine(params string[] paths) => System.IO.Path.Combine(paths);
+            public static char[] GetInvalidFileNameChars() => System.IO.Path.GetInvalidFileNameChars();
+            public static char[] GetInvalidPathChars() => System.IO.Path.GetInvalidPathChars();
+            public static string GetRandomFileName() => System.IO.Path.GetRandomFileName();
+            public static string GetTempPath() => System.IO.Path.GetTempPath();
+        }
+    }
+
+    public partial class Path
+    {
+        /// <summary>The attribute under this reference (State.Fields("ID"): State.ID).</summary>
+        public Path Fields(string name) => new Path(Name + "." + name);
+
+        /// <summary>The value the path reads on the object (following references).</summary>
+        public object GetValue(object target) => PathReader.Read(target, Name);
     }
 }

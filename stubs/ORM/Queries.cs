@@ -1,0 +1,211 @@
+// Stands in for the platform's ORM: the object query language (ObjectQuery.Load over "{path}" text), the
+// descriptor-based lookups (BaseObjectContainer), ObjectsCache and the object context. All are evaluated in
+// memory over the stored objects; text they cannot evaluate throws NotSupportedException naming it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace ORM.Engine
+{
+    public enum SortOrder { Ascending, Descending }
+
+    /// <summary>Reads paths that may pass through lists: every value reached.</summary>
+    public static class PathValues
+    {
+        public static IEnumerable<object> ReadAll(object target, string path)
+        {
+            IEnumerable<object> current = new[] { target };
+            if (string.IsNullOrEmpty(path)) return current;
+            foreach (var part in path.Split('.'))
+                current = current.Where(o => o != null).SelectMany(o => Flatten(PathReader.Read(o, part))).ToList();
+            return current;
+        }
+
+        private static IEnumerable<object> Flatten(object v) =>
+            v is IEnumerable e && !(v is string) && !(v is byte[]) ? e.Cast<object>() : new[] { v };
+
+        /// <summary>The type stored under the entity name.</summary>
+        public static Type EntityType(string name)
+        {
+            name = name.Trim('[', ']', ' ');
+            return ObjectStore.AllTypes().FirstOrDefault(t => t.Name == name)
+                ?? AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                    .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                    .FirstOrDefault(t => t.Name == name && typeof(BaseObject).IsAssignableFrom(t))
+                ?? throw new NotSupportedException("No entity named " + name);
+        }
+    }
+
+    /// <summary>
+    /// Object queries: SELECT [TOP n] {path} FROM [Entity] WHERE {path} op value [AND ...] [ORDER BY {path} [DESC]];
+    /// values are ? (the arguments in order), {n} (argument n), literals or NULL. The selected path's objects are
+    /// the result; a condition on a path under the selected one applies to each selected object.
+    /// </summary>
+    public static class ObjectQuery
+    {
+        private static readonly Regex Query = new Regex(
+            @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?\{(?<sel>[^}]+)\}\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?\s*(?:WHERE\s+(?<where>.+?))?\s*(?:ORDER\s+BY\s+\{(?<order>[^}]+)\}(?<desc>\s+DESC)?)?\s*$",
+            RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        private static readonly Regex Term = new Regex(
+            @"^\s*\{(?<path>[^}]+)\}\s*(?<op>=|<>|!=|>=|<=|>|<)\s*(?<val>\?|\{\d+\}|'(?:[^']|'')*'|-?\d+(?:\.\d+)?|NULL)\s*$", RegexOptions.IgnoreCase);
+
+        public static IEnumerable<BaseObject> Load(string oql, PathsCollection paths, params object[] args)
+        {
+            var m = Query.Match(oql);
+            if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this query: " + oql);
+            var entity = m.Groups["from"].Value;
+            Func<string, string> relative = p => p.StartsWith(entity + ".") ? p.Substring(entity.Length + 1) : p == entity ? "" : p;
+            var select = relative(m.Groups["sel"].Value.Trim());
+
+            var conditions = new List<Func<object, object, bool>>();
+            var next = 0;
+            if (m.Groups["where"].Success)
+                foreach (var part in Regex.Split(m.Groups["where"].Value, @"\s+AND\s+", RegexOptions.IgnoreCase))
+                {
+                    var t = Term.Match(part);
+                    if (!t.Success) throw new NotSupportedException("The in-memory store cannot evaluate this query: " + oql);
+                    var path = relative(t.Groups["path"].Value.Trim());
+                    var text = t.Groups["val"].Value;
+                    var value = text == "?" ? args[next++] : text.StartsWith("{") ? args[int.Parse(text.Trim('{', '}'))]
+                        : text.StartsWith("'") ? text.Substring(1, text.Length - 2).Replace("''", "'")
+                        : text.Equals("NULL", StringComparison.OrdinalIgnoreCase) ? null : (object)decimal.Parse(text, CultureInfo.InvariantCulture);
+                    var op = t.Groups["op"].Value;
+                    conditions.Add((root, item) =>
+                    {
+                        var values = path == select ? new[] { item }
+                            : select.Length > 0 && path.StartsWith(select + ".") ? PathValues.ReadAll(item, path.Substring(select.Length + 1))
+                            : select.Length == 0 ? PathValues.ReadAll(item, path) : PathValues.ReadAll(root, path);
+                        return values.DefaultIfEmpty(null).Any(v => Test(v, op, value));
+                    });
+                }
+
+            var rows = ObjectStore.All(PathValues.EntityType(entity))
+                .SelectMany(root => PathValues.ReadAll(root, select).OfType<BaseObject>().Select(item => new { root, item }))
+                .Where(r => conditions.All(c => c(r.root, r.item)))
+                .Select(r => r.item).Distinct();
+            if (m.Groups["order"].Success)
+            {
+                var order = relative(m.Groups["order"].Value.Trim());
+                var key = order.StartsWith(select + ".") ? order.Substring(select.Length + 1) : order;
+                Func<BaseObject, object> by = o => PathValues.ReadAll(o, key).FirstOrDefault();
+                var comparer = Comparer<object>.Create((a, b) => Criterion.Compare(a, b) ?? (a == null ? (b == null ? 0 : -1) : 1));
+                rows = m.Groups["desc"].Success ? rows.OrderByDescending(by, comparer) : rows.OrderBy(by, comparer);
+            }
+            if (m.Groups["top"].Success) rows = rows.Take(int.Parse(m.Groups["top"].Value));
+            return rows.ToList();
+        }
+
+        private static bool Test(object v, string op, object value)
+        {
+            if (value == null) return op == "=" ? v == null : v != null;
+            if (op == "=") return Criterion.Same(v, value);
+            if (op == "<>" || op == "!=") return !Criterion.Same(v, value);
+            var c = Criterion.Compare(v, value);
+            if (c == null) return false;
+            return op == ">" ? c > 0 : op == "<" ? c < 0 : op == ">=" ? c >= 0 : c <= 0;
+        }
+    }
+
+    /// <summary>Lookups described by clauses: a column equal to a value, extra condition text, a sort.</summary>
+    public static class BaseObjectContainer
+    {
+        /// <summary>Column = value; the column names an attribute ([Table].Column, Column_ID for a reference).</summary>
+        public class EntityParamDescriptor
+        {
+            public EntityParamDescriptor(string field, object value) : this(null, field, value) { }
+            public EntityParamDescriptor(string table, string field, object value) { Table = table; Field = field; Value = value; }
+            public string Table { get; }
+            public string Field { get; }
+            public object Value { get; }
+
+            internal bool Match(object o) => Criterion.Same(ReadColumn(o, Field), Value);
+        }
+
+        public class OrderByParamDescriptor
+        {
+            public OrderByParamDescriptor(string field, SortOrder order) { Field = field; Order = order; }
+            public string Field { get; }
+            public SortOrder Order { get; }
+        }
+
+        public class Descriptor
+        {
+            public EntityParamDescriptor WhereClause { get; set; }
+            public string JoinClause { get; set; }
+            public string ConditionClause { get; set; }
+            public OrderByParamDescriptor OrderByClause { get; set; }
+
+            public T FindValue<T>() where T : BaseObject => FindList<T>().FirstOrDefault();
+
+            public List<T> FindList<T>() where T : BaseObject
+            {
+                if (!string.IsNullOrWhiteSpace(JoinClause))
+                    throw new NotSupportedException("The in-memory store cannot evaluate this join: " + JoinClause);
+                var condition = SqlCondition.Parse(ConditionClause);
+                var found = ObjectStore.All(typeof(T)).Cast<T>()
+                    .Where(o => (WhereClause == null || WhereClause.Match(o)) && (condition == null || condition.Match(o)));
+                if (OrderByClause != null)
+                {
+                    var comparer = Comparer<object>.Create((a, b) => Criterion.Compare(a, b) ?? (a == null ? (b == null ? 0 : -1) : 1));
+                    found = OrderByClause.Order == SortOrder.Descending
+                        ? found.OrderByDescending(o => ReadColumn(o, OrderByClause.Field), comparer)
+                        : found.OrderBy(o => ReadColumn(o, OrderByClause.Field), comparer);
+                }
+                return found.ToList();
+            }
+        }
+
+        public class ListDescriptor : Descriptor { }
+
+        public static List<T> FindList<T>(ListDescriptor list, PathsCollection returnAttributes = null) where T : BaseObject => list.FindList<T>();
+
+        public static void SaveList(IEnumerable items) { foreach (BaseObject o in items) o.Save(); }
+
+        /// <summary>A column's value: the attribute of that name, or for X_ID / XId the reference X.</summary>
+        internal static object ReadColumn(object o, string column)
+        {
+            var name = column.Replace("[", "").Replace("]", "");
+            name = name.Substring(name.LastIndexOf('.') + 1);
+            var v = PathReader.Read(o, name);
+            if (v != null) return v;
+            foreach (var suffix in new[] { "_ID", "_Id", "ID", "Id" })
+                if (name.EndsWith(suffix) && name.Length > suffix.Length)
+                {
+                    v = PathReader.Read(o, name.Substring(0, name.Length - suffix.Length));
+                    if (v != null) return v;
+                }
+            return null;
+        }
+    }
+
+    /// <summary>Lookup rows by type and ID, as the store keeps them.</summary>
+    public static class ObjectsCache
+    {
+        public static BaseObject GetObject(Type type, int id) => ObjectStore.Find(type, id);
+    }
+
+    /// <summary>The objects a unit of work holds on to.</summary>
+    public class ObjectContext
+    {
+        private readonly List<BaseObject> _attached = new List<BaseObject>();
+
+        public IReadOnlyList<BaseObject> Attached => _attached;
+        public void Attach(BaseObject o) { if (o != null && !_attached.Contains(o)) _attached.Add(o); }
+        public void Detach(BaseObject o) => _attached.Remove(o);
+
+        /// <summary>Saves every attached object.</summary>
+        public void SaveChanges() { foreach (var o in _attached.ToList()) o.Save(); }
+    }
+
+    public partial class BaseObject
+    {
+        [NonSerialized] private ObjectContext _context;
+
+        /// <summary>The unit of work this object belongs to (one is made on first use).</summary>
+        public ObjectContext ObjectContext => _context ?? (_context = new ObjectContext());
+    }
+}
