@@ -38,7 +38,7 @@ namespace ORM.Engine
         protected static PathsCollection InitCurrentClassPaths(Type type) => TypeHelper.GetAllAttributesByType(type);
 
         /// <summary>The attributes every stored object has (the stand-in keeps none of its own beyond the ID).</summary>
-        public static Dictionary<string, global::ORM.Engine.Path> BaseAttributes => new Dictionary<string, global::ORM.Engine.Path>();
+        public static PathsCollection BaseAttributes => new PathsCollection();
 
         /// <summary>
         /// The stored row whose attribute equals the value, of the type the caller converts the result to
@@ -47,8 +47,9 @@ namespace ORM.Engine
         protected static dynamic Вернуть(string attribute, object value) => new LookupRow(attribute, value);
 
         /// <summary>Fills the collection from the store: the objects of its type that pass its filter.</summary>
-        public static BaseCollection<T> GetCollection<T>(BaseCollection<T> collection, PathsCollection paths = null) where T : BaseObject
+        public static BaseCollection<T> GetCollection<T>(BaseCollection<T> collection, PathsCollection paths = null, object filter = null) where T : BaseObject
         {
+            if (filter != null) collection.SetFilter(filter);
             collection.Load();
             return collection;
         }
@@ -73,7 +74,7 @@ namespace ORM.Engine
             return descending ? list.OrderByDescending(key) : list.OrderBy(key);
         }
 
-        public IEnumerable<T> GetChildList<T>() where T : BaseObject => GetChildList<T>(typeof(T).Name + "s").Cast<T>();
+        public ChildList GetChildList<T>() where T : BaseObject => GetChildList<T>(typeof(T).Name + "s");
 
         public object GetObjectValue(string name) => GetRaw(name);
         public DateTime GetDateTimeValue(string name) => Get<DateTime>(name);
@@ -118,13 +119,38 @@ namespace ORM.Engine
     public class BaseCollection<T> : List<T> where T : BaseObject
     {
         private object _filter;
+        private readonly List<KeyValuePair<string, bool>> _sort = new List<KeyValuePair<string, bool>>();
 
         public void SetFilter(object filter) { _filter = filter; }
 
+        /// <summary>Sorts the loaded objects by the attribute (ascending unless told otherwise); later calls sort within earlier ones.</summary>
+        public void AddSortAttribute(string path, bool ascending) => _sort.Add(new KeyValuePair<string, bool>(path, ascending));
+
+        /// <summary>The element type, as the include/exclude calls name it.</summary>
+        public Type ElementTypeId => typeof(T);
+
+        // The store keeps objects whole, so the attributes to load change nothing.
+        public void NotIncludeOrExcludeAttribute(bool exclude, Type elementType, string[] attributes) { }
+        public void IncludeAttribute(Type elementType, string attribute) { }
+
+        /// <summary>The IDs of the loaded objects, in their order.</summary>
+        public int[] GetKeysFromView() => this.Select(o => o.ObjectID).ToArray();
+
         internal void Load()
         {
+            var found = ObjectStore.All(typeof(T)).Cast<T>().Where(o => FilterMatch.Match(_filter, o));
+            var comparer = Comparer<object>.Create((a, b) => Criterion.Compare(a, b) ?? (a == null ? (b == null ? 0 : -1) : 1));
+            IOrderedEnumerable<T> sorted = null;
+            foreach (var s in _sort)
+            {
+                var key = s.Key;
+                Func<T, object> by = o => PathReader.Read(o, key);
+                sorted = sorted == null ? (s.Value ? found.OrderBy(by, comparer) : found.OrderByDescending(by, comparer))
+                    : (s.Value ? sorted.ThenBy(by, comparer) : sorted.ThenByDescending(by, comparer));
+            }
+            var result = (sorted ?? found).ToList();
             Clear();
-            AddRange(ObjectStore.All(typeof(T)).Cast<T>().Where(o => FilterMatch.Match(_filter, o)));
+            AddRange(result);
         }
     }
 
@@ -173,18 +199,26 @@ namespace ORM.Engine
             if (t == typeof(ChildList)) return new ChildListValue((ChildList)value);
             if (t == typeof(string)) return new StringValue((string)value);
             if (t == typeof(int)) return new Int32Value(value == null ? 0 : Convert.ToInt32(value));
-            if (t == typeof(DateTime)) return new DateTimeValue(value == null ? default(DateTime) : (DateTime)value);
+            if (t == typeof(DateTime)) return new DateTimeValue((DateTime?)value);
             if (t == typeof(byte[])) return new ByteArrayValue((byte[])value);
-            if (t.IsEnum) return new EnumValue(value == null ? (Enum)Enum.ToObject(t, 0) : (Enum)Enum.ToObject(t, value));
+            if (t.IsEnum) return new EnumValue(Enum.ToObject(t, value ?? 0));
             return new ObjectValue(value);
         }
     }
 
     [Serializable] public class StringValue : AttributeValue { public StringValue(string value) { Value = value; } public string Value { get; set; } public override object RawValue => Value; }
     [Serializable] public class Int32Value : AttributeValue { public Int32Value(int value) { Value = value; } public int Value { get; set; } public override object RawValue => Value; }
-    [Serializable] public class DateTimeValue : AttributeValue { public DateTimeValue(DateTime value) { Value = value; } public DateTime Value { get; set; } public override object RawValue => Value; }
+    [Serializable]
+    public class DateTimeValue : AttributeValue
+    {
+        public DateTimeValue(DateTime value) { NullableValue = value; }
+        public DateTimeValue(DateTime? value) { NullableValue = value; }
+        public DateTime? NullableValue { get; set; }
+        public DateTime Value { get => NullableValue ?? default(DateTime); set => NullableValue = value; }
+        public override object RawValue => NullableValue;
+    }
     [Serializable] public class ByteArrayValue : AttributeValue { public ByteArrayValue(byte[] value) { Value = value; } public byte[] Value { get; set; } public override object RawValue => Value; }
-    [Serializable] public class EnumValue : AttributeValue { public EnumValue(Enum value) { Value = value; } public Enum Value { get; set; } public override object RawValue => Value; }
+    [Serializable] public class EnumValue : AttributeValue { public EnumValue(object value) { Value = value; } public object Value { get; set; } public override object RawValue => Value; }
     [Serializable] public class ObjectValue : AttributeValue { public ObjectValue(object value) { Value = value; } public object Value { get; set; } public override object RawValue => Value; }
     [Serializable] public class ChildListValue : AttributeValue { public ChildListValue(ChildList value) { Value = value; } public ChildList Value { get; set; } public override object RawValue => Value; }
 }

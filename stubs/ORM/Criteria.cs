@@ -102,7 +102,7 @@ namespace ORM.Engine
 
     /// <summary>Criteria that all must hold.</summary>
     [Serializable]
-    public class Filter
+    public class Filter : IFilter
     {
         private readonly List<Criterion> _criteria = new List<Criterion>();
 

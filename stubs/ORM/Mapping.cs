@@ -174,6 +174,7 @@ namespace ORM.Engine
             public Path(string name) : base(name) { }
             public Path(Type type, string name) : base(type, name) { }
             public Path(string alias, string name) : base(alias, name) { }
+            public Path(string alias, global::ORM.Engine.Path path) : base(alias, path) { }
 
             public static readonly global::ORM.Engine.Path ID = new global::ORM.Engine.Path("ID");
 
@@ -200,7 +201,14 @@ namespace ORM.Engine
         /// <summary>The attribute under this reference (State.Fields("ID"): State.ID).</summary>
         public Path Fields(string name) => new Path(Name + "." + name);
 
-        /// <summary>The value the path reads on the object (following references).</summary>
-        public object GetValue(object target) => PathReader.Read(target, Name);
+        /// <summary>Computes the values of a computed path.</summary>
+        public Func<BaseObject, IEnumerable<object>> Getter { get; set; }
+
+        /// <summary>The value the path reads on the object (following references), or the computed values.</summary>
+        public object GetValue(object target) => Getter != null ? Getter(target as BaseObject) : PathReader.Read(target, Name);
+
+        /// <summary>As a keyed entry of a collection: the name and the path itself.</summary>
+        public string Key => Name;
+        public Path Value => this;
     }
 }

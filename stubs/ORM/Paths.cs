@@ -16,6 +16,7 @@ namespace ORM.Engine
         public Path(string name) { Name = name; }
         public Path(Type type, string name) : this(name) { OwnerType = type; }
         public Path(string alias, string name) : this(name) { Alias = alias; }
+        public Path(string alias, Path path) : this(path.Name) { Alias = alias; OwnerType = path.OwnerType; }
 
         public string Name { get; }
         public Type OwnerType { get; }

@@ -28,6 +28,8 @@ namespace ORM.Engine
 
         public PathsCollection BeginInit() => this;
 
+        public void Add(PathsCollection paths) => AddRange(paths);
+
         public PathsCollection AddBaseAttribute(Path path) { Add(path); return this; }
 
         /// <summary>Adds a path under a key of its own ("[Entity].Name").</summary>
@@ -36,6 +38,9 @@ namespace ORM.Engine
             Add(path);
             _keyed[key] = path;
         }
+
+        /// <summary>Adds a path whose values a function gives (a computed column).</summary>
+        public void Add(string name, Func<BaseObject, IEnumerable<object>> getter) => Add(new Path(name) { Getter = getter });
 
         /// <summary>Adds every path of another collection under a key prefix.</summary>
         public void Add(string prefix, PathsCollection paths)
@@ -75,6 +80,14 @@ namespace ORM.Engine
         public PathsCollection CreateNested(string name) => new PathsCollection(_paths.Select(p => new Path(name + "." + p.Name)));
 
         /// <summary>These paths plus the links to the two entity types with their attributes under them.</summary>
+        /// <summary>These paths plus the link to the entity type with its attributes under it.</summary>
+        public PathsCollection Инициализировать<T1>() where T1 : BaseObject
+        {
+            var r = Clone();
+            r.AddPath(new Path(typeof(T1).Name), TypeHelper.GetAllAttributesByType(typeof(T1)));
+            return r;
+        }
+
         public PathsCollection Инициализировать<T1, T2>() where T1 : BaseObject where T2 : BaseObject
         {
             var r = Clone();

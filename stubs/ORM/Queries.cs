@@ -197,6 +197,9 @@ namespace ORM.Engine
         public void Attach(BaseObject o) { if (o != null && !_attached.Contains(o)) _attached.Add(o); }
         public void Detach(BaseObject o) => _attached.Remove(o);
 
+        /// <summary>Removes the object from the store and from this context.</summary>
+        public void Delete(BaseObject o) { o.Delete(); _attached.Remove(o); }
+
         /// <summary>Saves every attached object.</summary>
         public void SaveChanges() { foreach (var o in _attached.ToList()) o.Save(); }
     }
