@@ -1,0 +1,149 @@
+// Stands in for the platform's ORM: the data context of the newer entities (DataContext.Fetch over filters),
+// the object-XML attribute table, parameterised listings (QueryValueEx), and SQL-text queries (Query) whose
+// text the in-memory store evaluates only in the simple forms.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Text;
+using TELSAVEL.Professional.ORM.Engine.Utils;
+
+namespace ORM.Engine
+{
+    /// <summary>Filters that all must hold.</summary>
+    [Serializable]
+    public class FilterCollection : List<Filter>
+    {
+        public bool Match(object o) => this.All(f => f.Match(o));
+    }
+
+    /// <summary>Fetched objects; where one object is expected, the first of them.</summary>
+    public class FetchResult<T> : List<T> where T : BaseObject
+    {
+        public static implicit operator T(FetchResult<T> result) => result.FirstOrDefault();
+    }
+
+    /// <summary>A unit of work; the objects are the stored ones, so it only marks the scope.</summary>
+    public class DataContext : IDisposable
+    {
+        [ThreadStatic] private static DataContext _current;
+        private readonly DataContext _outer;
+
+        public DataContext() { _outer = _current; _current = this; }
+
+        public static DataContext Current => _current;
+
+        /// <summary>The stored T that pass every filter (taken as one object: the first of them, or null).</summary>
+        public static FetchResult<T> Fetch<T>(FilterCollection filters, PathsCollection paths = null) where T : BaseObject
+        {
+            var result = new FetchResult<T>();
+            result.AddRange(ObjectStore.All(typeof(T)).Cast<T>().Where(o => filters == null || filters.Match(o)));
+            return result;
+        }
+
+        public static void Save(BaseObject o) => o.Save();
+
+        public void Dispose() { if (_current == this) _current = _outer; }
+    }
+
+    public partial class BaseObject
+    {
+        /// <summary>The data context the object was read or is saved in.</summary>
+        [field: NonSerialized]
+        public DataContext DataContext { get; set; }
+    }
+
+    /// <summary>The attribute paths of the object-XML entities, by type: their public attributes.</summary>
+    public static class FromObjectXml
+    {
+        public static readonly AttributeTable AllAttributes = new AttributeTable();
+
+        public class AttributeTable
+        {
+            public PathsCollection this[Type type] => TypeHelper.GetAllAttributesByType(type);
+        }
+    }
+
+    /// <summary>A field of a listing under an alias ("e", "Name").</summary>
+    [Serializable]
+    public class AliasPath
+    {
+        public AliasPath(string[] parts) { Parts = parts; }
+        public string[] Parts { get; }
+        public override bool Equals(object obj) => obj is AliasPath a && a.Parts.SequenceEqual(Parts);
+        public override int GetHashCode() => string.Join(".", Parts).GetHashCode();
+        public override string ToString() => string.Join(".", Parts);
+    }
+
+    [Serializable]
+    public class FieldsCollection : List<AliasPath>
+    {
+        public bool Exists(AliasPath path) => Contains(path);
+    }
+
+    /// <summary>A listing with named parameters (Ordering, Fields, RecordCountEx, ...).</summary>
+    [Serializable]
+    public abstract class QueryValueEx
+    {
+        private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
+
+        public object GetParameterValue(string name) => _parameters.TryGetValue(name, out var v) ? v : null;
+        public T GetParameterValue<T>(string name) => BaseObject.Convert<T>(GetParameterValue(name));
+        public void SetParameterValue(string name, object value) => _parameters[name] = value;
+
+        /// <summary>Runs the listing: its rows come from the platform's data service, which the in-memory store does not hold.</summary>
+        public virtual object Run() => throw new NotSupportedException("The in-memory store cannot run the listing " + GetType().Name);
+
+        public virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+            foreach (var p in _parameters) info.AddValue(p.Key, p.Value);
+        }
+
+        /// <summary>Asks for one more field of the main entity ("e").</summary>
+        public void AddField(string name)
+        {
+            if (!(GetParameterValue("Fields") is FieldsCollection fields)) SetParameterValue("Fields", fields = new FieldsCollection());
+            var path = new AliasPath(new[] { "e", name });
+            if (!fields.Exists(path)) fields.Add(path);
+        }
+    }
+
+    /// <summary>SQL text over the store: SELECT * FROM [Entity] [WHERE simple condition].</summary>
+    public static class SqlText
+    {
+        private static readonly System.Text.RegularExpressions.Regex SelectText = new System.Text.RegularExpressions.Regex(
+            @"^\s*SELECT\s+\*\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?\s*(?:WHERE\s+(?<where>.+?))?\s*;?\s*$",
+            System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+
+        public static List<BaseObject> Select(string sql, IDictionary<string, object> parameters)
+        {
+            var m = SelectText.Match(sql);
+            if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
+            var condition = m.Groups["where"].Success ? SqlCondition.Parse(m.Groups["where"].Value, parameters) : null;
+            return ObjectStore.All(PathValues.EntityType(m.Groups["from"].Value)).Where(o => condition == null || condition.Match(o)).ToList();
+        }
+    }
+}
+
+// The namespace ORM.Engine.Query (of the query filters) takes the name inside ORM.Engine, so the SQL-text
+// query base class is reached from the global namespace.
+/// <summary>
+/// A query given as SQL text by BuildCommand. Run evaluates the text in the simple forms the store knows
+/// (SELECT * FROM [Entity] WHERE ...); anything else throws NotSupportedException naming the text.
+/// </summary>
+[Serializable]
+public abstract class Query : ORM.Engine.IQuery
+{
+    public abstract void BuildCommand(StringBuilder command, SqlParameterCollection parameters, ref int joinsCounter);
+
+    public object Run()
+    {
+        var text = new StringBuilder();
+        var parameters = new SqlCommand().Parameters;
+        var joins = 0;
+        BuildCommand(text, parameters, ref joins);
+        return ORM.Engine.SqlText.Select(text.ToString(), parameters.Cast<SqlParameter>().ToDictionary(p => p.ParameterName, p => p.Value));
+    }
+}
+
