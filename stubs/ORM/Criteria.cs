@@ -11,6 +11,25 @@ namespace ORM.Engine
 {
     public enum CriterionOperator { Equal, NotEqual, Less, LessOrEqual, Greater, GreaterOrEqual, In, NotIn, IsNull, IsNotNull }
 
+    /// <summary>The comparison of a filter rule (the same kinds as a criterion's).</summary>
+    public enum FilterRuleType { Equal = CriterionOperator.Equal, NotEqual = CriterionOperator.NotEqual, Less = CriterionOperator.Less, LessEqual = CriterionOperator.LessOrEqual, Greater = CriterionOperator.Greater, GreaterEqual = CriterionOperator.GreaterOrEqual }
+
+    /// <summary>What to fetch: objects of a type that pass a filter.</summary>
+    [Serializable]
+    public class Criteria
+    {
+        public Criteria(Type type, Filter filter) { ObjectType = type; ObjectFilter = filter ?? new Filter(); }
+        public Type ObjectType { get; }
+        public Filter ObjectFilter { get; }
+    }
+
+    /// <summary>Fetches by criteria from the store.</summary>
+    public static class ORManager
+    {
+        public static List<BaseObject> GetObjectCollection(Criteria criteria) =>
+            ObjectStore.All(criteria.ObjectType).Where(criteria.ObjectFilter.Match).ToList();
+    }
+
     /// <summary>A condition on an attribute path; Add and &amp; join with AND, | with OR, ! negates.</summary>
     [Serializable]
     public class Criterion
@@ -113,6 +132,17 @@ namespace ORM.Engine
         public Filter And(Criterion criterion) => AddCriterion(criterion);
         public Filter And(string path, object value) => AddCriterion(Criterion.Create(path, value));
         public IEnumerable<Criterion> Criteria => _criteria;
+
+        /// <summary>Adds the condition "field rule value".</summary>
+        public Filter And(object field, FilterRuleType rule, object value) =>
+            AddCriterion(Criterion.Create(BaseObject.KeyOf(field), value, (CriterionOperator)rule));
+
+        /// <summary>Adds every condition of another filter.</summary>
+        public void AddRange(IFilter other)
+        {
+            if (other is Filter f) foreach (var c in f._criteria.ToList()) AddCriterion(c);
+            else if (other != null) AddCriterion(new Criterion(other.Match, other.ToString()));
+        }
 
         public bool Match(object obj) => _criteria.All(c => c.Match(obj));
 

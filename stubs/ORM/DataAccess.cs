@@ -147,3 +147,27 @@ public abstract class Query : ORM.Engine.IQuery
     }
 }
 
+
+namespace ORM.Engine.Security
+{
+    /// <summary>The names of the security attributes every secured object has.</summary>
+    public static class BaseSaFields
+    {
+        public const string SecurityName = "SecurityName";
+        public const string Disable = "Disable";
+    }
+}
+
+namespace ORM.Engine
+{
+    public static class SetPartHelper
+    {
+        /// <summary>Every public attribute of the types, as paths.</summary>
+        public static PathsCollection GetAttributesAllWithvExecution(Type[] types)
+        {
+            var paths = new PathsCollection();
+            foreach (var t in types) paths.AddRange(TELSAVEL.Professional.ORM.Engine.Utils.TypeHelper.GetAllAttributesByType(t));
+            return paths;
+        }
+    }
+}
