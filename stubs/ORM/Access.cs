@@ -76,12 +76,47 @@ namespace ORM.Engine
 
         public ChildList GetChildList<T>() where T : BaseObject => GetChildList<T>(typeof(T).Name + "s");
 
-        public object GetObjectValue(string name) => GetRaw(name);
+        /// <summary>The object is held whole, so its references are always loaded.</summary>
+        protected bool FullLoad => true;
+
+        /// <summary>The referenced object under the name.</summary>
+        protected object GetManyToOneValue(string name, Type engine) => GetRaw(name);
+        protected void SetManyToOneValue(string name, object value) => SetRaw(name, value);
+
+        /// <summary>The store, as the older entities reach it.</summary>
+        public OwningEngine Engine => OwningEngine.Instance;
+
+        /// <summary>A new T with the attribute set (not yet saved).</summary>
+        public static T CreateObject<T>(string attribute, object value) where T : BaseObject, new()
+        {
+            var o = new T();
+            var p = typeof(T).GetProperty(attribute);
+            if (p != null && p.CanWrite) p.SetValue(o, value); else o.SetRaw(attribute, value);
+            return o;
+        }
+
+        /// <summary>The stored T whose Guid attribute is the given one, or null.</summary>
+        public static T ByGuid<T>(object guid) where T : BaseObject => LoadObject<T>("Guid", guid);
+
+        /// <summary>A filter over T made of the criteria.</summary>
+        public static Filter CreateFilter<T>(params Criterion[] criteria) where T : BaseObject => new Filter(criteria);
+
+                public object GetObjectValue(string name) => GetRaw(name);
         public DateTime GetDateTimeValue(string name) => Get<DateTime>(name);
         protected void SetObjectValue(object key, object value) => Attr(key, value);
     }
 
-    /// <summary>A key of a stored object: its class and one attribute's value.</summary>
+    /// <summary>The store reached through an engine object: objects by type and ID.</summary>
+    public class OwningEngine
+    {
+        public static readonly OwningEngine Instance = new OwningEngine();
+
+        public static T GetObject<T>(int id) where T : BaseObject => (T)ObjectStore.Find(typeof(T), id);
+        public BaseObject GetObjectByID(Type type, int id) => ObjectStore.Find(type, id);
+        public void DeleteObjectByID(Type type, int id) => ObjectStore.Find(type, id)?.Delete();
+    }
+
+        /// <summary>A key of a stored object: its class and one attribute's value.</summary>
     [Serializable]
     public class ObjectID
     {

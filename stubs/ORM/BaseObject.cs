@@ -44,6 +44,8 @@ namespace ORM.Engine
             if (v is T t) return t;
             var target = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             if (target.IsEnum) return (T)Enum.ToObject(target, v);
+            if (v is BaseObject o && target != typeof(object) && typeof(IConvertible).IsAssignableFrom(target))
+                return (T)System.Convert.ChangeType(o.ObjectID, target);
             if (v is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
                 return (T)System.Convert.ChangeType(v, target);
             return (T)v;

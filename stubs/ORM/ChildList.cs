@@ -82,6 +82,22 @@ namespace ORM.Engine
         }
 
         public void AddRange(IEnumerable children) { foreach (BaseObject child in children) Add(child); }
+
+        /// <summary>The children as a list (a copy).</summary>
+        public List<BaseObject> List => Items.ToList();
+
+        /// <summary>The first child that matches, or null.</summary>
+        public BaseObject Find(Predicate<BaseObject> match) => Items.Find(match);
+
+        public bool Exists() => Items.Count > 0;
+
+        /// <summary>A new child of the list's type, added to the list (saved with the owner).</summary>
+        public BaseObject NewChild()
+        {
+            var child = (BaseObject)Activator.CreateInstance(ChildType ?? throw new InvalidOperationException("The list has no child type"));
+            Add(child);
+            return child;
+        }
         public bool Contains(BaseObject child) => Items.Contains(child);
 
         /// <summary>True when a child has the ID.</summary>
