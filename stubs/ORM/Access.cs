@@ -76,7 +76,14 @@ namespace ORM.Engine
 
         public ChildList GetChildList<T>() where T : BaseObject => GetChildList<T>(typeof(T).Name + "s");
 
-        /// <summary>The object is held whole, so its references are always loaded.</summary>
+        /// <summary>The attribute's value, as the file entities name their descriptions.</summary>
+        public object GetDescription(object key) => Attr(key);
+        public void SetDescription(object key, object value) => Attr(key, value);
+
+        /// <summary>The object's child lists by name ("Owner.list").</summary>
+        protected ChildListTable ChildLists => new ChildListTable(this);
+
+                /// <summary>The object is held whole, so its references are always loaded.</summary>
         protected bool FullLoad => true;
 
         /// <summary>The referenced object under the name.</summary>
@@ -106,7 +113,21 @@ namespace ORM.Engine
         protected void SetObjectValue(object key, object value) => Attr(key, value);
     }
 
-    /// <summary>The store reached through an engine object: objects by type and ID.</summary>
+    /// <summary>An object's child lists by name; the part after the dot names the list.</summary>
+    public class ChildListTable
+    {
+        private readonly BaseObject _owner;
+        public ChildListTable(BaseObject owner) { _owner = owner; }
+        public ChildList this[string name] => _owner.GetChildList(name.Substring(name.LastIndexOf('.') + 1));
+    }
+
+    /// <summary>Lookup rows by ID, of the type the result is converted to.</summary>
+    public static class Initializer
+    {
+        public static dynamic InitEntity(int id) => new LookupRow("ID", id);
+    }
+
+        /// <summary>The store reached through an engine object: objects by type and ID.</summary>
     public class OwningEngine
     {
         public static readonly OwningEngine Instance = new OwningEngine();

@@ -174,8 +174,9 @@ namespace ORM.Engine
             {
                 var refs = ReferencesTo(type, owner).ToList();
                 if (refs.Count == 0) continue;
-                var score = singular.Contains(type.Name) || singular.Any(s => owner.Name + s == type.Name) ? 100 + type.Name.Length
-                    : singular.Any(s => s.EndsWith(type.Name)) ? 50 + type.Name.Length : 0;
+                var ic = StringComparison.OrdinalIgnoreCase;
+                var score = singular.Any(s => string.Equals(s, type.Name, ic) || string.Equals(owner.Name + s, type.Name, ic)) ? 100 + type.Name.Length
+                    : singular.Any(s => s.EndsWith(type.Name, ic)) ? 50 + type.Name.Length : 0;
                 var named = refs.Where(p => name.Contains(p.Name)).Select(p => p.Name.Length).DefaultIfEmpty(0).Max();
                 score += named;
                 if (score > bestScore) { best = type; bestScore = score; backReference = FindBackReference(owner, type, name); }

@@ -41,6 +41,12 @@ namespace ORM.Engine
         public bool IsOutput { get; set; }
         public bool IsPrimaryKey { get; set; }
         public bool IsIdentity { get; set; }
+
+        /// <summary>The column holds a reference: the entity type, this table's key column and the entity's key.</summary>
+        public bool IsAssociation { get; set; }
+        public Type Entity { get; set; }
+        public string SourceKey { get; set; }
+        public string EntityKey { get; set; }
     }
 
     /// <summary>The tables an entity is read from and written to.</summary>
