@@ -14,7 +14,7 @@ namespace ORM.Engine
     /// (and that meet the criterion, if one is given), plus the ones added since; added ones are saved with the owner.
     /// </summary>
     [Serializable]
-    public class ChildList : IList, IEnumerable<BaseObject>
+    public partial class ChildList : IList, IEnumerable<BaseObject>
     {
         private readonly BaseObject _owner;
         private readonly Criterion _criterion;
