@@ -76,7 +76,30 @@ namespace ORM.Engine
 
         public ChildList GetChildList<T>() where T : BaseObject => GetChildList<T>(typeof(T).Name + "s");
 
-        /// <summary>The attribute's value, as the file entities name their descriptions.</summary>
+        /// <summary>Every attribute the object holds (the dictionary and its public C# properties), by name.</summary>
+        public Dictionary<string, object> GetPathAndAttributeByObject()
+        {
+            var map = new Dictionary<string, object>();
+            foreach (var p in GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                .Where(p => p.DeclaringType != typeof(BaseObject) && p.GetIndexParameters().Length == 0 && p.CanRead))
+                map[p.Name] = p.Name;
+            foreach (var k in _values.Keys) map[k] = k;
+            return map;
+        }
+
+        public bool AttributeIsNull(string name) => PathReader.Read(this, name) == null;
+
+        /// <summary>The type of the attribute: its C# property's, else its value's.</summary>
+        public Type GetTypeAttribute(string name) =>
+            GetType().GetProperty(name)?.PropertyType ?? PathReader.Read(this, name)?.GetType() ?? typeof(object);
+
+        public bool GetAttrValue(string name, out object value)
+        {
+            value = PathReader.Read(this, name);
+            return value != null;
+        }
+
+                /// <summary>The attribute's value, as the file entities name their descriptions.</summary>
         public object GetDescription(object key) => Attr(key);
         public void SetDescription(object key, object value) => Attr(key, value);
 

@@ -132,6 +132,9 @@ namespace ORM.Engine
     public partial class BaseObject
     {
         protected static dynamic This => new PathBuilder();
+
+        /// <summary>The same path builder under its other name (it.ID).</summary>
+        protected static dynamic it => new PathBuilder();
     }
 
     // ---- mapping attributes: they describe the table; the in-memory store keeps objects whole and needs none ----

@@ -28,6 +28,13 @@ namespace ORM.Engine
 
         public PathsCollection BeginInit() => this;
 
+        /// <summary>Adds the path with the value type T; returns this collection for chaining.</summary>
+        public PathsCollection Attr<T>(Path path)
+        {
+            Add(path is PropertyPath ? path : new PropertyPath(path.Name, typeof(T)));
+            return this;
+        }
+
         public void Add(PathsCollection paths) => AddRange(paths);
 
         public PathsCollection AddBaseAttribute(Path path) { Add(path); return this; }
