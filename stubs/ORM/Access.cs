@@ -46,7 +46,21 @@ namespace ORM.Engine
         /// </summary>
         protected static dynamic Вернуть(string attribute, object value) => new LookupRow(attribute, value);
 
-        /// <summary>Fills the collection from the store: the objects of its type that pass its filter.</summary>
+        /// <summary>The stored row with the ID, of the type the result is converted to.</summary>
+        protected static dynamic LoadObject(int id) => new LookupRow("ID", id);
+
+        /// <summary>The stored row with the ID, of the type the result is cast to.</summary>
+        protected static dynamic Get(int id) => new LookupRow("ID", id);
+
+        /// <summary>The stored T whose ID is the key (the key's bytes, little-endian).</summary>
+        public static T SearchByID<T>(byte[] key) where T : BaseObject
+        {
+            long id = 0;
+            for (var i = key.Length - 1; i >= 0; i--) id = (id << 8) | key[i];
+            return (T)ObjectStore.Find(typeof(T), (int)id);
+        }
+
+                /// <summary>Fills the collection from the store: the objects of its type that pass its filter.</summary>
         public static BaseCollection<T> GetCollection<T>(BaseCollection<T> collection, PathsCollection paths = null, object filter = null) where T : BaseObject
         {
             if (filter != null) collection.SetFilter(filter);

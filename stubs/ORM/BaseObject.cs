@@ -38,7 +38,7 @@ namespace ORM.Engine
 
         public void SetRaw(string name, object value) => _values[name] = value;
 
-        internal static T Convert<T>(object v)
+        internal static T ConvertValue<T>(object v)
         {
             if (v == null) return default(T);
             if (v is T t) return t;
@@ -51,16 +51,16 @@ namespace ORM.Engine
             return (T)v;
         }
 
-        public T Get<T>(string name) => Convert<T>(GetRaw(name));
+        public T Get<T>(string name) => ConvertValue<T>(GetRaw(name));
         public void Set(string name, object value) => SetRaw(name, value);
-        public T GetValue<T>(string name) => Convert<T>(GetRaw(name));
+        public T GetValue<T>(string name) => ConvertValue<T>(GetRaw(name));
         public object GetValue(string name) => GetRaw(name);
         public void SetValue(string name, object value) => SetRaw(name, value);
         public object this[string name] { get { return GetRaw(name); } set { SetRaw(name, value); } }
         public object GetAttribute(string name) => GetRaw(name);
-        public T GetAttribute<T>(string name) => Convert<T>(GetRaw(name));
+        public T GetAttribute<T>(string name) => ConvertValue<T>(GetRaw(name));
         public void SetAttribute(string name, object value) => SetRaw(name, value);
-        public T GetObject<T>(string name) => Convert<T>(GetRaw(name));
+        public T GetObject<T>(string name) => ConvertValue<T>(GetRaw(name));
         public void SetObject(string name, object value) => SetRaw(name, value);
         public object GetReferenceValue(string name) => GetRaw(name);
         public void SetReferenceValue(string name, object value) => SetRaw(name, value);

@@ -83,6 +83,14 @@ namespace ORM.Engine
 
         public void AddRange(IEnumerable children) { foreach (BaseObject child in children) Add(child); }
 
+        /// <summary>A new T added to the list (saved with the owner).</summary>
+        public T Add<T>() where T : BaseObject, new()
+        {
+            var child = new T();
+            Add(child);
+            return child;
+        }
+
         /// <summary>The children as a list (a copy).</summary>
         public List<BaseObject> List => Items.ToList();
 

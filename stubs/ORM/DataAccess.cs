@@ -89,7 +89,7 @@ namespace ORM.Engine
         private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
 
         public object GetParameterValue(string name) => _parameters.TryGetValue(name, out var v) ? v : null;
-        public T GetParameterValue<T>(string name) => BaseObject.Convert<T>(GetParameterValue(name));
+        public T GetParameterValue<T>(string name) => BaseObject.ConvertValue<T>(GetParameterValue(name));
         public void SetParameterValue(string name, object value) => _parameters[name] = value;
 
         /// <summary>Runs the listing: its rows come from the platform's data service, which the in-memory store does not hold.</summary>

@@ -18,6 +18,9 @@ namespace ORM.Engine
         public Path(string alias, string name) : this(name) { Alias = alias; }
         public Path(string alias, Path path) : this(path.Name) { Alias = alias; OwnerType = path.OwnerType; }
 
+        /// <summary>A path given link by link: new Path("Lot", "Owner", "Name") is Lot.Owner.Name.</summary>
+        public Path(string first, string second, params string[] rest) : this(string.Join(".", new[] { first, second }.Concat(rest))) { }
+
         public string Name { get; }
         public Type OwnerType { get; }
         public string Alias { get; }

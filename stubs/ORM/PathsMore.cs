@@ -37,6 +37,22 @@ namespace ORM.Engine
 
         public void Add(PathsCollection paths) => AddRange(paths);
 
+        /// <summary>These paths followed by the other ones, as a new collection.</summary>
+        public PathsCollection Concat(PathsCollection other) { var r = Clone(); r.AddRange(other); return r; }
+
+        /// <summary>
+        /// The attribute with the index: the entity's public properties other than ID, in declaration order
+        /// (the entity is the one whose code builds the collection).
+        /// </summary>
+        public void Add(int index)
+        {
+            var entity = new System.Diagnostics.StackTrace().GetFrames()?.Select(f => f.GetMethod()?.DeclaringType)
+                .FirstOrDefault(t => t != null && typeof(BaseObject).IsAssignableFrom(t) && t != typeof(BaseObject));
+            var name = entity?.GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly)
+                .Where(p => p.Name != "ID" && p.GetIndexParameters().Length == 0).Select(p => p.Name).ElementAtOrDefault(index);
+            Add(new Path(entity, name ?? "#" + index));
+        }
+
         public PathsCollection AddBaseAttribute(Path path) { Add(path); return this; }
 
         /// <summary>Adds a path under a key of its own ("[Entity].Name").</summary>
