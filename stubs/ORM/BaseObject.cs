@@ -18,8 +18,11 @@ namespace ORM.Engine
             // Get-only ChildList auto-properties are filled from the store like the dictionary ones.
             for (var t = GetType(); t != typeof(BaseObject); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (f.FieldType == typeof(ChildList) && f.Name.EndsWith(">k__BackingField") && f.GetValue(this) == null)
-                        f.SetValue(this, new ChildList(this, f.Name.Substring(1, f.Name.IndexOf('>') - 1)));
+                    if (f.FieldType == typeof(ChildList) && f.Name.EndsWith(">k__BackingField"))
+                    {
+                        if (f.GetValue(this) is ChildList declared) declared.Adopt(this);
+                        else f.SetValue(this, new ChildList(this, f.Name.Substring(1, f.Name.IndexOf('>') - 1)));
+                    }
         }
 
         // ---- the attribute dictionary ----

@@ -16,7 +16,7 @@ namespace ORM.Engine
     [Serializable]
     public partial class ChildList : IList, IEnumerable<BaseObject>
     {
-        private readonly BaseObject _owner;
+        private BaseObject _owner;
         private readonly Criterion _criterion;
         private List<BaseObject> _items;
         private readonly List<BaseObject> _added = new List<BaseObject>();
@@ -38,6 +38,17 @@ namespace ORM.Engine
         public ChildList(Type childType, PathsCollection paths, Criterion criterion) : this(null, childType, (string)null, criterion) { }
         public ChildList(Type childType, Criterion criterion) : this(null, childType, (string)null, criterion) { }
 
+        /// <summary>A list declared before its owner exists (a property initializer); the owner adopts it.</summary>
+        public ChildList(Type childType, string backReference, Criterion criterion) : this(null, childType, backReference, criterion) { }
+
+        /// <summary>Binds an owner-less list to its owner.</summary>
+        internal void Adopt(BaseObject owner)
+        {
+            if (_owner != null || ChildType == null || _items != null) return;
+            _owner = owner;
+            BackReference = BackReference ?? FindBackReference(owner.GetType(), ChildType, "");
+        }
+
         /// <summary>The list property <paramref name="name"/> of the owner: child type and back-reference found by their names.</summary>
         public ChildList(BaseObject owner, string name)
         {
@@ -50,7 +61,7 @@ namespace ORM.Engine
 
         public string Name { get; }
         public Type ChildType { get; }
-        public string BackReference { get; }
+        public string BackReference { get; private set; }
 
         /// <summary>Read from the store on every use, so objects saved since are seen.</summary>
         private List<BaseObject> Items
