@@ -113,15 +113,18 @@ namespace ORM.Engine
     public static class SqlText
     {
         private static readonly System.Text.RegularExpressions.Regex SelectText = new System.Text.RegularExpressions.Regex(
-            @"^\s*SELECT\s+\*\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?\s*(?:WHERE\s+(?<where>.+?))?\s*;?\s*$",
+            @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?\*\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?(?:\s+(?!WHERE\b)(?<alias>\w+))?\s*(?:WHERE\s+(?<where>.+?))?\s*;?\s*$",
             System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
 
         public static List<BaseObject> Select(string sql, IDictionary<string, object> parameters)
         {
             var m = SelectText.Match(sql);
             if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
-            var condition = m.Groups["where"].Success ? SqlCondition.Parse(m.Groups["where"].Value, parameters) : null;
-            return ObjectStore.All(PathValues.EntityType(m.Groups["from"].Value)).Where(o => condition == null || condition.Match(o)).ToList();
+            var where = m.Groups["where"].Value;
+            if (m.Groups["alias"].Success) where = System.Text.RegularExpressions.Regex.Replace(where, @"\[?\b" + m.Groups["alias"].Value + @"\]?\.", "");
+            var condition = m.Groups["where"].Success ? SqlCondition.Parse(where, parameters) : null;
+            var rows = ObjectStore.All(PathValues.EntityType(m.Groups["from"].Value)).Where(o => condition == null || condition.Match(o));
+            return (m.Groups["top"].Success ? rows.Take(int.Parse(m.Groups["top"].Value)) : rows).ToList();
         }
     }
 }
