@@ -112,7 +112,7 @@ namespace ORM.Engine
         /// <summary>The static field initializers run in the declaring type's type constructor, which is the caller.</summary>
         private static string NameInDeclaringType()
         {
-            var owner = new StackTrace().GetFrames()?.Select(f => f.GetMethod()).FirstOrDefault(m => m.IsConstructor && m.IsStatic)?.DeclaringType;
+            var owner = new StackTrace().GetFrames()?.Select(f => f.GetMethod()).FirstOrDefault(m => m != null && m.Name == ".cctor")?.DeclaringType;
             if (owner == null) return null;
             int index;
             lock (_declared) { _declared.TryGetValue(owner, out index); _declared[owner] = index + 1; }
