@@ -32,7 +32,16 @@ namespace ORM.Engine
 
         protected void _SetID(string id) => ObjectID = int.Parse(id);
 
-        /// <summary>Every public attribute of the entity type, as paths.</summary>
+        /// <summary>The public attributes of the entity whose code asks (found on the call stack).</summary>
+        protected static PathsCollection _PathsSetOfCurrentClass =>
+            TypeHelper.GetAllAttributesByType(CallingEntity() ?? throw new InvalidOperationException("No entity on the call stack"));
+
+        /// <summary>The nearest entity type on the call stack.</summary>
+        internal static Type CallingEntity() =>
+            new System.Diagnostics.StackTrace().GetFrames()?.Select(f => f.GetMethod()?.DeclaringType)
+                .FirstOrDefault(t => t != null && typeof(BaseObject).IsAssignableFrom(t) && t.Assembly != typeof(BaseObject).Assembly);
+
+                /// <summary>Every public attribute of the entity type, as paths.</summary>
         protected static PathsCollection _GetAllBaseAttributes(Type type) => TypeHelper.GetAllAttributesByType(type);
         protected static PathsCollection GetAllBaseAttributes(Type type) => TypeHelper.GetAllAttributesByType(type);
         protected static PathsCollection InitCurrentClassPaths(Type type) => TypeHelper.GetAllAttributesByType(type);
@@ -113,6 +122,45 @@ namespace ORM.Engine
             return value != null;
         }
 
+                private object _map;
+
+        /// <summary>
+        /// The object map of the map-style entities: an instance of the entity's own map class
+        /// (SynkOOC: SynkOOCMap), made on first use and kept with the object.
+        /// </summary>
+        protected object _objectMap => _map ?? (_map = CreateMap());
+
+        private object CreateMap()
+        {
+            var mapType = GetType().Assembly.GetType(GetType().FullName + "Map") ?? GetType().Assembly.GetTypes().FirstOrDefault(t => t.Name == GetType().Name + "Map");
+            return mapType == null ? null : Activator.CreateInstance(mapType);
+        }
+
+        /// <summary>Loads the paths into the object's map; the stored object is held whole, so it is loaded already.</summary>
+        protected static void FillMap(BaseObject target, PathsCollection paths, bool reload = false) { }
+
+        /// <summary>Stored objects of this type whose attribute compares with the value.</summary>
+        protected ObjectCollection FindObjectsByOneCriterion(PathsCollection paths, object attribute, CriterionOperator op, object value) =>
+            new ObjectCollection(ObjectStore.All(GetType()).Where(Criterion.Create(KeyOf(attribute), value, op).Match));
+
+        /// <summary>As FindObjectsByOneCriterion, sorted by the order attributes in turn.</summary>
+        protected ObjectCollection FindObjectsByOneCriterionOrdering(PathsCollection paths, object attribute, CriterionOperator op, object value, params object[] orderBy)
+        {
+            var found = FindObjectsByOneCriterion(paths, attribute, op, value).AsEnumerable();
+            var comparer = Comparer<object>.Create((a, b) => Criterion.Compare(a, b) ?? (a == null ? (b == null ? 0 : -1) : 1));
+            IOrderedEnumerable<BaseObject> sorted = null;
+            foreach (var key in orderBy.Select(KeyOf))
+                sorted = sorted == null ? found.OrderBy(o => PathReader.Read(o, key), comparer) : sorted.ThenBy(o => PathReader.Read(o, key), comparer);
+            return new ObjectCollection(sorted ?? found);
+        }
+
+        /// <summary>The objects of this type that the source reaches through the link ("List_Type": the source's List).</summary>
+        protected ObjectCollection FindLinkedFrom(PathsCollection paths, string link, BaseObject source)
+        {
+            var list = link.Contains("_") ? link.Substring(0, link.LastIndexOf('_')) : link;
+            return new ObjectCollection(PathValues.ReadAll(source, list).OfType<BaseObject>().Where(o => GetType().IsInstanceOfType(o)));
+        }
+
                 /// <summary>The attribute's value, as the file entities name their descriptions.</summary>
         public object GetDescription(object key) => Attr(key);
         public void SetDescription(object key, object value) => Attr(key, value);
@@ -150,7 +198,15 @@ namespace ORM.Engine
         protected void SetObjectValue(object key, object value) => Attr(key, value);
     }
 
-    /// <summary>An object's child lists by name; the part after the dot names the list.</summary>
+    /// <summary>Objects found by the map-style searches.</summary>
+    [Serializable]
+    public class ObjectCollection : List<BaseObject>
+    {
+        public ObjectCollection() { }
+        public ObjectCollection(IEnumerable<BaseObject> objects) : base(objects) { }
+    }
+
+        /// <summary>An object's child lists by name; the part after the dot names the list.</summary>
     public class ChildListTable
     {
         private readonly BaseObject _owner;

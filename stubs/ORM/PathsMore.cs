@@ -46,8 +46,7 @@ namespace ORM.Engine
         /// </summary>
         public void Add(int index)
         {
-            var entity = new System.Diagnostics.StackTrace().GetFrames()?.Select(f => f.GetMethod()?.DeclaringType)
-                .FirstOrDefault(t => t != null && typeof(BaseObject).IsAssignableFrom(t) && t != typeof(BaseObject));
+            var entity = BaseObject.CallingEntity();
             var name = entity?.GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly)
                 .Where(p => p.Name != "ID" && p.GetIndexParameters().Length == 0).Select(p => p.Name).ElementAtOrDefault(index);
             Add(new Path(entity, name ?? "#" + index));
