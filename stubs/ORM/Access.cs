@@ -161,6 +161,22 @@ namespace ORM.Engine
             return new ObjectCollection(PathValues.ReadAll(source, list).OfType<BaseObject>().Where(o => GetType().IsInstanceOfType(o)));
         }
 
+                /// <summary>The object is held whole, so it is always loaded.</summary>
+        public bool IsLoaded => true;
+
+        /// <summary>Saves the object (the checks and history switches change nothing in memory).</summary>
+        public virtual BaseObject Save(bool checkExisting, bool onlySave) { Save(); return this; }
+
+        /// <summary>Saves the object (writing the change history changes nothing in memory).</summary>
+        public void Save(bool enableRegistratorHistory) => Save();
+
+        /// <summary>The object this one refers to with a T-typed attribute (its owner), or null.</summary>
+        public T LoadOwner<T>() where T : BaseObject =>
+            _values.Values.OfType<T>().FirstOrDefault()
+            ?? GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                .Where(p => typeof(T).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0)
+                .Select(p => p.GetValue(this) as T).FirstOrDefault(o => o != null);
+
                 /// <summary>The attribute's value, as the file entities name their descriptions.</summary>
         public object GetDescription(object key) => Attr(key);
         public void SetDescription(object key, object value) => Attr(key, value);
@@ -198,7 +214,13 @@ namespace ORM.Engine
         protected void SetObjectValue(object key, object value) => Attr(key, value);
     }
 
-    /// <summary>Objects found by the map-style searches.</summary>
+    public static class BaseObjectExtensions
+    {
+        /// <summary>The object itself, loaded (objects are held whole).</summary>
+        public static T EnsureIsLoaded<T>(this T o) where T : BaseObject => o;
+    }
+
+        /// <summary>Objects found by the map-style searches.</summary>
     [Serializable]
     public class ObjectCollection : List<BaseObject>
     {
