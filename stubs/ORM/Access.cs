@@ -167,7 +167,10 @@ namespace ORM.Engine
         /// <summary>Saves the object (the checks and history switches change nothing in memory).</summary>
         public virtual BaseObject Save(bool checkExisting, bool onlySave) { Save(); return this; }
 
-        /// <summary>Saves the object (writing the change history changes nothing in memory).</summary>
+        /// <summary>The save of this object, to be run later (in a batch).</summary>
+        public virtual SaveProcess GetSaveProcess(bool checkExisting, bool onlySave) => new SaveProcess(this, checkExisting, onlySave);
+
+                /// <summary>Saves the object (writing the change history changes nothing in memory).</summary>
         public void Save(bool enableRegistratorHistory) => Save();
 
         /// <summary>The object this one refers to with a T-typed attribute (its owner), or null.</summary>
@@ -214,7 +217,17 @@ namespace ORM.Engine
         protected void SetObjectValue(object key, object value) => Attr(key, value);
     }
 
-    public static class BaseObjectExtensions
+    /// <summary>A pending save of one object.</summary>
+    public class SaveProcess
+    {
+        public SaveProcess(BaseObject target, bool checkExisting, bool onlySave) { Target = target; CheckExisting = checkExisting; OnlySave = onlySave; }
+        public BaseObject Target { get; }
+        public bool CheckExisting { get; }
+        public bool OnlySave { get; }
+        public BaseObject Run() => Target.Save(CheckExisting, OnlySave);
+    }
+
+        public static class BaseObjectExtensions
     {
         /// <summary>The object itself, loaded (objects are held whole).</summary>
         public static T EnsureIsLoaded<T>(this T o) where T : BaseObject => o;
