@@ -32,6 +32,11 @@ namespace ORM.Engine
 
         protected void _SetID(string id) => ObjectID = int.Parse(id);
 
+        /// <summary>The name attribute that the class's config names (NameFieldName; "Name" by default).</summary>
+        private string NameField => GetType().GetCustomAttribute<BaseObjectConfigAttribute>(true)?.NameFieldName ?? "Name";
+        protected string _GetName() => Get<string>(NameField);
+        protected void _SetName(string name) => SetRaw(NameField, name);
+
         /// <summary>The public attributes of the entity whose code asks (found on the call stack).</summary>
         protected static PathsCollection _PathsSetOfCurrentClass =>
             TypeHelper.GetAllAttributesByType(CallingEntity() ?? throw new InvalidOperationException("No entity on the call stack"));

@@ -12,6 +12,7 @@ namespace ORM.Engine
 {
     public enum AccessType { None, Read, Full }
     public enum SourceObject { TableName, ClassName }
+    public enum FillingStrategyType { NothingFilling, FullFilling }
 
     public partial class BaseObjectConfigAttribute
     {
@@ -20,6 +21,8 @@ namespace ORM.Engine
         public string IDFieldName { get; set; }
         public string MainPathName { get; set; }
         public int DeleteStatus { get; set; }
+        public string NameFieldName { get; set; }
+        public FillingStrategyType FillingStrategy { get; set; }
     }
 
     public partial class BaseObjectAttributeConfigAttribute
