@@ -18,7 +18,11 @@ namespace ORM.Engine
         public const int DELETE_STATUS_VALID = 1;
         public const int DELETE_STATUS_MARK = 2;
 
-        /// <summary>Reads the attribute named by the key (a path, a name, ...).</summary>
+        /// <summary>Typed read and write by a key object (a path, a field descriptor, ...).</summary>
+        public T GetValue<T>(object key) => ConvertValue<T>(GetRaw(KeyOf(key)));
+        public void SetValue(object key, object value) => SetRaw(KeyOf(key), value);
+
+                /// <summary>Reads the attribute named by the key (a path, a name, ...).</summary>
         public object Attr(object key) => GetRaw(KeyOf(key));
 
         /// <summary>Writes the attribute named by the key.</summary>
