@@ -207,7 +207,13 @@ namespace ORM.Engine
 
     public partial class Path
     {
-        /// <summary>The attribute under this reference (State.Fields("ID"): State.ID).</summary>
+        /// <summary>The path equals the value (or one of the values); with equal false, it does not.</summary>
+        public Criterion Equal(object value, bool equal = true) =>
+            value is System.Collections.IEnumerable && !(value is string)
+                ? Criterion.Create(Name, value, equal ? CriterionOperator.In : CriterionOperator.NotIn)
+                : Criterion.Create(Name, value, equal ? CriterionOperator.Equal : CriterionOperator.NotEqual);
+
+                /// <summary>The attribute under this reference (State.Fields("ID"): State.ID).</summary>
         public Path Fields(string name) => new Path(Name + "." + name);
 
         /// <summary>Computes the values of a computed path.</summary>
