@@ -182,7 +182,13 @@ namespace ORM.Engine
         }
     }
 
-    /// <summary>Lookup rows by type and ID, as the store keeps them.</summary>
+    /// <summary>The root of the ORM's object classes (what a batch of objects to save holds).</summary>
+    [Serializable]
+    public abstract class NonPersistent { }
+
+    public partial class BaseObject : NonPersistent { }
+
+        /// <summary>Lookup rows by type and ID, as the store keeps them.</summary>
     public static class ObjectsCache
     {
         public static BaseObject GetObject(Type type, int id) => ObjectStore.Find(type, id);
