@@ -140,6 +140,9 @@ public abstract class Query : ORM.Engine.IQuery
 {
     public abstract void BuildCommand(StringBuilder command, SqlParameterCollection parameters, ref int joinsCounter);
 
+    /// <summary>A query built from paths: Select(...).From(alias).Left(...).Where(criterion).ExecuteScalar&lt;T&gt;().</summary>
+    public static ORM.Engine.PathQuery Select(params ORM.Engine.PathsCollection[] paths) => new ORM.Engine.PathQuery();
+
     public object Run()
     {
         var text = new StringBuilder();
@@ -150,6 +153,32 @@ public abstract class Query : ORM.Engine.IQuery
     }
 }
 
+
+namespace ORM.Engine
+{
+    /// <summary>
+    /// A query over the store built from paths: the condition picks the main object, the joined links are held
+    /// by the objects themselves, and the children are the stored objects that refer to the main one.
+    /// </summary>
+    public class PathQuery
+    {
+        private Criterion _where;
+        private BaseObject _result;
+
+        public PathQuery From(string alias) => this;
+        public PathQuery Left(object relation, PathsCollection paths = null) => this;
+        public PathQuery Where(Criterion criterion) { _where = criterion; return this; }
+        public PathQuery Alias(string alias) => this;
+
+        public T ExecuteScalar<T>() where T : BaseObject =>
+            (T)(_result = ObjectStore.All(typeof(T)).FirstOrDefault(o => _where == null || _where.Match(o)));
+
+        /// <summary>The stored T that refer to the object ExecuteScalar found.</summary>
+        public IEnumerable<T> GetChildrenList<T>() where T : BaseObject =>
+            _result == null ? Enumerable.Empty<T>() : ObjectStore.All(typeof(T)).Cast<T>().Where(o =>
+                typeof(T).GetProperties().Any(p => p.PropertyType.IsInstanceOfType(_result) && p.GetIndexParameters().Length == 0 && ReferenceEquals(p.GetValue(o), _result)));
+    }
+}
 
 namespace ORM.Engine.Security
 {

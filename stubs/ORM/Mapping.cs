@@ -213,6 +213,8 @@ namespace ORM.Engine
                 ? Criterion.Create(Name, value, equal ? CriterionOperator.In : CriterionOperator.NotIn)
                 : Criterion.Create(Name, value, equal ? CriterionOperator.Equal : CriterionOperator.NotEqual);
 
+                public Criterion EqualTo(object value) => Criterion.Create(Name, value, CriterionOperator.Equal);
+
                 /// <summary>The attribute under this reference (State.Fields("ID"): State.ID).</summary>
         public Path Fields(string name) => new Path(Name + "." + name);
 

@@ -218,3 +218,64 @@ namespace ORM.Engine
         public ObjectContext ObjectContext => _context ?? (_context = new ObjectContext());
     }
 }
+
+namespace ORM.Engine
+{
+    /// <summary>The stored T whose attribute equals the key.</summary>
+    public class ObjectByKeyQueryer<T> where T : BaseObject
+    {
+        private readonly string _attribute;
+        private readonly object _key;
+
+        public ObjectByKeyQueryer(string attribute, object key) { _attribute = attribute; _key = key; }
+
+        public T GetObject() => ObjectStore.All(typeof(T)).Cast<T>().FirstOrDefault(o => Criterion.Same(PathReader.Read(o, _attribute), _key));
+    }
+
+    /// <summary>Conditions on paths joined by AND; the nested tables only say which links the paths pass through.</summary>
+    [Serializable]
+    public class QueryClause
+    {
+        private readonly List<Criterion> _criteria = new List<Criterion>();
+
+        public List<string> NestedTables { get; } = new List<string>();
+
+        public QueryClause Eq(string path, object value) { _criteria.Add(Criterion.Create(path, value)); return this; }
+        public QueryClause In(string path, object[] values) { _criteria.Add(Criterion.Create(path, values, CriterionOperator.In)); return this; }
+
+        public bool Match(object o) => _criteria.All(c => c.Match(o));
+    }
+
+    public partial class BaseObject
+    {
+        /// <summary>How many stored objects of the calling entity's type meet the clause.</summary>
+        protected static int GetCount(QueryClause clause) =>
+            ObjectStore.All(CallingEntity() ?? throw new InvalidOperationException("No entity on the call stack")).Count(clause.Match);
+    }
+}
+
+namespace ORM.Engine.DataMapping
+{
+    public enum ConditionOperators { Equal, NotEqual, Like }
+
+    /// <summary>A condition on one property; Like takes % as any run of characters and _ as one character.</summary>
+    public class ComplexCondition
+    {
+        public ConditionOperators ConditionOperator { get; set; }
+        public string PropertyName { get; set; }
+        public object Value { get; set; }
+
+        public bool Match(object o)
+        {
+            var v = PathReader.Read(o, PropertyName);
+            switch (ConditionOperator)
+            {
+                case ConditionOperators.Equal: return Criterion.Same(v, Value);
+                case ConditionOperators.NotEqual: return !Criterion.Same(v, Value);
+                default:
+                    var pattern = "^" + System.Text.RegularExpressions.Regex.Escape(Value?.ToString() ?? "").Replace("%", ".*").Replace("_", ".") + "$";
+                    return v != null && System.Text.RegularExpressions.Regex.IsMatch(v.ToString(), pattern, System.Text.RegularExpressions.RegexOptions.Singleline);
+            }
+        }
+    }
+}
