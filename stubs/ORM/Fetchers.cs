@@ -9,26 +9,66 @@ using System.Linq;
 
 namespace ORM.Engine
 {
-    /// <summary>A comparison of a path's value with a value (the path given here or by Where).</summary>
+    /// <summary>
+    /// A comparison of a path's value with a value (the path given here or by Where), or a list of values
+    /// (ToPathExpression) that In/NotIn take.
+    /// </summary>
     [Serializable]
-    public class PathExpression
+    public class PathExpression : IEnumerable
     {
-        private readonly Func<object, object, bool> _test;
+        private readonly Func<object, bool> _test;
+        private readonly List<object> _values;
 
-        private PathExpression(Path path, Func<object, object, bool> test, string text) { Path = path; _test = test; Text = text; }
+        private PathExpression(Path path, Func<object, bool> test, string text) { Path = path; _test = test; Text = text; }
+
+        /// <summary>A list of values.</summary>
+        public PathExpression(IEnumerable values) { _values = values.Cast<object>().ToList(); Text = "(" + string.Join(", ", _values) + ")"; }
 
         public Path Path { get; }
         public string Text { get; }
         public override string ToString() => (Path?.Name ?? "?") + " " + Text;
 
         public static PathExpression NotEq(object value) => Ne(null, value);
-        public static PathExpression Eq(Path path, object value) => new PathExpression(path, (v, _) => Criterion.Same(v, value), "= " + value);
-        public static PathExpression Ne(Path path, object value) => new PathExpression(path, (v, _) => !Criterion.Same(v, value), "<> " + value);
-        public static PathExpression In(Path path, IEnumerable values) => new PathExpression(path, (v, _) => values.Cast<object>().Any(x => Criterion.Same(v, x)), "IN (...)");
-        public static PathExpression NotIn(Path path, IEnumerable values) => new PathExpression(path, (v, _) => !values.Cast<object>().Any(x => Criterion.Same(v, x)), "NOT IN (...)");
+        public static PathExpression Eq(Path path, object value) => new PathExpression(path, v => Criterion.Same(v, value), "= " + value);
+        public static PathExpression Ne(Path path, object value) => new PathExpression(path, v => !Criterion.Same(v, value), "<> " + value);
+        public static PathExpression In(Path path, IEnumerable values) { var l = values.Cast<object>().ToList(); return new PathExpression(path, v => l.Any(x => Criterion.Same(v, x)), "IN (...)"); }
+        public static PathExpression NotIn(Path path, IEnumerable values) { var l = values.Cast<object>().ToList(); return new PathExpression(path, v => !l.Any(x => Criterion.Same(v, x)), "NOT IN (...)"); }
 
-        /// <summary>True when the object's value at the path (this one's, or the given one) passes.</summary>
-        public bool Match(object obj, Path path = null) => _test(PathReader.Read(obj, (path ?? Path).Name), obj);
+        /// <summary>True when the object's value at the path (this one's, or the given one) passes; a value list holds for any object.</summary>
+        public bool Match(object obj, Path path = null) => _test == null || _test(PathReader.Read(obj, (path ?? Path).Name));
+
+        public IEnumerator GetEnumerator() => (_values ?? new List<object>()).GetEnumerator();
+    }
+
+    public static class PathExpressionExtensions
+    {
+        /// <summary>The values as a value-list expression.</summary>
+        public static PathExpression ToPathExpression(this IEnumerable values) => new PathExpression(values);
+    }
+
+    /// <summary>Path expressions that all must hold; Or and New combine lists.</summary>
+    [Serializable]
+    public class ExpressionsList : List<PathExpression>
+    {
+        private readonly Func<object, bool> _combined;
+
+        public ExpressionsList() { }
+
+        /// <summary>A list built on one expression (a value list is kept as Expression).</summary>
+        public ExpressionsList(PathExpression expression) { Expression = expression; Add(expression); }
+
+        private ExpressionsList(Func<object, bool> combined) { _combined = combined; }
+
+        public PathExpression Expression { get; }
+
+        public bool Match(object o) => _combined != null ? _combined(o) : this.All(e => e.Match(o));
+
+        /// <summary>This list or any of the others.</summary>
+        public ExpressionsList Or(params ExpressionsList[] others) => new ExpressionsList(o => Match(o) || others.Any(x => x.Match(o)));
+
+        /// <summary>A list of the given lists and expressions, all of which must hold.</summary>
+        public static ExpressionsList New(params object[] parts) => new ExpressionsList(o => parts.All(p =>
+            p is ExpressionsList l ? l.Match(o) : p is PathExpression e ? e.Match(o) : throw new NotSupportedException("Not an expression: " + p)));
     }
 
     /// <summary>
