@@ -41,7 +41,10 @@ namespace ORM.Engine
         protected string _GetName() => Get<string>(NameField);
         protected void _SetName(string name) => SetRaw(NameField, name);
 
-        /// <summary>The public attributes of the entity whose code asks (found on the call stack).</summary>
+        /// <summary>The full class name of the entity whose code asks (found on the call stack).</summary>
+        public static string ClassName => (CallingEntity() ?? throw new InvalidOperationException("No entity on the call stack")).FullName;
+
+                /// <summary>The public attributes of the entity whose code asks (found on the call stack).</summary>
         protected static PathsCollection _PathsSetOfCurrentClass =>
             TypeHelper.GetAllAttributesByType(CallingEntity() ?? throw new InvalidOperationException("No entity on the call stack"));
 
