@@ -18,8 +18,11 @@ namespace ORM.Engine
             // Get-only ChildList auto-properties are filled from the store like the dictionary ones.
             for (var t = GetType(); t != typeof(BaseObject); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (f.FieldType == typeof(ChildList) && f.Name.EndsWith(">k__BackingField") && f.GetValue(this) == null)
-                        f.SetValue(this, new ChildList(this, f.Name.Substring(1, f.Name.IndexOf('>') - 1)));
+                    if (f.FieldType == typeof(ChildList) && f.Name.EndsWith(">k__BackingField"))
+                    {
+                        if (f.GetValue(this) is ChildList declared) declared.Adopt(this);
+                        else f.SetValue(this, new ChildList(this, f.Name.Substring(1, f.Name.IndexOf('>') - 1)));
+                    }
         }
 
         // ---- the attribute dictionary ----
@@ -38,27 +41,29 @@ namespace ORM.Engine
 
         public void SetRaw(string name, object value) => _values[name] = value;
 
-        internal static T Convert<T>(object v)
+        internal static T ConvertValue<T>(object v)
         {
             if (v == null) return default(T);
             if (v is T t) return t;
             var target = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             if (target.IsEnum) return (T)Enum.ToObject(target, v);
+            if (v is BaseObject o && target != typeof(object) && typeof(IConvertible).IsAssignableFrom(target))
+                return (T)System.Convert.ChangeType(o.ObjectID, target);
             if (v is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
                 return (T)System.Convert.ChangeType(v, target);
             return (T)v;
         }
 
-        public T Get<T>(string name) => Convert<T>(GetRaw(name));
+        public T Get<T>(string name) => ConvertValue<T>(GetRaw(name));
         public void Set(string name, object value) => SetRaw(name, value);
-        public T GetValue<T>(string name) => Convert<T>(GetRaw(name));
+        public T GetValue<T>(string name) => ConvertValue<T>(GetRaw(name));
         public object GetValue(string name) => GetRaw(name);
         public void SetValue(string name, object value) => SetRaw(name, value);
         public object this[string name] { get { return GetRaw(name); } set { SetRaw(name, value); } }
         public object GetAttribute(string name) => GetRaw(name);
-        public T GetAttribute<T>(string name) => Convert<T>(GetRaw(name));
+        public T GetAttribute<T>(string name) => ConvertValue<T>(GetRaw(name));
         public void SetAttribute(string name, object value) => SetRaw(name, value);
-        public T GetObject<T>(string name) => Convert<T>(GetRaw(name));
+        public T GetObject<T>(string name) => ConvertValue<T>(GetRaw(name));
         public void SetObject(string name, object value) => SetRaw(name, value);
         public object GetReferenceValue(string name) => GetRaw(name);
         public void SetReferenceValue(string name, object value) => SetRaw(name, value);
@@ -82,9 +87,17 @@ namespace ORM.Engine
         protected void SetObjectRef(BaseObject value, [CallerMemberName] string name = null) => SetRaw(name, value);
 
         /// <summary>Attribute keys given as paths or other key objects are stored under their name.</summary>
-        internal static string KeyOf(object key) => key is Path p ? p.Name : key is DataServiceObject.NetProperty n ? n.Name : key?.ToString();
-        public object GetOriginalValue(object attribute) => GetRaw(KeyOf(attribute));
-        public void SetOriginalValue(object attribute, object value) => SetRaw(KeyOf(attribute), value);
+        internal static string KeyOf(object key) => key is global::ORM.Engine.Path p ? p.Name : key is DataServiceObject.NetProperty n ? n.Name : key?.ToString();
+        /// <summary>The attribute's value wrapped by its kind (StringValue, Int32Value, ChildListValue, ...).</summary>
+        public object GetOriginalValue(object attribute)
+        {
+            var name = KeyOf(attribute);
+            var p = GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var raw = GetRaw(name);
+            return AttributeValue.For(p?.PropertyType ?? raw?.GetType() ?? typeof(object), raw);
+        }
+
+        public void SetOriginalValue(object attribute, object value) => SetRaw(KeyOf(attribute), value is AttributeValue w ? w.RawValue : value);
         public void SetWithoutControl(object attribute, object value) => SetRaw(KeyOf(attribute), value);
 
         protected readonly DataServiceObject.PropertyTable __properties = new DataServiceObject.PropertyTable();
@@ -223,6 +236,9 @@ namespace ORM.Engine
             lock (_lock)
                 return _tables.Where(t => type.IsAssignableFrom(t.Key)).SelectMany(t => t.Value.Values).OrderBy(o => o.ObjectID).ToList();
         }
+
+        /// <summary>The types that have stored objects.</summary>
+        public static List<Type> AllTypes() { lock (_lock) return _tables.Keys.ToList(); }
 
         public static void Clear() { lock (_lock) { _tables.Clear(); _lastId.Clear(); } }
     }

@@ -14,9 +14,9 @@ namespace ORM.Engine
     /// (and that meet the criterion, if one is given), plus the ones added since; added ones are saved with the owner.
     /// </summary>
     [Serializable]
-    public class ChildList : IList, IEnumerable<BaseObject>
+    public partial class ChildList : IList, IEnumerable<BaseObject>
     {
-        private readonly BaseObject _owner;
+        private BaseObject _owner;
         private readonly Criterion _criterion;
         private List<BaseObject> _items;
         private readonly List<BaseObject> _added = new List<BaseObject>();
@@ -38,6 +38,17 @@ namespace ORM.Engine
         public ChildList(Type childType, PathsCollection paths, Criterion criterion) : this(null, childType, (string)null, criterion) { }
         public ChildList(Type childType, Criterion criterion) : this(null, childType, (string)null, criterion) { }
 
+        /// <summary>A list declared before its owner exists (a property initializer); the owner adopts it.</summary>
+        public ChildList(Type childType, string backReference, Criterion criterion) : this(null, childType, backReference, criterion) { }
+
+        /// <summary>Binds an owner-less list to its owner.</summary>
+        internal void Adopt(BaseObject owner)
+        {
+            if (_owner != null || ChildType == null || _items != null) return;
+            _owner = owner;
+            BackReference = BackReference ?? FindBackReference(owner.GetType(), ChildType, "");
+        }
+
         /// <summary>The list property <paramref name="name"/> of the owner: child type and back-reference found by their names.</summary>
         public ChildList(BaseObject owner, string name)
         {
@@ -50,7 +61,7 @@ namespace ORM.Engine
 
         public string Name { get; }
         public Type ChildType { get; }
-        public string BackReference { get; }
+        public string BackReference { get; private set; }
 
         /// <summary>Read from the store on every use, so objects saved since are seen.</summary>
         private List<BaseObject> Items
@@ -82,6 +93,30 @@ namespace ORM.Engine
         }
 
         public void AddRange(IEnumerable children) { foreach (BaseObject child in children) Add(child); }
+
+        /// <summary>A new T added to the list (saved with the owner).</summary>
+        public T Add<T>() where T : BaseObject, new()
+        {
+            var child = new T();
+            Add(child);
+            return child;
+        }
+
+        /// <summary>The children as a list (a copy).</summary>
+        public List<BaseObject> List => Items.ToList();
+
+        /// <summary>The first child that matches, or null.</summary>
+        public BaseObject Find(Predicate<BaseObject> match) => Items.Find(match);
+
+        public bool Exists() => Items.Count > 0;
+
+        /// <summary>A new child of the list's type, added to the list (saved with the owner).</summary>
+        public BaseObject NewChild()
+        {
+            var child = (BaseObject)Activator.CreateInstance(ChildType ?? throw new InvalidOperationException("The list has no child type"));
+            Add(child);
+            return child;
+        }
         public bool Contains(BaseObject child) => Items.Contains(child);
 
         /// <summary>True when a child has the ID.</summary>
@@ -158,8 +193,9 @@ namespace ORM.Engine
             {
                 var refs = ReferencesTo(type, owner).ToList();
                 if (refs.Count == 0) continue;
-                var score = singular.Contains(type.Name) || singular.Any(s => owner.Name + s == type.Name) ? 100 + type.Name.Length
-                    : singular.Any(s => s.EndsWith(type.Name)) ? 50 + type.Name.Length : 0;
+                var ic = StringComparison.OrdinalIgnoreCase;
+                var score = singular.Any(s => string.Equals(s, type.Name, ic) || string.Equals(owner.Name + s, type.Name, ic)) ? 100 + type.Name.Length
+                    : singular.Any(s => s.EndsWith(type.Name, ic)) ? 50 + type.Name.Length : 0;
                 var named = refs.Where(p => name.Contains(p.Name)).Select(p => p.Name.Length).DefaultIfEmpty(0).Max();
                 score += named;
                 if (score > bestScore) { best = type; bestScore = score; backReference = FindBackReference(owner, type, name); }
