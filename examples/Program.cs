@@ -14,6 +14,7 @@ using Stubs.Servers.RestApiService;
 using Stubs.Servers.SignatureValidation;
 using Telsavel.Tender.RestApiService.Models;
 using Telsavel.Tender.RestApiService.Models.Filters;
+using ProcedureState = Telsavel.Tender.RestApiService.Models.ProcedureState;
 
 namespace Example
 {

@@ -12,4 +12,3 @@ namespace SecurityClient.BaseSecurityClient
 
 // The signing file imports this namespace and uses nothing from it; a namespace reaches other assemblies only
 // with a type in it, hence the internal marker.
-namespace SecurityClient.TDBSecurityClient { internal static class NamespaceMarker { } }

@@ -11,6 +11,8 @@ using Urls = RestApiService.Client.RestApiServiceClient.Urls;
 
 namespace Order.Common.Tests
 {
+	using Country = Telsavel.Tender.RestApiService.Models.Country;
+
 	public class RestApiServiceClientTests
 	{
 		// The client reads its address once per process, so the server stays on the configured port.
