@@ -10,7 +10,7 @@ namespace Order.Common
 	/// One commission member's verdict on one protocol lot participant.
 	/// </summary>
 	[Serializable]
-	public class LotParticipantCommission : BaseObject
+	public partial class LotParticipantCommission : BaseObject
 	{
 		public static PathsCollection AllBaseAttributes
 		{

@@ -17,6 +17,13 @@ namespace Order.Common
 			lock (Etps)
 				return Etps.Where(etp => subsystems.Contains(etp.OkidsSubsystem)).ToList();
 		}
+
+		/// <summary>The identity the current thread runs under (its principal's name), or null without one.</summary>
+		public static string GetCurrentContextIdentity()
+		{
+			var identity = System.Threading.Thread.CurrentPrincipal?.Identity;
+			return identity != null && identity.IsAuthenticated ? identity.Name : null;
+		}
 	}
 
 	/// <summary>A platform as OrderManager knows it.</summary>

@@ -510,7 +510,7 @@ namespace Order.Common {
     ///<summary>
     ///Участники лотов
     ///</summary>
-    public ChildList LotParticipants => default(ChildList);
+    public System.Collections.Generic.IEnumerable<LotParticipant> LotParticipants => default(System.Collections.Generic.IEnumerable<LotParticipant>);
 
     ///<summary>
     ///Полученный протокол первой закупки

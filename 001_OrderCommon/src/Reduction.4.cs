@@ -41,7 +41,7 @@ namespace Order.Common
         /// Best non-cancelled bid, ordered by Index descending, then matched by reference back into
         /// the unordered child list. Returns null when there are no bids or every bid is cancelled.
         /// </summary>
-        public LotParticipant BestOffer { get { return GetChildList<LotParticipant>().FirstOrDefault(c => c == GetOrderedChildList<LotParticipant>(b => b.Index, false).FirstOrDefault(o => !o.IsCancel)); } }
+        public LotParticipant BestOffer { get { return GetChildList<LotParticipant>().Cast<LotParticipant>().FirstOrDefault(c => c == GetOrderedChildList<LotParticipant>(b => b.Index, false).FirstOrDefault(o => !o.IsCancel)); } }
 
         /// <summary>
         /// Unlike BestOffer, this orders by Index ascending, so the two properties can return
@@ -53,7 +53,7 @@ namespace Order.Common
         /// Bids with no LastOfferDate are skipped, so this is null until at least one bid records a
         /// date. Ties on the date keep the order of the child list.
         /// </summary>
-        public LotParticipant LastOffer { get { return GetChildList<LotParticipant>().OrderByDescending(c => c.LastOfferDate).FirstOrDefault(c => c.LastOfferDate != null); } }
+        public LotParticipant LastOffer { get { return GetChildList<LotParticipant>().Cast<LotParticipant>().OrderByDescending(c => c.LastOfferDate).FirstOrDefault(c => c.LastOfferDate != null); } }
 
         public ChildList Notifications { get { return GetChildList<ReductionNotification>(); } }
 

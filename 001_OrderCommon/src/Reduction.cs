@@ -742,7 +742,7 @@ namespace Order.Common
             // All requests for the number are loaded, and the Published filter is applied in
             // memory.
             return descriptor.FindList<CreditRequest>()
-                .Where(creditRequest => creditRequest.Status == Status.Published)
+                .Where(creditRequest => creditRequest.Status == CreditRequestPublicationStatus.Published)
                 .ToList();
         }
 

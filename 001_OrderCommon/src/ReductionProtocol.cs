@@ -174,7 +174,7 @@ namespace Order.Common
 				{
 					return filesystemFiles.Any((ORM.Engine.BaseObject f) =>
 					{
-						return f.ID == x.ID;
+						return f.ObjectID == x.ObjectID;
 					});
 				}
 				ORM.Engine.BaseObject[] array2 = system_files_in_current_protocol;
@@ -182,7 +182,7 @@ namespace Order.Common
 				// throws ArgumentNullException on a null array.
 				return Array.Exists(array2, (ORM.Engine.BaseObject sf) =>
 				{
-					return sf.ID == x.ID;
+					return sf.ObjectID == x.ObjectID;
 				});
 			}).ToList<ORM.Engine.BaseObject>().ForEach(delegate(ORM.Engine.BaseObject @file)
 			{

@@ -23,6 +23,7 @@ namespace ORM.Engine
                         if (f.GetValue(this) is ChildList declared) declared.Adopt(this);
                         else f.SetValue(this, new ChildList(this, f.Name.Substring(1, f.Name.IndexOf('>') - 1)));
                     }
+            Initialize();
         }
 
         // ---- the attribute dictionary ----
@@ -74,6 +75,8 @@ namespace ORM.Engine
         public decimal GetDecimalProperty(string name) => Get<decimal>(name);
         public DateTime GetDateTimeProperty(string name) => Get<DateTime>(name);
         public DateTime? GetDateTimeNullableProperty(string name) => Get<DateTime?>(name);
+        public decimal? GetDecimalNullableProperty(string name) => Get<decimal?>(name);
+        public int? GetIntNullableProperty(string name) => Get<int?>(name);
         protected string _GetAttributeValue_String(string name) => Get<string>(name);
         protected int _GetAttributeValue_Int(string name) => Get<int>(name);
         protected decimal _GetAttributeValue_Decimal(string name) => Get<decimal>(name);
@@ -168,7 +171,7 @@ namespace ORM.Engine
                     if (f.FieldType == typeof(ChildList)) ((ChildList)f.GetValue(this))?.SaveAdded();
         }
 
-        public virtual void Delete() => ObjectStore.Remove(this);
+        public virtual void Delete() { BeforeDelete(); ObjectStore.Remove(this); }
 
         public static T LoadObject<T>(int id) where T : BaseObject => (T)ObjectStore.Find(typeof(T), id);
         public static BaseObject LoadObject(Type type, int id) => ObjectStore.Find(type, id);

@@ -1,0 +1,11 @@
+namespace Order.Common
+{
+	public partial class CommissionResult
+	{
+		/// <summary>The result a member's row starts with: no named vote, no vote given and no absence recorded.</summary>
+		public bool IsDefaultResult
+		{
+			get { return _vote == null && Vote == 0 && IsAbsent == null; }
+		}
+	}
+}
