@@ -9,7 +9,7 @@ namespace Order.Common
 	/// Комиссия.
 	/// </summary>
 	[Serializable]
-	public class Commission : BaseObject
+	public partial class Commission : BaseObject
 	{
 		#region ↓ Свойства объекта, видимые клиенту
         /// <summary>

@@ -7,7 +7,7 @@ namespace Order.Common
 	/// Тип решения комиссии.
 	/// </summary>
 	[Serializable]
-	public class CommissionResolutionType : BaseObject
+	public partial class CommissionResolutionType : BaseObject
 	{
         #region ↓ Свойства объекта, видимые клиенту
 

@@ -30,6 +30,8 @@ using Path = System.IO.Path;
 
 namespace Order.Common
 {
+    using CommonConfig = BaseTrade.Contracts.Order.Common.CommonConfig;
+
     /// <summary>
     /// Файл документа
     /// </summary>
@@ -351,7 +353,7 @@ namespace Order.Common
             // The host comes from configuration and SignatureCheckLink is appended without
             // encoding. Only the whole link is XML-escaped.
             string check_link = "https://"
-                + Config.Instance[CommonConfig.PROPERTY_RECALC_ELECTRONIC_SIGNATURE_EXTERNAL_NAME]
+                + CommonConfig.Instance[CommonConfig.PROPERTY_RECALC_ELECTRONIC_SIGNATURE_EXTERNAL_NAME]
                 + "/lot_api.asp?F="
                 + SignatureCheckLink;
             attachment_inner_xml.AppendFormat("<check_link in_body=\"true\">{0}</check_link>", mWebUtils.WebUtils.EscapeXml(check_link));

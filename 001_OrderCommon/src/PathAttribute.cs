@@ -5,28 +5,25 @@ namespace Order.Common
 {
     /// <summary>
     /// A mapped field of an entity (the _fXxx statics): its data type and, for a reference, the
-    /// attributes of the referenced entity loaded under it. The path is named by the field's
-    /// position, which PathsCollection.GetBaseAttribute lists in AttributeIndex order.
+    /// attributes of the referenced entity loaded under it. It is the ORM's PathAttribute, which
+    /// names the path by the FieldName of the member whose AttributeIndex is the field's position,
+    /// so PathsCollection.GetBaseAttribute takes these fields.
     /// </summary>
     [Serializable]
-    public class PathAttribute : Path
+    public class PathAttribute : ORM.Engine.PathAttribute
     {
-        private static int _lastNumber;
-
         public PathAttribute(DataType dataType)
             : this(dataType, null)
         {
         }
 
         public PathAttribute(DataType dataType, PathsCollection nested)
-            : base("#" + System.Threading.Interlocked.Increment(ref _lastNumber))
+            : base(dataType, nested)
         {
             DataType = dataType;
-            if (nested != null)
-                Children.AddRange(nested);
         }
 
-        public DataType DataType { get; private set; }
+        public new DataType DataType { get; private set; }
 
         /// <summary>
         /// A reference to another entity (DataType.Object) rather than a simple value.

@@ -187,6 +187,7 @@ namespace ORM.Engine.Security
     {
         public const string SecurityName = "SecurityName";
         public const string Disable = "Disable";
+        public const string Hidden = "Hidden";
     }
 }
 
