@@ -1,5 +1,5 @@
-// Stands in for the platform's ORM: the copy and reset members of BaseObject (CopyTo, ResetFieldValue) and
-// the AfterLoad hook of the entities. They work on the one attribute dictionary and the entity's own fields.
+// Stands in for the platform's ORM: the copy and reset members of BaseObject (CopyTo, ResetFieldValue), the
+// AfterLoad hook of the entities and the one-step attribute read (GetAttributeValue) that data objects override. They work on the one attribute dictionary and the entity's own fields.
 using System.Collections;
 using System.Linq;
 using System.Reflection;
@@ -36,6 +36,9 @@ namespace ORM.Engine
                 }
             }
         }
+
+        /// <summary>The value of one step of a path (an attribute name): the attribute, else the property of that name.</summary>
+        public virtual object GetAttributeValue(string step) => PathReader.Read(this, step);
 
         /// <summary>Forgets the attribute's value: it reads as unset (default) again.</summary>
         public void ResetFieldValue(string name) => _values.Remove(name);

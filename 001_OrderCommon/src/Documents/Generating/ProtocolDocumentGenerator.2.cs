@@ -13,14 +13,13 @@ namespace Order.Common.Documents.Generating
 	/// <summary>
 	/// Класс, отвечающий за генерацию документов по оценке расчета итоговой оценки членов комиссии по лоту в виде документа MS Word
 	/// </summary>
-	[Serializable]
 	public abstract partial class ProtocolDocumentGenerator : MSWordDocumentGenerator
 	{
 		/// <summary>
 		/// Класс, содержащий информацию о результате расчета коммерческого предложения по всем необходимым для формирования документа основанию по указанному оценщику и участнику лота
 		/// </summary>
 		[Serializable]
-		protected class CommissionResultInfo : BaseObject
+		protected partial class CommissionResultInfo : BaseObject
 		{
 
 			/// <summary>
@@ -40,7 +39,7 @@ namespace Order.Common.Documents.Generating
 		/// Класс, содержащий информацию о количестве оценок указанного участника водного лота
 		/// </summary>
 		[Serializable]
-		protected class LotParticipantCommissionVoteInfo : BaseObject
+		protected partial class LotParticipantCommissionVoteInfo : BaseObject
 		{
 			/// <summary>
 			/// Возвращает количество всех фильтрованных оценок
@@ -72,7 +71,7 @@ namespace Order.Common.Documents.Generating
 		/// Класс, содержащий информацию о комментариях и баллах членов комиссии по оценке участника водного лота по основанию
 		/// </summary>
 		[Serializable]
-		protected class LotParticipantVoteCommentsInfo : BaseObject
+		protected partial class LotParticipantVoteCommentsInfo : BaseObject
 		{
 			/// <summary>
 			/// Выбор и подстановка экземпляра объекта по имени шага

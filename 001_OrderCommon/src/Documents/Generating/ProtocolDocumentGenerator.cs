@@ -19,18 +19,19 @@ namespace Order.Common.Documents.Generating
         {
             Admitted,
             NotAdmitted,
-            All
+            All,
+            Absent
         }
 
         /// <summary>
         /// Заголовок столбца членов комиссии в полной таблице результатов.
         /// </summary>
-        protected abstract string GetCommissionFullResultTableUsersHeaderName();
+        protected virtual string GetCommissionFullResultTableUsersHeaderName() { return "Член комиссии"; }
 
         /// <summary>
         /// Заголовок столбца участников в полной таблице результатов.
         /// </summary>
-        protected abstract string GetCommissionFullResultTableParticipantsHeaderName();
+        protected virtual string GetCommissionFullResultTableParticipantsHeaderName() { return "Решение"; }
 
         /// <summary>
         /// Протокол процедуры.
@@ -1015,7 +1016,7 @@ namespace Order.Common.Documents.Generating
         }
 
         [Serializable]
-        protected class CommissionUserInfo
+        protected partial class CommissionUserInfo
         {
             public int ID;
             public string Name;
