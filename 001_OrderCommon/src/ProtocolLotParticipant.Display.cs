@@ -26,5 +26,11 @@ namespace Order.Common
 
         /// <summary>Значение категории участника</summary>
         public string OrganizerAttributeCategoryValue { get { return GetValue<string>("OrganizerAttributeCategoryValue"); } set { SetValue("OrganizerAttributeCategoryValue", value); } }
+
+        /// <summary>Данные участника - юридического лица (null for a person)</summary>
+        public CompanyUser CompanyUser { get { return LotParticipant != null ? LotParticipant.CompanyUser : null; } }
+
+        /// <summary>Данные участника - физического лица или ИП</summary>
+        public IPUser IPUser { get { return LotParticipant != null ? LotParticipant.IPUser : null; } }
     }
 }
