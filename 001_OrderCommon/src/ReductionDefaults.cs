@@ -9,6 +9,9 @@ namespace Order.Common
         /// <summary>Председатель комиссии</summary>
         public const int CommissionRoleChairmanId = 1;
 
+        /// <summary>Заместитель председателя комиссии</summary>
+        public const int CommissionRoleDeputyChairmanId = 2;
+
         /// <summary>Секретарь комиссии</summary>
         public const int CommissionRoleSecretaryId = 3;
 
