@@ -815,14 +815,14 @@ public partial class Contract : BaseObject {
         {
             // In participant-active states and in the default branch the count restarts from the
             // file's publish date and ignores a later preparation failure.
-            if(this.ContractState.ParticipantActiveStates.Contains(projectFile.ContractState)) {
+            if(ContractState.ParticipantActiveStates.Contains(projectFile.ContractState)) {
                 totalDays = 3;
                 Calendar = new Calendar(projectFile.PublishDate.Value);
             }
-            else if(this.ContractState.FailureStates.Contains(projectFile.ContractState)) {
+            else if(ContractState.FailureStates.Contains(projectFile.ContractState)) {
                 totalDays = 10;
             }
-            else if(this.ContractState.CustomerManagerActiveStates.Contains(projectFile.ContractState)) {
+            else if(ContractState.CustomerManagerActiveStates.Contains(projectFile.ContractState)) {
                 totalDays = 3;
             }
             else if(this.ContractState.Id == ContractState.ConclusionId) {
@@ -1117,7 +1117,7 @@ public partial class Contract : BaseObject {
     }
 
     public bool CanCustomerSignContract() {
-        return this.ContractState.CustomerConclusionStates.Contains(this.ContractState.ID) 
+        return ContractState.CustomerConclusionStates.Contains(this.ContractState.ID) 
                && this.CompleteInformationIsProvidedAboutCustomerSignleton  
                && this.CheckContractCanBeSent 
                && this.HasAvailableLimits;
@@ -1131,8 +1131,8 @@ public partial class Contract : BaseObject {
         var customerSetting = currentCustomer.CustomerSettings.Fetcher.Fetch().FirstOrDefault();
 
         return this.Reduction.ProjectAndTypeInfo.ProjectType.IsK2
-               && this.ContractState.ParticipantActiveStates.Concat( this.ContractState.CustomerConclusionStates )
-                                                            .Concat( this.ContractState.AgreementsStates )
+               && ContractState.ParticipantActiveStates.Concat( ContractState.CustomerConclusionStates )
+                                                            .Concat( ContractState.AgreementsStates )
                                                             .Contains( this.ContractState.ID )
                && this.CheckCustomerSetting(CustomerSetting.ExceedingCalculationRequired, customerSetting)
                && this.CheckCustomerSetting(CustomerSetting.ExceedingCalculationRequired2016, customerSetting);
@@ -1172,7 +1172,7 @@ public partial class Contract : BaseObject {
 
         // True only in participant-cancel states, when there are no winners or the winners not
         // marked abandoned are fewer than reduction.Kol.
-        return this.ContractState.ParticipantCancelContractStates.Contains(this.ContractState.ID) 
+        return ContractState.ParticipantCancelContractStates.Contains(this.ContractState.ID) 
                && (protocolsWinners.Count == 0 || protocolsWinners.Count(pw => pw.CurrentOrderState != CurrentOrderState.AbandonedParticipantId) < reduction.Kol );
     }
     
@@ -1183,7 +1183,7 @@ public partial class Contract : BaseObject {
     }
 
     public bool CanCancelContractByParticipant() {
-        return this.ContractState.CanCancelContractForStates.Contains(this.ContractState.ID);
+        return ContractState.CanCancelContractForStates.Contains(this.ContractState.ID);
     }
 
     public bool CanSendContractToParticipant => this.ContractState.ID == ContractState.FormationId;
@@ -1232,8 +1232,8 @@ public partial class Contract : BaseObject {
 
     public CurrentEvent DetectCurrentEvent(CurrentEvent lastPerformedEvent) {
         Func<Contract, bool> condition =
-            c => c.ContractState.ParticipantActiveStates.Contains(c.ContractState.ID)
-                 || c.ContractState.ParticipantCancelStates.Contains(c.ContractState.ID);
+            c => ContractState.ParticipantActiveStates.Contains(c.ContractState.ID)
+                 || ContractState.ParticipantCancelStates.Contains(c.ContractState.ID);
         return this.DetectStateEvent( lastPerformedEvent, condition);
     }
 }

@@ -16,7 +16,7 @@ namespace Order.Common
          /// <summary>
          /// Required link, reached through the many-to-many path from Contracts via Actions.
          /// </summary>
-         [RtsModelAttribute("Контракт", Path.CreateManyToManyPath("Contracts", "Actions", ListRestriction.Hierarchy))]
+         [RtsModelAttribute("Контракт", "Contracts.Actions")]
          [RtsNotNullModelAttribute("Контракт")]
          public Contract Contract { get; set; }
  
@@ -37,7 +37,7 @@ namespace Order.Common
          /// <summary>
          /// Optional; its choices come from the option provider keyed "Состояние контракта".
          /// </summary>
-         [RtsModelOptionAttribute("Состояние контракта", OptionProvider.Get("Состояние контракта"))]
+         [RtsModelOptionAttribute("Состояние контракта", "Состояние контракта")]
          public ContractState ContractState { get; set; }
 
          [RtsModelAttribute("Комментарий")]

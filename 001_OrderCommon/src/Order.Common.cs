@@ -132,7 +132,7 @@ namespace Order.Common
     /// </summary>
     [Serializable]
     [DebuggerDisplay("ID = {ID}, Name = {Name}")]
-    public class FederalLaw : BaseObject
+    public partial class FederalLaw : BaseObject
     {
         /// <summary>
         /// Each law is exposed as a static property, so callers compare against these instances

@@ -2,6 +2,7 @@ namespace Order.Common
 {
     using System;
     using ORM.Engine;
+    using ORM = global::ORM.Engine.ObjectLists;
 
     /// <summary>
     /// Типы протоколов

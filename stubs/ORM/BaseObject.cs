@@ -168,7 +168,10 @@ namespace ORM.Engine
                     if (f.FieldType == typeof(ChildList)) ((ChildList)f.GetValue(this))?.SaveAdded();
         }
 
-        public virtual void Delete() => ObjectStore.Remove(this);
+        public virtual void Delete() { ObjectStore.Remove(this); AfterDelete(); }
+
+        /// <summary>Runs after the object has left the store.</summary>
+        protected virtual void AfterDelete() { }
 
         public static T LoadObject<T>(int id) where T : BaseObject => (T)ObjectStore.Find(typeof(T), id);
         public static BaseObject LoadObject(Type type, int id) => ObjectStore.Find(type, id);

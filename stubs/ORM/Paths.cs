@@ -150,7 +150,7 @@ namespace ORM.Engine
     public enum IndexType { Default, Reference, Index }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class DBFieldAttribute : Attribute
+    public partial class DBFieldAttribute : Attribute
     {
         public DBFieldAttribute(string name) { Name = name; }
         public string Name { get; }
@@ -167,7 +167,7 @@ namespace ORM.Engine
     [AttributeUsage(AttributeTargets.All)] public class DBPKAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.All)] public class DBSortAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.All)] public class DBEqualAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.All)] public class ColumnFKAttribute : Attribute { public ColumnFKAttribute(string name) { Name = name; } public string Name { get; } }
+    [AttributeUsage(AttributeTargets.All)] public partial class ColumnFKAttribute : Attribute { public ColumnFKAttribute(string name) { Name = name; } public string Name { get; } }
 
     [AttributeUsage(AttributeTargets.All)]
     public class DBForeignKeyAttribute : Attribute
