@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Order.Common.CalendarEvent;
+using static Order.Common.CalendarEvent;
 using Order.Common.Commands;
 using Order.Common.Commands.CustomParameterCommands;
 using Order.Common.MessageObject.Factories;
@@ -1059,7 +1059,7 @@ public partial class Contract : BaseObject {
         var customerUser = SessionContext.ResolveUser().GetCustomerUser();
 
         return customerUser.GetCustomerAccreditation().IsContractManager 
-               && SessionContext.ResolveCurrentCustomer().IsUsedDenSred();
+               && SessionContext.ResolveCurrentCustomer().IsUsedDenSred;
     }
 
     public bool CanParticipantEditContract() {

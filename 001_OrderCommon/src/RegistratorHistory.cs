@@ -16,7 +16,7 @@ namespace Order.Common
     /// История регистратора
     /// </summary>
     [Serializable]
-    public class RegistratorHistory : BaseObject
+    public partial class RegistratorHistory : BaseObject
     {
         private static readonly PathsCollection allBaseAttributes = new PathsCollection();
 

@@ -166,7 +166,11 @@ namespace ORM.Engine
             for (var t = GetType(); t != typeof(BaseObject); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (f.FieldType == typeof(ChildList)) ((ChildList)f.GetValue(this))?.SaveAdded();
+            AfterSave();
         }
+
+        /// <summary>Runs after the object and its added children are stored.</summary>
+        protected virtual void AfterSave() { }
 
         public virtual void Delete() { ObjectStore.Remove(this); AfterDelete(); }
 
