@@ -6,7 +6,7 @@ using ORM.Engine;
 namespace Order.Common
 {
     [Serializable()]
-    public class Address : BaseObject
+    public partial class Address : BaseObject
     {
         /// <summary>
         /// Набор атрибутов для загрузки / сохранения объекта

@@ -7,7 +7,7 @@ namespace Order.Common
 	/// An entry of the address classifier (КЛАДР): a region, district or place.
 	/// </summary>
 	[Serializable]
-	public class Kladr : BaseObject
+	public partial class Kladr : BaseObject
 	{
 		public int ID
 		{

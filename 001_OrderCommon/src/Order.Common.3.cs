@@ -458,7 +458,7 @@ namespace Order.Common
 	}
 
 	[Serializable]
-	public class CustomerLevel : ORM.Engine.BaseObject
+	public partial class CustomerLevel : ORM.Engine.BaseObject
 	{
 		public int ID
 		{

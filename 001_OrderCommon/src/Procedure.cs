@@ -521,7 +521,7 @@ namespace Order.Common
 
             // Joins each product as "quantity unit", for example "5 шт, 2 кг". It is empty when
             // there are no products.
-            procedure.Quantity = String.Join(", ", procedure.Productions.Select(production => production.Quantity + " " + production.QuantityUnitLuk));
+            procedure.Quantity = String.Join(", ", procedure.Productions.Cast<Production>().Select(production => production.Quantity + " " + production.QuantityUnitLuk));
 
             // Only the first nomenclature row, or else the first object of the first ZZZious,
             // decides the code. A service row carries no BaseCode here, so a first row that is a

@@ -9,7 +9,7 @@ namespace Order.Common
     /// Завершена_без_заключения_контрактов.
     /// </summary>
     [Serializable]
-    public class ProcedureState : BaseObject
+    public partial class ProcedureState : BaseObject
     {
         /// <summary>
         /// Every static stage getter here returns null. Comparing two of them with == is therefore

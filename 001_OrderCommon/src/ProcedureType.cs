@@ -9,7 +9,7 @@ namespace Order.Common
     /// Kind of auction or tender. The named static instances below list every kind offered.
     /// </summary>
     [Serializable]
-    public class ProcedureType : BaseObject
+    public partial class ProcedureType : BaseObject
     {
         /// <summary>
         /// Each static type getter in this class returns null. Two types compared with == or Equals

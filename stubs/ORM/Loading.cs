@@ -46,3 +46,16 @@ namespace ORM.Engine
         public static TResult Return<T, TResult>(this T o, Func<T, TResult> get) where T : class => o == null ? default(TResult) : get(o);
     }
 }
+
+namespace ORM.Engine
+{
+    public partial class BaseObject
+    {
+        /// <summary>The first stored T that meets the SQL condition with its parameters (simple forms), or null.</summary>
+        public static T SelectOne<T>(string where, System.Collections.Generic.IDictionary<string, object> parameters, PathsCollection paths) where T : BaseObject
+        {
+            var criterion = SqlCondition.Parse(where, parameters);
+            return System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<T>(ObjectStore.All(typeof(T))), o => criterion == null || criterion.Match(o));
+        }
+    }
+}
