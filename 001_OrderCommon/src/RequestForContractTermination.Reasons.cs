@@ -20,3 +20,26 @@ namespace Order.Common
         }
     }
 }
+
+namespace Order.Common
+{
+    public partial class RequestForContractTermination
+    {
+        /// <summary>A query over the stored termination requests.</summary>
+        public static new ORM.Engine.Fetcher<RequestForContractTermination> Fetcher
+        {
+            get { return new ORM.Engine.Fetcher<RequestForContractTermination>(); }
+        }
+
+        public int Id
+        {
+            get { return ID; }
+        }
+
+        /// <summary>The ID of the contract to terminate.</summary>
+        public int ContractId
+        {
+            get { return Contract == null ? 0 : Contract.ID; }
+        }
+    }
+}

@@ -77,7 +77,7 @@ namespace ORM.Engine
     /// and Add(path) only name what to load (objects are held whole). Without a known type the result takes
     /// the type it is converted to.
     /// </summary>
-    public class Fetcher
+    public partial class Fetcher
     {
         private readonly Type _type;
         private readonly IEnumerable<BaseObject> _source;

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ORM.Engine;
+
+namespace Order.Common
+{
+    // What the contract asks of its procedure: the project and its type, the winners and how many are needed.
+    public partial class Reduction
+    {
+        /// <summary>The procedure's project and project type.</summary>
+        public ReductionProjectAndTypeInfo ProjectAndTypeInfo
+        {
+            get { return new ReductionProjectAndTypeInfo(this); }
+        }
+
+        /// <summary>Количество победителей: how many winners the procedure needs.</summary>
+        public int Kol { get { return GetValue<int>("Kol"); } set { SetValue("Kol", value); } }
+
+        /// <summary>The procedure's winning offers (not withdrawn).</summary>
+        public List<LotParticipant> GetWinners()
+        {
+            return ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
+                .Where(lp => lp.Reduction == this && lp.IsWinner && !lp.IsCancel)
+                .ToList();
+        }
+    }
+
+    /// <summary>A procedure with its project and project type.</summary>
+    public class ReductionProjectAndTypeInfo
+    {
+        public ReductionProjectAndTypeInfo(Reduction reduction)
+        {
+            Reduction = reduction;
+        }
+
+        public Reduction Reduction { get; }
+
+        public ReductionProject Project
+        {
+            get { return Reduction.GetValue<ReductionProject>("Project"); }
+        }
+
+        public ReductionProjectType ProjectType
+        {
+            get { return Reduction.GetValue<ReductionProjectType>("ProjectType"); }
+        }
+    }
+
+    /// <summary>The project of a procedure.</summary>
+    [Serializable]
+    public class ReductionProject : BaseObject
+    {
+        public int ID { get; set; }
+
+        /// <summary>The place of delivery is given by both (two or three) address flags.</summary>
+        public bool PlaceOfProvideTwoOrThreeFlags { get; set; }
+    }
+
+    /// <summary>The type of a procedure's project.</summary>
+    [Serializable]
+    public class ReductionProjectType : BaseObject
+    {
+        public int ID { get; set; }
+
+        public string Code { get; set; }
+
+        /// <summary>The project is of the K2 kind.</summary>
+        public bool IsK2
+        {
+            get { return Code == "K2"; }
+        }
+    }
+
+    /// <summary>The order states of a winner (LotParticipant.CurrentOrderState).</summary>
+    public static class CurrentOrderState
+    {
+        public const int ActiveParticipantId = 1;
+        public const int AbandonedParticipantId = 2;
+    }
+
+    public partial class LotParticipant
+    {
+        /// <summary>The winner's order state (see CurrentOrderState).</summary>
+        public int CurrentOrderState { get { return GetValue<int>("CurrentOrderState"); } set { SetValue("CurrentOrderState", value); } }
+    }
+}
