@@ -105,6 +105,26 @@ public partial class Contract {
                    .FirstOrDefault();
     }
 
+    /// <summary>True when any of the conditions holds.</summary>
+    protected static bool Or(params bool[] conditions) {
+        return conditions.Any(c => c);
+    }
+
+    /// <summary>
+    /// Adds the contract's own objects (the stored objects that refer to it), one process entry each (ID, type
+    /// name), so that their tables are visited when the contract is deleted.
+    /// </summary>
+    public static void AddContractEntitiesToProcessList(List<Process> processList, int contractId) {
+        foreach (var type in ObjectStore.AllTypes()) {
+            foreach (var o in ObjectStore.All(type)) {
+                var owner = PathReader.Read(o, "Contract") as Contract;
+                if (owner != null && owner.ID == contractId) {
+                    processList.Add(new Process { ID = o.ObjectID, Name = type.Name });
+                }
+            }
+        }
+    }
+
     /// <summary>The price offers the contract was concluded on.</summary>
     public PriceOffers PriceOffers {
         get { return new PriceOffers(this); }
@@ -175,4 +195,11 @@ public class ContractProtocol : BaseObject {
     public DateTime PublishDate { get; set; }
 
     public DateTime? ContractStartDate { get; set; }
+}
+
+public static class ContractProcessListExtensions {
+    /// <summary>See Contract.AddContractEntitiesToProcessList.</summary>
+    public static void AddContractEntitiesToProcessListForDeleting(this List<Process> processList, int contractId) {
+        Contract.AddContractEntitiesToProcessList(processList, contractId);
+    }
 }
