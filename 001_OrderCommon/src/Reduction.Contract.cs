@@ -26,6 +26,94 @@ namespace Order.Common
         }
     }
 
+    public partial class Reduction
+    {
+        /// <summary>A fetcher of this reduction (read again from the store); Add names attributes to load.</summary>
+        public new ReductionSelfFetcher Fetcher
+        {
+            get { return new ReductionSelfFetcher(this); }
+        }
+
+        /// <summary>A filter over the stored contracts of this reduction.</summary>
+        public ReductionContractsFilter GetContractsFilter()
+        {
+            return new ReductionContractsFilter(this);
+        }
+    }
+
+    public class ReductionSelfFetcher
+    {
+        private readonly Reduction _reduction;
+
+        public ReductionSelfFetcher(Reduction reduction)
+        {
+            _reduction = reduction;
+        }
+
+        public ReductionSelfFetcher Add(Path path)
+        {
+            return this;
+        }
+
+        /// <summary>The stored reduction with this one's ID (this one when it is not stored).</summary>
+        public Reduction FetchOne()
+        {
+            return BaseObject.LoadObject<Reduction>(_reduction.ObjectID) ?? _reduction;
+        }
+    }
+
+    public class ReductionContractsFilter
+    {
+        private readonly Reduction _reduction;
+        private int? _contractId;
+
+        public ReductionContractsFilter(Reduction reduction)
+        {
+            _reduction = reduction;
+        }
+
+        public ReductionContractsFilter ByIdArch(int contractId)
+        {
+            _contractId = contractId;
+            return this;
+        }
+
+        public ReductionContracts Fetch()
+        {
+            return new ReductionContracts(ObjectStore.All(typeof(Contract)).OfType<Contract>()
+                .Where(c => c.Reduction == _reduction && (_contractId == null || c.ID == _contractId.Value))
+                .ToList());
+        }
+    }
+
+    /// <summary>Contracts of a reduction.</summary>
+    public class ReductionContracts : List<Contract>
+    {
+        public ReductionContracts(IEnumerable<Contract> contracts) : base(contracts)
+        {
+        }
+
+        /// <summary>The stored T that refer to these contracts (through their Contract attribute); the name names the relation.</summary>
+        public ReductionContractValues<T> Value<T>(string name) where T : BaseObject
+        {
+            return new ReductionContractValues<T>(ObjectStore.All(typeof(T)).OfType<T>()
+                .Where(o => this.Contains(PathReader.Read(o, "Contract") as Contract)));
+        }
+    }
+
+    public class ReductionContractValues<T> : List<T> where T : BaseObject
+    {
+        public ReductionContractValues(IEnumerable<T> values) : base(values)
+        {
+        }
+
+        /// <summary>The one value that passes (null when none); more than one is an error.</summary>
+        public BaseObject SingleItemOrDefault(Func<T, bool> predicate)
+        {
+            return this.Where(predicate).SingleOrDefault();
+        }
+    }
+
     /// <summary>A procedure with its project and project type.</summary>
     public class ReductionProjectAndTypeInfo
     {
