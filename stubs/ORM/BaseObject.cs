@@ -169,9 +169,16 @@ namespace ORM.Engine
             for (var t = GetType(); t != typeof(BaseObject); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (f.FieldType == typeof(ChildList)) ((ChildList)f.GetValue(this))?.SaveAdded();
+            AfterSave();
         }
 
-        public virtual void Delete() { BeforeDelete(); ObjectStore.Remove(this); }
+        /// <summary>Runs after the object and its added children are stored.</summary>
+        protected virtual void AfterSave() { }
+
+        public virtual void Delete() { BeforeDelete(); ObjectStore.Remove(this); AfterDelete(); }
+
+        /// <summary>Runs after the object has left the store.</summary>
+        protected virtual void AfterDelete() { }
 
         public static T LoadObject<T>(int id) where T : BaseObject => (T)ObjectStore.Find(typeof(T), id);
         public static BaseObject LoadObject(Type type, int id) => ObjectStore.Find(type, id);
