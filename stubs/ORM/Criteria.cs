@@ -100,7 +100,7 @@ namespace ORM.Engine
             return Compare(a, b) == 0;
         }
 
-        internal static int? Compare(object a, object b)
+        public static int? Compare(object a, object b)
         {
             if (a is BaseObject x) a = x.ObjectID;
             if (b is BaseObject y) b = y.ObjectID;
