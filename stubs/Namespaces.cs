@@ -17,6 +17,7 @@ namespace BaseTrade.Public.CommonServices.Utils { internal static class Namespac
 namespace BaseTrade.Public.Cryptography.Message { internal static class NamespaceMarker { } }
 namespace ClientConfig { internal static class NamespaceMarker { } }
 namespace Common { internal static class NamespaceMarker { } }
+namespace Common.Client { internal static class NamespaceMarker { } }
 namespace Common.Config { internal static class NamespaceMarker { } }
 namespace CryptoServiceBase { internal static class NamespaceMarker { } }
 namespace EMP.Core { internal static class NamespaceMarker { } }

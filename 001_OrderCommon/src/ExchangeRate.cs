@@ -9,7 +9,7 @@ namespace Order.Common
 	/// Курс валют
 	/// </summary>
 	[Serializable]
-	public class ExchangeRate : BaseObject
+	public partial class ExchangeRate : BaseObject
 	{
 		#region Статические данные
 

@@ -31,7 +31,7 @@ namespace Order.Common
     /// <summary>
     /// Справочник одного типа: строки ищутся по коду (атрибут Code, а без него - идентификатор).
     /// </summary>
-    public class LookupTable<T> where T : BaseObject
+    public partial class LookupTable<T> where T : BaseObject
     {
         /// <summary>Строка справочника с данным кодом, null если её нет</summary>
         public T GetByCode(string code)

@@ -51,17 +51,15 @@ namespace Order.Common
 
         public DateTime DateChange { get; set; }
 
-        public string TradeKind { get; set; }
+        public int TradeKind { get; set; }
 
-        public string Subsystem { get; set; }
+        public int Subsystem { get; set; }
 
         public bool Printing { get; set; }
 
         public bool IsFAS { get; set; }
 
-        public string FAS { get; set; }
-
-        public string Stage { get; set; }
+        public int? Stage { get; set; }
 
         public DateTime? EndDate { get; set; }
 

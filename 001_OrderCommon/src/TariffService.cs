@@ -4,7 +4,7 @@ namespace Order.Common {
   using ORM.Engine;
 
   [Serializable()]
-  public class TariffService : BaseObject {
+  public partial class TariffService : BaseObject {
     public static TariffService Заключение_контракта_по_результатам_аукциона {
       get {
         return null;

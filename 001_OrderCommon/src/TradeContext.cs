@@ -220,7 +220,7 @@ namespace Order.Common
 	}
 
 	/// <summary>Stored lookup rows of a type, reached by their code (Name or Code attribute) or by their ID as text.</summary>
-	public class LookupTable<T> where T : BaseObject
+	public partial class LookupTable<T> where T : BaseObject
 	{
 		public BaseObject GetObjectByKey(string key)
 		{

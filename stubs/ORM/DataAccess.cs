@@ -84,7 +84,7 @@ namespace ORM.Engine
 
     /// <summary>A listing with named parameters (Ordering, Fields, RecordCountEx, ...).</summary>
     [Serializable]
-    public abstract class QueryValueEx
+    public abstract partial class QueryValueEx
     {
         private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
 

@@ -1,0 +1,30 @@
+using ORM.Engine;
+
+namespace Order.Common
+{
+    public partial class AccountTransactionQuery
+    {
+        /// <summary>How the query is built: over the transactions table, or combined over the transaction views.</summary>
+        public enum EnumQueryKind
+        {
+            Base,
+            Union
+        }
+
+        /// <summary>
+        /// The combined query: all columns of the transactions source view, under this query's condition and
+        /// row limit.
+        /// </summary>
+        private IQuery CreateQuery()
+        {
+            var query = new AccountTransactionViewQuery
+            {
+                ViewType = AccountTransactionViewType.AccountTransactionViewFirst,
+                Filter = Filter,
+                Limit = Limit
+            };
+            query.AddQuerable(new ListQuery(), EnumQueryTarget.Select);
+            return query;
+        }
+    }
+}
