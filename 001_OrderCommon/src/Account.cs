@@ -824,7 +824,7 @@ namespace Order.Common {
             TradeContext.ConnectionStorage.ThreadData["FILTER"] = filtered;
 
             // Делаем запрос на выборку
-            requisites = ORM.Engine.Search.CreateInstanceOf<PaymentRequisites>().FindObjectsS(PaymentRequisitesPaths.All);
+            requisites = ORM.Engine.Search.Searcher.CreateInstanceOf<PaymentRequisites>().FindObjectsS(PaymentRequisitesPaths.All);
 
             // Проходим все найденные записи с расчетными реквизитами
             var listOfRequisites = new List<PaymentRequisites>();
@@ -926,7 +926,7 @@ namespace Order.Common {
             // A credit request on this account with origin ROSP and any state other than 3 marks
             // one of the participant's accounts as the credit-sum account, which is left out of
             // the balance sums.
-            var creditRequestAccountID = ORM.Engine.Search.CreateInstanceOf<CreditRequest>().Conn("TELSAVELTradeConnectionManager").FindObjects(string.Format("Account.ID = {0} AND E_ORIGIN = 'ROSP'", this.ID), CreditRequestPaths.SumID)
+            var creditRequestAccountID = ORM.Engine.Search.Searcher.CreateInstanceOf<CreditRequest>().Conn("TELSAVELTradeConnectionManager").FindObjects(string.Format("Account.ID = {0} AND E_ORIGIN = 'ROSP'", this.ID), CreditRequestPaths.SumID)
                                              .Cast<CreditRequest>().Where(x => x.State.ID != 3).Select(x => x.SumID).FirstOrDefault();
 
             var sumAccounts = TradeContext.Accounts.Find(

@@ -9,7 +9,7 @@ namespace Order.Common
     /// Организационно-правовые формы согласно ОКОПФ
     /// </summary>
     [Serializable]
-    public class Okopf : BaseObject
+    public partial class Okopf : BaseObject
     {
         /// <summary>
         /// Все базовые атрибуты

@@ -236,12 +236,9 @@ namespace Order.Common
 	/// <summary>Per-thread values handed between the context and the searches (e.g. "FILTER").</summary>
 	public class TradeConnectionStorage
 	{
-		[ThreadStatic]
-		private static Dictionary<string, object> _threadData;
-
 		public Dictionary<string, object> ThreadData
 		{
-			get { return _threadData ?? (_threadData = new Dictionary<string, object>()); }
+			get { return global::ORM.Engine.ConnectionThreadData.Values; }
 		}
 	}
 }

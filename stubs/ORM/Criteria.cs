@@ -121,7 +121,7 @@ namespace ORM.Engine
 
     /// <summary>Criteria that all must hold.</summary>
     [Serializable]
-    public class Filter : IFilter
+    public partial class Filter : IFilter
     {
         private readonly List<Criterion> _criteria = new List<Criterion>();
 

@@ -207,3 +207,92 @@ namespace ORM.Engine
         public void Dispose() { }
     }
 }
+
+namespace ORM.Engine
+{
+    public partial class Filter
+    {
+        /// <summary>
+        /// A condition on the account the filtered objects belong to (their Account link): set, it is added to the
+        /// filter; read, it is the last one set.
+        /// </summary>
+        public Criterion AccountToOrPaths
+        {
+            get { return _accountCriterion; }
+            set
+            {
+                _accountCriterion = value;
+                if (value != null)
+                    AddCriterion(new Criterion(o => value.Match(PathReader.Read(o, "Account")), "Account: " + value));
+            }
+        }
+
+        private Criterion _accountCriterion;
+    }
+
+    /// <summary>Values handed between the callers and the searches of the same thread (e.g. "FILTER").</summary>
+    public static class ConnectionThreadData
+    {
+        [ThreadStatic]
+        private static Dictionary<string, object> _values;
+
+        public static Dictionary<string, object> Values => _values ?? (_values = new Dictionary<string, object>());
+    }
+}
+
+namespace ORM.Engine.Search
+{
+    /// <summary>Makes the searches of an entity type.</summary>
+    public static class Searcher
+    {
+        public static Search<T> CreateInstanceOf<T>() where T : BaseObject => new Search<T>();
+    }
+
+    /// <summary>A search over the stored objects of one type.</summary>
+    public class Search<T> where T : BaseObject
+    {
+        /// <summary>The connection the search runs on; the store has one.</summary>
+        public string ConnectionName { get; private set; }
+
+        public Search<T> Conn(string connectionName)
+        {
+            ConnectionName = connectionName;
+            return this;
+        }
+
+        /// <summary>
+        /// The objects that pass the filter handed over in the thread data under "FILTER" (all of them when none is
+        /// there); the filter is used once and taken out.
+        /// </summary>
+        public BaseObject[] FindObjectsS(PathsCollection paths)
+        {
+            object value;
+            ConnectionThreadData.Values.TryGetValue("FILTER", out value);
+            ConnectionThreadData.Values.Remove("FILTER");
+            var filter = value as IFilter;
+            return ObjectStore.All(typeof(T)).Where(o => filter == null || filter.Match(o)).ToArray();
+        }
+
+        /// <summary>The objects that meet the condition text (the simple forms SqlCondition reads).</summary>
+        public BaseObject[] FindObjects(string where, params object[] paths)
+        {
+            var criterion = SqlCondition.Parse(where);
+            return ObjectStore.All(typeof(T)).Where(criterion.Match).ToArray();
+        }
+    }
+}
+
+namespace ORM.Engine
+{
+    public partial class PathsCollection
+    {
+        /// <summary>The columns to read, with the function that makes an object of a row read.</summary>
+        public PathsCollection(Func<System.Data.IDataRecord, BaseObject> materializer, params Path[] columns) : this(columns)
+        {
+            Materializer = materializer;
+        }
+
+        /// <summary>Makes an object of a row read with these columns (null when the collection has none).</summary>
+        public Func<System.Data.IDataRecord, BaseObject> Materializer { get; private set; }
+    }
+}
