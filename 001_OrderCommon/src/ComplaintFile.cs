@@ -17,7 +17,7 @@ namespace Order.Common
     /// Вложение в документ жалобе.
     /// </summary>
     [Serializable]
-    public class ComplaintFile : DocumentFile
+    public partial class ComplaintFile : DocumentFile
     {
         #region Свойства и поля ORM
 

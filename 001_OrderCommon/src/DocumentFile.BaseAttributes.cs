@@ -6,12 +6,6 @@ namespace Order.Common
     {
         private static PathsCollection _baseAttributesPath;
 
-        /// <summary>
-        /// The attribute map of a file category (a document file kind lists the base attributes under its own
-        /// keys); made when the base map is first built.
-        /// </summary>
-        protected static PathsCollection _categoryBaseAttributesPath;
-
         /// <summary>The file's base attributes, each under its own name.</summary>
         public static new PathsCollection AllBaseAttributes
         {
@@ -23,7 +17,6 @@ namespace Order.Common
                     foreach (var name in new[] { "ID", "ContentBody", "FileSize", "FileType", "Name", "Description", "ZipCode", "FileName",
                         "Path", "SignatureArray", "HashValue", "LargenessSign", "CreatorUser", "CreateDateTime" })
                         paths.Add(name, new Path(typeof(DocumentFile), name));
-                    _categoryBaseAttributesPath = new PathsCollection();
                     _baseAttributesPath = paths;
                 }
                 return _baseAttributesPath;
