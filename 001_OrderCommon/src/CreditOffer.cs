@@ -158,9 +158,9 @@ namespace Order.Common
                                                        mess,
                                                        this.CreditRequest.Заказчик_по_кредиту == CreditCustomerType.Организатор ? AccountType.Organizer : AccountType.Customer,
                                                        Math.Min( this.InterestOnCredit, sum ),
-                                                       Reduction.ReductionType.Процент_за_кредит_перечислен,
+                                                       ReductionType.Процент_за_кредит_перечислен,
                                                       AccountType.CreditOrganization,
-                                                       Reduction.ReductionType.Сумма_полученных_процентов );
+                                                       ReductionType.Сумма_полученных_процентов );
 
             // Установим тип платежного поручения
             sumReduction.Spisanie.PaymentOrderType = Spisanie.PaymentOrderKind.ЧастьПроцента;
