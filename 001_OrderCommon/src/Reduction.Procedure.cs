@@ -14,9 +14,6 @@ namespace Order.Common
         /// <summary>The place of the procedure.</summary>
         public ReductionPlacing Placing { get { return GetValue<ReductionPlacing>("Placing"); } set { SetValue("Placing", value); } }
 
-        /// <summary>The kind of the procedure (its code names the procedure type).</summary>
-        public ReductionKind ReductionType { get { return GetValue<ReductionKind>("ReductionType"); } set { SetValue("ReductionType", value); } }
-
         /// <summary>The paths of all the reduction's attributes.</summary>
         public PathsCollection AllRelatedPaths
         {
@@ -80,16 +77,5 @@ namespace Order.Common
         public string Name { get; set; }
 
         public string KladrCode { get; set; }
-    }
-
-    /// <summary>A kind of procedure (auction, tender ...) with its code.</summary>
-    [Serializable]
-    public class ReductionKind : BaseObject
-    {
-        public int ID { get; set; }
-
-        public string Code { get; set; }
-
-        public string Name { get; set; }
     }
 }
