@@ -110,6 +110,10 @@ namespace ORM.Engine
 
         public bool Exists() => Items.Count > 0;
 
+        /// <summary>The children that match, read through their own members; the in-memory list is always
+        /// current, so the reload flag changes nothing.</summary>
+        public List<BaseObject> Where(Func<dynamic, bool> match, bool reload) => Items.Where(o => match(o)).ToList();
+
         /// <summary>A new child of the list's type, added to the list (saved with the owner).</summary>
         public BaseObject NewChild()
         {
