@@ -1,14 +1,11 @@
-// Stands in for the platform's protection library (Protection): ProtectedValues hands out the protected
-// values by number, Apartment is the compartment a protected lookup runs in. The values are not kept in code:
-// they come from the application's configuration (appSettings "ProtectedValue.<number>"); an unknown number
-// reads as null.
-using System.Configuration;
-
+// Stands in for the platform's protection library (Protection): ProtectedValues is the lookup of the build's
+// hidden strings by number, Apartment the compartment a protected lookup runs in. The stand-in holds no text and
+// decodes nothing: every number reads as null.
 namespace Protection
 {
     public static class ProtectedValues
     {
-        public static string Get(int number) => ConfigurationManager.AppSettings["ProtectedValue." + number];
+        public static string Get(int number) => null;
     }
 
     public class Apartment
