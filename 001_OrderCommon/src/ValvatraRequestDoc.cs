@@ -82,6 +82,14 @@ namespace Order.Common
     }
 
     /// <summary>
+    /// Запрос по первому из ключей выборки (текущая строка выборки); null, если такого запроса нет.
+    /// </summary>
+    public static ValvatraRequestDoc Get(int[] keys)
+    {
+      return keys.Length == 0 ? null : LoadObject<ValvatraRequestDoc>(keys[0]);
+    }
+
+    /// <summary>
     /// Удаляет запрос.
     /// </summary>
     public void TransactionUnitDeleteByCondition()

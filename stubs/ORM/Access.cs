@@ -332,6 +332,20 @@ namespace ORM.Engine
         /// <summary>The IDs of the loaded objects, in their order.</summary>
         public int[] GetKeysFromView() => this.Select(o => o.ObjectID).ToArray();
 
+        /// <summary>
+        /// The object that holds the path's last attribute on the first loaded object (for "Status.ID" its Status;
+        /// for a one-part path the object itself); null when nothing is loaded or a reference on the way is empty.
+        /// </summary>
+        public dynamic this[string path]
+        {
+            get
+            {
+                if (Count == 0) return null;
+                var dot = path.LastIndexOf('.');
+                return dot < 0 ? (object)this[0] : PathReader.Read(this[0], path.Substring(0, dot));
+            }
+        }
+
         internal void Load()
         {
             var found = ObjectStore.All(typeof(T)).Cast<T>().Where(o => FilterMatch.Match(_filter, o));

@@ -128,6 +128,9 @@ namespace ORM.Engine
         protected void OnPropertyChanged([CallerMemberName] string name = null) =>
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
 
+        /// <summary>Raises PropertyChanged for the named property (the generated setters call it after a change).</summary>
+        protected void ApplyPropertyChanged(string name) => OnPropertyChanged(name);
+
         /// <summary>Tells the listeners that the attribute is about to take the value.</summary>
         protected void RaisePropertyChanging(string name, object value) =>
             PropertyChanging?.Invoke(this, new System.ComponentModel.PropertyChangingEventArgs(name));
@@ -172,6 +175,22 @@ namespace ORM.Engine
         }
 
         public virtual void Delete() { BeforeDelete(); ObjectStore.Remove(this); }
+
+        /// <summary>
+        /// Reads the object again from the store: when the store holds another instance under this ID, its values
+        /// and fields are copied here; the stored instance itself is already current.
+        /// </summary>
+        public BaseObject Reload()
+        {
+            var stored = ObjectStore.Find(GetType(), ObjectID);
+            if (stored == null || ReferenceEquals(stored, this)) return this;
+            _values.Clear();
+            foreach (var kv in stored._values) _values[kv.Key] = kv.Value;
+            for (var t = GetType(); t != typeof(BaseObject); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly) f.SetValue(this, f.GetValue(stored));
+            return this;
+        }
 
         public static T LoadObject<T>(int id) where T : BaseObject => (T)ObjectStore.Find(typeof(T), id);
         public static BaseObject LoadObject(Type type, int id) => ObjectStore.Find(type, id);
