@@ -33,5 +33,11 @@ namespace Order.Common
         public string Message { get; set; }
 
         public RegistratorHistory RegistratorHistory { get; set; }
+
+        /// <summary>Сертификат, по которому выполнен вход.</summary>
+        public DigitCertificate DigitCertificate
+        {
+            get { return ParticipantDigitCertificate; }
+        }
     }
 }

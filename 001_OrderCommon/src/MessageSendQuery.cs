@@ -7,7 +7,7 @@ namespace Order.Common
 {
     /*Разработка сервиса В2-310*/
     [Serializable]
-    public class MessageSendQuery : Query
+    public partial class MessageSendQuery : Query
     {
         #region IQuery Members
 

@@ -38,6 +38,13 @@ namespace Order.Common
 
             target.Add(item);
         }
+
+        /// <summary>Сертификат организатора, которым подписан файл протокола (null - не подписан).</summary>
+        public DigitCertificate OrganizerDigitCertificate
+        {
+            get { return GetValue<DigitCertificate>("OrganizerDigitCertificate"); }
+            set { SetValue("OrganizerDigitCertificate", value); }
+        }
     }
 
     /// <summary>

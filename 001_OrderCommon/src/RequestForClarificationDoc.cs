@@ -639,7 +639,7 @@ namespace Order.Common
 
                 string comission;
                 // intQuestions supplies the commission text placed in field 18.
-                Order.Common.Documents.intQuestions(Participant.LotParticipant.Lot, ID, out comission);
+                Order.Common.Documents.Questions.intQuestions(Participant.LotParticipant.Lot, ID, out comission);
                 dwwAnswer.InsertTableField(18, comission, 1);
                 dwwAnswer.InsertTableField(17, indexNums(Participant, CreateDate), 1);
                 dwwAnswer.InsertTableField(21, Совместимость.Текст.Формат(Answer, Совместимость.Текст.ЭтиУчастники.Заказчики), 1);
@@ -1087,7 +1087,7 @@ namespace Order.Common
                 dwwAnswer.InsertTableField(11, this.ID.ToString(), this.getQuestionIndex(false));
 
                 string comission;
-                Order.Common.Documents.intQuestions(Participant.LotParticipant.Lot, ID, out comission);
+                Order.Common.Documents.Questions.intQuestions(Participant.LotParticipant.Lot, ID, out comission);
                 dwwAnswer.InsertTableField(12, Add(string.IsNullOrEmpty(this.Participant.LotParticipant.Company.Name)
                     ? this.Participant.Surname + " " + this.Participant.Name + " " + this.Participant.Second
                     : this.Participant.LotParticipant.Company.Name)
@@ -1376,7 +1376,7 @@ namespace Order.Common
                     dwwAnswer.InsertTableField(16, ReductionChangeNumber.ToString(), 1);
 
                     string comission;
-                    Order.Common.Documents.intQuestions(Participant.LotParticipant.Lot, ID, out comission);
+                    Order.Common.Documents.Questions.intQuestions(Participant.LotParticipant.Lot, ID, out comission);
                     dwwAnswer.InsertTableField(18, comission + (Participant.LotParticipant.Lot.EvalGroup.NonVotingMemberList.Count == 0 ? null : ("," + Participant.LotParticipant.Lot.EvalGroup.NonVotingMemberList.ToString(true))), 1);
                     dwwAnswer.InsertTableField(17, indexNums(Participant, CreateDate), 1);
                     dwwAnswer.InsertTableField(21, Совместимость.Текст.Формат(Answer, Совместимость.Текст.ЭтиУчастники.Заказчики), 1);

@@ -160,6 +160,23 @@ namespace ORM.Engine
 
         public bool IsNew => !ObjectStore.Contains(this);
 
+        /// <summary>The object is a stored object (it has an ID), not one just made.</summary>
+        public bool IsObject => ObjectID != 0;
+
+        /// <summary>
+        /// The file name of an object that stands for a file: its own FileName property (as the entity declares
+        /// it), else its "FileName" attribute.
+        /// </summary>
+        public string FileName
+        {
+            get
+            {
+                var own = GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                    .FirstOrDefault(p => p.Name == "FileName" && p.DeclaringType != typeof(BaseObject) && p.GetIndexParameters().Length == 0);
+                return own != null ? own.GetValue(this) as string : Get<string>("FileName");
+            }
+        }
+
         protected virtual void BeforeSave() { }
 
         /// <summary>Keeps the object itself in the store (a new one gets the next ID), then the children added to its lists.</summary>
@@ -174,7 +191,7 @@ namespace ORM.Engine
                     if (f.FieldType == typeof(ChildList)) ((ChildList)f.GetValue(this))?.SaveAdded();
         }
 
-        public virtual void Delete() { BeforeDelete(); ObjectStore.Remove(this); }
+        public virtual void Delete() { EventsCenter.RunPreActions(this); BeforeDelete(); ObjectStore.Remove(this); }
 
         /// <summary>
         /// Reads the object again from the store: when the store holds another instance under this ID, its values

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using ORM.Engine;
-using Order.Common.Configuration;
+using static Order.Common.Configuration;
 
 namespace Order.Common.StoredQuery
 {
