@@ -128,6 +128,9 @@ namespace ORM.Engine
         protected void OnPropertyChanged([CallerMemberName] string name = null) =>
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
 
+        /// <summary>Raises PropertyChanged for the named property (the generated setters call it after a change).</summary>
+        protected void ApplyPropertyChanged(string name) => OnPropertyChanged(name);
+
         /// <summary>Tells the listeners that the attribute is about to take the value.</summary>
         protected void RaisePropertyChanging(string name, object value) =>
             PropertyChanging?.Invoke(this, new System.ComponentModel.PropertyChangingEventArgs(name));
@@ -157,6 +160,23 @@ namespace ORM.Engine
 
         public bool IsNew => !ObjectStore.Contains(this);
 
+        /// <summary>The object is a stored object (it has an ID), not one just made.</summary>
+        public bool IsObject => ObjectID != 0;
+
+        /// <summary>
+        /// The file name of an object that stands for a file: its own FileName property (as the entity declares
+        /// it), else its "FileName" attribute.
+        /// </summary>
+        public string FileName
+        {
+            get
+            {
+                var own = GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                    .FirstOrDefault(p => p.Name == "FileName" && p.DeclaringType != typeof(BaseObject) && p.GetIndexParameters().Length == 0);
+                return own != null ? own.GetValue(this) as string : Get<string>("FileName");
+            }
+        }
+
         protected virtual void BeforeSave() { }
 
         /// <summary>Keeps the object itself in the store (a new one gets the next ID), then the children added to its lists.</summary>
@@ -175,10 +195,26 @@ namespace ORM.Engine
         /// <summary>Runs after the object and its added children are stored.</summary>
         protected virtual void AfterSave() { }
 
-        public virtual void Delete() { BeforeDelete(); ObjectStore.Remove(this); AfterDelete(); }
+        public virtual void Delete() { EventsCenter.RunPreActions(this); BeforeDelete(); ObjectStore.Remove(this); AfterDelete(); }
 
         /// <summary>Runs after the object has left the store.</summary>
         protected virtual void AfterDelete() { }
+        
+        /// <summary>
+        /// Reads the object again from the store: when the store holds another instance under this ID, its values
+        /// and fields are copied here; the stored instance itself is already current.
+        /// </summary>
+        public BaseObject Reload()
+        {
+            var stored = ObjectStore.Find(GetType(), ObjectID);
+            if (stored == null || ReferenceEquals(stored, this)) return this;
+            _values.Clear();
+            foreach (var kv in stored._values) _values[kv.Key] = kv.Value;
+            for (var t = GetType(); t != typeof(BaseObject); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly) f.SetValue(this, f.GetValue(stored));
+            return this;
+        }
 
         public static T LoadObject<T>(int id) where T : BaseObject => (T)ObjectStore.Find(typeof(T), id);
         public static BaseObject LoadObject(Type type, int id) => ObjectStore.Find(type, id);
