@@ -37,6 +37,9 @@ namespace ORM.Engine
             var p = GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (p != null && p.PropertyType == typeof(ChildList))
                 return _values[name] = new ChildList(this, name);
+            // An unset attribute of a value type reads as that type's default, as a fresh row's column would.
+            if (p != null && p.PropertyType.IsValueType && Nullable.GetUnderlyingType(p.PropertyType) == null)
+                return Activator.CreateInstance(p.PropertyType);
             return null;
         }
 

@@ -8,30 +8,46 @@ namespace Order.Common.Tests
 	public class EntityPersistenceTests
 	{
 		[Fact]
-		public void Etp_WithRequisites_SavedAndReadBackByIdCriterionAndChildList()
+		public void Account_WithoutPlatform_IsRefused()
 		{
-			var etp = new Etp { Name = "Площадка", Code = "Test" + Guid.NewGuid().ToString("N"), EnableFinancialServices = true };
+			var participant = new Participant { Name = "ООО Лютик" };
+			participant.Save();
+			var account = new Account { Participant = participant };
+			Assert.Throws<Exception>(() => account.Save());
+			Assert.Null(BaseObject.LoadObject<Account>(account.ID));
+		}
+
+		[Fact]
+		public void Participant_WithAccountsAndTransaction_SavedAndReadBackByIdPathAndChildList()
+		{
+			var etp = new Etp { Name = "Площадка", Code = "RTS" };
 			etp.Save();
-			var hidden = new EtpPaymentRequisites { Etp = etp, Hidden = true, INN = "7701000001" };
-			var open = new EtpPaymentRequisites { Etp = etp, INN = "7701000002" };
-			hidden.Save();
-			open.Save();
+			var participant = new Participant { Name = "ООО Ромашка", INN = "7701000001" };
+			participant.Save();
+			var first = new Account { Participant = participant, Etp = etp };
+			var second = new Account { Participant = participant, Etp = etp };
+			first.Save();
+			second.Save();
+			Assert.StartsWith("RTS!ЮР/ДГ/ОФ/", second.Number);
+			Assert.NotEqual(first.Number, second.Number);
+			var transaction = new AccountTransaction { Account = first, Sum = 1500m, Comment = "Пополнение" };
+			transaction.Save();
 
-			Assert.NotEqual(0, etp.ID);
-			Assert.Same(etp, BaseObject.LoadObject<Etp>(etp.ID));
-			Assert.Equal("7701000002", BaseObject.LoadObject<EtpPaymentRequisites>(open.ID).INN);
+			Assert.NotEqual(0, participant.ID);
+			Assert.Same(first, BaseObject.LoadObject<Account>(first.ID));
+			Assert.Equal("ООО Ромашка", BaseObject.LoadObject<Participant>(participant.ID).Name);
 
-			var byPath = new EtpPaymentRequisites().FindObjects(Criterion.Equal("Etp.ID", etp.ID));
-			Assert.Equal(new[] { hidden, open }, byPath);
-			Assert.Equal(new[] { open }, new EtpPaymentRequisites().FindObjects("Etp.ID = " + etp.ID + " AND Hidden = 0"));
-			Assert.Throws<NotSupportedException>(() => new EtpPaymentRequisites().FindObjects("INN LIKE '77%'"));
+			Assert.Equal(new[] { first, second }, new Account().FindObjects(Criterion.Equal("Participant.ID", participant.ID)));
+			Assert.Equal(new[] { second }, new Account().FindObjects("Participant.INN = '7701000001' AND Number = '" + second.Number + "'"));
+			Assert.Throws<NotSupportedException>(() => new Account().FindObjects("Number LIKE 'RTS%'"));
 
-			Assert.Equal(new BaseObject[] { hidden, open }, etp.PaymentRequisites.Cast<BaseObject>());
-			Assert.Same(open, etp.GetEtpPaymentRequisitesForCreatingBlank());
+			Assert.Equal(new BaseObject[] { first, second }, participant.Accounts.Cast<BaseObject>());
+			Assert.Equal(new BaseObject[] { transaction }, first.AccountTransactions.Cast<BaseObject>());
+			Assert.Empty(second.AccountTransactions.Cast<BaseObject>());
 
-			open.Delete();
-			Assert.Null(BaseObject.LoadObject<EtpPaymentRequisites>(open.ID));
-			Assert.Null(etp.GetEtpPaymentRequisitesForCreatingBlank());
+			transaction.Delete();
+			Assert.Null(BaseObject.LoadObject<AccountTransaction>(transaction.ID));
+			Assert.Empty(first.AccountTransactions.Cast<BaseObject>());
 		}
 
 		[Fact]
