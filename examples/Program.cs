@@ -31,7 +31,7 @@ namespace Example
 			RestApiServiceSearch();
 			CheckSignature();
 			HashPassword();
-			SaveAndLoadEtp();
+			SaveAndLoadAccount();
 			return 0;
 		}
 
@@ -85,16 +85,19 @@ namespace Example
 		}
 
 		/// <summary>
-		/// An operator registers a platform with its payment requisites; the back office loads it by ID.
+		/// A participant's account is opened on a platform and saved; the back office loads it by ID.
 		/// </summary>
-		private static void SaveAndLoadEtp()
+		private static void SaveAndLoadAccount()
 		{
-			var etp = new Etp { Name = "Площадка", URL = "https://etp.example", EnableFinancialServices = true };
+			var etp = new Etp { Name = "Площадка", Code = "RTS", URL = "https://etp.example", EnableFinancialServices = true };
 			etp.Save();
-			new EtpPaymentRequisites { Etp = etp, INN = "7701000002", BIK = "044525000", SettlementBankName = "Банк" }.Save();
+			var participant = new Participant { Name = "ООО Ромашка", INN = "7701000001" };
+			participant.Save();
+			var account = new Account { Participant = participant, Etp = etp };
+			account.Save();
 
-			Etp loaded = BaseObject.LoadObject<Etp>(etp.ID);
-			Console.WriteLine("Platform {0}: {1}, requisites for blanks: INN {2}", loaded.ID, loaded.Name, loaded.GetEtpPaymentRequisitesForCreatingBlank().INN);
+			Account loaded = BaseObject.LoadObject<Account>(account.ID);
+			Console.WriteLine("Account {0} of {1} on {2}; the participant has {3} account(s)", loaded.Number, loaded.Participant.Name, loaded.Etp.Name, participant.Accounts.Count);
 		}
 	}
 }
