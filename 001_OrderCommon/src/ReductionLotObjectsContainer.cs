@@ -9,7 +9,7 @@ namespace Order.Common
     /// Набор предметов лотов, по которому составляется сводный протокол.
     /// </summary>
     [Serializable]
-    public class ReductionLotObjectsContainer : BaseObject
+    public partial class ReductionLotObjectsContainer : BaseObject
     {
         public int ID { get; set; }
 

@@ -47,7 +47,7 @@ namespace Order.Common
 		public ProtocolType Type { get { return ProtocolType; } }
 
 		/// <summary>Объект процедуры, по которому составлен протокол (например, объект лота)</summary>
-		public BaseObject Procedure { get { return GetObjectRef<BaseObject>(); } set { SetObjectRef(value); } }
+		public IReductionProtocolProcedure Procedure { get { return GetObjectRef<BaseObject>() as IReductionProtocolProcedure; } set { SetObjectRef((BaseObject)value); } }
 
 		/// <summary>Номер версии протокола процедуры (1 - первый протокол)</summary>
 		public int Version { get { return GetPropertyValue<int>(); } set { SetPropertyValue(value); } }

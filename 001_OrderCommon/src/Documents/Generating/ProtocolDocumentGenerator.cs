@@ -125,7 +125,7 @@ namespace Order.Common.Documents.Generating
         {
             var result = base.CreateTableFields().ToList();
             // Таблица членов комиссии и их решений
-            result.Add(new TableFields("ORDER_REDUCTION_COMMISSION_USERS_TABLE", GetCommonReductionProtocolPathsCollection()));
+            result.Add(new PathsTableFields("ORDER_REDUCTION_COMMISSION_USERS_TABLE", GetCommonReductionProtocolPathsCollection()));
             return result;
         }
 
