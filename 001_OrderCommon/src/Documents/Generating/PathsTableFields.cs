@@ -15,6 +15,7 @@ namespace Order.Common.Documents.Generating
             : base(new Field(findString, (o, f) => null),
                    columns.Select(c => new Field(c.Name, (o, f) => string.Join(Environment.NewLine, ((IEnumerable<object>)c.GetValue(o) ?? Enumerable.Empty<object>()).Select(v => Convert.ToString(v))))).ToArray())
         {
+            Placeholder = findString;
         }
 
         public override IEnumerable<BaseObject> GetValue(BaseObject baseObject)
