@@ -50,7 +50,7 @@ namespace Order.Common
         /// </summary>
         protected object GetDescription(object field)
         {
-            return GetOriginalValue(field);
+            return Attr(field);
         }
 
         protected void SetDescription(object field, object value)
@@ -83,11 +83,16 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// The extension object of the file (a DocumentFileInfo).
+        /// The extension object of the file: a file kept in the files table carries a DocumentFileInfo from the start.
         /// </summary>
         public object Extenssion
         {
-            get { return GetDescription("Extenssion"); }
+            get
+            {
+                if (GetDescription("Extenssion") == null && IsAssignableFromDocumentFile)
+                    SetDescription("Extenssion", new DocumentFileInfo());
+                return GetDescription("Extenssion");
+            }
             set { SetDescription("Extenssion", value); }
         }
 

@@ -32,9 +32,9 @@ namespace ORM.Engine
         public bool HasData(object key) => GetRaw(KeyOf(key)) != null;
 
         /// <summary>The object's ID as the generated entities keep it.</summary>
-        protected int _GetID() => ObjectID;
+        protected int _GetID() => Get<int>("ID");
 
-        protected void _SetID(string id) => ObjectID = int.Parse(id);
+        protected void _SetID(string id) => SetRaw("ID", int.Parse(id));
 
         /// <summary>The name attribute that the class's config names (NameFieldName; "Name" by default).</summary>
         private string NameField => GetType().GetCustomAttribute<BaseObjectConfigAttribute>(true)?.NameFieldName ?? "Name";
