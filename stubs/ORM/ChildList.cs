@@ -1,6 +1,6 @@
 // Stands in for the platform's ORM: ChildList (an object's list of child objects, filled from the store by
-// the children's back-reference or by a criterion), BaseObjectCache, IQuery, TypeHelper and the ORM namespaces
-// that the entity files import.
+// the children's back-reference or by a criterion), BaseObjectCache, IQuery and TypeHelper
+// (the namespaces that hold nothing used are marked in stubs/Namespaces.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -245,6 +245,3 @@ namespace TELSAVEL.Professional.ORM.Engine.Utils
             new PathsCollection(type.GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(p => p.DeclaringType != typeof(BaseObject) && p.GetIndexParameters().Length == 0).Select(p => new Path(type, p.Name)));
     }
 }
-
-// ORM namespaces that the entity files import and that hold nothing they use. A namespace reaches other
-// assemblies only with a type in it, hence the internal marker in each.

@@ -9,6 +9,3 @@ namespace SecurityClient.BaseSecurityClient
         public const string AUTH_TOKEN_HEADER = "X-Auth-Token";
     }
 }
-
-// The signing file imports this namespace and uses nothing from it; a namespace reaches other assemblies only
-// with a type in it, hence the internal marker.
