@@ -1,5 +1,6 @@
 // Stands in for the platform's ORM: BaseObject (one dictionary of attribute values per object behind every
-// access style the entities use) and ObjectStore, the in-memory database (objects kept per type and ID).
+// access style the entities use) and ObjectStore, the in-memory database (objects kept per type and ID, the
+// reference rows read in when it first opens: ReferenceRows.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -253,12 +254,14 @@ namespace ORM.Engine
 
         public static bool Contains(BaseObject o)
         {
+            ReferenceRows.EnsureLoaded();
             lock (_lock)
                 return _tables.TryGetValue(o.GetType(), out var table) && table.TryGetValue(o.ObjectID, out var s) && ReferenceEquals(s, o);
         }
 
         public static void Put(BaseObject o)
         {
+            ReferenceRows.EnsureLoaded();
             lock (_lock)
             {
                 var root = Root(o.GetType());
@@ -282,14 +285,16 @@ namespace ORM.Engine
         /// <summary>The stored objects of the type and its subtypes, by ID.</summary>
         public static List<BaseObject> All(Type type)
         {
+            ReferenceRows.EnsureLoaded();
             lock (_lock)
                 return _tables.Where(t => type.IsAssignableFrom(t.Key)).SelectMany(t => t.Value.Values).OrderBy(o => o.ObjectID).ToList();
         }
 
         /// <summary>The types that have stored objects.</summary>
-        public static List<Type> AllTypes() { lock (_lock) return _tables.Keys.ToList(); }
+        public static List<Type> AllTypes() { ReferenceRows.EnsureLoaded(); lock (_lock) return _tables.Keys.ToList(); }
 
-        public static void Clear() { lock (_lock) { _tables.Clear(); _lastId.Clear(); } }
+        /// <summary>Empties the store; the reference rows are read again on its next use.</summary>
+        public static void Clear() { lock (_lock) { _tables.Clear(); _lastId.Clear(); ReferenceRows.Forget(); } }
     }
 
     /// <summary>The generated property table of the older entity files (__properties["Name"]).</summary>
