@@ -19,7 +19,7 @@ namespace Order.Common
 
 		public static bool IsWorkDay(DateTime date)
 		{
-			var day = ObjectStore.All(typeof(CalendarDay)).Cast<CalendarDay>().FirstOrDefault(d => d.Date.Date == date.Date);
+			var day = BaseObject.SearchByAttributes<CalendarDay>().FirstOrDefault(d => d.Date.Date == date.Date);
 			if (day != null)
 			{
 				return day.IsWorkDay;

@@ -51,7 +51,7 @@ namespace Order.Common
         /// <summary>The ID of the stored action type with the constant identifier.</summary>
         public static int ByConstIdArch(string constId)
         {
-            var type = ObjectStore.All(typeof(ContractActionType)).Cast<ContractActionType>().FirstOrDefault(t => t.Name == constId);
+            var type = LoadObject<ContractActionType>("Name", constId);
             if (type == null)
                 throw new KeyNotFoundException("ContractActionType '" + constId + "' is not stored");
             return type.ObjectID;

@@ -31,7 +31,7 @@ namespace Order.Common
 
 		public List<ContractState> Fetch()
 		{
-			return ObjectStore.All(typeof(ContractState)).OfType<ContractState>().Where(s => _conditions.All(c => c(s))).ToList();
+			return BaseObject.SearchByAttributes<ContractState>().Where(s => _conditions.All(c => c(s))).ToList();
 		}
 
 		public ContractState FetchOne()

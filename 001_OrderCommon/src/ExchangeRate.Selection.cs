@@ -10,7 +10,7 @@ namespace Order.Common
 		/// <summary>All stored exchange rates, to be narrowed by a selection.</summary>
 		private static ExchangeRateSelection Все()
 		{
-			return new ExchangeRateSelection(ObjectStore.All(typeof(ExchangeRate)).Cast<ExchangeRate>());
+			return new ExchangeRateSelection(SearchByAttributes<ExchangeRate>());
 		}
 	}
 

@@ -34,7 +34,7 @@ namespace Order.Common
 		/// <summary>The stored rows that the query selects.</summary>
 		public List<T> ToList(FModelQuery query)
 		{
-			return ObjectStore.All(typeof(T)).Where(query.Match).Cast<T>().ToList();
+			return BaseObject.SearchByAttributes<T>().Where(query.Match).ToList();
 		}
 	}
 

@@ -39,7 +39,7 @@ namespace Order.Common
         /// <summary>All stored reason types, by ID.</summary>
         public static List<OosReasonType> GetAll()
         {
-            return ObjectStore.All(typeof(OosReasonType)).Cast<OosReasonType>().OrderBy(t => t.ID).ToList();
+            return SearchByAttributes<OosReasonType>().OrderBy(t => t.ID).ToList();
         }
     }
 

@@ -78,7 +78,7 @@ namespace Order.Common
         /// <summary>The first stored KLADR entry that meets the condition, or null.</summary>
         public static Kladr Select(ComplexCondition condition)
         {
-            return ObjectStore.All(typeof(Kladr)).OfType<Kladr>().FirstOrDefault(k => condition.Match(k));
+            return SearchByAttributes<Kladr>().FirstOrDefault(k => condition.Match(k));
         }
     }
 

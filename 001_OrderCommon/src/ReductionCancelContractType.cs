@@ -23,8 +23,7 @@ namespace Order.Common
         /// <summary>Строка справочника с данным кодом; её отсутствие - ошибка справочника.</summary>
         public static ReductionCancelContractType Load(string code)
         {
-            var type = ObjectStore.All(typeof(ReductionCancelContractType)).Cast<ReductionCancelContractType>()
-                .FirstOrDefault(t => t.Code == code);
+            var type = LoadObject<ReductionCancelContractType>("Code", code);
             if (type == null)
                 throw new InvalidOperationException("Не найден вид действия с документом отмены контракта: " + code);
             return type;

@@ -1,6 +1,7 @@
 namespace Order.Common
 {
 	using System;
+	using System.Collections;
 	using System.Linq;
 	using ORM.Engine;
 
@@ -51,8 +52,7 @@ namespace Order.Common
 		/// </summary>
 		public static SynkFAS FetchFAS(string registryNumber, string ident, PathsCollection paths, bool mustExist)
 		{
-			var found = ObjectStore.All(typeof(SynkFAS)).Cast<SynkFAS>()
-				.Where(f => f.SynkFASRegistryNumber == registryNumber && f.Ident == ident)
+			var found = SearchByAttributes<SynkFAS>(new Hashtable { { "SynkFASRegistryNumber", registryNumber }, { "Ident", ident } })
 				.OrderBy(f => f.ID)
 				.LastOrDefault();
 			if (found == null && mustExist)
@@ -79,7 +79,7 @@ namespace Order.Common
 		/// </summary>
 		public static SynkFASState FetchByIdent(string ident, PathsCollection paths, bool mustExist)
 		{
-			var found = ObjectStore.All(typeof(SynkFASState)).Cast<SynkFASState>().FirstOrDefault(s => s.Ident == ident);
+			var found = LoadObject<SynkFASState>("Ident", ident);
 			if (found == null && mustExist)
 				throw new InvalidOperationException("Состояние реестра жалоб " + ident + " не найдено");
 			return found;

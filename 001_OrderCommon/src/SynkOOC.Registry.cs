@@ -56,7 +56,7 @@ namespace Order.Common
       byte id;
       if (!byte.TryParse(reasonCode, out id))
         return null;
-      return ObjectStore.All(typeof(SynkActionReason)).Cast<SynkActionReason>().FirstOrDefault(r => r.ID == id);
+      return BaseObject.LoadObject<SynkActionReason>(id);
     }
   }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -126,14 +127,14 @@ namespace Order.Common
 	{
 		public Account[] Find(Criterion criterion, PathsCollection paths)
 		{
-			return ObjectStore.All(typeof(Account)).Where(o => criterion == null || criterion.Match(o)).Cast<Account>().ToArray();
+			return ORManager.GetObjectCollection(new Criteria(typeof(Account), new Filter(criterion))).Cast<Account>().ToArray();
 		}
 
 		/// <summary>The next number of the participant's accounts opened on that date: their count that day plus one.</summary>
 		public int GetNextAccountNumberForDate(Participant participant, DateTime date)
 		{
-			return ObjectStore.All(typeof(Account)).Cast<Account>()
-				.Count(a => Criterion.Same(a.Participant, participant) && a.CreationDate.Date == date.Date) + 1;
+			return BaseObject.SearchByAttributes<Account>(new Hashtable { { "Participant", participant } })
+				.Count(a => a.CreationDate.Date == date.Date) + 1;
 		}
 
 		/// <summary>
@@ -178,8 +179,7 @@ namespace Order.Common
 		/// <summary>The participant's (given as the object or its ID) accounts, of the origin's platform if one is given.</summary>
 		private static HashSet<int> AccountIds(object participant, string eOrigin, int? excludedAccountId, bool includeDeleted)
 		{
-			return new HashSet<int>(ObjectStore.All(typeof(Account)).Cast<Account>()
-				.Where(a => Criterion.Same(a.Participant, participant))
+			return new HashSet<int>(BaseObject.SearchByAttributes<Account>(new Hashtable { { "Participant", participant } })
 				.Where(a => includeDeleted || !Equals(a.GetRaw("IsDeleted"), true))
 				.Where(a => eOrigin == null || a.Etp != null && a.Etp.Code == eOrigin)
 				.Where(a => excludedAccountId == null || a.ObjectID != excludedAccountId)
@@ -189,8 +189,7 @@ namespace Order.Common
 		private static IEnumerable<AccountTransaction> Done(DateTime date, bool inclusive)
 		{
 			var done = TradeContext.AccountTransactionStates.GetObjectByKey("Исполнен").ObjectID;
-			return ObjectStore.All(typeof(AccountTransaction)).Cast<AccountTransaction>()
-				.Where(t => t.State != null && t.State.ObjectID == done)
+			return BaseObject.SearchByAttributes<AccountTransaction>(new Hashtable { { "State.ID", done } })
 				.Where(t => t.GetRaw("Date") is DateTime d && (inclusive ? d <= date : d < date));
 		}
 
@@ -204,13 +203,13 @@ namespace Order.Common
 	{
 		public AccountTransaction[] Find(Criterion criterion, params Path[] paths)
 		{
-			return ObjectStore.All(typeof(AccountTransaction)).Where(o => criterion == null || criterion.Match(o)).Cast<AccountTransaction>().ToArray();
+			return ORManager.GetObjectCollection(new Criteria(typeof(AccountTransaction), new Filter(criterion))).Cast<AccountTransaction>().ToArray();
 		}
 
 		/// <summary>The account's latest transactions (from it or to it) up to the date, newest first, at most top.</summary>
 		public IEnumerable<AccountTransaction> GetLastTransactionsByDate(Account account, DateTime date, int top, params Path[] paths)
 		{
-			return ObjectStore.All(typeof(AccountTransaction)).Cast<AccountTransaction>()
+			return BaseObject.SearchByAttributes<AccountTransaction>()
 				.Where(t => Criterion.Same(t.Account, account) || Criterion.Same(t.DestinationAccount, account))
 				.Where(t => t.GetRaw("Date") is DateTime d && d <= date)
 				.OrderByDescending(t => (DateTime)t.GetRaw("Date"))
@@ -224,7 +223,7 @@ namespace Order.Common
 	{
 		public BaseObject GetObjectByKey(string key)
 		{
-			var rows = ObjectStore.All(typeof(T));
+			var rows = BaseObject.SearchByAttributes<T>();
 			var row = rows.FirstOrDefault(o => key == o.ObjectID.ToString())
 				?? rows.FirstOrDefault(o => Equals(o.GetRaw("Name"), key) || Equals(o.GetRaw("Code"), key));
 			if (row == null)
