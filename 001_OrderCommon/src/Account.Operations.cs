@@ -43,10 +43,8 @@ namespace Order.Common {
         /// <summary>The open transactions (state "Открыта") of the given types (IDs as text) on the participants' accounts.</summary>
         private static List<BaseObject> GetTransactionListForBlockingFunds(params string[] typeIds) {
             var open = TradeContext.AccountTransactionStates.GetObjectByKey("Открыта").ObjectID;
-            return ObjectStore.All(typeof(AccountTransaction)).Cast<AccountTransaction>()
-                .Where(t => t.Account != null && t.State != null && t.State.ObjectID == open)
-                .Where(t => t.Type != null && typeIds.Contains(t.Type.ObjectID.ToString()))
-                .Cast<BaseObject>().ToList();
+            return ORManager.GetObjectCollection(new Criteria(typeof(AccountTransaction), new Filter(
+                Criterion.IsNotNull("Account"), Criterion.Equal("State.ID", open), Criterion.Create("Type.ID", typeIds, CriterionOperator.In))));
         }
     }
 }

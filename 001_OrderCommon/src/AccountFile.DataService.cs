@@ -120,7 +120,7 @@ namespace Order.Common
 
         public virtual IEnumerable<T> Select()
         {
-            return ObjectStore.All(typeof(T)).Cast<T>();
+            return BaseObject.SearchByAttributes<T>();
         }
     }
 
@@ -151,7 +151,7 @@ namespace Order.Common
 
         public override bool Match(Account candidate)
         {
-            var stored = ObjectStore.Find(_file.GetType(), _file.ObjectID);
+            var stored = BaseObject.LoadObject<AccountFile>(_file.ObjectID);
             return stored != null && Criterion.Same(stored.GetRaw(OrderFields.AccountField), candidate);
         }
     }
@@ -168,7 +168,7 @@ namespace Order.Common
 
         public override bool Match(AccountTransaction candidate)
         {
-            var stored = ObjectStore.Find(_file.GetType(), _file.ObjectID);
+            var stored = BaseObject.LoadObject<AccountFile>(_file.ObjectID);
             return stored != null && Criterion.Same(stored.GetRaw(OrderFields.TransactionField), candidate);
         }
     }

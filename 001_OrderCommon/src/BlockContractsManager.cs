@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -18,8 +19,8 @@ namespace Order.Common
       if (reduction == null || reduction.ProtocolExpirationDate == null || reduction.ProtocolExpirationDate.Value.Date >= DateTime.Now.Date)
         return false;
 
-      return ObjectStore.All(typeof(Contract)).Cast<Contract>()
-        .Any(c => c.Reduction == reduction && c.State == ContractStateResolver.ProjectConsider);
+      return BaseObject.SearchByAttributes<Contract>(new Hashtable { { "Reduction", reduction }, { "ContractState", ContractStateResolver.ProjectConsider } })
+        .Any();
     }
   }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -16,8 +17,8 @@ namespace Order.Common.Helpers
         public static void Note()
         {
             var now = DateTime.UtcNow;
-            var due = ObjectStore.All(typeof(NotificationObject)).Cast<NotificationObject>()
-                .Where(n => n.MessageSendDate == null && !(n.ScheduledSendDate > now))
+            var due = BaseObject.SearchByAttributes<NotificationObject>(new Hashtable { { "MessageSendDate", null } })
+                .Where(n => !(n.ScheduledSendDate > now))
                 .ToList();
             foreach (var notification in due)
             {

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -13,7 +14,7 @@ namespace Order.Common
         {
             get
             {
-                return ObjectStore.All(typeof(ComplaintAction)).Cast<ComplaintAction>().Where(a => a.Complaint == this).ToList();
+                return SearchByAttributes<ComplaintAction>(new Hashtable { { "Complaint", this } }).ToList();
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -32,8 +33,7 @@ namespace Order.Common
 		/// <summary>Жалобы процедуры в порядке их создания.</summary>
 		internal static IEnumerable<Complaint> OfReduction(int reductionId)
 		{
-			return ObjectStore.All(typeof(Complaint)).Cast<Complaint>()
-				.Where(c => c.Reduction != null && c.Reduction.ObjectID == reductionId);
+			return SearchByAttributes<Complaint>(new Hashtable { { "Reduction.ID", reductionId } });
 		}
 
 		/// <summary>Последняя поданная на процедуру жалоба; null если жалоб нет.</summary>

@@ -19,7 +19,7 @@ namespace Order.Common
         /// </summary>
         public static BaseObject GetLastCheckResultOosByReductionId(int reductionId, PathsCollection returnAttributes)
         {
-            return ObjectStore.All(typeof(OosComplaintCheckResult)).Cast<OosComplaintCheckResult>()
+            return BaseObject.SearchByAttributes<OosComplaintCheckResult>()
                 .Where(r => r.InvolvedReductions != null && r.InvolvedReductions.OfType<OosComplaintCheckResultInvolvedReduction>()
                     .Any(i => i.Reduction != null && i.Reduction.ObjectID == reductionId))
                 .OrderByDescending(r => r.PublishDate)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -22,8 +23,7 @@ namespace Order.Common
 		/// <summary>Последнее (по дате создания) исполнение жалобы по процедуре; null если их нет.</summary>
 		public static BaseObject GetLastComplaintExecutionByReductionId(int reductionId)
 		{
-			return ObjectStore.All(typeof(ComplaintExecution)).Cast<ComplaintExecution>()
-				.Where(e => e.Reduction != null && e.Reduction.ObjectID == reductionId)
+			return SearchByAttributes<ComplaintExecution>(new Hashtable { { "Reduction.ID", reductionId } })
 				.OrderBy(e => e.CreateDate)
 				.LastOrDefault();
 		}

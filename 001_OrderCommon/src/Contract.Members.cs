@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -115,8 +116,8 @@ public partial class Contract {
     /// name), so that their tables are visited when the contract is deleted.
     /// </summary>
     public static void AddContractEntitiesToProcessList(List<Process> processList, int contractId) {
-        foreach (var type in ObjectStore.AllTypes()) {
-            foreach (var o in ObjectStore.All(type)) {
+        foreach (var type in typeof(Contract).Assembly.GetTypes().Where(t => typeof(BaseObject).IsAssignableFrom(t) && !t.ContainsGenericParameters)) {
+            foreach (var o in ORManager.GetObjectCollection(new Criteria(type, null)).Where(x => x.GetType() == type)) {
                 var owner = PathReader.Read(o, "Contract") as Contract;
                 if (owner != null && owner.ID == contractId) {
                     processList.Add(new Process { ID = o.ObjectID, Name = type.Name });
@@ -182,8 +183,7 @@ public class PriceOffers {
     public bool HasAvailableCustomerManagers() {
         var customer = _contract.Customer;
         return customer != null
-               && ObjectStore.All(typeof(CustomerAccreditation)).OfType<CustomerAccreditation>()
-                             .Any(a => a.Customer == customer && a.IsContractManager);
+               && BaseObject.SearchByAttributes<CustomerAccreditation>(new Hashtable { { "Customer", customer }, { "IsContractManager", true } }).Any();
     }
 }
 

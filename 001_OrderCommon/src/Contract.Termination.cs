@@ -13,8 +13,7 @@ namespace Order.Common
         {
             get
             {
-                return ObjectStore.All(typeof(ContractSendQueueRecord)).Cast<ContractSendQueueRecord>()
-                    .FirstOrDefault(r => ReferenceEquals(r.Contract, this))
+                return LoadObject<ContractSendQueueRecord>("Contract", this)
                     ?? new ContractSendQueueRecord { Contract = this, InQueue = true };
             }
         }

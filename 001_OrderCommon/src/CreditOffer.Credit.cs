@@ -1,6 +1,7 @@
 namespace Order.Common
 {
     using System;
+    using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
     using global::ORM.Engine;
@@ -165,8 +166,7 @@ namespace Order.Common
 
         /// <summary>The first stored object of the type that refers to this offer and meets the condition.</summary>
         public T GetRelated<T>( Func<T, bool> condition ) where T : BaseObject {
-            return ObjectStore.All( typeof( T ) ).Cast<T>()
-                .Where( o => ReferenceEquals( PathReader.Read( o, "CreditOffer" ), this ) )
+            return SearchByAttributes<T>( new Hashtable { { "CreditOffer", this } } )
                 .FirstOrDefault( condition );
         }
 
@@ -200,8 +200,8 @@ namespace Order.Common
         }
 
         private void AddProtocolEntry( string theme, string text ) {
-            var protocol = ObjectStore.All( typeof( CreditProtocol ) ).Cast<CreditProtocol>()
-                .LastOrDefault( p => ReferenceEquals( p.CreditOffer, this ) );
+            var protocol = SearchByAttributes<CreditProtocol>( new Hashtable { { "CreditOffer", this } } )
+                .LastOrDefault();
             if ( protocol == null ) {
                 protocol = new CreditProtocol { CreditRequest = this.CreditRequest, CreditOffer = this, CreditOrganization = this.CreditOrganization, IsActual = true };
                 protocol.Save();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -49,8 +50,7 @@ namespace Order.Common
 
         private IEnumerable<CreditProtocolEntry> Entries()
         {
-            return ObjectStore.All(typeof(CreditProtocolEntry)).Cast<CreditProtocolEntry>()
-                .Where(e => ReferenceEquals(e.CreditProtocol, this))
+            return SearchByAttributes<CreditProtocolEntry>(new Hashtable { { "CreditProtocol", this } })
                 .OrderBy(e => e.EntryTime).ThenBy(e => e.ObjectID);
         }
     }
@@ -94,8 +94,7 @@ namespace Order.Common
         {
             get
             {
-                return ObjectStore.All(typeof(CreditRequestModerationEntry)).Cast<CreditRequestModerationEntry>()
-                    .Where(m => ReferenceEquals(m.CreditProtocolEntry, this));
+                return SearchByAttributes<CreditRequestModerationEntry>(new Hashtable { { "CreditProtocolEntry", this } });
             }
         }
 

@@ -246,8 +246,8 @@ namespace Order.Common
 
       public IEnumerator<BaseObject> GetEnumerator()
       {
-        return ObjectStore.All(typeof(CreditAction)).Cast<CreditAction>()
-          .Where(a => a.Credit != null && _creditRequest != null && ReferenceEquals(a.Credit.CreditRequest, _creditRequest))
+        return BaseObject.SearchByAttributes<CreditAction>(new Hashtable { { "Credit.CreditRequest", _creditRequest } })
+          .Where(a => _creditRequest != null)
           .Cast<BaseObject>().GetEnumerator();
       }
 

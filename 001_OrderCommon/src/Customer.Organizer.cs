@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -13,8 +14,7 @@ namespace Order.Common
         {
             get
             {
-                return ObjectStore.All(typeof(OrganizatorHistory)).Cast<OrganizatorHistory>()
-                    .Where(h => h.Organizer == this).ToList();
+                return SearchByAttributes<OrganizatorHistory>(new Hashtable { { "Organizer", this } }).ToList();
             }
         }
 
@@ -42,9 +42,7 @@ namespace Order.Common
         {
             get
             {
-                return ObjectStore.All(typeof(RequestForClarificationDoc)).Cast<RequestForClarificationDoc>()
-                    .Where(r => r.Participant != null && r.Participant.Lot != null && r.Participant.Lot.Purchase != null
-                                && r.Participant.Lot.Purchase.Organizer == _organizer)
+                return BaseObject.SearchByAttributes<RequestForClarificationDoc>(new Hashtable { { "Participant.Lot.Purchase.Organizer", _organizer } })
                     .ToList();
             }
         }

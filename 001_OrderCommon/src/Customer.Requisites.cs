@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -55,8 +56,8 @@ namespace Order.Common
 		/// </summary>
 		public static Customer GetTopAuthCustomer(int reductionId)
 		{
-			var customer = ObjectStore.All(typeof(ReductionCustomer)).Cast<ReductionCustomer>()
-				.Where(rc => rc.Reduction != null && rc.Reduction.ObjectID == reductionId && rc.Customer != null)
+			var customer = SearchByAttributes<ReductionCustomer>(new Hashtable { { "Reduction.ID", reductionId } })
+				.Where(rc => rc.Customer != null)
 				.Select(rc => rc.Customer)
 				.FirstOrDefault();
 

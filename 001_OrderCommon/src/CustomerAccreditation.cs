@@ -37,7 +37,7 @@ namespace Order.Common
         /// <summary>The user's stored accreditation, or null.</summary>
         public CustomerAccreditation GetCustomerAccreditation()
         {
-            return ObjectStore.All(typeof(CustomerAccreditation)).OfType<CustomerAccreditation>().FirstOrDefault(a => a.User == User);
+            return BaseObject.LoadObject<CustomerAccreditation>("User", User);
         }
     }
 

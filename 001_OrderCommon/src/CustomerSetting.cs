@@ -77,7 +77,7 @@ namespace Order.Common
         /// <summary>The stored settings of the customer.</summary>
         public System.Collections.Generic.List<CustomerSetting> Fetch()
         {
-            return ObjectStore.All(typeof(CustomerSetting)).OfType<CustomerSetting>().Where(s => s.Customer == _customer).ToList();
+            return BaseObject.SearchByAttributes<CustomerSetting>(new System.Collections.Hashtable { { "Customer", _customer } }).ToList();
         }
     }
 

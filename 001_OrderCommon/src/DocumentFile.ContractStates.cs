@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -10,8 +11,8 @@ namespace Order.Common
         /// <summary>The latest publication of the document in the state (an empty one, without a date, when there is none).</summary>
         public DocumentStatePublication ByContractState(ContractState state)
         {
-            return ObjectStore.All(typeof(DocumentStatePublication)).OfType<DocumentStatePublication>()
-                              .Where(p => p.DocumentFile == this && state != null && p.ContractState != null && p.ContractState.ID == state.ID)
+            return SearchByAttributes<DocumentStatePublication>(new Hashtable { { "DocumentFile", this } })
+                              .Where(p => state != null && p.ContractState != null && p.ContractState.ID == state.ID)
                               .OrderByDescending(p => p.PublicationDate)
                               .FirstOrDefault()
                    ?? new DocumentStatePublication { DocumentFile = this, ContractState = state };

@@ -50,7 +50,7 @@ namespace Order.Common
 		/// </summary>
 		public static IEnumerable<LotParticipant> Find(Filter filter)
 		{
-			return ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
+			return SearchByAttributes<LotParticipant>()
 				.Where(lp => filter.LotIdEqual == null || (lp.Reduction != null && lp.Reduction.ObjectID == filter.LotIdEqual))
 				.Where(lp => filter.StatusIdEqual == null || (lp.Status != null && lp.Status.ObjectID == filter.StatusIdEqual))
 				.Where(lp => filter.IsContractor == null || lp.IsContractor == filter.IsContractor)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -27,8 +28,7 @@ namespace Order.Common
 		/// <summary>The stored results on the applications of the participant with the ID, in stored order.</summary>
 		public static List<AbstractOtcParticipant_LotParticipantResult> OfParticipant(int participantId)
 		{
-			return ObjectStore.All(typeof(AbstractOtcParticipant_LotParticipantResult)).Cast<AbstractOtcParticipant_LotParticipantResult>()
-				.Where(r => r.Participant != null && r.Participant.Id == participantId).ToList();
+			return SearchByAttributes<AbstractOtcParticipant_LotParticipantResult>(new Hashtable { { "Participant.Id", participantId } }).ToList();
 		}
 	}
 
@@ -55,7 +55,7 @@ namespace Order.Common
 		/// <summary>The stored position with the ID; null when there is none.</summary>
 		public static o_Sotr_Base FindById(int? id)
 		{
-			return ObjectStore.All(typeof(o_Sotr_Base)).Cast<o_Sotr_Base>().FirstOrDefault(p => p.ID == id);
+			return LoadObject<o_Sotr_Base>("ID", id);
 		}
 	}
 
@@ -79,7 +79,7 @@ namespace Order.Common
 		/// <summary>The stored personal data of the participant with the ID; null when there is none.</summary>
 		public static OtcParticipant_LotPersonal OfParticipant(int participantId)
 		{
-			return ObjectStore.All(typeof(OtcParticipant_LotPersonal)).Cast<OtcParticipant_LotPersonal>().FirstOrDefault(p => p.ParticipantId == participantId);
+			return LoadObject<OtcParticipant_LotPersonal>("ParticipantId", participantId);
 		}
 	}
 
@@ -107,8 +107,7 @@ namespace Order.Common
 		/// <summary>The stored votes on the application, present or absent ones, in stored order.</summary>
 		public static List<OtcParticipantCommission> Of(ProtocolLotParticipant item, bool present)
 		{
-			return ObjectStore.All(typeof(OtcParticipantCommission)).Cast<OtcParticipantCommission>()
-				.Where(c => c.ProtocolLotParticipant == item && c.IsPresent == present).ToList();
+			return SearchByAttributes<OtcParticipantCommission>(new Hashtable { { "ProtocolLotParticipant", item }, { "IsPresent", present } }).ToList();
 		}
 	}
 
@@ -165,7 +164,7 @@ namespace Order.Common
 		/// <summary>Участники лота: the stored participants whose lot participation is in this lot</summary>
 		public List<Participant> LotParticipant
 		{
-			get { return ObjectStore.All(typeof(Participant)).Cast<Participant>().Where(p => p.Lot == this).ToList(); }
+			get { return SearchByAttributes<Participant>(new Hashtable { { "Lot", this } }).ToList(); }
 		}
 
 		/// <summary>Снижение общей стоимости услуг, % (the stored entries of this lot)</summary>

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -12,8 +13,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return ObjectStore.All(typeof(LogonParticipantDigitCertificate)).Cast<LogonParticipantDigitCertificate>()
-					.Where(l => l.IsSuccessful && l.ParticipantDigitCertificate != null && l.ParticipantDigitCertificate.Participant == this)
+				return SearchByAttributes<LogonParticipantDigitCertificate>(new Hashtable { { "IsSuccessful", true }, { "ParticipantDigitCertificate.Participant", this } })
 					.OrderByDescending(l => l.LogonDate)
 					.FirstOrDefault();
 			}

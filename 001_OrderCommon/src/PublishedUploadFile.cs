@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -103,8 +104,8 @@ namespace Order.Common
 
         public List<PublishedUploadFile> Fetch()
         {
-            IEnumerable<PublishedUploadFile> found = ObjectStore.All(typeof(PublishedUploadFile)).OfType<PublishedUploadFile>()
-                .Where(f => f.DocumentFile == _document && _conditions.All(c => c(new PublishedUploadFileCondition(f))));
+            IEnumerable<PublishedUploadFile> found = BaseObject.SearchByAttributes<PublishedUploadFile>(new Hashtable { { "DocumentFile", _document } })
+                .Where(f => _conditions.All(c => c(new PublishedUploadFileCondition(f))));
             foreach (var name in _descending)
             {
                 var key = name;

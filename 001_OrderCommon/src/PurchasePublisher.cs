@@ -158,8 +158,8 @@ namespace Order.Common
 
         public IEnumerator<OrganizatorHistory> GetEnumerator()
         {
-            return ObjectStore.All(typeof(OrganizatorHistory)).Cast<OrganizatorHistory>()
-                .Where(h => h.Publisher == _publisher).GetEnumerator();
+            return BaseObject.SearchByAttributes<OrganizatorHistory>(new Hashtable { { "Publisher", _publisher } })
+                .AsEnumerable().GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -178,9 +178,9 @@ namespace Order.Common
         /// </summary>
         public bool Contains(int historyId, PurchasePublisher publisher, string comment)
         {
-            return ObjectStore.All(typeof(OrganizatorHistory)).Cast<OrganizatorHistory>()
-                .Any(h => h.ID != historyId && h.Publisher == publisher
-                          && h.Operation == OrganizatorOperation.DocumentPackageImport && h.Text == comment);
+            return BaseObject.SearchByAttributes<OrganizatorHistory>(new Hashtable { { "Publisher", publisher },
+                    { "Operation", OrganizatorOperation.DocumentPackageImport }, { "Text", comment } })
+                .Any(h => h.ID != historyId);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Order.Common
         /// </summary>
         public static bool ResetFailedPasswordAttemptCount(string userName, string password)
         {
-            var user = ObjectStore.All(typeof(User)).Cast<User>().FirstOrDefault(u => u.Login == userName);
+            var user = BaseObject.LoadObject<User>("Login", userName);
             if (user == null || user.GetValue<string>("Password") != password)
                 return false;
             user.SetValue("FailedPasswordAttemptCount", 0);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -20,8 +21,7 @@ namespace Order.Common
         /// <summary>The procedure's winning offers (not withdrawn).</summary>
         public List<LotParticipant> GetWinners()
         {
-            return ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
-                .Where(lp => lp.Reduction == this && lp.IsWinner && !lp.IsCancel)
+            return SearchByAttributes<LotParticipant>(new Hashtable { { "Reduction", this }, { "IsWinner", true }, { "IsCancel", false } })
                 .ToList();
         }
     }
@@ -80,8 +80,8 @@ namespace Order.Common
 
         public ReductionContracts Fetch()
         {
-            return new ReductionContracts(ObjectStore.All(typeof(Contract)).OfType<Contract>()
-                .Where(c => c.Reduction == _reduction && (_contractId == null || c.ID == _contractId.Value))
+            return new ReductionContracts(BaseObject.SearchByAttributes<Contract>(new Hashtable { { "Reduction", _reduction } })
+                .Where(c => _contractId == null || c.ID == _contractId.Value)
                 .ToList());
         }
     }
@@ -96,8 +96,8 @@ namespace Order.Common
         /// <summary>The stored T that refer to these contracts (through their Contract attribute); the name names the relation.</summary>
         public ReductionContractValues<T> Value<T>(string name) where T : BaseObject
         {
-            return new ReductionContractValues<T>(ObjectStore.All(typeof(T)).OfType<T>()
-                .Where(o => this.Contains(PathReader.Read(o, "Contract") as Contract)));
+            return new ReductionContractValues<T>(ORManager.GetObjectCollection(new Criteria(typeof(T), new Filter(Criterion.Create("Contract", this, CriterionOperator.In))))
+                .Cast<T>());
         }
     }
 

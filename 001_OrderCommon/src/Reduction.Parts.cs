@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -196,8 +197,8 @@ namespace Order.Common
         /// </summary>
         public static int? GetParentReductionTid(int parentId)
         {
-            return ObjectStore.All(typeof(Reduction)).Cast<Reduction>()
-                .Where(r => r.Parent != null && r.Parent.ObjectID == parentId && r.Tid != null)
+            return SearchByAttributes<Reduction>(new Hashtable { { "Parent.ID", parentId } })
+                .Where(r => r.Tid != null)
                 .Select(r => r.Tid)
                 .FirstOrDefault();
         }
@@ -208,7 +209,7 @@ namespace Order.Common
         /// </summary>
         public bool IsTimingOverlapped(int tid)
         {
-            var other = ObjectStore.All(typeof(Reduction)).Cast<Reduction>().FirstOrDefault(r => r.Tid == tid && r != this);
+            var other = SearchByAttributes<Reduction>(new Hashtable { { "Tid", tid } }).FirstOrDefault(r => r != this);
             if (other == null)
             {
                 return false;
@@ -273,12 +274,11 @@ namespace Order.Common
         /// </summary>
         public List<LotParticipant> GetSortedLotParticipants(IEnumerable<Customer> customers, bool showAboveStartPrice)
         {
-            var startPrice = ObjectStore.All(typeof(ReductionCustomer)).Cast<ReductionCustomer>()
-                .Where(rc => rc.Reduction == this && customers.Contains(rc.Customer))
+            var startPrice = SearchByAttributes<ReductionCustomer>(new Hashtable { { "Reduction", this } })
+                .Where(rc => customers.Contains(rc.Customer))
                 .Sum(rc => rc.MaxPrice);
 
-            return ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
-                .Where(lp => lp.Reduction == this && !lp.IsCancel)
+            return SearchByAttributes<LotParticipant>(new Hashtable { { "Reduction", this }, { "IsCancel", false } })
                 .Where(lp => showAboveStartPrice || lp.Index <= startPrice)
                 .OrderBy(lp => lp.Index)
                 .ThenBy(lp => lp.ObjectID)
@@ -390,8 +390,8 @@ namespace Order.Common
         /// </summary>
         public DateTime? MaxAnketi()
         {
-            return ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
-                .Where(lp => lp.Reduction == this && lp.Published != null)
+            return SearchByAttributes<LotParticipant>(new Hashtable { { "Reduction", this } })
+                .Where(lp => lp.Published != null)
                 .Select(lp => lp.Published)
                 .Max();
         }
@@ -434,8 +434,7 @@ namespace Order.Common
         /// </summary>
         public void LoadCustomData()
         {
-            CurrentPartFirstParticipantsIDs = string.Join(", ", ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
-                .Where(lp => lp.Reduction == this && !lp.IsCancel)
+            CurrentPartFirstParticipantsIDs = string.Join(", ", SearchByAttributes<LotParticipant>(new Hashtable { { "Reduction", this }, { "IsCancel", false } })
                 .Select(lp => lp.ObjectID));
         }
 
@@ -444,8 +443,8 @@ namespace Order.Common
         /// </summary>
         public static DateTime? GetLastClarificationDate(Reduction reduction)
         {
-            return ObjectStore.All(typeof(RequestForClarificationDoc)).Cast<RequestForClarificationDoc>()
-                .Where(d => d.Reduction == reduction && d.AnswerDate != default(DateTime))
+            return SearchByAttributes<RequestForClarificationDoc>(new Hashtable { { "Reduction", reduction } })
+                .Where(d => d.AnswerDate != default(DateTime))
                 .Select(d => (DateTime?)d.AnswerDate)
                 .Max();
         }
@@ -470,8 +469,7 @@ namespace Order.Common
 
         private List<T> ChildrenByReduction<T>()
         {
-            return ObjectStore.All(typeof(T))
-                .Where(o => PathReader.Read(o, "Reduction") == this)
+            return new ChildList(this, typeof(T), "Reduction")
                 .Cast<T>()
                 .ToList();
         }

@@ -37,7 +37,7 @@ namespace Order.Common
         /// <summary>The stored T that refers to this reduction; a new one referring to it when none is stored.</summary>
         public T DirectUniqueSelectAll<T>(PathsCollection paths) where T : BaseObject, new()
         {
-            var found = ObjectStore.All(typeof(T)).OfType<T>().FirstOrDefault(o => PathReader.Read(o, "Reduction") == this);
+            var found = LoadObject<T>("Reduction", this);
             if (found != null)
             {
                 return found;

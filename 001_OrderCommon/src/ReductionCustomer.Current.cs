@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -12,8 +13,8 @@ namespace Order.Common
         /// </summary>
         public static ReductionCustomer GetReductionCustomerForCurrentCustomer(Reduction reduction)
         {
-            var records = ObjectStore.All(typeof(ReductionCustomer)).Cast<ReductionCustomer>()
-                .Where(rc => rc.Reduction == reduction && rc.Customer != null)
+            var records = SearchByAttributes<ReductionCustomer>(new Hashtable { { "Reduction", reduction } })
+                .Where(rc => rc.Customer != null)
                 .ToList();
 
             for (var customer = GlobalProcessor.CurrentCustomer; customer != null; customer = customer.Parent == customer ? null : customer.Parent)

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -16,8 +17,7 @@ namespace Order.Common
         /// </summary>
         public static List<BaseObject> GetReductionIntegrationsReferencings(int reductionId, bool withPlatform)
         {
-            return ObjectStore.All(typeof(ReductionIntegrationReferencing)).Cast<ReductionIntegrationReferencing>()
-                .Where(r => r.Reduction != null && r.Reduction.ObjectID == reductionId)
+            return SearchByAttributes<ReductionIntegrationReferencing>(new Hashtable { { "Reduction.ID", reductionId } })
                 .Where(r => !withPlatform || r.ReductionIntegrationPlatform != null)
                 .OrderBy(r => r.ObjectID)
                 .Cast<BaseObject>()

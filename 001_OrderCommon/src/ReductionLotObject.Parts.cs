@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -16,8 +17,7 @@ namespace Order.Common
                 var lot = ReductionLot;
                 if (lot == null)
                     return Enumerable.Empty<ReductionNomenclature>();
-                return ObjectStore.All(typeof(ReductionNomenclature)).Cast<ReductionNomenclature>()
-                    .Where(n => n.Reduction != null && n.Reduction.ReductionLot == lot)
+                return SearchByAttributes<ReductionNomenclature>(new Hashtable { { "Reduction.ReductionLot", lot } })
                     .ToList();
             }
         }

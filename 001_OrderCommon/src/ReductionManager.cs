@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -13,13 +14,13 @@ namespace Order.Common
         /// </summary>
         public static void AdjustComplaintsExecutionsFromPreviousReduction(Reduction reduction, Reduction prevReduction)
         {
-            foreach (var complaint in ObjectStore.All(typeof(Complaint)).Cast<Complaint>().Where(c => c.Reduction == prevReduction).ToList())
+            foreach (var complaint in BaseObject.SearchByAttributes<Complaint>(new Hashtable { { "Reduction", prevReduction } }))
             {
                 complaint.Reduction = reduction;
                 complaint.Save();
             }
 
-            foreach (var execution in ObjectStore.All(typeof(ComplaintExecution)).Cast<ComplaintExecution>().Where(e => e.Reduction == prevReduction).ToList())
+            foreach (var execution in BaseObject.SearchByAttributes<ComplaintExecution>(new Hashtable { { "Reduction", prevReduction } }))
             {
                 execution.Reduction = reduction;
                 execution.Save();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -74,8 +75,7 @@ namespace Order.Common
         {
             get
             {
-                return ObjectStore.All(typeof(ZZZiousObjects)).Cast<ZZZiousObjects>()
-                    .Where(o => o.ZZZious == this)
+                return SearchByAttributes<ZZZiousObjects>(new Hashtable { { "ZZZious", this } })
                     .ToList();
             }
         }

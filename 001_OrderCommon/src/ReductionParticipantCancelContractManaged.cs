@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -36,8 +37,7 @@ namespace Order.Common
         /// </summary>
         public void Load(bool full)
         {
-            _source = ObjectStore.All(typeof(ReductionParticipantCancelContract)).Cast<ReductionParticipantCancelContract>()
-                .Where(c => c.Contract != null && c.Contract.ObjectID == _contractId)
+            _source = BaseObject.SearchByAttributes<ReductionParticipantCancelContract>(new Hashtable { { "Contract.ID", _contractId } })
                 .OrderBy(c => c.ObjectID)
                 .LastOrDefault();
             if (_source == null)

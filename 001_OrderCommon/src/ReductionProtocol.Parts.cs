@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using ORM.Engine;
 
@@ -62,8 +63,7 @@ namespace Order.Common
 			if (protocolType == null)
 				return null;
 
-			return ObjectStore.All(typeof(ReductionProtocol)).Cast<ReductionProtocol>()
-				.Where(p => p.Reduction == reduction && p.ProtocolType != null && p.ProtocolType.ID == protocolType.ID)
+			return SearchByAttributes<ReductionProtocol>(new Hashtable { { "Reduction", reduction }, { "ProtocolType.ID", protocolType.ID } })
 				.OrderByDescending(p => p.ChangeDate)
 				.FirstOrDefault();
 		}

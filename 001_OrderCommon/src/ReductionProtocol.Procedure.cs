@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -41,7 +42,7 @@ namespace Order.Common
 		/// <summary>The stored delivery places of the procedure object with the ID, in stored order.</summary>
 		public IEnumerable<CustomerLotDeliveryPlace> GetCustomerLotDeliveryPlaces(int procedureId)
 		{
-			return ObjectStore.All(typeof(CustomerLotDeliveryPlace)).Cast<CustomerLotDeliveryPlace>().Where(p => p.ProcedureID == procedureId);
+			return BaseObject.SearchByAttributes<CustomerLotDeliveryPlace>(new Hashtable { { "ProcedureID", procedureId } });
 		}
 	}
 
@@ -86,7 +87,7 @@ namespace Order.Common
 		/// <summary>The stored customer with the ID; null when there is none.</summary>
 		public Customer GetCustomer(int customerId)
 		{
-			return ObjectStore.All(typeof(Customer)).Cast<Customer>().FirstOrDefault(c => c.ID == customerId);
+			return BaseObject.LoadObject<Customer>(customerId);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 namespace Order.Common
 {
   using System;
+  using System.Collections;
   using System.Collections.Generic;
   using System.Linq;
   using System.Xml;
@@ -271,8 +272,7 @@ namespace Order.Common
     /// </summary>
     private static BaseObject FindById(string indexId)
     {
-      return ObjectStore.All(typeof(SynkOOC)).Cast<SynkOOC>()
-        .Where(s => s.IndexID == indexId)
+      return SearchByAttributes<SynkOOC>(new Hashtable { { "IndexID", indexId } })
         .OrderBy(s => s.ID)
         .LastOrDefault();
     }
@@ -308,7 +308,7 @@ namespace Order.Common
     private static ObjectCollection FindObjectsByOneCriterion(PathsCollection paths, string path, CriterionOperator op, object value)
     {
       var criterion = Criterion.Create(path, value, op);
-      return new ObjectCollection(ObjectStore.All(typeof(SynkOOC)).Where(criterion.Match));
+      return new ObjectCollection(ORManager.GetObjectCollection(new Criteria(typeof(SynkOOC), new Filter(criterion))));
     }
 
     /// <summary>
@@ -317,7 +317,7 @@ namespace Order.Common
     private static ObjectCollection FindLinkedFrom(PathsCollection paths, string link, SynkOOC linkedTo)
     {
       var list = link.Split('_')[0];
-      return new ObjectCollection(ObjectStore.All(typeof(SynkOOC))
+      return new ObjectCollection(SearchByAttributes<SynkOOC>()
         .Where(o => PathReader.Read(o, list) is ChildList links && links.Contains(linkedTo)));
     }
 
@@ -328,7 +328,7 @@ namespace Order.Common
     /// </summary>
     private static void FillMap(SynkOOC target, PathsCollection paths, bool all = false)
     {
-      var stored = ObjectStore.Find(typeof(SynkOOC), target.ID) as SynkOOC;
+      var stored = LoadObject<SynkOOC>(target.ID);
       if (stored == null || ReferenceEquals(stored, target))
         return;
       if (all)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ORM.Engine;
@@ -17,8 +18,7 @@ namespace Order.Common
         public static List<LotParticipant> GetPopulatedLotParticipants(decimal bestPriceValue, int auctionDirection, int direction,
             decimal stepBestPriceValue, int stepType, bool includeCancelled, int reductionId)
         {
-            var lotParticipants = ObjectStore.All(typeof(LotParticipant)).Cast<LotParticipant>()
-                .Where(lp => lp.Reduction != null && lp.Reduction.ObjectID == reductionId)
+            var lotParticipants = BaseObject.SearchByAttributes<LotParticipant>(new Hashtable { { "Reduction.ID", reductionId } })
                 .Where(lp => includeCancelled || !lp.IsCancel)
                 .OrderBy(lp => lp.ObjectID)
                 .ToList();
@@ -41,8 +41,8 @@ namespace Order.Common
         /// </summary>
         public static List<Customer> GetReductionCustomers<TField, TOrder>(int reductionId, IDictionary<TField, TOrder> conditions)
         {
-            var customers = ObjectStore.All(typeof(ReductionCustomer)).Cast<ReductionCustomer>()
-                .Where(rc => rc.Reduction != null && rc.Reduction.ObjectID == reductionId && rc.Customer != null)
+            var customers = BaseObject.SearchByAttributes<ReductionCustomer>(new Hashtable { { "Reduction.ID", reductionId } })
+                .Where(rc => rc.Customer != null)
                 .Select(rc => rc.Customer)
                 .Distinct()
                 .ToList();

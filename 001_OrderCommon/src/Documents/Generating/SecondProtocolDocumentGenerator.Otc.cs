@@ -24,7 +24,7 @@ namespace Order.Common.Documents.Generating
         /// <summary>The lot of the protocol (the generator's data key); null when no stored lot has that ID.</summary>
         protected Lot Lot
         {
-            get { return ObjectStore.All(typeof(Lot)).Cast<Lot>().FirstOrDefault(l => l.ID == LotId); }
+            get { return BaseObject.LoadObject<Lot>(LotId); }
         }
 
         /// <summary>The withdrawn claims among the lot's trading result records.</summary>
