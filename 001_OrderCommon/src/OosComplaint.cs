@@ -20,8 +20,10 @@ namespace Order.Common
         /// <param name="path">Поля возвращаемого объекта</param>
         public static OosComplaint GetCurrentComplaintByNumber(string number, PathsCollection path = null)
         {
-
-            return null;
+            return new OosComplaint().FindObjects(Criterion.Equal("Number", number), path)
+                .Cast<OosComplaint>()
+                .OrderByDescending(complaint => complaint.Version)
+                .FirstOrDefault();
         }
 
         #region Overriden Methods

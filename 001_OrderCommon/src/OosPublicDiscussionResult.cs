@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Linq;
 using ORM.Engine;
 
 namespace Order.Common
@@ -12,13 +14,16 @@ namespace Order.Common
         #region Methods
 
         /// <summary>
-        /// Finds a discussion for import by its number and revision. This body always returns null,
-        /// so callers must handle a null result.
+        /// Finds a discussion for import by its number and revision; null when none is stored.
         /// </summary>
         public static OosPublicDiscussionResult GetForImport(
             string publicDiscussionNum, string revisionNumber)
         {
-            return null;
+            return SearchByAttributes<OosPublicDiscussionResult>(new Hashtable
+            {
+                { "PublicDiscussionNum", publicDiscussionNum },
+                { "RevisionNumber", revisionNumber }
+            }).FirstOrDefault();
         }
 
         #endregion

@@ -61,16 +61,27 @@ namespace Order.Common
 
     /// <summary>
     /// Takes every persisted value of the other map (the row loaded from the store), the ID
-    /// included.
+    /// included, but the message's own direction and parties: a direction set here stays, and so
+    /// do a sender and a receiver that are not empty (an imported answer stays incoming, from
+    /// the file's sender to its receiver).
     /// </summary>
     public void Load(SynkOOCMap other)
     {
-      foreach (var property in typeof(SynkOOCMap).GetProperties().Where(p => p.CanWrite))
+      foreach (var property in typeof(SynkOOCMap).GetProperties().Where(p => p.CanWrite && !KeepsOwn(p.Name)))
         property.SetValue(this, property.GetValue(other));
       var links = SynkOOCHistoryIndexIDs;
       foreach (BaseObject linked in other.SynkOOCHistoryIndexIDs)
         if (!links.Contains(linked))
           links.Add(linked);
+    }
+
+    private bool KeepsOwn(string name)
+    {
+      if (name == "IsIncoming")
+        return _owner.HasValue(name);
+      if (name == "Sender" || name == "Receiver")
+        return !string.IsNullOrEmpty(_owner.Get<string>(name));
+      return false;
     }
   }
 
@@ -106,7 +117,7 @@ namespace Order.Common
     public string Id { get; private set; }
 
     /// <summary>
-    /// The name of the message's data element (the first element after Service).
+    /// The name of the message's data element (the one that carries the scheme version).
     /// </summary>
     public string Name { get; private set; }
 
@@ -278,12 +289,13 @@ namespace Order.Common
     }
 
     /// <summary>
-    /// Adds the imported message to the list: its identifier and its data element's name.
+    /// Adds the imported message to the list: its identifier and its data element's name (the
+    /// element with the scheme version, see XmlToolExtensions.OpenDataTag).
     /// </summary>
     private static void FillInfoMessages(XmlElement message, List<InfoMessageNode> infoMessages)
     {
       var service = GetMessageServiceElementIn(message);
-      var data = message.ChildNodes.OfType<XmlElement>().FirstOrDefault(e => e.Name != "Service");
+      var data = message.ChildNodes.OfType<XmlElement>().FirstOrDefault(e => e.HasAttribute(XmlToolExtensions.SchemeVersionAttribute));
       infoMessages.Add(new InfoMessageNode(service == null ? null : service.InnerText, data == null ? null : data.Name, DateTime.Now));
     }
 

@@ -387,6 +387,7 @@ namespace Order.Common
       const_message.AppendChild(const_service);
       
       rootElement.AppendChild(const_message);
+      doc.AppendChild(rootElement);
       
       return doc.OuterXml;
     }

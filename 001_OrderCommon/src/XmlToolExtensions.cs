@@ -7,23 +7,46 @@ namespace Order.Common
 
     public static partial class XmlToolExtensions
     {
+        // chosen: the registry's export and types namespaces, and the name of the data element
+        public const string ExportNamespace = "http://zakupki.gov.ru/oos/export/1";
+        public const string TypesNamespace = "http://zakupki.gov.ru/oos/types/1";
+        public const string DataTag = "data";
+
+        /// <summary>
+        /// The attribute of the data element that carries the version of the registry's scheme.
+        /// </summary>
+        public const string SchemeVersionAttribute = "schemeVersion";
+
         /// <param name="builder"> Instance of xml tools </param> 
         public static XmlTools AppendXmlDeclaration(this XmlTools builder)
         {
-            return null;
+            return builder.AppendMarkup("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
         }
 
+        /// <summary>
+        /// ENG: Opens the root element in the registry's types namespace
+        /// </summary>
         /// <param name="builder"> Instance of xml tools </param> 
         /// <param name="tagName"> Purchase name </param> 
         public static void OpenTagWithNamespaces(this XmlTools builder, string tagName)
         {
+            builder.OpenTag(tagName, Attribute("xmlns", TypesNamespace));
         }
 
+        /// <summary>
+        /// ENG: Opens the root element of an export: the export namespace, the types namespace
+        /// under the prefix "oos"
+        /// </summary>
         /// <param name="builder"> Instance of xml tools </param> 
         /// <param name="tagName"> Purchase name </param> 
         public static XmlTools OpenTagWithNamespacesForExport(this XmlTools builder, string tagName)
         {
-            return null;
+            return builder.OpenTag(tagName, Attribute("xmlns", ExportNamespace), Attribute("xmlns:oos", TypesNamespace));
+        }
+
+        private static KeyValuePair<string, string> Attribute(string name, string value)
+        {
+            return new KeyValuePair<string, string>(name, value);
         }
 
         /// <summary>
@@ -52,15 +75,25 @@ namespace Order.Common
             builder.CloseCurrentTag();
         }
 
+        /// <summary>
+        /// ENG: Opens the data element with the scheme version (the configured one when none is given)
+        /// </summary>
         /// <param name="builder"> Instance of xml tools </param> 
         /// <param name="OosSchemeVersion"> data OosSchemeVersion </param> 
         public static void OpenDataTag(this XmlTools builder, string OosSchemeVersion = "")
         {
+            builder.OpenTag(DataTag, Attribute(SchemeVersionAttribute,
+                string.IsNullOrEmpty(OosSchemeVersion) ? Configuration.OosSchemeVersion.ToString() : OosSchemeVersion));
         }
 
+        /// <summary>
+        /// ENG: Closes the data element and the elements still open inside it
+        /// </summary>
         /// <param name="builder"> Instance of xml tools </param> 
         public static void CloseDataTag(this XmlTools builder)
         {
+            while (builder.OpenTags.Contains(DataTag))
+                builder.CloseCurrentTag();
         }
 
         /// <summary>

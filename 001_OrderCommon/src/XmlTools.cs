@@ -24,6 +24,28 @@ namespace Order.Common
             return this;
         }
 
+        /// <summary>
+        /// Starts an element with attributes, written in the order given (the values escaped).
+        /// </summary>
+        public XmlTools OpenTag(string tagName, params KeyValuePair<string, string>[] attributes)
+        {
+            _text.Append('<').Append(tagName);
+            foreach (var attribute in attributes)
+                _text.Append(' ').Append(attribute.Key).Append("=\"").Append(Escape(attribute.Value)).Append('"');
+            _text.Append('>');
+            _open.Push(tagName);
+            return this;
+        }
+
+        /// <summary>
+        /// Writes markup as it is (the XML declaration).
+        /// </summary>
+        internal XmlTools AppendMarkup(string markup)
+        {
+            _text.Append(markup);
+            return this;
+        }
+
         public XmlTools CloseCurrentTag()
         {
             if (_open.Count == 0)

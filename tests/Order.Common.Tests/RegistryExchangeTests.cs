@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using System.Xml;
+using ORM.Engine;
+using Xunit;
+
+namespace Order.Common.Tests
+{
+	public class RegistryExchangeTests
+	{
+		[Fact]
+		public void Export_AnswerFromTheRegistry_ConfirmedWithTheStoredIndex()
+		{
+			string objectId = Guid.NewGuid().ToString("N");
+			string indexId = "RTS.44." + objectId;
+			XmlTools builder = new XmlTools().AppendXmlDeclaration().OpenTagWithNamespacesForExport("contract");
+			builder.OpenDataTag();
+			builder.OpenTag("number").AppendContent("Д-17");
+			builder.CloseDataTag();
+			builder.CloseCurrentTag();
+			// The contract is linked rather than another message: a message is linked both ways.
+			var contract = new Contract();
+			var export = SynkOOC.CreateExport(builder.ToString(), null, new SynkOOC { IndexID = indexId, ObjectId = objectId }, null, contract);
+			export.IndexNum = 3;
+			export.Save();
+
+			var sent = new XmlDocument();
+			sent.LoadXml(export.MessageXML);
+			Assert.Equal(XmlToolExtensions.ExportNamespace, sent.DocumentElement.NamespaceURI);
+			Assert.Equal("4.6", ((XmlElement)sent.DocumentElement.FirstChild).GetAttribute("schemeVersion"));
+			Assert.Same(contract, BaseObject.LoadObject<SynkOOC>(export.ID).Contract);
+
+			var answer = new XmlDocument();
+			answer.LoadXml("<Synk><Message><Service><IndexID>" + indexId + "</IndexID><Sender>OOS</Sender><Receiver>RTS</Receiver></Service>"
+				+ "<MessageType>Active</MessageType><contractInfo schemeVersion=\"4.6\"><number>Д-17</number></contractInfo></Message></Synk>");
+			SynkOOC imported = SynkOOC.Create(answer);
+
+			Assert.Equal(export.ID, imported.ID);
+			Assert.True(imported.IsIncoming);
+			Assert.Equal("OOS", imported.Sender);
+			Assert.Equal("RTS", imported.Receiver);
+			Assert.Same(contract, imported.Contract);
+			Assert.Equal(answer.OuterXml, BaseObject.LoadObject<SynkOOC>(export.ID).MessageXML);
+			InfoMessageNode info = imported.InfoMessages.Single();
+			Assert.Equal(indexId, info.Id);
+			Assert.Equal("contractInfo", info.Name);
+
+			var confirmation = new XmlDocument();
+			confirmation.LoadXml(imported.ExportСonfirmation());
+			Assert.Equal("Ok", confirmation.SelectSingleNode("/Validation/Status").InnerText);
+			Assert.Equal(objectId, confirmation.SelectSingleNode("/Validation/Message/ID").InnerText);
+			Assert.Equal(indexId, confirmation.SelectSingleNode("/Validation/Message/Service/IndexID").InnerText);
+			Assert.Equal("3", confirmation.SelectSingleNode("/Validation/Message/Service/IndexNum").InnerText);
+		}
+
+		[Fact]
+		public void CurrentComplaint_IsTheLatestVersionOfItsNumber()
+		{
+			string number = "Ж-" + Guid.NewGuid().ToString("N");
+			foreach (int version in new[] { 1, 3, 2 })
+				new OosComplaint { Number = number, Version = version }.Save();
+			new OosComplaint { Number = number + "-1", Version = 4 }.Save();
+
+			Assert.Equal(3, OosComplaint.GetCurrentComplaintByNumber(number).Version);
+			Assert.Null(OosComplaint.GetCurrentComplaintByNumber(number + "-2"));
+		}
+	}
+}
