@@ -30,8 +30,7 @@ namespace Rts.Service.Security.Invoker
             document.PreserveWhitespace = true;
             document.LoadXml(xml);
 
-            XmlElement element = (XmlElement)document.SelectSingleNode(
-                string.Format("//*[@Id='{0}' or @ID='{0}' or @id='{0}']", id));
+            XmlElement element = FindById(document, id);
             if (element == null)
                 throw new ArgumentException("В документе нет элемента с идентификатором " + id + ".", "id");
 
@@ -43,7 +42,7 @@ namespace Rts.Service.Security.Invoker
                 element.AppendChild(document.ImportNode(nonce.DocumentElement, true));
             }
 
-            SignedXml signedXml = new SignedXml(document);
+            SignedXml signedXml = new SignedXmlById(document);
             signedXml.SigningKey = _key;
             Reference reference = new Reference("#" + id);
             reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
@@ -54,6 +53,28 @@ namespace Rts.Service.Security.Invoker
             signedXml.ComputeSignature();
             document.DocumentElement.AppendChild(document.ImportNode(signedXml.GetXml(), true));
             return document.OuterXml;
+        }
+
+        private static XmlElement FindById(XmlDocument document, string id)
+        {
+            return (XmlElement)document.SelectSingleNode(
+                string.Format("//*[@Id='{0}' or @ID='{0}' or @id='{0}']", id));
+        }
+
+        /// <summary>
+        /// Resolves a reference by the id attribute itself: the ids are record numbers, which the
+        /// default resolution refuses as they are not XML names.
+        /// </summary>
+        public class SignedXmlById : SignedXml
+        {
+            public SignedXmlById(XmlDocument document) : base(document)
+            {
+            }
+
+            public override XmlElement GetIdElement(XmlDocument document, string idValue)
+            {
+                return FindById(document, idValue);
+            }
         }
     }
 }

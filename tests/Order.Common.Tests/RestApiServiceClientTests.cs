@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Security.Principal;
+using System.Threading;
+using Order.Common.Commands;
 using RestApiService.Client;
 using Stubs.Servers.RestApiService;
 using Telsavel.Tender.RestApiService.Models;
@@ -60,6 +63,25 @@ namespace Order.Common.Tests
 		public void GetProcedureReference_UnknownNumberThrowsNotFound()
 		{
 			Assert.Throws<NotFoundException>(() => RestApiServiceClient.GetProcedureReference("9999"));
+		}
+
+		[Fact]
+		public void ParticipantProceduresCommand_SearchesAsTheThreadsUser()
+		{
+			var filter = new Rts.Tender.RestApiService.Models.Filters.ProcedureSearchFilter { Name = "бумаг", FederalLaw = ProcedureGroupFilter.Fz223 };
+			IPrincipal previous = Thread.CurrentPrincipal;
+			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("petrov"), null);
+			try
+			{
+				Assert.Equal("0004", RestApiServiceCommands.GetParticipantProcedures.Get(filter).Items.Single().Number);
+			}
+			finally
+			{
+				Thread.CurrentPrincipal = previous;
+			}
+			var anonymous = new RestApiServiceCommands.GetParticipantProcedures { Filter = filter };
+			Assert.Null(anonymous.Execute());
+			Assert.Contains("Unauthorized", anonymous.Result.Exception);
 		}
 
 		[Fact]

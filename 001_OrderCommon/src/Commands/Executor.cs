@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Concurrent;
+using Newtonsoft.Json;
+using RestApiService.Client;
+using Rts.Tender.RestApiService.Models;
+using Search = Telsavel.Tender.RestApiService.Models.Filters;
 
 namespace Order.Common.Commands
 {
@@ -11,6 +15,56 @@ namespace Order.Common.Commands
     public static class Executor
     {
         private static readonly ConcurrentDictionary<Type, Func<object, object>> _handlers = new ConcurrentDictionary<Type, Func<object, object>>();
+
+        /// <summary>
+        /// The REST API searches go to the REST API service through its client, as the user the
+        /// current thread runs under; their filters and lists are the client's models under the
+        /// names of the domain library.
+        /// </summary>
+        static Executor()
+        {
+            RegisterSearch<Contract.ParticipantProcedures, ObjectList<ParticipantProcedureShort>>((contract, login) =>
+                RestApiServiceClient.GetProceduresForParticipants(RestApiServiceClient.GetAuthorizationStringForParticipant(login), Convert<Search.ProcedureSearchFilter>(contract.Filter)));
+            RegisterSearch<Contract.CustomerProcedures, ObjectList<CustomerProcedureShort>>((contract, login) =>
+                RestApiServiceClient.GetProceduresForCustomer(RestApiServiceClient.GetAuthorizationStringForCustomer(login), Convert<Search.CustomerProcedureSearchFilter>(contract.Filter)));
+            RegisterSearch<Contract.ParticipantContract, ObjectList<ContractShort>>((contract, login) =>
+                RestApiServiceClient.GetContractsForParticipants(login, Convert<Search.ParticipantContractSearchFilter>(contract.Filter)));
+            RegisterSearch<Contract.CustomerContract, ObjectList<ContractShort>>((contract, login) =>
+                RestApiServiceClient.GetContractsForCustomers(login, Convert<Search.CustomerContractSearchFilter>(contract.Filter)));
+            RegisterSearch<Contract.ParticipantApplication, ObjectList<ApplicationShort>>((contract, login) =>
+                RestApiServiceClient.GetApplicationForParticipant(login, Convert<Search.ApplicationSearchFilter>(contract.Filter)));
+            RegisterSearch<Contract.ParticipantClarifications, ObjectList<ProcedureClarificationShort>>((contract, login) =>
+                RestApiServiceClient.GetClarificationForParticipant(login, Convert<Search.ParticipantClarificationSearchFilter>(contract.Filter)));
+            RegisterSearch<Contract.CustomerClarifications, ObjectList<ProcedureClarificationShort>>((contract, login) =>
+                RestApiServiceClient.GetClarificationForCustomer(login, Convert<Search.CustomerClarificationSearchFilter>(contract.Filter)));
+        }
+
+        /// <summary>
+        /// Registers a search: its list comes back in Result, or the error's text in Exception.
+        /// </summary>
+        private static void RegisterSearch<T, TList>(Func<T, string, object> search) where T : RestApiServiceCommands.RestApiServiceCommandResult
+        {
+            Register<T>(contract =>
+            {
+                try
+                {
+                    contract.Result = Convert<TList>(search(contract, OrderManager.GetCurrentContextIdentity()));
+                }
+                catch (Exception e)
+                {
+                    contract.Exception = e.Message;
+                }
+                return contract;
+            });
+        }
+
+        /// <summary>
+        /// The same model under the other library's type name (both read and write the same JSON).
+        /// </summary>
+        private static TModel Convert<TModel>(object model)
+        {
+            return JsonConvert.DeserializeObject<TModel>(JsonConvert.SerializeObject(model));
+        }
 
         /// <summary>
         /// Registers the handler of contracts of type T (and of types derived from it that have no

@@ -219,6 +219,8 @@ namespace Order.Common.Commands
 
 					{
 						var notificationObj = EntityFacade.Instance<NotificationObject>().LoadSimple(idle);
+						if (notificationObj == null)
+							continue;
 						bool isFto = notificationObj.NotifiedObj is RecordFtoFiz;
 
 						if (isFto)
@@ -294,9 +296,23 @@ namespace Order.Common.Commands
 				_comment = comment;
 			}
 
+			/// <summary>
+			/// Each stored message is sent again as a new outgoing message with its XML, type and
+			/// reason, linked with the original; the result is the list of the new messages' IDs.
+			/// </summary>
 			public object Execute()
 			{
-				return null;
+				return Run(() =>
+				{
+					var ids = new List<int>();
+					foreach (var original in Load(_synkOOCIds))
+					{
+						var synkOOC = SynkOOC.CreateExport(original.MessageXML, original.MessageType, original, original.ActionReason, original);
+						Comment(synkOOC, _comment);
+						ids.Add(synkOOC.ID);
+					}
+					return ids;
+				});
 			}
 		}
 
@@ -311,9 +327,23 @@ namespace Order.Common.Commands
 				_comment = comment;
 			}
 
+			/// <summary>
+			/// The XML of each stored message is imported again; the result is the list of the
+			/// IDs of the messages the import saved.
+			/// </summary>
 			public object Execute()
 			{
-				return null;
+				return Run(() =>
+				{
+					var ids = new List<int>();
+					foreach (var stored in Load(_synkOOCIds))
+					{
+						var synkOOC = Import(stored.MessageXML);
+						Comment(synkOOC, _comment);
+						ids.Add(synkOOC.ID);
+					}
+					return ids;
+				});
 			}
 		}
 
@@ -328,9 +358,17 @@ namespace Order.Common.Commands
 				_fileName = fileName;
 			}
 
+			/// <summary>
+			/// Imports the file; the result is the ID of the saved message (a file without a message
+			/// is saved as an erroneous one).
+			/// </summary>
 			public object Execute()
 			{
-				return null;
+				return Run(() =>
+				{
+					var synkOOC = Import(_xml, _fileName);
+					return synkOOC.ID;
+				});
 			}
 		}
 
@@ -339,9 +377,51 @@ namespace Order.Common.Commands
 		{
 			public object Execute()
 			{
-				return null;
+				return Run(() => Configuration.OosVersion);
 			}
 		}
 		#endregion
+
+		/// <summary>
+		/// The command's result, or the text of the exception it threw.
+		/// </summary>
+		private static ExportServiceCommandResult Run(Func<object> command)
+		{
+			try
+			{
+				return new ExportServiceCommandResult { Result = command() };
+			}
+			catch (Exception e)
+			{
+				return new ExportServiceCommandResult { Exception = e.Message };
+			}
+		}
+
+		private static IEnumerable<SynkOOC> Load(IEnumerable<int> synkOOCIds)
+		{
+			return synkOOCIds.Select(id => BaseObject.LoadObject<SynkOOC>(id)).Where(synkOOC => synkOOC != null).ToList();
+		}
+
+		/// <summary>
+		/// Imports the XML of a registry file into a message (SynkOOC.Create) and saves it.
+		/// </summary>
+		private static SynkOOC Import(string xml, string fileName = null)
+		{
+			var document = new System.Xml.XmlDocument();
+			document.XmlResolver = null;
+			document.LoadXml(xml);
+			var synkOOC = SynkOOC.Create(document);
+			synkOOC.ImportObjectName = fileName;
+			synkOOC.Save();
+			return synkOOC;
+		}
+
+		private static void Comment(SynkOOC synkOOC, string comment)
+		{
+			if (string.IsNullOrEmpty(comment))
+				return;
+			synkOOC.AddInfo(comment);
+			synkOOC.Save();
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using SecurityService.Client.LegislationServiceReference;
 
 namespace Order.Common.Commands
@@ -24,11 +25,33 @@ namespace Order.Common.Commands
             }
         }
 
+        /// <summary>
+        /// The unsigned document of a request: its type, and the element that is signed (Action, its
+        /// Id the ID of the record acted on) with the request's fields; bytes are written in
+        /// base64, empty fields are left out.
+        /// </summary>
+        private static string Document(string type, int id, params KeyValuePair<string, object>[] fields)
+        {
+            var builder = new XmlTools();
+            builder.OpenTag("Document", new KeyValuePair<string, string>("type", type));
+            builder.OpenTag("Action", new KeyValuePair<string, string>("Id", id.ToString()));
+            foreach (var field in fields)
+                builder.AppendIfHasValue(field.Key, field.Value is byte[] ? Convert.ToBase64String((byte[])field.Value) : field.Value);
+            builder.CloseCurrentTag();
+            builder.CloseCurrentTag();
+            return builder.ToString();
+        }
+
+        private static KeyValuePair<string, object> Field(string name, object value)
+        {
+            return new KeyValuePair<string, object>(name, value);
+        }
+
         public partial class ResetFirstProtocolForCustomer
         {
             private string GetUnsignedResetFirstXml(LegislationServiceClient client)
             {
-                return client.GetResetFirstProtocolXml(ReductionProtocolId, Comment, CustomerDigitCertificateId);
+                return Document("ResetFirstProtocol", ReductionProtocolId, Field("Comment", Comment), Field("CustomerDigitCertificateId", CustomerDigitCertificateId), Field("Signature", Signature));
             }
         }
 
@@ -36,7 +59,7 @@ namespace Order.Common.Commands
         {
             private string GetUnsignedResetSecondXml(LegislationServiceClient client)
             {
-                return client.GetResetSecondProtocolXml(ReductionProtocolId, Comment, CustomerDigitCertificateId);
+                return Document("ResetSecondProtocol", ReductionProtocolId, Field("Comment", Comment), Field("CustomerDigitCertificateId", CustomerDigitCertificateId), Field("Signature", Signature));
             }
         }
 
@@ -44,7 +67,7 @@ namespace Order.Common.Commands
         {
             private string GetUnsignedResetSingleXml(LegislationServiceClient client)
             {
-                return client.GetResetSingleProtocolXml(ReductionProtocolId, Comment, CustomerDigitCertificateId);
+                return Document("ResetSingleProtocol", ReductionProtocolId, Field("Comment", Comment), Field("CustomerDigitCertificateId", CustomerDigitCertificateId), Field("Signature", Signature));
             }
         }
 
@@ -52,7 +75,7 @@ namespace Order.Common.Commands
         {
             private string GetUnsignedResetCancelContractXml(LegislationServiceClient client)
             {
-                return client.GetResetCancelContractProtocolXml(CancelContractProtocolId, Comment, CustomerDigitCertificateId);
+                return Document("ResetCancelContractProtocol", CancelContractProtocolId, Field("Comment", Comment), Field("CustomerDigitCertificateId", CustomerDigitCertificateId), Field("Signature", Signature));
             }
         }
 
@@ -60,7 +83,8 @@ namespace Order.Common.Commands
         {
             private string GetUnsignedCancelParticipantXml(LegislationServiceClient client)
             {
-                return client.GetCancelParticipantXml(LotParticipantId);
+                return Document("CancelParticipant", LotParticipantId, Field("ParticipantDigitCertificateId", ParticipantDigitCertificateId),
+                    Field("SignatureXml", SignatureXml), Field("ContentHtml", ContentHtml), Field("SignatureHtml", SignatureHtml));
             }
         }
 
@@ -68,7 +92,7 @@ namespace Order.Common.Commands
         {
             private string GetUnsignedCancelParticipantXml(LegislationServiceClient client)
             {
-                return client.GetCancelParticipantXml(LotParticipantId);
+                return Document("CancelParticipant", LotParticipantId);
             }
         }
 
@@ -76,7 +100,7 @@ namespace Order.Common.Commands
         {
             private string GetUnsignedSendContractTemplateXml(LegislationServiceClient client)
             {
-                return client.GetSendContractTemplateXml(ContractId, CustomerDigitCertificateId);
+                return Document("SendContractTemplate", ContractId, Field("CustomerDigitCertificateId", CustomerDigitCertificateId), Field("SignatureXml", SignatureXml));
             }
         }
 
@@ -84,7 +108,7 @@ namespace Order.Common.Commands
         {
             private string GetUnsignedContractActionXml(LegislationServiceClient client)
             {
-                return client.GetContractActionXml(ContractId, ActionType);
+                return Document("ContractAction", ContractId, Field("ActionType", ActionType));
             }
         }
     }

@@ -21,8 +21,9 @@ namespace Order.Common.Commands
     public abstract class UnloadServiceCommandBase : ICommand
     {
       /// <summary>
-      /// Returns the service's reply for Ids and UserId. Subclasses send only these two values, so
-      /// IncludeReferencedDocuments has no effect on what they request.
+      /// Returns the service's reply for Ids and UserId. Subclasses send only these two values;
+      /// with IncludeReferencedDocuments set, Execute asks for the documents with their referenced
+      /// ones instead (GetResult).
       /// </summary>
       protected abstract string CallServiceMethod(UnloadServiceClient client);
 
@@ -66,6 +67,8 @@ namespace Order.Common.Commands
       {
         using (var client = new UnloadServiceClient())
         {
+          if (IncludeReferencedDocuments == true)
+            return GetResult(client);
           return CallServiceMethod(client);
         }
       }
@@ -88,9 +91,8 @@ namespace Order.Common.Commands
       }
 
       /// <summary>
-      /// Never called by the shown code: every subclass overrides CallServiceMethod, which Execute
-      /// uses instead. When IncludeReferencedDocuments is null, the current user's setting decides
-      /// whether referenced documents are expanded.
+      /// Execute calls it when IncludeReferencedDocuments is set. When IncludeReferencedDocuments
+      /// is null, the current user's setting decides whether referenced documents are expanded.
       /// </summary>
       private string GetResult(UnloadServiceClient client)
       {
