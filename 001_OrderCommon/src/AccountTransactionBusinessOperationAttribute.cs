@@ -15,13 +15,13 @@ namespace Order.Common{
         public static new PathsCollection AllBaseAttributes { get { return null; } }
 
         #region ID
-        public int ID { get { return default(int); } set { } }
+        public int ID { get { return Get<int>("ID"); } set { Set("ID", value); } }
         #endregion
         #region AccountTransactionInfo
-        public AccountTransactionInfo AccountTransactionInfo { get { return default(AccountTransactionInfo); } set { } }
+        public AccountTransactionInfo AccountTransactionInfo { get { return Get<AccountTransactionInfo>("AccountTransactionInfo"); } set { Set("AccountTransactionInfo", value); } }
         #endregion
         #region BusinessOperationAttribute
-        public BusinessOperationAttribute BusinessOperationAttribute { get { return default(BusinessOperationAttribute); } set { } }
+        public BusinessOperationAttribute BusinessOperationAttribute { get { return Get<BusinessOperationAttribute>("BusinessOperationAttribute"); } set { Set("BusinessOperationAttribute", value); } }
         #endregion
         #region IntValue
         /// <summary>
@@ -29,16 +29,16 @@ namespace Order.Common{
         /// the nullable column that fits its type: IntValue, VarcharValue, DateValue or
         /// DecimalValue.
         /// </summary>
-        public int? IntValue { get { return default(int?); } set { } }
+        public int? IntValue { get { return Get<int?>("IntValue"); } set { Set("IntValue", value); } }
         #endregion
         #region VarcharValue
-        public string VarcharValue { get { return default(string); } set { } }
+        public string VarcharValue { get { return Get<string>("VarcharValue"); } set { Set("VarcharValue", value); } }
         #endregion
         #region DateValue
-        public DateTime? DateValue { get { return default(DateTime?); } set { } }
+        public DateTime? DateValue { get { return Get<DateTime?>("DateValue"); } set { Set("DateValue", value); } }
         #endregion
         #region DecimalValue
-        public decimal? DecimalValue { get { return default(decimal?); } set { } }
+        public decimal? DecimalValue { get { return Get<decimal?>("DecimalValue"); } set { Set("DecimalValue", value); } }
         #endregion
     }
 }

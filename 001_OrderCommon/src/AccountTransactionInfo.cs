@@ -86,68 +86,68 @@ namespace Order.Common{
         public static new PathsCollection AllBaseAttributes { get { return null; } }
 
         #region ID
-        public int ID { get { return default(int); } set { } }
+        public int ID { get { return Get<int>("ID"); } set { Set("ID", value); } }
         #endregion
         #region Procedure
-        public int? Procedure { get { return default(int?); } set { } }
+        public int? Procedure { get { return Get<int?>("Procedure"); } set { Set("Procedure", value); } }
         #endregion
         #region Lot
-        public int? Lot { get { return default(int?); } set { } }
+        public int? Lot { get { return Get<int?>("Lot"); } set { Set("Lot", value); } }
         #endregion
         #region Request
-        public int? Request { get { return default(int?); } set { } }
+        public int? Request { get { return Get<int?>("Request"); } set { Set("Request", value); } }
         #endregion
         #region Purpose
-        public AccountTransactionFundsPurpose Purpose { get { return default(AccountTransactionFundsPurpose); } set { } }
+        public AccountTransactionFundsPurpose Purpose { get { return Get<AccountTransactionFundsPurpose>("Purpose"); } set { Set("Purpose", value); } }
         #endregion
         #region TradeModule
-        public TradeModule TradeModule { get { return default(TradeModule); } set { } }
+        public TradeModule TradeModule { get { return Get<TradeModule>("TradeModule"); } set { Set("TradeModule", value); } }
         #endregion
         #region LastBlockingTransaction
-        public AccountTransaction LastBlockingTransaction { get { return default(AccountTransaction); } set { } }
+        public AccountTransaction LastBlockingTransaction { get { return Get<AccountTransaction>("LastBlockingTransaction"); } set { Set("LastBlockingTransaction", value); } }
         #endregion
         #region CreationDate
-        public DateTime CreationDate { get { return default(DateTime); } set { } }
+        public DateTime CreationDate { get { return Get<DateTime>("CreationDate"); } set { Set("CreationDate", value); } }
         #endregion
         #region LastActionDate
-        public DateTime LastActionDate { get { return default(DateTime); } set { } }
+        public DateTime LastActionDate { get { return Get<DateTime>("LastActionDate"); } set { Set("LastActionDate", value); } }
         #endregion
         #region AccountTransactions
-        public ChildList AccountTransactions { get { return default(ChildList); } }
+        public ChildList AccountTransactions { get { return GetChildList("AccountTransactions"); } }
         #endregion
         #region AccountTransactionInfoDescription
-        public ChildList AccountTransactionInfoDescription { get { return default(ChildList); } }
+        public ChildList AccountTransactionInfoDescription { get { return GetChildList("AccountTransactionInfoDescription"); } }
         #endregion
         #region AccountTransactionBusinessOperationAttribute
-        public ChildList AccountTransactionBusinessOperationAttribute { get { return default(ChildList); } }
+        public ChildList AccountTransactionBusinessOperationAttribute { get { return GetChildList("AccountTransactionBusinessOperationAttribute"); } }
         #endregion
         #region ExternalID
-        public string ExternalID { get { return default(string); } set { } }
+        public string ExternalID { get { return Get<string>("ExternalID"); } set { Set("ExternalID", value); } }
         #endregion
         #region ExternalService
-        public ExternalService ExternalService { get { return default(ExternalService); } set { } }
+        public ExternalService ExternalService { get { return Get<ExternalService>("ExternalService"); } set { Set("ExternalService", value); } }
         #endregion
         #region IsConfirmed
         /// <summary>
         /// IsConfirmed and IsRollbacked record the two outcomes. An unconfirmed transaction is one
         /// still waiting for confirmation or rollback.
         /// </summary>
-        public bool IsConfirmed { get { return default(bool); } set { } }
+        public bool IsConfirmed { get { return Get<bool>("IsConfirmed"); } set { Set("IsConfirmed", value); } }
         #endregion
         #region IsRollbacked
-        public bool IsRollbacked { get { return default(bool); } set { } }
+        public bool IsRollbacked { get { return Get<bool>("IsRollbacked"); } set { Set("IsRollbacked", value); } }
         #endregion
         #region BusinessOperation
-        public BusinessOperation BusinessOperation { get { return default(BusinessOperation); } set { } }
+        public BusinessOperation BusinessOperation { get { return Get<BusinessOperation>("BusinessOperation"); } set { Set("BusinessOperation", value); } }
         #endregion
         #region Account
-        public Account Account { get { return default(Account); } set { } }
+        public Account Account { get { return Get<Account>("Account"); } set { Set("Account", value); } }
         #endregion
         #region AggregationID
-        public string AggregationID { get { return default(string); } set { } }
+        public string AggregationID { get { return Get<string>("AggregationID"); } set { Set("AggregationID", value); } }
         #endregion
         #region Sum
-        public decimal? Sum { get { return default(decimal?); } set { } }
+        public decimal? Sum { get { return Get<decimal?>("Sum"); } set { Set("Sum", value); } }
         #endregion
     }
 }

@@ -27,10 +27,11 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<int>("ID");
             }
             set
             {
+                Set("ID", value);
             }
         }
         
@@ -42,10 +43,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<OosComplaint>("Complaint");
             }
             set
             {
+                Set("Complaint", value);
             }
         }
         
@@ -53,10 +55,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<OosComplaintCheckResult>("ComplaintCheckResult");
             }
             set
             {
+                Set("ComplaintCheckResult", value);
             }
         }
         
@@ -64,10 +67,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<OosTenderSuspension>("TenderSuspension");
             }
             set
             {
+                Set("TenderSuspension", value);
             }
         }
         
@@ -75,10 +79,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<OosOrganizationReference>("Organization");
             }
             set
             {
+                Set("Organization", value);
             }
         }
         
@@ -89,10 +94,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<string>("CommissionMembers");
             }
             set
             {
+                Set("CommissionMembers", value);
             }
         }
         
@@ -100,10 +106,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<string>("CommissionName");
             }
             set
             {
+                Set("CommissionName", value);
             }
         }
     }

@@ -27,10 +27,11 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<byte>("ID");
             }
             set
             {
+                Set("ID", value);
             }
         }
         
@@ -38,10 +39,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<string>("Name");
             }
             set
             {
+                Set("Name", value);
             }
         }
         
@@ -49,10 +51,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<string>("Description");
             }
             set
             {
+                Set("Description", value);
             }
         }
     }

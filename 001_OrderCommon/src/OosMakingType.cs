@@ -26,10 +26,11 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<byte>("ID");
             }
             set
             {
+                Set("ID", value);
             }
         }
         
@@ -37,10 +38,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<string>("Name");
             }
             set
             {
+                Set("Name", value);
             }
         }
         
@@ -48,10 +50,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<string>("Description");
             }
             set
             {
+                Set("Description", value);
             }
         }
     }

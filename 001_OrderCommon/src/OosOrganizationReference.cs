@@ -27,10 +27,11 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<int>("ID");
             }
             set
             {
+                Set("ID", value);
             }
         }
         
@@ -38,10 +39,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<string>("Number");
             }
             set
             {
+                Set("Number", value);
             }
         }
         
@@ -49,10 +51,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<string>("FullName");
             }
             set
             {
+                Set("FullName", value);
             }
         }
     }

@@ -27,10 +27,11 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<int>("ID");
             }
             set
             {
+                Set("ID", value);
             }
         }
         
@@ -38,10 +39,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<Reduction>("Reduction");
             }
             set
             {
+                Set("Reduction", value);
             }
         }
         
@@ -49,10 +51,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<ReductionProtocol>("ReductionProtocol");
             }
             set
             {
+                Set("ReductionProtocol", value);
             }
         }
         
@@ -63,10 +66,11 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<int>("VersionNumber");
             }
             set
             {
+                Set("VersionNumber", value);
             }
         }
         
@@ -74,10 +78,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<OosPlacementResultStatus>("Status");
             }
             set
             {
+                Set("Status", value);
             }
         }
         
@@ -88,10 +93,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<Nullable<DateTime>>("CreateDate");
             }
             set
             {
+                Set("CreateDate", value);
             }
         }
         
@@ -102,10 +108,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<Nullable<DateTime>>("LastUpdateDate");
             }
             set
             {
+                Set("LastUpdateDate", value);
             }
         }
         
@@ -116,10 +123,11 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<int>("LotNumber");
             }
             set
             {
+                Set("LotNumber", value);
             }
         }
         
@@ -131,10 +139,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<Nullable<bool>>("OrderPlacementCancel");
             }
             set
             {
+                Set("OrderPlacementCancel", value);
             }
         }
         
@@ -142,10 +151,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<OosChangePossibleType>("ChangePossible");
             }
             set
             {
+                Set("ChangePossible", value);
             }
         }
         
@@ -153,10 +163,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<OosRepeatedPlacementType>("RepeatedPlacement");
             }
             set
             {
+                Set("RepeatedPlacement", value);
             }
         }
         
@@ -167,10 +178,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<Nullable<bool>>("ContractWithParticipant");
             }
             set
             {
+                Set("ContractWithParticipant", value);
             }
         }
         
@@ -178,10 +190,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<OosContractWithSingleApplicationType>("ContractWithSingleApplication");
             }
             set
             {
+                Set("ContractWithSingleApplication", value);
             }
         }
         
@@ -193,7 +206,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetChildList("Applications");
             }
         }
     }

@@ -21,12 +21,12 @@ namespace Order.Common
         /// <summary>
         /// Общественное обсуждение результатов
         /// </summary>
-        public OosPublicDiscussionResult PublicDiscussionResult { get => default; set { } }
+        public OosPublicDiscussionResult PublicDiscussionResult { get => Get<OosPublicDiscussionResult>("PublicDiscussionResult"); set { Set("PublicDiscussionResult", value); } }
 
         /// <summary>
         /// Этап общественного обсуждения результатов
         /// </summary>
-        public OosPublicDiscussionResultStage PublicDiscussionResultStage { get => default; set { } }
+        public OosPublicDiscussionResultStage PublicDiscussionResultStage { get => Get<OosPublicDiscussionResultStage>("PublicDiscussionResultStage"); set { Set("PublicDiscussionResultStage", value); } }
 
         #endregion
 

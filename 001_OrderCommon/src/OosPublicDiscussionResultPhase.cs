@@ -15,9 +15,9 @@ namespace Order.Common
         /// <summary>
         /// A byte key, so phase IDs are limited to 0 through 255.
         /// </summary>
-        public byte ID { get => default; set { } }
-        public string Code { get => default; set { } }
-        public string Name { get => default; set { } }
+        public byte ID { get => Get<byte>("ID"); set { Set("ID", value); } }
+        public string Code { get => Get<string>("Code"); set { Set("Code", value); } }
+        public string Name { get => Get<string>("Name"); set { Set("Name", value); } }
 
         #endregion
 
