@@ -32,29 +32,27 @@ namespace Order.Common
 
         public int ID
         {
-            // The getter always returns 0 and the setter discards the assigned value, so an ID
-            // written here cannot be read back.
-            get { return 0; }
-            set { }
+            get { return Get<int>("ID"); }
+            set { Set("ID", value); }
         }
 
         public string Name
         {
-            get { return null; }
-            set { }
+            get { return Get<string>("Name"); }
+            set { Set("Name", value); }
         }
 
         public int? RegNumber
         {
             // Nullable, so a commission without a registration number reads as null rather than 0.
-            get { return null; }
-            set { }
+            get { return Get<int?>("RegNumber"); }
+            set { Set("RegNumber", value); }
         }
 
         public bool Actual
         {
-            get { return true; }
-            set { }
+            get { return Get<bool>("Actual"); }
+            set { Set("Actual", value); }
         }
 
         /// <summary>
@@ -62,32 +60,31 @@ namespace Order.Common
         /// </summary>
         public bool? Competent
         {
-            get { return null; }
-            set { }
+            get { return Get<bool?>("Competent"); }
+            set { Set("Competent", value); }
         }
 
         public DateTime? ChangeDate
         {
-            get { return null; }
-            set { }
+            get { return Get<DateTime?>("ChangeDate"); }
+            set { Set("ChangeDate", value); }
         }
 
         public string Comment
         {
-            get { return null; }
-            set { }
+            get { return Get<string>("Comment"); }
+            set { Set("Comment", value); }
         }
 
         public Customer Customer
         {
-            get { return null; }
-            set { }
+            get { return Get<Customer>("Customer"); }
+            set { Set("Customer", value); }
         }
 
         public ChildList CommissionUsers
         {
-            // Always null here, so callers must check for null before enumerating members.
-            get { return null; }
+            get { return GetChildList("CommissionUsers"); }
         }
 
         /// <summary>

@@ -106,9 +106,9 @@ namespace Order.Common {
 
     public bool Active {
       [MethodImpl(MethodImplOptions.NoInlining)]
-      get { return true; }
+      get { return Get<bool>("Active"); }
       [MethodImpl(MethodImplOptions.NoInlining)]
-      set {}
+      set { Set("Active", value); }
     }
 
     public int Flags {

@@ -40,9 +40,9 @@ namespace Order.Common
 		public int ID
         {
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			get { return default(int); }
+			get { return Get<int>("ID"); }
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			set { }
+			set { Set("ID", value); }
 		}
 
         /// <summary>
@@ -50,20 +50,19 @@ namespace Order.Common
         /// </summary>
 		public bool IsContractAgreed
 		{
-			// The getter always yields true, whatever value was assigned through the setter.
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			get { return true; }
+			get { return Get<bool>("IsContractAgreed"); }
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			set { }
+			set { Set("IsContractAgreed", value); }
 		}
 
         /// <summary>
         /// Добавленные файлы согласий
         /// </summary>
-		public global::ORM.Engine.ChildList Files { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return default(global::ORM.Engine.ChildList); } }
+		public global::ORM.Engine.ChildList Files { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return GetChildList("Files"); } }
         /// <summary>
         /// Добавленные файлы проверенных согласий
         /// </summary>
-		public global::ORM.Engine.ChildList HiddenFiles { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return default(global::ORM.Engine.ChildList); } }
+		public global::ORM.Engine.ChildList HiddenFiles { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return GetChildList("HiddenFiles"); } }
 	}
 }

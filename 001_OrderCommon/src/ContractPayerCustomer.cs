@@ -55,14 +55,14 @@ namespace Order.Common
 		public int ID
         {
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			get { return default(int); }
+			get { return Get<int>("ID"); }
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			set { }
+			set { Set("ID", value); }
 		}
 
-		public global::Order.Common.Customer Customer { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return default(global::Order.Common.Customer); } [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] set { } }
+		public global::Order.Common.Customer Customer { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return Get<global::Order.Common.Customer>("Customer"); } [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] set { Set("Customer", value); } }
 
-		public global::Order.Common.Contract Contract { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return default(global::Order.Common.Contract); } [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] set { } }
+		public global::Order.Common.Contract Contract { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return Get<global::Order.Common.Contract>("Contract"); } [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] set { Set("Contract", value); } }
 
 		/// <summary>
 		/// Nullable, so a payer link can exist before any signing date is set.
@@ -70,9 +70,9 @@ namespace Order.Common
 		public DateTime? SignedByCustomer
 		{
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			get { return default(DateTime?); }
+			get { return Get<DateTime?>("SignedByCustomer"); }
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			set { }
+			set { Set("SignedByCustomer", value); }
 		}
 	}
 }

@@ -599,11 +599,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("IsAgreementWithCustomerManagerRequiredForAntidumping");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("IsAgreementWithCustomerManagerRequiredForAntidumping", value);
             }
         }
 
@@ -616,11 +617,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("IsThreePartySigning");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("IsThreePartySigning", value);
             }
         }
 
@@ -629,7 +631,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
             {
-	            return null;
+	            return GetChildList("ThreePartySigningContractCustomers");
 			}
         }
 
@@ -638,7 +640,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            return GetChildList("ContractPayerCustomers");
 
 			}
         }
@@ -650,11 +652,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("IsAgreementWithSupervisoryAuthorityRequired");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("IsAgreementWithSupervisoryAuthorityRequired", value);
             }
         }
 
@@ -663,11 +666,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("IsCanEditProtocolDate");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("IsCanEditProtocolDate", value);
             }
         }
 
@@ -676,11 +680,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("IsAcceptReturnContractInStateFormation");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("IsAcceptReturnContractInStateFormation", value);
             }
         }
 
@@ -689,11 +694,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            return Get<string>("OKTMO");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("OKTMO", value);
             }
         }
 
@@ -702,11 +708,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            return Get<string>("OKTMOPPO");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("OKTMOPPO", value);
             }
         }
 
@@ -715,11 +722,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("IsIntroducedMoneyAccountDocumentRequired");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("IsIntroducedMoneyAccountDocumentRequired", value);
             }
         }
 		public bool ShowSecondParticipantContractAttentionLevel
@@ -727,11 +735,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("ShowSecondParticipantContractAttentionLevel");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("ShowSecondParticipantContractAttentionLevel", value);
 			}
         }
 
@@ -740,11 +749,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("GenerateProtocolOnServerOnly");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("GenerateProtocolOnServerOnly", value);
             }
         }
 
@@ -753,11 +763,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("ShowRequirementsByArticle31InSecondParts");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("ShowRequirementsByArticle31InSecondParts", value);
             }
         }
 
@@ -766,11 +777,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("RunProceduresOnFks");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("RunProceduresOnFks", value);
             }
         }
 
@@ -782,11 +794,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            return Get<DateTime?>("RegistrationInTaxAuthorityDate");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("RegistrationInTaxAuthorityDate", value);
             }
         }
 
@@ -795,11 +808,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return true;
+	            return Get<bool>("SetTradeBeginTimeInReductionCustomerTimeZone");
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+	            Set("SetTradeBeginTimeInReductionCustomerTimeZone", value);
             }
         }
 

@@ -35,10 +35,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return 0;
+				return Get<int>("ID");
 			}
 			set
 			{
+				Set("ID", value);
 			}
 		}
 		
@@ -46,10 +47,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("Name");
 			}
 			set
 			{
+				Set("Name", value);
 			}
 		}
 		
@@ -57,10 +59,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("FullName");
 			}
 			set
 			{
+				Set("FullName", value);
 			}
 		}
 		
@@ -68,10 +71,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("INN");
 			}
 			set
 			{
+				Set("INN", value);
 			}
 		}
 		
@@ -79,10 +83,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("KPP");
 			}
 			set
 			{
+				Set("KPP", value);
 			}
 		}
 		
@@ -90,10 +95,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("Address");
 			}
 			set
 			{
+				Set("Address", value);
 			}
 		}
 		
@@ -101,10 +107,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("AddressUR");
 			}
 			set
 			{
+				Set("AddressUR", value);
 			}
 		}
 		
@@ -112,10 +119,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("EMail");
 			}
 			set
 			{
+				Set("EMail", value);
 			}
 		}
 		
@@ -123,25 +131,23 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("Phone");
 			}
 			set
 			{
+				Set("Phone", value);
 			}
 		}
 		
-		/// <summary>
-		/// Always reads true, whatever was assigned, so no customer appears inactive through this
-		/// property.
-		/// </summary>
 		public bool Active
 		{
 			get
 			{
-				return true;
+				return Get<bool>("Active");
 			}
 			set
 			{
+				Set("Active", value);
 			}
 		}
 		
@@ -149,10 +155,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.CustomerRole>("CustomerRole");
 			}
 			set
 			{
+				Set("CustomerRole", value);
 			}
 		}
 		

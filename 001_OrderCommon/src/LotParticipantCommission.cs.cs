@@ -24,10 +24,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return 0;
+				return Get<int>("ID");
 			}
 			set
 			{
+				Set("ID", value);
 			}
 		}
 		
@@ -35,10 +36,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.ProtocolLotParticipant>("ProtocolLotParticipant");
 			}
 			set
 			{
+				Set("ProtocolLotParticipant", value);
 			}
 		}
 		
@@ -46,10 +48,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.CommissionUser>("CommissionUser");
 			}
 			set
 			{
+				Set("CommissionUser", value);
 			}
 		}
 		
@@ -57,36 +60,34 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.CommissionResult>("CommissionResult");
 			}
 			set
 			{
+				Set("CommissionResult", value);
 			}
 		}
 		
 		/// <summary>
-		/// A single free-text reason kept alongside the RejectReasons list; both read null.
+		/// A single free-text reason kept alongside the RejectReasons list.
 		/// </summary>
 		public string RejectReason
 		{
 			get
 			{
-				return null;
+				return Get<string>("RejectReason");
 			}
 			set
 			{
+				Set("RejectReason", value);
 			}
 		}
 		
-		/// <summary>
-		/// Has no setter, and the getter returns null, so callers must check for null before adding
-		/// to it.
-		/// </summary>
 		public ChildList RejectReasons
 		{
 			get
 			{
-				return null;
+				return GetChildList("RejectReasons");
 			}
 		}
 		
@@ -94,10 +95,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("Comment");
 			}
 			set
 			{
+				Set("Comment", value);
 			}
 		}
 		

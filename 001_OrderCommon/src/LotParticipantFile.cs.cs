@@ -8,7 +8,7 @@ namespace Order.Common
 {
 	/// <summary>
 	/// Each LotParticipant-typed property below marks which submission slot of a participant this
-	/// file fills. All of them read null, so the slot cannot be recovered from these getters.
+	/// file fills.
 	/// </summary>
 	[Serializable]
 	public class LotParticipantFile : DocumentFile
@@ -25,10 +25,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("LotParticipant");
 			}
 			set
 			{
+				Set("LotParticipant", value);
 			}
 		}
 		
@@ -36,10 +37,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("LotParticipantFirstFile");
 			}
 			set
 			{
+				Set("LotParticipantFirstFile", value);
 			}
 		}
 		
@@ -47,10 +49,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("LotParticipantFileSecond_p1_ch1");
 			}
 			set
 			{
+				Set("LotParticipantFileSecond_p1_ch1", value);
 			}
 		}
 		
@@ -58,10 +61,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("LotParticipantFileSecond_p1_ch2");
 			}
 			set
 			{
+				Set("LotParticipantFileSecond_p1_ch2", value);
 			}
 		}
 		
@@ -69,10 +73,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("CapitalConfirmation");
 			}
 			set
 			{
+				Set("CapitalConfirmation", value);
 			}
 		}
 		
@@ -80,10 +85,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("CapitalResult");
 			}
 			set
 			{
+				Set("CapitalResult", value);
 			}
 		}
 		
@@ -91,10 +97,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("LotParticipantFileOther");
 			}
 			set
 			{
+				Set("LotParticipantFileOther", value);
 			}
 		}
 		
@@ -102,10 +109,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("GoodsFile");
 			}
 			set
 			{
+				Set("GoodsFile", value);
 			}
 		}
 		
@@ -113,10 +121,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("LotParticipantRequirementFile");
 			}
 			set
 			{
+				Set("LotParticipantRequirementFile", value);
 			}
 		}
 		
@@ -124,39 +133,35 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.LotParticipant>("Requirements14File");
 			}
 			set
 			{
+				Set("Requirements14File", value);
 			}
 		}
 		
-		/// <summary>
-		/// Reads null even after assignment, so a file's requirement type cannot be read back here.
-		/// </summary>
 		public Order.Common.RequirementType RequirementType
 		{
 			get
 			{
-				return null;
+				return Get<Order.Common.RequirementType>("RequirementType");
 			}
 			set
 			{
+				Set("RequirementType", value);
 			}
 		}
 		
-		/// <summary>
-		/// Reads null, so code that checks the operator signature must treat a null array as no
-		/// signature rather than an empty one.
-		/// </summary>
 		public byte[] OperatorSignature
 		{
 			get
 			{
-				return null;
+				return Get<byte[]>("OperatorSignature");
 			}
 			set
 			{
+				Set("OperatorSignature", value);
 			}
 		}
 		
