@@ -174,11 +174,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("WinterHourDiv");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("WinterHourDiv", value);
 			}
 		}
 
@@ -187,11 +188,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("SummerHourDiv");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("SummerHourDiv", value);
 			}
 		}
 	}
@@ -278,11 +280,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("ID");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("ID", value);
 			}
 		}
 
@@ -291,11 +294,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.String);
+				return Get<string>("ActionType");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("ActionType", value);
 			}
 		}
 
@@ -304,11 +308,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.DateTime);
+				return Get<DateTime>("ActionDate");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("ActionDate", value);
 			}
 		}
 
@@ -317,11 +322,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.String);
+				return Get<string>("Comment");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Comment", value);
 			}
 		}
 
@@ -330,11 +336,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.CustomerState);
+				return Get<CustomerState>("CustomerState");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("CustomerState", value);
 			}
 		}
 
@@ -343,11 +350,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.User);
+				return Get<User>("User");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("User", value);
 			}
 		}
 
@@ -356,11 +364,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.Customer);
+				return Get<Customer>("Customer");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Customer", value);
 			}
 		}
 
@@ -369,11 +378,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.Participant);
+				return Get<Participant>("Participant");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Participant", value);
 			}
 		}
 
@@ -385,11 +395,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Byte[]);
+				return Get<byte[]>("Signature");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Signature", value);
 			}
 		}
 	}
@@ -418,11 +429,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.DigitCertificate);
+				return Get<DigitCertificate>("DigitCertificate");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("DigitCertificate", value);
 			}
 		}
 	}
@@ -435,11 +447,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("ID");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("ID", value);
 			}
 		}
 
@@ -448,11 +461,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.String);
+				return Get<string>("Name");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Name", value);
 			}
 		}
 	}
@@ -465,11 +479,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("ID");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("ID", value);
 			}
 		}
 
@@ -478,11 +493,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.String);
+				return Get<string>("Name");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Name", value);
 			}
 		}
 	}

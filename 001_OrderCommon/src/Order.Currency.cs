@@ -59,13 +59,10 @@ namespace Order.Common
 			get;set;
 		}
 
-		/// <summary>
-		/// Always reads true; assigned values are discarded, so setting false has no effect.
-		/// </summary>
 		public  bool ContractCurrencyCBRFActual
 		{
-			get { return true; }
-            set { }
+			get { return Get<bool>("ContractCurrencyCBRFActual"); }
+            set { Set("ContractCurrencyCBRFActual", value); }
 		}
 
 	}

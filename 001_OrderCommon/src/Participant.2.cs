@@ -167,7 +167,7 @@ namespace Order.Common
 
         public Okopf OkopfCode { get { return Get<Okopf>("OkopfCode"); } set { Set("OkopfCode", value); } }
 
-        public DocumentFile PrintForm  { get { return null; } set {} }
+        public DocumentFile PrintForm  { get { return Get<DocumentFile>("PrintForm"); } set { Set("PrintForm", value); } }
 
         public Boolean IsApiAccessEnabled { get { return Get<Boolean>("IsApiAccessEnabled"); } set { Set("IsApiAccessEnabled", value); } }
 

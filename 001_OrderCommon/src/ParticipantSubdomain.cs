@@ -29,12 +29,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Int32);
+                return Get<int>("ID");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("ID", value);
             }
         }
 
@@ -47,12 +48,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.Participant);
+                return Get<Order.Common.Participant>("Participant");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("Participant", value);
             }
         }
 
@@ -64,12 +66,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.String);
+                return Get<string>("Subdomain");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("Subdomain", value);
             }
         }
     }

@@ -27,12 +27,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Int32);
+                return Get<int>("ID");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("ID", value);
             }
         }
 
@@ -44,12 +45,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.Participant);
+                return Get<Order.Common.Participant>("Participant");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("Participant", value);
             }
         }
 
@@ -62,12 +64,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Int32);
+                return Get<int>("PartnerParticipantID");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("PartnerParticipantID", value);
             }
         }
     }

@@ -27,12 +27,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Int32);
+                return Get<int>("PartyID");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("PartyID", value);
             }
         }
 
@@ -41,12 +42,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.Participant);
+                return Get<Order.Common.Participant>("Participant");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("Participant", value);
             }
         }
 
@@ -59,12 +61,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.DateTime);
+                return Get<System.DateTime>("MigrationDate");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("MigrationDate", value);
             }
         }
 
@@ -77,12 +80,13 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.Customer);
+                return Get<Order.Common.Customer>("Customer");
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                Set("Customer", value);
             }
         }
     }

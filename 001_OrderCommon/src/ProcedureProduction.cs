@@ -5,8 +5,7 @@ namespace Order.Common
     using System.ServiceModel;
 
     /// <summary>
-    /// Entity tying one procedure to its goods classification. As shown, every getter returns null
-    /// or 0 and every setter discards its value, so nothing assigned here can be read back.
+    /// Entity tying one procedure to its goods classification.
     /// </summary>
     [Serializable]
     public class ProcedureProduction : ORM.Engine.BaseObject
@@ -22,61 +21,63 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<int>("ID");
             }
 
             set
             {
+                Set("ID", value);
             }
         }
         public Procedure Procedure
         {
             get
             {
-                return null;
+                return Get<Procedure>("Procedure");
             }
 
             set
             {
+                Set("Procedure", value);
             }
         }
-        /// <summary>
-        /// Returns null. Callers that read OKDP or OKPD must handle null.
-        /// </summary>
         public OKDP OKDP
         {
             get
             {
-                return null;
+                return Get<OKDP>("OKDP");
             }
 
             set
             {
+                Set("OKDP", value);
             }
         }
         /// <summary>
-        /// Held as a separate string next to OKDP; the getter still returns null.
+        /// Held as a separate string next to OKDP.
         /// </summary>
         public string OKDPName
         {
             get
             {
-                return null;
+                return Get<string>("OKDPName");
             }
 
             set
             {
+                Set("OKDPName", value);
             }
         }
         public OKPD OKPD
         {
             get
             {
-                return null;
+                return Get<OKPD>("OKPD");
             }
 
             set
             {
+                Set("OKPD", value);
             }
         }
     }

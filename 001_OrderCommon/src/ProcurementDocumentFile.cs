@@ -19,29 +19,30 @@ namespace Order.Common
             }
         }
         /// <summary>
-        /// Both back-references return null and ignore assignment, so a file cannot reveal which
-        /// list holds it.
+        /// The back-reference that is set tells which list holds the file.
         /// </summary>
         public ProcurementDocuments PurchaseRegulation
         {
             get
             {
-                return null;
+                return Get<ProcurementDocuments>("PurchaseRegulation");
             }
 
             set
             {
+                Set("PurchaseRegulation", value);
             }
         }
         public ProcurementDocuments PurchaseSchedule
         {
             get
             {
-                return null;
+                return Get<ProcurementDocuments>("PurchaseSchedule");
             }
 
             set
             {
+                Set("PurchaseSchedule", value);
             }
         }
     }

@@ -22,55 +22,56 @@ namespace Order.Common
         {
             get
             {
-                return 0;
+                return Get<int>("ID");
             }
 
             set
             {
+                Set("ID", value);
             }
         }
         /// <summary>
-        /// Customer and Participant both return null and drop assignments, so the owning side
-        /// cannot be determined from this object.
+        /// Customer or Participant: the side that owns the documents.
         /// </summary>
         public Customer Customer
         {
             get
             {
-                return null;
+                return Get<Customer>("Customer");
             }
 
             set
             {
+                Set("Customer", value);
             }
         }
         public Participant Participant
         {
             get
             {
-                return null;
+                return Get<Participant>("Participant");
             }
 
             set
             {
+                Set("Participant", value);
             }
         }
         /// <summary>
-        /// Read-only collections with no setters. Both return null, so iterate only after a null
-        /// check.
+        /// Read-only collections with no setters.
         /// </summary>
         public ChildList PurchaseRegulationFiles
         {
             get
             {
-                return null;
+                return GetChildList("PurchaseRegulationFiles");
             }
         }
         public ChildList PurchaseScheduleFiles
         {
             get
             {
-                return null;
+                return GetChildList("PurchaseScheduleFiles");
             }
         }
     }

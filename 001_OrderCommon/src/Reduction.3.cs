@@ -455,47 +455,43 @@ namespace Order.Common {
     ///<summary>
     ///Первые части заявок
     ///</summary>
-    public ChildList FirtsFiles => default(ChildList);
+    public ChildList FirtsFiles => GetChildList<ReductionFile>("ReductionFirstFile.FirtsFiles");
 
     ///<summary>
     ///Заявки на участие в закупке
     ///</summary>
-    public ChildList Second_p1_ch1Files => default(ChildList);
+    public ChildList Second_p1_ch1Files => GetChildList<ReductionFile>("ReductionFileSecond_p1_ch1.Second_p1_ch1Files");
 
     ///<summary>
     ///Дополнительные документы к заявкам
     ///</summary>
-    public ChildList Second_p1_ch2Files => default(ChildList);
+    public ChildList Second_p1_ch2Files => GetChildList<ReductionFile>("ReductionFileSecond_p1_ch2.Second_p1_ch2Files");
 
     ///<summary>
     ///Документы КС2,3
     ///</summary>
-    public ChildList CapitalConstructionFiles => default(ChildList);
+    public ChildList CapitalConstructionFiles => GetChildList<ReductionFile>("CapitalConstruction.CapitalConstructionFiles");
 
-    /// <summary>
-    /// Computed on every read rather than stored like the child lists above, so two reads do not
-    /// have to return the same instance.
-    /// </summary>
-    public ChildList AuctionFiles => default(ChildList);
+    public ChildList AuctionFiles => GetChildList<ReductionFile>("ReductionFileAuction.AuctionFiles");
 
-    public ChildList OtherFiles => default(ChildList);
+    public ChildList OtherFiles => GetChildList<ReductionFile>("ReductionFileOther.OtherFiles");
 
     ///<summary>
     ///Отмена Предметов Советов Директоров
     ///</summary>
-    public ChildList CancelFiles => default(ChildList);
+    public ChildList CancelFiles => GetChildList<ReductionFile>("Cancel.CancelFiles");
 
-    public ChildList HistoryFiles => default(ChildList);
+    public ChildList HistoryFiles => GetChildList<ReductionFile>("History.HistoryFiles");
 
     ///<summary>
     ///Апрошенные части
     ///</summary>
-    public ChildList SpareParts => default(ChildList);
+    public ChildList SpareParts => GetChildList("SpareParts");
 
     ///<summary>
     ///История действий
     ///</summary>
-    public ChildList PerformedActions => default(ChildList);
+    public ChildList PerformedActions => GetChildList("PerformedActions");
 
     ///<summary>
     ///Подпись

@@ -262,12 +262,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(int);
+				return Get<int>("ID");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("ID", value);
 			}
 		}
 
@@ -276,12 +276,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Reduction);
+				return Get<Reduction>("Reduction");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("Reduction", value);
 			}
 		}
 
@@ -290,12 +290,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(string);
+				return Get<string>("ProtocolNumber");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("ProtocolNumber", value);
 			}
 		}
 
@@ -304,12 +304,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ProtocolType);
+				return Get<ProtocolType>("ProtocolType");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("ProtocolType", value);
 			}
 		}
 
@@ -318,12 +318,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(CommonState);
+				return Get<CommonState>("Status");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("Status", value);
 			}
 		}
 
@@ -332,12 +332,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(int);
+				return Get<int>("ReductionChangeNumber");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("ReductionChangeNumber", value);
 			}
 		}
 
@@ -346,12 +346,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(DateTime);
+				return Get<DateTime>("ChangeDate");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("ChangeDate", value);
 			}
 		}
 
@@ -360,12 +360,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(string);
+				return Get<string>("ComissionName");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("ComissionName", value);
 			}
 		}
 
@@ -374,12 +374,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Commission);
+				return Get<Commission>("Commission");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("Commission", value);
 			}
 		}
 
@@ -388,12 +388,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(byte[]);
+				return Get<byte[]>("Signature");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("Signature", value);
 			}
 		}
 
@@ -402,7 +402,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ChildList);
+				return GetChildList("ProtocolLotParticipants");
 			}
 		}
 
@@ -411,7 +411,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ChildList);
+				return GetChildList("ProtocolFiles");
 			}
 		}
 
@@ -420,7 +420,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ChildList);
+				return GetChildList("ProtocolWithScanFiless");
 			}
 		}
 
@@ -429,7 +429,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ChildList);
+				return GetChildList("OtherFiles");
 			}
 		}
 
@@ -438,7 +438,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ChildList);
+				return GetChildList("HiddenFiles");
 			}
 		}
 
@@ -447,7 +447,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ChildList);
+				return GetChildList("Notifications");
 			}
 		}
 
@@ -456,12 +456,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(CommissionResolutionType);
+				return Get<CommissionResolutionType>("CommissionResolutionType");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("CommissionResolutionType", value);
 			}
 		}
 
@@ -470,12 +470,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(DocumentFile);
+				return Get<DocumentFile>("PrintFormFile");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("PrintFormFile", value);
 			}
 		}
 
@@ -484,12 +484,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(DateTime?);
+				return Get<DateTime?>("DelayedPublicationDate");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("DelayedPublicationDate", value);
 			}
 		}
 
@@ -498,12 +498,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return Get<bool>("IsDelayedPublicationCopy");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("IsDelayedPublicationCopy", value);
 			}
 		}
 
@@ -512,12 +512,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(byte[]);
+				return Get<byte[]>("NextDayPublicationWarningSignature");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("NextDayPublicationWarningSignature", value);
 			}
 		}
 
@@ -526,12 +526,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(DateTime?);
+				return Get<DateTime?>("ProtocolDate");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("ProtocolDate", value);
 			}
 		}
 
@@ -540,7 +540,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ChildList);
+				return GetChildList("ListCommissionsWithoutLot");
 			}
 		}
 
@@ -549,12 +549,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(CustomerRejectionReason);
+				return Get<CustomerRejectionReason>("CustomerRejectionReason");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-
+				Set("CustomerRejectionReason", value);
 			}
 		}
 
@@ -563,7 +563,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(ChildList);
+				return GetChildList("ListCustomerRejectionReason");
 			}
 		}
 	}

@@ -22,14 +22,14 @@ namespace Order.Common
 			// NoInlining keeps this accessor from being inlined, so each ID read remains a
 			// separate call.
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			get { return default(int); }
+			get { return Get<int>("ID"); }
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			set { }
+			set { Set("ID", value); }
 		}
 
 		/// <summary>
 		/// Display name of the violation kind, the counterpart of the ID key.
 		/// </summary>
-		public string Name { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return default(string); } [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] set { } }
+		public string Name { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { return Get<string>("Name"); } [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] set { Set("Name", value); } }
 	}
 }

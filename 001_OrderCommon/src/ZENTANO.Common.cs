@@ -54,11 +54,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Int32);
+                return Get<System.Int32>("ID");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ID", value);
             }
         }
         public Order.Common.DigitCertificate UserDigitCertificate
@@ -66,11 +67,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.DigitCertificate);
+                return Get<Order.Common.DigitCertificate>("UserDigitCertificate");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("UserDigitCertificate", value);
             }
         }
         public string ClientHostAddress
@@ -78,11 +80,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("ClientHostAddress");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ClientHostAddress", value);
             }
         }
         public System.DateTime StartDate
@@ -90,11 +93,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.DateTime);
+                return Get<System.DateTime>("StartDate");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("StartDate", value);
             }
         }
         /// <summary>
@@ -106,11 +110,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Nullable<System.DateTime>);
+                return Get<System.Nullable<System.DateTime>>("EndDate");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("EndDate", value);
             }
         }
         public string Reason
@@ -118,11 +123,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Reason");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Reason", value);
             }
         }
         public string Comment
@@ -130,11 +136,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Comment");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Comment", value);
             }
         }
         /// <summary>
@@ -146,11 +153,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Nullable<System.Int32>);
+                return Get<System.Nullable<System.Int32>>("ObjectID");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ObjectID", value);
             }
         }
         /// <summary>
@@ -161,11 +169,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return Get<Order.Common.ClientType>("ClientType");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ClientType", value);
             }
         }
         public Order.Common.FormType FormType
@@ -173,11 +182,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.FormType);
+                return Get<Order.Common.FormType>("FormType");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("FormType", value);
             }
         }
     }
@@ -279,11 +289,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Byte);
+                return Get<System.Byte>("ID");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ID", value);
             }
         }
         public string Name
@@ -291,11 +302,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Name");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Name", value);
             }
         }
         /// <summary>
@@ -307,11 +319,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("FormTypeName");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("FormTypeName", value);
             }
         }
         public string ObjectTypeName
@@ -319,11 +332,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("ObjectTypeName");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ObjectTypeName", value);
             }
         }
     }
@@ -349,11 +363,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Int32);
+                return Get<System.Int32>("ID");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ID", value);
             }
         }
         public string Name
@@ -361,11 +376,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Name");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Name", value);
             }
         }
     }
@@ -391,11 +407,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Code");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Code", value);
             }
         }
         /// <summary>
@@ -407,11 +424,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.OKPD2);
+                return Get<Order.Common.OKPD2>("Parent");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Parent", value);
             }
         }
         public string Name
@@ -419,11 +437,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Name");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Name", value);
             }
         }
         public string Comment
@@ -431,11 +450,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Comment");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Comment", value);
             }
         }
         /// <summary>
@@ -447,11 +467,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(bool);
+                return Get<bool>("Actual");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Actual", value);
             }
         }
     }

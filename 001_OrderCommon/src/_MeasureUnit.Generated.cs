@@ -33,22 +33,22 @@ namespace Order.Common
 		/// <summary>
 		/// Код
 		/// </summary>
-		public string Code { get { return null; } set { } }
+		public string Code { get { return Get<string>("Code"); } set { Set("Code", value); } }
 		
 		/// <summary>
 		/// Наименование
 		/// </summary>
-		public string Name { get { return null; } set { } }
+		public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
 		
 		/// <summary>
 		/// Обозначение
 		/// </summary>
-		public string Designation { get { return null; } set { } }
+		public string Designation { get { return Get<string>("Designation"); } set { Set("Designation", value); } }
 		
 		/// <summary>
 		/// Группа
 		/// </summary>
-		public MeasureUnitGroup Group { get { return null; } set { } }
+		public MeasureUnitGroup Group { get { return Get<MeasureUnitGroup>("Group"); } set { Set("Group", value); } }
 	}
 	[Serializable]
 	public class MeasureUnitGroup : BaseObject
@@ -56,12 +56,12 @@ namespace Order.Common
 		/// <summary>
 		/// Идентификатор
 		/// </summary>
-		public Int32 ID { get { return 0; } set { } }
+		public Int32 ID { get { return Get<Int32>("ID"); } set { Set("ID", value); } }
 		
 		/// <summary>
 		/// Имя
 		/// </summary>
-		public String Name { get { return null; } set { } }
+		public String Name { get { return Get<String>("Name"); } set { Set("Name", value); } }
 	}
 }
 #pragma warning restore

@@ -30,15 +30,15 @@ namespace Order.Common
 		/// <summary>
 		/// Код
 		/// </summary>
-		public string Code { get { return null; } set { } }
+		public string Code { get { return Get<string>("Code"); } set { Set("Code", value); } }
 		
 		/// <summary>
 		/// Наименование
 		/// </summary>
-		public string Name { get { return null; } set { } }
-		public bool HasChildren { get { return true; } set { } }
-		public OKP Parent { get { return null; } set { } }
-		public ORM.Engine.ChildList Children { get { return null; } }
+		public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
+		public bool HasChildren { get { return Get<bool>("HasChildren"); } set { Set("HasChildren", value); } }
+		public OKP Parent { get { return Get<OKP>("Parent"); } set { Set("Parent", value); } }
+		public ORM.Engine.ChildList Children { get { return GetChildList("Children"); } }
 	}
 }
 #pragma warning restore
