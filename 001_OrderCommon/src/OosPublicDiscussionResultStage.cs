@@ -37,7 +37,7 @@ namespace Order.Common
         public string BaseCode { get => Get<string>("BaseCode"); set { Set("BaseCode", value); } }
         public string BaseName { get => Get<string>("BaseName"); set { Set("BaseName", value); } }
         public string BaseDescription { get => Get<string>("BaseDescription"); set { Set("BaseDescription", value); } }
-        public ChildList Files { get => GetChildList("Files"); }
+        public ChildList Files { get => GetChildList<OosPublicDiscussionResultFile>("PublicDiscussionResultStage.Files"); }
 
         #endregion
 

@@ -210,7 +210,7 @@ namespace Order.Common
         /// </summary>
         public bool Actual { get; set; }
 
-        public ChildList Documents { get { return GetChildList("Documents"); } }
+        public ChildList Documents { get { return GetChildList<OosDocument>("PlacingWay.Documents"); } }
 
         /// <summary>
         /// метод возвращает сущность со сейчас актуальными атрибутами по коду

@@ -447,7 +447,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return GetChildList("Notifications");
+				return GetChildList<NotificationObject>("ReductionProtocol.Notifications");
 			}
 		}
 
@@ -540,7 +540,7 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return GetChildList("ListCommissionsWithoutLot");
+				return GetChildList<ReductionProtocolCommissionWithoutLot>("ReductionProtocol.ListCommissionsWithoutLot");
 			}
 		}
 

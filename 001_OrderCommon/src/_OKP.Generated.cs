@@ -38,7 +38,7 @@ namespace Order.Common
 		public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
 		public bool HasChildren { get { return Get<bool>("HasChildren"); } set { Set("HasChildren", value); } }
 		public OKP Parent { get { return Get<OKP>("Parent"); } set { Set("Parent", value); } }
-		public ORM.Engine.ChildList Children { get { return GetChildList("Children"); } }
+		public ORM.Engine.ChildList Children { get { return GetChildList<OKP>("Parent.Children"); } }
 	}
 }
 #pragma warning restore
