@@ -5,8 +5,8 @@ using ORM.Engine;
 namespace Order.Common
 {
 	/// <summary>
-	/// Counts terms over working days from a start moment. A day is a working day as its stored calendar
-	/// day says; a day with no stored row is a working day from Monday to Friday.
+	/// Counts terms over working days from a start moment. A day is a working day as its calendar day
+	/// (CalendarDay) says.
 	/// </summary>
 	public class Calendar
 	{
@@ -19,12 +19,7 @@ namespace Order.Common
 
 		public static bool IsWorkDay(DateTime date)
 		{
-			var day = ObjectStore.All(typeof(CalendarDay)).Cast<CalendarDay>().FirstOrDefault(d => d.Date.Date == date.Date);
-			if (day != null)
-			{
-				return day.IsWorkDay;
-			}
-			return date.DayOfWeek != DayOfWeek.Saturday && date.DayOfWeek != DayOfWeek.Sunday;
+			return CalendarDay.GetCalendarDay(date).IsWorkDay;
 		}
 
 		/// <summary>The moment the quota ends: the start moved on by the quota's number of working days.</summary>

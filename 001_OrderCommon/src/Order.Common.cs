@@ -22,6 +22,11 @@ namespace Order.Common
         private static readonly Dictionary<DateTime, CalendarDay> _calendarDayCache = new Dictionary<DateTime, CalendarDay>(1024);
 
         /// <summary>
+        /// TIMEOUT жёлтого флага, часов (# chosen)
+        /// </summary>
+        private const int TIMEOUT = 2;
+
+        /// <summary>
         /// This returns only a time of day for the given date's trading start, with the date part
         /// dropped. A caller that needs an instant must add it to a date.
         /// </summary>
@@ -51,7 +56,16 @@ namespace Order.Common
         /// </summary>
         public static CalendarDay GetCalendarDay(DateTime date)
         {
-            return null;
+            lock (_getNextStartTradeTimeLock)
+            {
+                CalendarDay cd;
+                if (!_calendarDayCache.TryGetValue(date.Date, out cd))
+                {
+                    cd = CreateAndSaveCalendarDay(date);
+                    _calendarDayCache[date.Date] = cd;
+                }
+                return cd;
+            }
         }
         
         /// <summary>
@@ -59,7 +73,10 @@ namespace Order.Common
         /// </summary>
         public static List<BaseObject> GetCalendarDayList(DateTimeOffset from, DateTimeOffset to)
         {
-            return null;
+            var days = new List<BaseObject>();
+            for (var date = from.Date; date <= to.Date; date = date.AddDays(1))
+                days.Add(GetCalendarDay(date));
+            return days;
         }
         
         /// <summary>
@@ -67,7 +84,15 @@ namespace Order.Common
         /// </summary>
         public static DateTime GetFirstWorkingDateSince(DateTime date, int days = 0)
         {
-            return default(DateTime);
+            while (days > 0)
+            {
+                date = date.AddDays(1);
+                if (GetCalendarDay(date).IsWorkDay)
+                    days--;
+            }
+            while (!GetCalendarDay(date).IsWorkDay)
+                date = date.AddDays(1);
+            return date;
         }
         
         /// <summary>
@@ -75,7 +100,7 @@ namespace Order.Common
         /// </summary>
         public static bool CheckYellowLevel(DateTime dateTime, int timeZome, DateTime? аctionDateTime)
         {
-            return true;
+            return CheckYellowLevel(dateTime, timeZome, аctionDateTime ?? DateTime.MinValue);
         }
         
         /// <summary>
@@ -83,7 +108,13 @@ namespace Order.Common
         /// </summary>
         public static bool CheckYellowLevel(DateTime dateTime, int timeZome, DateTime аctionDateTime)
         {
-            return true;
+            var local = dateTime.AddHours(timeZome);
+            var cd = GetCalendarDay(local);
+            if (!cd.IsWorkDay)
+                return false;
+            var startUtc = local.Date.Add(cd.StartTime.TimeOfDay).AddHours(-timeZome);
+            var quietSince = аctionDateTime > startUtc ? аctionDateTime : startUtc;
+            return dateTime - quietSince > TimeSpan.FromHours(TIMEOUT);
         }
 
         /// <summary>
@@ -91,7 +122,11 @@ namespace Order.Common
         /// </summary>
         internal static DateTime CalculateWarningDate(int executorTimeZone, DateTime expirationUtcDateTime)
         {
-            return default(DateTime);
+            // за один рабочий день до истечения срока, по времени исполнителя
+            var local = expirationUtcDateTime.AddHours(executorTimeZone).AddDays(-1);
+            while (!GetCalendarDay(local).IsWorkDay)
+                local = local.AddDays(-1);
+            return local.AddHours(-executorTimeZone);
         }
 
         /// <summary>
@@ -99,7 +134,19 @@ namespace Order.Common
         /// </summary>
         private static CalendarDay CreateAndSaveCalendarDay(DateTime date)
         {
-            return null;
+            var cd = LoadObject<CalendarDay>("Date", date.Date);
+            if (cd == null)
+            {
+                cd = new CalendarDay
+                {
+                    Date = date.Date,
+                    IsWorkDay = date.DayOfWeek != DayOfWeek.Saturday && date.DayOfWeek != DayOfWeek.Sunday,
+                    StartTime = date.Date.Add(Параметры_площадки.Время_начала_торгов),
+                    EndTime = date.Date.Add(Параметры_площадки.Время_завершения_торгов)
+                };
+                cd.Save();
+            }
+            return cd;
         }
 
         public static PathsCollection AllBaseAttributes { get { return null; } }

@@ -116,10 +116,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-
-                // Each read builds a new, unsaved Value, so two reads never return the same
-                // instance.
-                return new Value();
+                return FetchByName(ParameterName.Стоимость_оплаты_услуг);
             }
         }
 
@@ -128,8 +125,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-
-                return new Value();
+                return FetchByName(ParameterName.Стоимость_снятия_денег_белорусов_в_процентах);
             }
         }
 
@@ -138,8 +134,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-
-                return new Value();
+                return FetchByName(ParameterName.ResendParticipantToSkrinOnRequisiteChanged);
             }
         }
 
@@ -148,8 +143,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-
-                return new Value();
+                return FetchByName(ParameterName.TariffRefundMin_bel);
             }
         }
 
@@ -158,8 +152,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-
-                return new Value();
+                return FetchByName(ParameterName.TariffRefundMax_bel);
             }
         }
 
@@ -168,8 +161,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-
-                return new Value();
+                return FetchByName(ParameterName.NDS);
             }
         }
 
@@ -179,8 +171,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get 
             {
-
-                return new Value();
+                return FetchByName(ParameterName.SkrinEnterCustomerIdForUsingInArmOperation);
             }
         }
 
@@ -189,9 +180,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-
-                // Always false here, whatever is stored.
-                return default(bool); 
+                return GetBitValue(ParameterName.IsShowAutoTorg);
             }
         }
 
@@ -267,9 +256,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Value FetchByName(String name)
         {
-            // Always returns null for any name, including null, empty or unknown names. Callers
-            // must check the result before using its fields.
-            return default(Value);
+            // null, если строки с таким именем нет.
+            return LoadObject<Value>("Name", name);
         }
 
         public static partial class ParameterName
@@ -286,11 +274,7 @@ namespace Order.Common
         /// </summary>
         static CachedValue<Int32> PasswordChangePeriodInDays;
 
-        /// <summary>
-        /// Returns 0. With this value, a check of days since registration against the period would
-        /// be reached at once.
-        /// </summary>
-        private static int LoadPasswordChangePeriodInDaysValue() { return 0; }
+        private static int LoadPasswordChangePeriodInDaysValue() { return GetIntValue(ParameterName.PasswordChangePeriodInDays); }
 
         /// <summary>
         /// Максимальное количество неудачных попыток авторизации в системе для оператора.
@@ -298,10 +282,9 @@ namespace Order.Common
         static CachedValue<Int32> FailedOperatorLogonAttemptMaxNumber; 
 
         /// <summary>
-        /// Returns 0 and is cached for an hour. A change to the stored limit is seen only after the
-        /// hour ends.
+        /// Cached for an hour. A change to the stored limit is seen only after the hour ends.
         /// </summary>
-        private static int LoadFailedOperatorLogonAttemptMaxNumberValue() { return 0; }
+        private static int LoadFailedOperatorLogonAttemptMaxNumberValue() { return GetIntValue(ParameterName.FailedOperatorLogonAttemptMaxNumber); }
 
         /// <summary>
         /// Временной интервал блокировки пользовательской учетной записи в случае достижения максимального 
@@ -309,46 +292,35 @@ namespace Order.Common
         /// </summary>
         static CachedValue<TimeSpan> TemporaryDisablingTime;
 
-        /// <summary>
-        /// Returns TimeSpan.Zero, so a lock computed from this value would last no time at all.
-        /// </summary>
-        static TimeSpan LoadTemporaryDisablingTimeValue() { return default(TimeSpan); }
+        static TimeSpan LoadTemporaryDisablingTimeValue() { return GetTimeSpanValue(ParameterName.TemporaryDisablingTime); }
 
         /// <summary>
         /// Cколько попыток не авторизаций пользователя для отображения проверки captcha
         /// </summary>
         static CachedValue<Int32> FailedLogonAttemptNumberCaptchaCheck;
 
-        /// <summary>
-        /// Returns 0. If the count is compared with &gt;=, captcha would be shown on every logon.
-        /// </summary>
-        private static int LoadFailedLogonAttemptNumberCaptchaCheckValue() { return 0; }
+        private static int LoadFailedLogonAttemptNumberCaptchaCheckValue() { return GetIntValue(ParameterName.FailedLogonAttemptNumberCaptchaCheck); }
 
 
         static CachedValue<String> RecaptchaPublicKey;
 
-        /// <summary>
-        /// Returns null, and the null is cached for an hour like any other value.
-        /// </summary>
-        private static String LoadRecaptchaPublicKeyValue() { return null; }
+        private static String LoadRecaptchaPublicKeyValue() { return GetStringValue(ParameterName.RecaptchaPublicKey); }
 
         static CachedValue<String> RecaptchaPrivateKey;
 
         /// <summary>
-        /// Returns null. The private key is kept apart from the public key so each can be cached
-        /// and read on its own.
+        /// The private key is kept apart from the public key so each can be cached and read on its
+        /// own.
         /// </summary>
-        private static String LoadRecaptchaPrivateKeyValue() { return null; }
+        private static String LoadRecaptchaPrivateKeyValue() { return GetStringValue(ParameterName.RecaptchaPrivateKey); }
 
         public static List<String> ListSendWinnerForRegionRF
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             { 
-                
-                // A new empty list is built on every read, so adding items to it changes nothing
-                // stored.
-                return new List<String>(); 
+                // Названия регионов через "|"; список строится заново при каждом чтении.
+                return new List<String>(GetStringValue(ParameterName.ListSendWinnerForRegionRF).Split(new String[] { "|" }, StringSplitOptions.RemoveEmptyEntries)); 
             }
         } 
        
@@ -356,17 +328,11 @@ namespace Order.Common
 
         static CachedValue<String[]> AdministratorExtraAccessControlForms;
 
-        /// <summary>
-        /// Returns null, not an empty array, so callers must check for null before iterating.
-        /// </summary>
-        private static String[] LoadAdministratorExtraAccessControlFormsKeyValue() { return null; }
+        private static String[] LoadAdministratorExtraAccessControlFormsKeyValue() { return GetStringValue(ParameterName.AdministratorExtraAccessControlForms).Split(new String[] { "|" }, StringSplitOptions.RemoveEmptyEntries); }
 
         static CachedValue<String[]> OperatorExtraAccessControlForms;
 
-        /// <summary>
-        /// Returns null, the same as the administrator forms, so the same null check applies.
-        /// </summary>
-        private static String[] LoadOperatorExtraAccessControlFormsKeyValue() { return null; }
+        private static String[] LoadOperatorExtraAccessControlFormsKeyValue() { return GetStringValue(ParameterName.OperatorExtraAccessControlForms).Split(new String[] { "|" }, StringSplitOptions.RemoveEmptyEntries); }
 
         #endregion access control
 
@@ -378,10 +344,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             { 
-            
-                // A new unsaved Value on each read. Reading this property does not record any
-                // access time.
-                return new Value();
+                return FetchByName(ParameterName.TradeServiceLastAccessToDataBaseDateTime);
             }
         }
         /// <summary>
@@ -392,8 +355,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             { 
-                
-                return new Value();
+                return FetchByName(ParameterName.TradeServiceLastTradeDateTime);
             }
         }
 
@@ -402,25 +364,17 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             { 
-                
-                return new Value(); 
+                return FetchByName(ParameterName.TradeServiceTradePausedFromUser);
             }
         }
 
 
-        /// <summary>
-        /// Returns TimeSpan.Zero. A down-time check against this value would treat any pause at all
-        /// as exceeding it.
-        /// </summary>
-        static TimeSpan LoadTradeServiceMaxDownTimeValue() { return default(TimeSpan); }
+        static TimeSpan LoadTradeServiceMaxDownTimeValue() { return GetTimeSpanValue(ParameterName.TradeServiceMaxDownTime); }
 
         static CachedValue<TimeSpan> TradeServiceMaxDownTime;
 
 
-        /// <summary>
-        /// Returns TimeSpan.Zero, with the same effect for database problem time.
-        /// </summary>
-        static TimeSpan LoadTradeServiceMaxDataBaseProblemsTimeValue() { return default(TimeSpan); }
+        static TimeSpan LoadTradeServiceMaxDataBaseProblemsTimeValue() { return GetTimeSpanValue(ParameterName.TradeServiceMaxDataBaseProblemsTime); }
 
         static CachedValue<TimeSpan> TradeServiceMaxDataBaseProblemsTime;
 
@@ -485,9 +439,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-
-                // Returns DateTime.MinValue, so any date is on or after this start date.
-                return default(DateTime);
+                return FetchByName(ParameterName.ProtocolChangeByCustomerStartDate).DateTimeValue;
             }
         }
 
@@ -497,10 +449,10 @@ namespace Order.Common
         static CachedValue<Int32> SupervisoryAuthorityUserId;
 
         /// <summary>
-        /// Returns 0 and caches it for an hour. 0 is not a valid identity ID, so callers should
+        /// Cached for an hour. 0 (no stored value) is not a valid identity ID, so callers should
         /// treat it as "no user".
         /// </summary>
-        private static Int32 LoadSupervisoryAuthorityUserIdValue() { return 0; }
+        private static Int32 LoadSupervisoryAuthorityUserIdValue() { return GetIntValue(ParameterName.SupervisoryAuthorityUserId); }
         #endregion // DepOsit
 
         #endregion // Public static cached values propetties

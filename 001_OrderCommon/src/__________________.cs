@@ -376,8 +376,8 @@ namespace Order.Common
             // A sum of 0 selects the lowest band, which gives 2 with the table above.
             int дней = Срок_дней_до.Окончания_приема_заявок.Разрешающий_внесения_пояснений_в_документацию(0);
             // Fewer than 3 days are added as calendar days and keep the time of day. 3 or more are
-            // counted as trade days from the date, and the time is dropped.
-            return дней < 3 ? дата_окончания_приема_заявок.AddDays(дней) : RtsDateUtils.TradeDataHelper().AddTradeDays(дата_окончания_приема_заявок.Date, дней).Date;
+            // counted as working days of the calendar from the date, and the time is dropped.
+            return дней < 3 ? дата_окончания_приема_заявок.AddDays(дней) : CalendarDay.GetFirstWorkingDateSince(дата_окончания_приема_заявок.Date, дней);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ORM.Common;
 using ORM.Engine.Fetchers;
 using ORM.Engine.Filters;
@@ -23,21 +24,21 @@ namespace Order.Common.Logic
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static DateTime GetDeadline(DateTime startEventUTCDateTime, int daysOffset, Customer customer, bool findFirstWorkingDay = true)
 		{
-			// Always returns default(DateTime), which is DateTime.MinValue with Kind Unspecified
-			// rather than Utc, so a caller comparing it against real deadlines will see it as the
-			// earliest possible time.
-			return default(DateTime);
+			// The deadline is the end of the final day in the customer's zone.
+			return GetFinalDateTime(startEventUTCDateTime, daysOffset, customer, findFirstWorkingDay).GetEndOfDay(customer);
 		}
 
 		/// <summary>
-		/// This has the same parameters as GetDeadline, but findFirstWorkingDay has no default
-		/// here, so every call must pass it explicitly.
+		/// The start moved on by daysOffset working days in the customer's zone, keeping the time of
+		/// day. With findFirstWorkingDay the count starts from the first working day on or after the
+		/// start. findFirstWorkingDay has no default here, so every call must pass it explicitly.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static DateTime GetFinalDateTime(DateTime startEventUTCDateTime, int daysOffset, Customer customer, bool findFirstWorkingDay)
 		{
-			// Always returns default(DateTime), whatever the offset or customer.
-			return default(DateTime);
+			DateTime local = customer.GetLocalDateTime(startEventUTCDateTime);
+			DateTime day = findFirstWorkingDay ? CalendarDay.GetFirstWorkingDateSince(local.Date) : local.Date;
+			return customer.GetUTCDateTime(CalendarDay.GetFirstWorkingDateSince(day, daysOffset).Add(local.TimeOfDay));
 		}
 
 		/// <summary>
@@ -50,17 +51,17 @@ namespace Order.Common.Logic
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static DateTime GetDeadlineConsideringOnlyWorkingDays(DateTime startEventUTCDateTime, int daysOffset, Customer customer)
 		{
-			// Always returns default(DateTime), so no shift to a working day takes place.
-			return default(DateTime);
+			// The days are counted from the start's own day; the result is always a working day.
+			return GetDeadline(startEventUTCDateTime, daysOffset, customer, false);
 		}
 
 		/// <summary>
-		/// The body returns default(DateTime) for any input.
+		/// The beginning of the next day in the customer's zone, in UTC.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static DateTime GetNextDayBeginningDateTime(DateTime utcDateTime, Customer customer)
 		{
-			return default(DateTime);
+			return customer.GetUTCDateTime(customer.GetLocalDateTime(utcDateTime).Date.AddDays(1));
 		}
 
 		/// <summary>
@@ -71,18 +72,17 @@ namespace Order.Common.Logic
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static DateTime? GetMaximum(params DateTime?[] values)
 		{
-			// Always returns null, even for a non-empty array, so callers must handle a null
-			// maximum.
-			return default(DateTime?);
+			// Null values are skipped; null when there is no value at all.
+			return values.Max();
 		}
 
 		/// <summary>
-		/// The name is spelled GetMininum; callers bind to it as written. It always returns null.
+		/// The name is spelled GetMininum; callers bind to it as written. Null values are skipped.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static DateTime? GetMininum(params DateTime?[] values)
 		{
-			return default(DateTime?);
+			return values.Min();
 		}
 
 		/// <summary>
@@ -91,9 +91,9 @@ namespace Order.Common.Logic
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static DateTime GetEndOfDay(this DateTime dateTime, Customer customer)
 		{
-			// As an extension method it can be called as date.GetEndOfDay(customer). It always
-			// returns default(DateTime).
-			return default(DateTime);
+			// As an extension method it can be called as date.GetEndOfDay(customer). The last
+			// second of the customer's day, in UTC.
+			return GetNextDayBeginningDateTime(dateTime, customer).AddSeconds(-1);
 		}
 	}
 }
