@@ -28,11 +28,11 @@ namespace Order.Common
     }
 
     /// <summary>
-    /// Виды событий по жалобе, закрываемые при отмене приостановки.
+    /// Виды событий по жалобе: исполнение предписания (квитирование) и его отмена.
     /// </summary>
     private static IEnumerable<CalendarEventType> AvalibleComplaintEventTypes
     {
-      get { return Existing(CalendarEventType.ComplaintCancel, CalendarEventType.ComplaintCanceled); }
+      get { return Existing(CalendarEventType.ComplaintExecution, CalendarEventType.ComplaintCanceled); }
     }
 
     /// <summary>

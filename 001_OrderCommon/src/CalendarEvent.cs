@@ -893,7 +893,12 @@ namespace Order.Common
       DateTime currentDate = DateTime.Now.Date;
 
 
-      ReductionProcedureSuspend suspend = ReductionProcedureSuspend.Get(GetCancelSuspendCustomParameter(complaintExecution).ObjectId);
+      // Without the cancel-suspend custom parameter there is no suspension to end.
+      SuspendReference cancelSuspend = GetCancelSuspendCustomParameter(complaintExecution);
+      if (cancelSuspend == null)
+        return;
+
+      ReductionProcedureSuspend suspend = ReductionProcedureSuspend.Get(cancelSuspend.ObjectId);
       DateTime suspendEnd = suspend.SuspendEnd;
       // Suspensions that already ended before today get no ComplaintCancel event.
       if (suspendEnd >= currentDate)
@@ -1268,6 +1273,23 @@ namespace Order.Common
     public static void DetectContractStatesAndCreateContractEvents(Reduction reduction,
       ReductionCustomer currentReductionCustomer = null)
     {
+      // Событие по договору выбирается по его текущему состоянию; договоры в других состояниях
+      // событий не получают. С заявителем - только его договоры.
+      List<Contract> contracts = GetReductionContracts(reduction,
+        new[]
+          {
+            ContractStateResolver.ProjectConsider, ContractStateResolver.NotSigned, ContractStateResolver.Conclude,
+            ContractStateResolver.CancelledByWinner, ContractStateResolver.ConsideredWithError
+          },
+        new PathsCollection());
+
+      foreach (Contract contract in contracts)
+      {
+        if (currentReductionCustomer == null || contract.ReductionCustomer == currentReductionCustomer)
+        {
+          CreateContractEvent(reduction, contract, reductionCustomer: contract.ReductionCustomer);
+        }
+      }
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1506,6 +1528,16 @@ namespace Order.Common
     public static void CreateConsiderLotParticipantSecondPartsEvent(Reduction reduction)
     {
       reduction.LoadCustomData();
+
+      //если первых частей нет - вторые части не рассматриваются
+      if (!IsAnyParticipantFirstPartsExists(reduction))
+        return;
+
+      CreateEvents(
+        CalendarEventType.ConsiderLotParticipantFirst,
+        reduction.ProtocolExpirationDate.GetValueOrDefault().Date,
+        GetConsiderLotParticipantSecondPartsCalendarEventExpirationDate(reduction),
+        reduction);
     }
 
     /// <summary>
@@ -1540,7 +1572,10 @@ namespace Order.Common
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public static DateTime GetConsiderLotParticipantFirstPartsCalendarEventExpirationDate(Reduction reduction)
     {
-      return DateTime.MinValue;
+      reduction.LoadCustomData();
+
+      //Дата окончания рассмотрения соответствует самой ранней дате рассмотрения накопленной анкеты победителя.
+      return GetConsiderationBeginDate(reduction);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

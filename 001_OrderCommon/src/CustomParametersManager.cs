@@ -1,37 +1,39 @@
 using System;
 using System.Collections;
-using System.Collections.Concurrent;
+using System.Collections.Generic;
 using Order.Common.Commands.CustomParameterCommands;
 
 namespace Order.Common
 {
   /// <summary>
-  /// Произвольные значения, сохраняемые по ключу (например, события календаря, созданные при
-  /// сбросе протокола, чтобы закрыть их позже), и чтение параметров из набора параметров объекта.
+  /// Значения, хранимые в пользовательских параметрах объекта (например, события календаря,
+  /// созданные при сбросе протокола, чтобы закрыть их позже), и чтение параметров из набора
+  /// параметров объекта.
   /// </summary>
   public static class CustomParametersManager
   {
-    private static readonly ConcurrentDictionary<string, object> _saved = new ConcurrentDictionary<string, object>();
-
     /// <summary>
-    /// Сохраняет значение под ключом; прежнее значение заменяется.
+    /// Добавляет событие в список событий под ключом в пользовательских параметрах его процедуры
+    /// и сохраняет процедуру.
     /// </summary>
-    public static void Save(string key, object value)
+    public static void Save(string key, CalendarEvent calendarEvent)
     {
-      _saved[key] = value;
+      Reduction reduction = calendarEvent.Reduction;
+      IDictionary parameters = reduction.CustomParameters ?? new Hashtable();
+      var events = GetValue(parameters, key) as List<CalendarEvent> ?? new List<CalendarEvent>();
+      events.Add(calendarEvent);
+      parameters[key] = events;
+      reduction.CustomParameters = parameters;
+      reduction.Save();
     }
 
     /// <summary>
-    /// Значение по ключу: из набора параметров объекта, если он его содержит, иначе сохранённое
-    /// через Save; null, если нет ни того, ни другого.
+    /// Значение по ключу из набора параметров объекта; null, если набора или значения нет.
     /// </summary>
     public static object GetValue(object customParameters, string key)
     {
       var dictionary = customParameters as IDictionary;
-      if (dictionary != null && dictionary.Contains(key))
-        return dictionary[key];
-      object value;
-      return _saved.TryGetValue(key, out value) ? value : null;
+      return dictionary != null && dictionary.Contains(key) ? dictionary[key] : null;
     }
 
     /// <summary>
