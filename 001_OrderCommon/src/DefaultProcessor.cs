@@ -176,8 +176,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TimeSpan GetNextStartTradeTime(DateTime date)
         {
-            // TimeSpan.Zero regardless of the date passed in.
-            return default (TimeSpan);
+            return CalendarDay.GetNextStartTradeTime(date);
         }
 
         #endregion
