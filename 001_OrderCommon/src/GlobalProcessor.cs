@@ -63,26 +63,57 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return RemoteDefaultProcessor;
             }
         }
 
+        /// <summary>
+        /// Идентификатор сессии текущего потока: заданный для потока, иначе новый, который за потоком и остается.
+        /// </summary>
         public static string CurrentThreadGuid
         {
             get
             {
-                return "";
+                lock (table_ThreadGuid.SyncRoot)
+                {
+                    var guid = (string)table_ThreadGuid[System.Threading.Thread.CurrentThread.ManagedThreadId];
+                    if (guid == null)
+                        table_ThreadGuid[System.Threading.Thread.CurrentThread.ManagedThreadId] = guid = Guid.NewGuid().ToString();
+                    return guid;
+                }
             }
             set
             {
+                lock (table_ThreadGuid.SyncRoot)
+                {
+                    table_ThreadGuid[System.Threading.Thread.CurrentThread.ManagedThreadId] = value;
+                }
             }
         }
 
+        /// <summary>
+        /// Учетные данные сессии: таблица ASP.NET-сессии, если она есть, иначе таблица сессии текущего потока (CurrentThreadGuid).
+        /// </summary>
         public static Hashtable PrincipalTable
         {
             get
             {
-                return null;
+                var session = System.Web.HttpContext.Current == null ? null : System.Web.HttpContext.Current.Session;
+                if (session != null)
+                {
+                    var sessionTable = session["PrincipalTable"] as Hashtable;
+                    if (sessionTable == null)
+                        session["PrincipalTable"] = sessionTable = new Hashtable();
+                    return sessionTable;
+                }
+                var guid = CurrentThreadGuid;
+                lock (principalTable.SyncRoot)
+                {
+                    var table = (Hashtable)principalTable[guid];
+                    if (table == null)
+                        principalTable[guid] = table = new Hashtable();
+                    return table;
+                }
             }
         }
 
@@ -94,8 +125,6 @@ namespace Order.Common
         {
             get
             {
-                // PrincipalTable currently always returns null, so every accessor that goes
-                // through it returns null or does nothing.
                 if (PrincipalTable == null) return null;
                 return (IPrincipal)PrincipalTable["Principal"];
             }
@@ -105,6 +134,7 @@ namespace Order.Common
                 // The principal is stored under the key "Principal" in the same table as the user,
                 // customer and participant.
                 PrincipalTable["Principal"] = value;
+                PrincipalTable["PrincipalReloadTime"] = DateTime.Now;
             }
         }
 
