@@ -30,7 +30,7 @@ namespace Order.Common
         public ChildList AllowFiles { get { return GetChildList<CustomerPowerAttorneyAllowFile>("CustomerPowerAttorney.AllowFiles"); } }
         public ChildList History { get { return GetChildList<CustomerPowerAttorneyAction>("History"); } }
         public byte[] Signature { get { return GetValue<byte[]>("Signature"); } set { SetValue("Signature", value); } }
-        public ChildList Notifications { get { return GetChildList<Message>("Notifications"); } }
+        public ChildList Notifications { get { return new ChildList(this, typeof(Message), "ExternalID", Criterion.Equal("CustomerPowerAttorneyFlag", true)); } }
         public ChildList Users { get { return GetChildList<User>("Users"); } }
         public DateTime? LastModifyDate { get { return GetValue<DateTime?>("LastModifyDate"); } set { SetValue("LastModifyDate", value); } }
 

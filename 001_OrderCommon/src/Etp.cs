@@ -162,8 +162,8 @@ namespace Order.Common {
 	    /// above.
 	    /// </summary>
 	    public ChildList PaymentRequisites { get; }
-	    public ChildList TransferAdmissionsFromSourceEtps { get; }
-	    public ChildList TransferAdmissionsToDestinationEtps { get; }
+	    public ChildList TransferAdmissionsFromSourceEtps { get; } = new ChildList(typeof(EtpMoneyTransferAdmission), "DestinationEtp", null);
+	    public ChildList TransferAdmissionsToDestinationEtps { get; } = new ChildList(typeof(EtpMoneyTransferAdmission), "SourceEtp", null);
 
         #endregion
     }

@@ -52,7 +52,7 @@ namespace Order.Common
     {
       get
       {
-        var list = _owner.Get<ChildList>("SynkOOCHistoryIndexIDs");
+        var list = _owner.HasValue("SynkOOCHistoryIndexIDs") ? _owner.Get<ChildList>("SynkOOCHistoryIndexIDs") : null;
         if (list == null)
           _owner.Set("SynkOOCHistoryIndexIDs", list = new ChildList());
         return list;

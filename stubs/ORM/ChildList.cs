@@ -12,6 +12,8 @@ namespace ORM.Engine
     /// <summary>
     /// The children of an owner: stored objects of the child type whose back-reference points at the owner
     /// (and that meet the criterion, if one is given), plus the ones added since; added ones are saved with the owner.
+    /// An owner's list with neither back-reference nor criterion holds the children added to it (a link kept
+    /// with the owner), never every stored object of the type.
     /// </summary>
     [Serializable]
     public partial class ChildList : IList, IEnumerable<BaseObject>
@@ -31,7 +33,7 @@ namespace ORM.Engine
             ChildType = childType;
             BackReference = backReference ?? (owner == null || childType == null ? null : FindBackReference(owner.GetType(), childType, ""));
             _criterion = criterion;
-            if (childType == null) _items = new List<BaseObject>();
+            if (childType == null || owner != null && BackReference == null && criterion == null) _items = new List<BaseObject>();
         }
 
         public ChildList(BaseObject owner, Type childType, PathsCollection paths, Criterion criterion) : this(owner, childType, (string)null, criterion) { }
@@ -47,6 +49,7 @@ namespace ORM.Engine
             if (_owner != null || ChildType == null || _items != null) return;
             _owner = owner;
             BackReference = BackReference ?? FindBackReference(owner.GetType(), ChildType, "");
+            if (BackReference == null && _criterion == null) _items = new List<BaseObject>();
         }
 
         /// <summary>The list property <paramref name="name"/> of the owner: child type and back-reference found by their names.</summary>
@@ -56,7 +59,7 @@ namespace ORM.Engine
             Name = name;
             ChildType = FindChildType(owner.GetType(), name, out var backReference);
             BackReference = backReference;
-            if (ChildType == null) _items = new List<BaseObject>();
+            if (ChildType == null || BackReference == null) _items = new List<BaseObject>();
         }
 
         public string Name { get; }
@@ -135,10 +138,13 @@ namespace ORM.Engine
             return had;
         }
 
+        /// <summary>Saves the children added since; the pending list is emptied first, so children that link
+        /// back to the owner (or to each other) are saved once.</summary>
         internal void SaveAdded()
         {
-            foreach (var child in _added.ToList()) child.Save();
+            var added = _added.ToList();
             _added.Clear();
+            foreach (var child in added) child.Save();
         }
 
         public IEnumerator<BaseObject> GetEnumerator() => Items.GetEnumerator();
@@ -164,18 +170,17 @@ namespace ORM.Engine
             child.GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(p => p.PropertyType != typeof(object) && p.PropertyType != typeof(BaseObject) && p.PropertyType.IsAssignableFrom(owner));
 
         /// <summary>
-        /// The child's reference to the owner named in the list's name (DestinationAccountTransactions: DestinationAccount),
-        /// except one named after From/To, which is the far end (TransferAdmissionsFromSourceEtps: the other one, DestinationEtp).
+        /// The child's reference to the owner named in the list's name (DestinationAccountTransactions: DestinationAccount).
         /// </summary>
         private static string FindBackReference(Type owner, Type child, string listName) =>
             ReferencesTo(child, owner)
-                .OrderByDescending(p => listName.Contains("From" + p.Name) || listName.Contains("To" + p.Name) ? -1 : listName.Contains(p.Name) ? p.Name.Length : 0)
+                .OrderByDescending(p => listName.Contains(p.Name) ? p.Name.Length : 0)
                 .ThenByDescending(p => p.Name == owner.Name).Select(p => p.Name).FirstOrDefault();
 
         /// <summary>
         /// The child type is the entity named like the list (AccountTransactions: AccountTransaction), or the owner's
         /// name plus the list's (Etp.PaymentRequisites: EtpPaymentRequisites), or one whose reference to the owner is
-        /// named in the list's name (TransferAdmissionsFromSourceEtps: SourceEtp).
+        /// named in the list's name.
         /// </summary>
         private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Tuple<Type, string>> _found =
             new System.Collections.Concurrent.ConcurrentDictionary<string, Tuple<Type, string>>();
@@ -214,7 +219,10 @@ namespace ORM.Engine
         public abstract string StoredEntity { get; }
         public virtual PathsCollection FetchedAttributes => new PathsCollection();
 
-        private Type EntityType => AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+        /// <summary>The entity the cache is declared for: the type its indexer returns, else the one named StoredEntity.</summary>
+        private Type EntityType => GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 1 && typeof(BaseObject).IsAssignableFrom(p.PropertyType))
+            .Select(p => p.PropertyType).FirstOrDefault()
+            ?? AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
             .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
             .FirstOrDefault(t => t.Name == StoredEntity && typeof(BaseObject).IsAssignableFrom(t))
             ?? throw new InvalidOperationException("No entity type " + StoredEntity);

@@ -210,26 +210,6 @@ namespace ORM.Engine
 
 namespace ORM.Engine
 {
-    public partial class Filter
-    {
-        /// <summary>
-        /// A condition on the account the filtered objects belong to (their Account link): set, it is added to the
-        /// filter; read, it is the last one set.
-        /// </summary>
-        public Criterion AccountToOrPaths
-        {
-            get { return _accountCriterion; }
-            set
-            {
-                _accountCriterion = value;
-                if (value != null)
-                    AddCriterion(new Criterion(o => value.Match(PathReader.Read(o, "Account")), "Account: " + value));
-            }
-        }
-
-        private Criterion _accountCriterion;
-    }
-
     /// <summary>Values handed between the callers and the searches of the same thread (e.g. "FILTER").</summary>
     public static class ConnectionThreadData
     {
