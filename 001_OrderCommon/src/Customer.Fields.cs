@@ -11,6 +11,9 @@ namespace Order.Common
 		private static int Flags_Авто_опубликование_извещений;
 		private static int Flags_Авто_отправка_в_Агзрт;
 
+		/// <summary>The custom parameters' fields (InitParameterToFieldMap fills it on first use).</summary>
+		private static Utils.ParameterToField[] parameterToFieldMap;
+
 		private int _ID;
 		private string _Guid;
 		private string _RegNum;

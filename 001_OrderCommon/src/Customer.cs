@@ -1,9 +1,13 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using ORM.Engine;
 using Order.Common.Commands.CustomParameterCommands;
+using Order.Common.CustomParameters;
 using Order.Common.Utils;
 
 namespace Order.Common
@@ -20,57 +24,87 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool GetParameterValue(CustomParameterName paramName)
 		{
-			return true;
+			return GetParameterFromObject(paramName);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CustomParameter[] GetParameters()
 		{
-			return null;
+			var parameters = new List<CustomParameter>();
+			foreach (CustomParameterName paramName in Enum.GetValues(typeof(CustomParameterName)))
+				parameters.Add(CustomParameter.CreateForCustomer(ID, paramName, GetParameterValue(paramName)));
+			return parameters.ToArray();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetParameter(CustomParameterName paramName, bool val)
 		{
+			SaveParameterToDb(paramName, val);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SaveParameterToDb(CustomParameterName paramName, bool val)
 		{
+			SetParameterToObject(paramName, val);
+			Save();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string SetParameterToObject(CustomParameterName paramName, bool val)
 		{
-			return null;
+			string fieldName = GetFieldName(paramName);
+			CustomParameterHelper.WriteField(this, fieldName, val);
+			return fieldName;
 
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool GetParameterFromObject(CustomParameterName paramName)
 		{
-			return true;
+			return CustomParameterHelper.ReadField(this, GetFieldName(paramName));
 
 		}
 
 		/// <summary>
-		/// Maps a custom parameter to the name of its field. It works with GetParameterToFieldMap.
+		/// Maps a custom parameter to the name of its field. It works with GetParameterToFieldMap;
+		/// a parameter the map does not name is kept in the field of its own name.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetFieldName(CustomParameterName paramName)
         {
-	        return null;
+	        foreach (ParameterToField parameterToField in GetParameterToFieldMap())
+		        if (parameterToField.Parameter == paramName)
+			        return parameterToField.Field;
+	        return paramName.ToString();
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static ParameterToField[] GetParameterToFieldMap()
 		{
-			return null;
+			if (parameterToFieldMap == null)
+				InitParameterToFieldMap();
+			return parameterToFieldMap;
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void InitParameterToFieldMap()
 		{
+			parameterToFieldMap = new[]
+			{
+				new ParameterToField(CustomParameterName.ShowApplicationsToCustomer, "ShowParticipantRequestsToCustomers"),
+				new ParameterToField(CustomParameterName.ShowApplicationsAmountToCustomer, "ShowParticipantRequestCountsToCustomers"),
+				new ParameterToField(CustomParameterName.DuplicateNoticeToContactPersons, "DuplicateNotificationsToContactPersons"),
+				new ParameterToField(CustomParameterName.NeedSelectCountryByPreferences, "ProductionCountryInfoRequired"),
+				new ParameterToField(CustomParameterName.SendMessageToCustomerAboutDocRequest, "SendRequestForClarificationNotificationToCustomers"),
+				new ParameterToField(CustomParameterName.NotifyOrginizerAboutDisagreementsProtocol, "SendContractDisagreementNotification"),
+				new ParameterToField(CustomParameterName.EnableDelayProtocolPublication, "ProtocolDelayedPublicationEnable"),
+				new ParameterToField(CustomParameterName.ShowContractPrice, "ShowContractPriceInGroupReductions"),
+				new ParameterToField(CustomParameterName.ShowAll, "IsDisplayAllAuctions"),
+				new ParameterToField(CustomParameterName.ShowContractActionsForSecondParticipant, "ShowSecondParticipantContractAttentionLevel"),
+				new ParameterToField(CustomParameterName.RunProceduresOnFks, "RunProceduresOnFks"),
+				new ParameterToField(CustomParameterName.SetTradeBeginTimeInReductionCustomerTimeZone, "SetTradeBeginTimeInReductionCustomerTimeZone"),
+				new ParameterToField(CustomParameterName.ShowRequiredActionByCustomerContracts, "ShowRequiredActionByCustomerContracts"),
+			};
 		}
 
 		#endregion CustomParameterValues
@@ -83,12 +117,15 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string BuildExportXmlElement()
 		{
-			return null;
+			ValidateCustomerForExportXmlElement();
+			return string.Format("<Customer CustomerId=\"{0}\" xsi:type=\"e:GUID\" />", Guid);
 			}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ValidateCustomerForExportXmlElement()
 		{
+			if (string.IsNullOrEmpty(Guid))
+				throw new InvalidOperationException(string.Format("У заказчика \"{0}\" (ID {1}) нет GUID для выгрузки", Name, ID));
 		}
 
 		#endregion BuildExportXmlElement
@@ -101,55 +138,74 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Customer AsCustomer()
 		{
-			return null;
+			return CheckRolesMode.Current != null ? CheckRolesMode.Current.Customer : GlobalProcessor.CurrentCustomer;
 		}
 
+		/// <summary>
+		/// The session's customer read again from the store (and kept in the session).
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Customer CustomerReload()
 		{
-			return null;
+			Customer customer = AsCustomer();
+			if (customer == null)
+				return null;
+			Customer stored = LoadObject<Customer>(customer.ID);
+			if (stored != null)
+				GlobalProcessor.CurrentCustomer = stored;
+			return stored;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsCustomer()
 		{
-			return true;
+			return AsCustomer() != null;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsCustomerEqual(BaseObject obj)
 		{
-			return true;
+			Customer customer = AsCustomer();
+			return customer != null && customer.Equal(obj);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool Equal(BaseObject obj)
 		{
-			return true;
+			Customer other = obj as Customer;
+			return other != null && (ReferenceEquals(this, other) || (ID != 0 && ID == other.ID));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsCustomerEqualAndType(BaseObject obj, int customerType)
 		{
-			return true;
+			return IsCustomerEqual(obj) && AsCustomer().CustomerType != null && AsCustomer().CustomerType.ID == customerType;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsCustomerEqual(int customer_id)
 		{
-			return true;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static CustomerDigitCertificate AsCustomerDigitCertificate()
-		{
-			return null;
+			Customer customer = AsCustomer();
+			return customer != null && customer.ID == customer_id;
 		}
 
 		/// <summary>
-		/// Role membership test keyed by a certificate OID string.
+		/// The certificate the session's customer user signs with (the one paired with the customer
+		/// inside a CheckRolesMode scope).
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static CustomerDigitCertificate AsCustomerDigitCertificate()
+		{
+			if (CheckRolesMode.Current != null)
+				return CheckRolesMode.Current.CustomerDigitCertificate;
+			return GlobalProcessor.CurrentUserDigitCertificate as CustomerDigitCertificate;
+		}
+
+		/// <summary>
+		/// Role membership test keyed by a certificate OID string: the OID is one of the key usages
+		/// of the customer user's certificate.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsInOidRole(string oid)
 		{
-			return true;
+			return CertificateOids().Contains(oid);
 		}
 		/// <summary>
 		/// Tests whether an OID begins with the given prefix, which is a looser match than
@@ -158,7 +214,26 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsStartWithOid(string oid)
 		{
-			return true;
+			return !string.IsNullOrEmpty(oid) && CertificateOids().Exists(o => o.StartsWith(oid, StringComparison.Ordinal));
+		}
+
+		/// <summary>
+		/// The key usage OIDs of the customer user's certificate (none without a certificate).
+		/// </summary>
+		private static List<string> CertificateOids()
+		{
+			var oids = new List<string>();
+			CustomerDigitCertificate certificate = AsCustomerDigitCertificate();
+			if (certificate == null || certificate.RawData == null || certificate.RawData.Length == 0)
+				return oids;
+			foreach (var extension in new X509Certificate2(certificate.RawData).Extensions)
+			{
+				var usages = extension as X509EnhancedKeyUsageExtension;
+				if (usages != null)
+					foreach (var usage in usages.EnhancedKeyUsages)
+						oids.Add(usage.Value);
+			}
+			return oids;
 		}
 
 
@@ -193,40 +268,76 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsHeadAgency()
 		{
-			return true;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool IsHeadAgencyForAny(params int[] customerIds)
-		{
-			return true;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool IsCustomerPowerAttorneysManagerForAny(params int[] customerIds)
-		{
-			return true;
+			return !string.IsNullOrEmpty(RegNum)
+				&& SearchByAttributes<Customer>(new Hashtable { { "HeadAgencyRegNum", RegNum } }).Length != 0;
 		}
 
 		/// <summary>
-		/// IPrincipal entry point for role checks made by name.
+		/// This customer is the head agency (its RegNum is their HeadAgencyRegNum) of one of the
+		/// customers with these IDs.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool IsHeadAgencyForAny(params int[] customerIds)
+		{
+			return !string.IsNullOrEmpty(RegNum)
+				&& SearchByAttributes<Customer>(new Hashtable { { "HeadAgencyRegNum", RegNum } })
+					.Any(customer => customerIds.Contains(customer.ID));
+		}
+
+		/// <summary>
+		/// This customer manages, by a confirmed power of attorney, one of the customers with these IDs.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool IsCustomerPowerAttorneysManagerForAny(params int[] customerIds)
+		{
+			CommonState confirmed = CommonState.Confirmed();
+			return SearchByAttributes<CustomerPowerAttorney>(new Hashtable { { "CustomerManager", this } })
+				.Any(attorney => attorney.State == confirmed && attorney.Customer != null && customerIds.Contains(attorney.Customer.ID));
+		}
+
+		/// <summary>
+		/// IPrincipal entry point for role checks made by name: the name of one of the customer's
+		/// stored roles (its main role or an organization role), while it is not annulled.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsInRole(string role)
 		{
-			return true;
+			return IsNotAnnulled() && StoredRoles().Any(customerRole => customerRole.Name == role);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsNotAnnulled()
 		{
-			return true;
+			return RegistrationState == null || RegistrationState != CommonState.Annulled;
 		}
 
+		/// <summary>
+		/// This customer is the head agency of the procedure's customer or of one of its customers.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsHeadAgencyFor(Reduction reduction)
 		{
-			return true;
+			if (reduction == null)
+				return false;
+			var customerIds = SearchByAttributes<ReductionCustomer>(new Hashtable { { "Reduction", reduction } })
+				.Where(reductionCustomer => reductionCustomer.Customer != null)
+				.Select(reductionCustomer => reductionCustomer.Customer.ID)
+				.ToList();
+			if (reduction.Customer != null)
+				customerIds.Add(reduction.Customer.ID);
+			return IsHeadAgencyForAny(customerIds.ToArray());
+		}
+
+		/// <summary>
+		/// The customer's stored roles: its main role and the roles of its organization.
+		/// </summary>
+		private IEnumerable<CustomerRole> StoredRoles()
+		{
+			if (CustomerRole != null)
+				yield return CustomerRole;
+			foreach (CustomerOrganizationRole organizationRole in CustomerOrganizationRoles)
+				if (organizationRole.CustomerRole != null)
+					yield return organizationRole.CustomerRole;
 		}
 
 		#endregion IPrincipal Members
@@ -238,6 +349,10 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void BeforeSave()
 		{
+			// A customer is stored first in the state of a document being formed.
+			if (RegistrationState == null)
+				RegistrationState = CommonState.Формирование;
+			LastChangeDate = DateTime.Now;
 		}
 
 		/// <summary>
@@ -246,7 +361,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool GetFlags(int index)
 		{
-			return true;
+			return (Flags & (1 << index)) != 0;
 		}
 
 		/// <summary>
@@ -255,6 +370,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetFlags(int index, bool fl)
         {
+	        Flags = fl ? Flags | (1 << index) : Flags & ~(1 << index);
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -280,47 +396,59 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CustomerAction Отправлено_регистрацию()
 		{
-			return null;
+			RegistrationState = CommonState.На_рассмотрении;
+			return AddAction("Отправлено на регистрацию");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Зарегистрировать()
 		{
+			RegistrationState = CommonState.Утвержден;
+			RegistrationDate = DateTime.Now;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Отклонить_регистрацию(string str)
 		{
+			RegistrationState = CommonState.Отклонен;
+			AddAction("Отклонение регистрации", false, str);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Отправлено_на_рассмотрение()
 		{
+			RegistrationState = CommonState.На_рассмотрении;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Утвержден()
 		{
+			RegistrationState = CommonState.Утвержден;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Отклонен(string str)
 		{
+			RegistrationState = CommonState.Отклонен;
+			AddAction("Отклонение", false, str);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Активировать()
 		{
+			Active = true;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Отключить(string str)
 		{
+			Active = false;
+			AddAction("Отключение", false, str);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CustomerAction AddAction(string actionType)
 		{
-			return null;
+			return AddAction(actionType, false);
 		}
 		/// <summary>
 		/// AddAction overloads. The direct_save argument chooses whether the action is stored at
@@ -329,12 +457,44 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CustomerAction AddAction(string actionType, bool direct_save)
 		{
-			return null;
+			return AddAction(actionType, direct_save, null);
 		}
+		/// <summary>
+		/// The action is stored with the customer's registration state at the time of the call, so
+		/// a state change comes before it. With direct_save the customer is saved too.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CustomerAction AddAction(string actionType, bool direct_save, string comment)
 		{
-			return null;
+			CustomerAction action = new CustomerAction();
+			action.ActionDate = DateTime.Now;
+			action.ActionType = actionType;
+			action.Comment = comment;
+			action.Customer = this;
+			action.CustomerState = RegistrationCustomerState();
+			action.User = User.CurrentUser;
+			action.Save();
+			if (direct_save)
+			{
+				Save();
+			}
+			return action;
+		}
+
+		/// <summary>
+		/// The registration state as the state of a customer's action.
+		/// </summary>
+		private CustomerState RegistrationCustomerState()
+		{
+			if (RegistrationState == null)
+				return CustomerState.Формирование_документа;
+			if (RegistrationState == CommonState.На_рассмотрении)
+				return CustomerState.Отправлено_оператору;
+			if (RegistrationState == CommonState.Утвержден)
+				return CustomerState.Утвержден_оператором;
+			if (RegistrationState == CommonState.Отклонен)
+				return CustomerState.Отклонен_оператором;
+			return CustomerState.Формирование_документа;
 		}
 
 		public bool EMailCheckedIsNull
@@ -367,7 +527,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Customer Найти_по_INNKPP(string inn, string kpp)
 		{
-			return null;
+			return SearchByAttributes<Customer>(new Hashtable { { "INN", inn }, { "KPP", kpp } }).FirstOrDefault();
 		}
 
 		/// <summary>
@@ -378,7 +538,10 @@ namespace Order.Common
 		public static bool Проверка_Names_является_уникальным(string full_name, string name,
             Customer current)
         {
-	        return true;
+	        return !SearchByAttributes<Customer>().Any(customer => !ReferenceEquals(customer, current)
+		        && (current == null || customer.ID != current.ID)
+		        && ((!string.IsNullOrEmpty(full_name) && customer.FullName == full_name)
+			        || (!string.IsNullOrEmpty(name) && customer.Name == name)));
         }
 
 		/// <summary>
@@ -389,7 +552,8 @@ namespace Order.Common
 		public static bool Проверка_INNKPP_является_уникальным(string inn, string kpp,
 		Customer current)
 		{
-			return true;
+			return !SearchByAttributes<Customer>(new Hashtable { { "INN", inn }, { "KPP", kpp } })
+				.Any(customer => !ReferenceEquals(customer, current) && (current == null || customer.ID != current.ID));
 		}
 
 		/// <summary>
@@ -399,24 +563,25 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DateTimeOffset DateToMoscowTimeZone(DateTime date)
 		{
-			return default;
+			return AsUtc(date).ToOffset(MoscowUtcOffset);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DateTimeOffset DateToCustomerZoneForExport(DateTime date)
 		{
-			return default;
+			DateTimeOffset utc = AsUtc(date);
+			return utc.ToOffset(UtcOffsetFor(utc.UtcDateTime));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string DateToMoscowTimeZoneAsString(DateTime date, string format)
 		{
-			return null;
+			return DateToMoscowTimeZone(date).ToString(format);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TimeSpan CurrentCustomerTimeZone()
 		{
-			return default;
+			return UtcOffsetFor(DateTime.UtcNow);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -432,13 +597,42 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public  DateTime GetLocalDateTime(DateTime utcDateTime)
         {
-	        return default;
+	        return utcDateTime + UtcOffsetFor(utcDateTime);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DateTime GetUTCDateTime(DateTime localDateTime)
 		{
-			return default;
+			return localDateTime - UtcOffsetFor(localDateTime);
+		}
+
+		// # chosen: Moscow time is UTC+3 all year; the zones' hours (HourDiv) are counted from it.
+		private static readonly TimeSpan MoscowUtcOffset = TimeSpan.FromHours(3);
+
+		// # chosen: the customers' new zones (TimeZoneNew) are in force from the day Russia's zones
+		// changed, 26 October 2014.
+		private static readonly DateTime NewTimeZoneDate = new DateTime(2014, 10, 26);
+
+		/// <summary>
+		/// The shift from UTC of the customer's zone on the date: Moscow's shift and the zone's hours
+		/// from Moscow in summer (while the server keeps summer time) or in winter; Moscow's without a
+		/// zone.
+		/// </summary>
+		private TimeSpan UtcOffsetFor(DateTime date)
+		{
+			TimeZone zone = GetTimeZoneForDate(date);
+			if (zone == null)
+				return MoscowUtcOffset;
+			int hours = System.TimeZoneInfo.Local.IsDaylightSavingTime(date) ? zone.SummerHourDiv : zone.WinterHourDiv;
+			return MoscowUtcOffset + TimeSpan.FromHours(hours);
+		}
+
+		/// <summary>
+		/// The date as an instant; a date of no kind is UTC, as the stored times are.
+		/// </summary>
+		private static DateTimeOffset AsUtc(DateTime date)
+		{
+			return new DateTimeOffset(date.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(date, DateTimeKind.Utc) : date);
 		}
 
 		/// <summary>
@@ -490,7 +684,12 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Customer CreateCustomer()
 		{
-			return null;
+			return new Customer
+			{
+				Guid = System.Guid.NewGuid().ToString(),
+				RegistrationState = CommonState.Формирование,
+				CustomerFlags = new CustomerFlags()
+			};
 		}
 
 		public TimeZone NewTimeZone
@@ -498,7 +697,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            return TimeZoneNew ?? TimeZone;
 			}
         }
 
@@ -509,7 +708,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TimeZone GetTimeZoneForDate(DateTime date)
 		{
-			return null;
+			return date < NewTimeZoneDate ? TimeZone ?? TimeZoneNew : NewTimeZone;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -521,7 +720,8 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetIdByRegNumber(string regNumber)
 		{
-			return 0;
+			Customer customer = LoadObject<Customer>("RegNum", regNumber);
+			return customer == null ? 0 : customer.ID;
 		}
 
 		public static PathsCollection AllBaseAttributes
@@ -529,7 +729,9 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            // The stored attributes, without the child lists.
+	            return new PathsCollection(GetAllBaseAttributes(typeof(Customer))
+		            .Where(path => typeof(Customer).GetProperty(path.Name).PropertyType != typeof(ChildList)));
 			}
         }
 
@@ -543,7 +745,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            return GetAllBaseAttributes(typeof(Customer));
 			}
         }
 
@@ -552,7 +754,11 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            // The stored attributes and the lists the export of the customer writes.
+	            PathsCollection paths = AllBaseAttributes;
+	            foreach (string list in new[] { "CustomerOrganizationRoles", "CustomerPaymentRequisites", "CustomerBudgets", "DigitCertificates" })
+		            paths.Add(new Path(typeof(Customer), list));
+	            return paths;
 
 			}
         }
@@ -586,7 +792,7 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            return this;
 			}
         }
 
@@ -820,7 +1026,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsInCustomerRoles(int roleId)
 		{
-			return true;
+			return StoredRoles().Any(customerRole => customerRole.ID == roleId);
 		}
 
 		/// <summary>
@@ -830,25 +1036,25 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Заказчик()
 		{
-			return true;
+			return Роль_Заказчик(AsCustomer());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Заказчик(Customer customer)
 		{
-			return true;
+			return HasRole(customer, CustomerRole.Заказчик);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Специализированная_организация()
 		{
-			return true;
+			return Роль_Специализированная_организация(AsCustomer());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Специализированная_организация(Customer customer)
 		{
-			return true;
+			return HasRole(customer, CustomerRole.Специализированная_организация);
 		}
 
 		/// <summary>
@@ -859,7 +1065,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Уполномоченный_орган()
 		{
-			return true;
+			return Роль_Уполномоченный_орган(AsCustomer());
 		}
 
 		/// <summary>
@@ -870,7 +1076,8 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Уполномоченный_орган(Customer customer)
 		{
-			return true;
+			return HasRole(customer, CustomerRole.Уполномоченный_орган)
+				&& Роль_Уполномоченный_специалист(customer, RoleFilter.AuthorizedAgency);
 		}
 
 		/// <summary>
@@ -881,7 +1088,8 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Уполномоченное_учреждение(Customer customer)
 		{
-			return true;
+			return HasRole(customer, CustomerRole.Уполномоченное_учреждение)
+				&& Роль_Уполномоченный_специалист(customer, RoleFilter.AuthorizedInstitution);
 		}
 
 		/// <summary>
@@ -892,19 +1100,19 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Уполномоченное_учреждение()
 		{
-			return true;
+			return Роль_Уполномоченное_учреждение(AsCustomer());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Организация_осуществляющая_полномочия_заказчика(Customer customer)
 		{
-			return true;
+			return HasRole(customer, CustomerRole.Организация_осуществляющая_полномочия_заказчиков);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Организация_осуществляющая_полномочия_заказчика()
 		{
-			return true;
+			return Роль_Организация_осуществляющая_полномочия_заказчика(AsCustomer());
 		}
 
 		/// <summary>
@@ -915,7 +1123,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsAuthorizedOrAuthorizedInstitution(Customer customer)
 		{
-			return true;
+			return Роль_Уполномоченный_орган(customer) || Роль_Уполномоченное_учреждение(customer);
 		}
 
 		/// <summary>
@@ -925,7 +1133,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsAuthorizedOrAuthorizedInstitution()
 		{
-			return true;
+			return IsAuthorizedOrAuthorizedInstitution(AsCustomer());
 		}
 
 		/// <summary>
@@ -934,7 +1142,8 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool  Роль_Организации(Customer customer, CustomerRole customerRole, string oid)
         {
-	        return true;
+	        // The OID of an organization role is the prefix of its users' OIDs, the dot included.
+	        return HasRole(customer, customerRole) && (IsInOidRole(oid) || IsStartWithOid(oid + "."));
 
 		}
 
@@ -942,7 +1151,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Администратор()
 		{
-			return true;
+			return Роль_Администратор(AsCustomer());
 		}
 
 
@@ -950,43 +1159,47 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Администратор(Customer customer)
 		{
-			return true;
+			return Роль_Пользователя(customer, RoleFilter.Any, CertificateOid.id_eku_GF05_customer_admin, CertificateOid.id_eku_GF05_authorized_admin,
+				CertificateOid.id_eku_GF05_authorizedInstitution_admin, CertificateOid.id_eku_GF05_specializedOrg_admin, CertificateOid.id_eku_GF09_carryingOutCustomerAuthority_admin);
 		}
 		//Методы для определения ролей пользователя
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Уполномоченный_специалист(RoleFilter filter = RoleFilter.Any)
 		{
-			return true;
+			return Роль_Уполномоченный_специалист(AsCustomer(), filter);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Уполномоченный_специалист(Customer customer, RoleFilter filter = RoleFilter.Any)
 		{
-			return true;
+			return Роль_Пользователя(customer, filter, CertificateOid.id_eku_GF05_customer_authorized, CertificateOid.id_eku_GF05_authorized_authorized,
+				CertificateOid.id_eku_GF05_authorizedInstitution_authorized, CertificateOid.id_eku_GF05_specializedOrg_authorized, CertificateOid.id_eku_GF09_carryingOutCustomerAuthority_authorized);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Специалист_с_правом_подписи_контракта(RoleFilter filter = RoleFilter.Any)
 		{
-			return true;
+			return Роль_Специалист_с_правом_подписи_контракта(AsCustomer(), filter);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Специалист_с_правом_подписи_контракта(Customer customer, RoleFilter filter = RoleFilter.Any)
 		{
-			return true;
+			return Роль_Пользователя(customer, filter, CertificateOid.id_eku_GF05_customer_sign, CertificateOid.id_eku_GF05_authorized_sign,
+				CertificateOid.id_eku_GF05_authorizedInstitution_sign, null, CertificateOid.id_eku_GF09_carryingOutCustomerAuthority_sign);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Специалист_с_правом_направления_шаблона_контракта(RoleFilter filter = RoleFilter.Any)
 		{
-			return true;
+			return Роль_Специалист_с_правом_направления_шаблона_контракта(AsCustomer(), filter);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Роль_Специалист_с_правом_направления_шаблона_контракта(Customer customer, RoleFilter filter = RoleFilter.Any)
 		{
-			return true;
+			return Роль_Пользователя(customer, filter, CertificateOid.id_eku_GF05_customer_template, CertificateOid.id_eku_GF05_authorized_template,
+				CertificateOid.id_eku_GF05_authorizedInstitution_template, null, CertificateOid.id_eku_GF09_carryingOutCustomerAuthority_template);
 		}
 
 		/// <summary>
@@ -997,8 +1210,58 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public CustomerOidCorrelation(CustomerRole role, string oid)
 			{
+				Role = role;
+				Oid = oid;
 			}
+
+			public CustomerRole Role { get; }
+
+			public string Oid { get; }
 		};
+
+		/// <summary>
+		/// The user's role in whichever of the organization roles of the filter the customer holds:
+		/// the role's OID in that organization role (null where the role has none).
+		/// </summary>
+		private static bool Роль_Пользователя(Customer customer, RoleFilter filter, string customerOid, string authorizedOid,
+			string institutionOid, string specializedOrgOid, string carryingOutOid)
+		{
+			var correlations = new List<CustomerOidCorrelation>
+			{
+				new CustomerOidCorrelation(CustomerRole.Заказчик, customerOid),
+				new CustomerOidCorrelation(CustomerRole.Уполномоченный_орган, authorizedOid),
+				new CustomerOidCorrelation(CustomerRole.Уполномоченное_учреждение, institutionOid),
+				new CustomerOidCorrelation(CustomerRole.Специализированная_организация, specializedOrgOid),
+				new CustomerOidCorrelation(CustomerRole.Организация_осуществляющая_полномочия_заказчиков, carryingOutOid),
+			};
+			return Проверить_Роль(customer, correlations.Where(correlation => correlation.Oid != null), filter);
+		}
+
+		/// <summary>
+		/// The filter bit of an organization role (none for the roles the filter does not name).
+		/// </summary>
+		private static RoleFilter RoleFilterOf(CustomerRole role)
+		{
+			if (SameRole(role, CustomerRole.Заказчик)) return RoleFilter.Customer;
+			if (SameRole(role, CustomerRole.Уполномоченный_орган)) return RoleFilter.AuthorizedAgency;
+			if (SameRole(role, CustomerRole.Уполномоченное_учреждение)) return RoleFilter.AuthorizedInstitution;
+			if (SameRole(role, CustomerRole.Специализированная_организация)) return RoleFilter.SpecializedOrg;
+			if (SameRole(role, CustomerRole.Организация_осуществляющая_полномочия_заказчиков)) return RoleFilter.CarryingOutCustomerAuthority;
+			return 0;
+		}
+
+		private static bool SameRole(CustomerRole role, CustomerRole other)
+		{
+			return role != null && other != null && role.ID == other.ID;
+		}
+
+		/// <summary>
+		/// The customer holds the role among its stored roles.
+		/// </summary>
+		private static bool HasRole(Customer customer, CustomerRole role)
+		{
+			return customer != null && role != null && customer.IsInCustomerRoles(role.ID);
+		}
 
 		/// <summary>
 		/// Checks a customer against a set of role and OID pairs. The filter defaults to
@@ -1011,7 +1274,12 @@ namespace Order.Common
 			RoleFilter filter = RoleFilter.Any
 		)
 		{
-			return true;
+			// A pair counts when its organization role is in the filter, the customer holds that role
+			// and the user's certificate carries the OID.
+			return customer != null && customerOidCorrelation.Any(correlation =>
+				(filter & RoleFilterOf(correlation.Role)) != 0
+				&& HasRole(customer, correlation.Role)
+				&& IsInOidRole(correlation.Oid));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool HasAccessToRequestForContractTermination()
@@ -1022,25 +1290,27 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool Роль_Уполномоченный_специалист_Сущности()
 		{
-			return true;
+			return Роль_Уполномоченный_специалист(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool Роль_Специалист_с_правом_направления_шаблона_контракта_Сущности()
 		{
-			return true;
+			return Роль_Специалист_с_правом_направления_шаблона_контракта(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool Роль_Специалист_с_правом_подписи_контракта_Сущности()
 		{
-			return true;
+			return Роль_Специалист_с_правом_подписи_контракта(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsMainRoleIsCustomerAndMore()
 		{
-			return true;
+			// The main role is Заказчик and the organization holds another role besides it.
+			return SameRole(CustomerRole, CustomerRole.Заказчик)
+				&& StoredRoles().Any(customerRole => !SameRole(customerRole, CustomerRole.Заказчик));
 		}
 
 		#region Properties
@@ -1549,16 +1819,36 @@ namespace Order.Common
         /// </summary>
         public class CheckRolesMode : IDisposable
         {
+            /// <summary>The scope open on this thread (the innermost one), or null.</summary>
+            [ThreadStatic]
+            private static CheckRolesMode current;
+
+            private readonly CheckRolesMode outer;
+
+            internal static CheckRolesMode Current => current;
+
             public Customer Customer { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
+            public CustomerDigitCertificate CustomerDigitCertificate { get; }
+
+            /// <summary>
+            /// Until Dispose, AsCustomer and AsCustomerDigitCertificate on this thread give this
+            /// customer and certificate, so the role checks are made for them.
+            /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
             public CheckRolesMode(Customer customer, CustomerDigitCertificate customerDigitCertificate)
             {
+                Customer = customer;
+                CustomerDigitCertificate = customerDigitCertificate;
+                outer = current;
+                current = this;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
             public void Dispose()
             {
+                if (current == this)
+                    current = outer;
             }
         }
     }

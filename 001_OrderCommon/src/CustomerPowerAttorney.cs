@@ -99,11 +99,12 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// The str argument is not stored, and RejectReason is left as it was.
+        /// The reason of the rejection is kept in RejectReason.
         /// </summary>
         public void Отклонить(string str)
         {
             State = CommonState.Rejected();
+            RejectReason = str;
         }
 
         /// <summary>

@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using BaseTrade.Public.CommonServices.Contracts.Personal;
 using Order.Common.Commands.CustomParameterCommands;
+using ORM.Engine;
 using Rts.Collections.Concurrent;
 
 namespace Order.Common.CustomParameters
@@ -26,7 +29,8 @@ namespace Order.Common.CustomParameters
         /// <returns>Параметр.</returns>
         public static CustomParameter GetCustomParameter(object selector)
         {
-            return null;
+            var parameterSelector = (CustomParameterSelector)selector;
+            return ConvertUp(ReadField(Owner(parameterSelector), Customer.GetFieldName(parameterSelector.CustomParameterName)), parameterSelector);
         }
 
         /// <summary>
@@ -36,7 +40,15 @@ namespace Order.Common.CustomParameters
         /// <returns>Параметры.</returns>
         public static CustomParameter[] GetCustomParameters(object selector)
         {
-            return null;
+            var parametersSelector = (CustomParametersSelector)selector;
+            var parameters = new List<CustomParameter>();
+            foreach (CustomParameterName paramName in Enum.GetValues(typeof(CustomParameterName)))
+            {
+                parameters.Add(GetCustomParameter(parametersSelector.CustomerDigitCertificateId.HasValue
+                    ? CustomParameterSelector.CreateForCustomerDigitCertificate(parametersSelector.CustomerDigitCertificateId.Value, paramName)
+                    : CustomParameterSelector.CreateForCustomer(EnsureCustomerId(parametersSelector.CustomerId, null), paramName)));
+            }
+            return parameters.ToArray();
         }
 
         /// <summary>
@@ -45,6 +57,59 @@ namespace Order.Common.CustomParameters
         /// <param name="parameters">Пользовательские параметры.</param>
         public static void SetCustomParameter(params CustomParameter[] parameters)
         {
+            foreach (var parameter in parameters)
+            {
+                BaseObject owner = Owner(parameter);
+                WriteField(owner, Customer.GetFieldName(parameter.CustomParameterName), parameter.Value);
+                owner.Save();
+            }
+        }
+
+        /// <summary>
+        /// Значение поля параметра у объекта: его свойство с этим именем, иначе хранимый атрибут
+        /// (false, пока значение не задано).
+        /// </summary>
+        /// <param name="owner">Заказчик или сертификат пользователя.</param>
+        /// <param name="fieldName">Поле параметра.</param>
+        /// <returns>Значение.</returns>
+        internal static bool ReadField(BaseObject owner, string fieldName)
+        {
+            var property = owner.GetType().GetProperty(fieldName);
+            var value = property != null ? property.GetValue(owner) : owner.GetValue(fieldName);
+            return (value as bool?) ?? false;
+        }
+
+        /// <summary>
+        /// Записывает значение в поле параметра у объекта: в его свойство с этим именем, иначе в
+        /// хранимый атрибут.
+        /// </summary>
+        /// <param name="owner">Заказчик или сертификат пользователя.</param>
+        /// <param name="fieldName">Поле параметра.</param>
+        /// <param name="value">Значение.</param>
+        internal static void WriteField(BaseObject owner, string fieldName, bool value)
+        {
+            var property = owner.GetType().GetProperty(fieldName);
+            if (property != null && property.CanWrite)
+                property.SetValue(owner, value);
+            else
+                owner.SetValue(fieldName, value);
+        }
+
+        /// <summary>
+        /// Объект, у которого хранятся параметры выборки: сертификат пользователя, если он указан,
+        /// иначе пользователь (заказчик).
+        /// </summary>
+        /// <param name="selector">Выборка пользовательских параметров.</param>
+        /// <returns>Сертификат или заказчик.</returns>
+        private static BaseObject Owner(CustomParametersSelector selector)
+        {
+            BaseObject owner = selector.CustomerDigitCertificateId.HasValue
+                ? (BaseObject)BaseObject.LoadObject<CustomerDigitCertificate>(selector.CustomerDigitCertificateId.Value)
+                : BaseObject.LoadObject<Customer>(EnsureCustomerId(selector.CustomerId, null));
+            if (owner == null)
+                throw new ArgumentException(string.Format("Не найден владелец параметров (пользователь {0}, сертификат {1})",
+                    selector.CustomerId, selector.CustomerDigitCertificateId));
+            return owner;
         }
 
         /// <summary>
@@ -57,7 +122,11 @@ namespace Order.Common.CustomParameters
         {
             // Both ids are nullable, so a caller may pass either a user id or a certificate id and
             // leave the other null.
-            return 0;
+            if (customerId.HasValue)
+                return customerId.Value;
+            if (customerDigitCertificateId.HasValue)
+                return GetCustomerIdByCertificateId(customerDigitCertificateId.Value);
+            throw new ArgumentException("Не указан ни пользователь, ни его сертификат");
         }
 
         /// <summary>
@@ -67,7 +136,15 @@ namespace Order.Common.CustomParameters
         /// <returns>Идентификатор пользователя.</returns>
         public static int GetCustomerIdByCertificateId(int customerDigitCertificateId)
         {
-            return 0;
+            return customerIdsByCertificateId.GetOrAdd(customerDigitCertificateId, certificateId =>
+            {
+                var certificate = BaseObject.LoadObject<CustomerDigitCertificate>(certificateId);
+                var customer = certificate == null ? null : certificate.LoadOwner<Customer>();
+                if (customer == null)
+                    throw new ArgumentException(string.Format("Не найден пользователь сертификата {0}", certificateId));
+                certificateIdsByCustomerId[customer.ID] = certificateId;
+                return customer.ID;
+            });
         }
 
         /// <summary>
@@ -77,7 +154,11 @@ namespace Order.Common.CustomParameters
         /// <returns>Идентификатор пользователя.</returns>
         public static int GetCustomerIdByExternalId(int externalId)
         {
-            return 0;
+            // The external ID is that of the platform's certificate record the user's certificate refers to.
+            var certificate = BaseObject.LoadObject<CustomerDigitCertificate>("DigitCertificate.ID", externalId);
+            if (certificate == null)
+                throw new ArgumentException(string.Format("Не найден сертификат пользователя с внешним идентификатором {0}", externalId));
+            return GetCustomerIdByCertificateId(certificate.ID);
         }
 
         /// <summary>
@@ -88,7 +169,10 @@ namespace Order.Common.CustomParameters
         /// <returns>Параметр.</returns>
         private static CustomParameter ConvertUp(object value, object customParam)
         {
-            return null;
+            var selector = (CustomParameterSelector)customParam;
+            return selector.CustomerDigitCertificateId.HasValue
+                ? CustomParameter.CreateForCustomerDigitCertificate(selector.CustomerDigitCertificateId.Value, selector.CustomParameterName, Convert.ToBoolean(value))
+                : CustomParameter.CreateForCustomer(selector.CustomerId.Value, selector.CustomParameterName, Convert.ToBoolean(value));
         }
 
         /// <summary>

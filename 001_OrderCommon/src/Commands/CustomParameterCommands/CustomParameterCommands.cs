@@ -1,6 +1,7 @@
 using ORM.Engine;
 using Rts.Collections.Concurrent;
 using System;
+using Order.Common.CustomParameters;
 
 namespace Order.Common.Commands.CustomParameterCommands
 {
@@ -26,7 +27,7 @@ namespace Order.Common.Commands.CustomParameterCommands
             // The protected constructor takes both ids as optional. These factories exist so each
             // parameter is created for exactly one owner: the user here, or the certificate in the
             // next factory.
-            return null;
+            return new CustomParameter(paramName, value, customerId: customerId);
         }
 
         /// <summary>
@@ -39,7 +40,7 @@ namespace Order.Common.Commands.CustomParameterCommands
         public static CustomParameter CreateForCustomerDigitCertificate(int customerDigitCertificateId, CustomParameterName paramName, bool value) {
             // This factory is the certificate counterpart of the one above, so the user id is the
             // one left unset.
-            return null;
+            return new CustomParameter(paramName, value, customerDigitCertificateId: customerDigitCertificateId);
         }
 
         /// <summary>
@@ -55,7 +56,9 @@ namespace Order.Common.Commands.CustomParameterCommands
         /// <param name="customerId">Идентификатор пользователя.</param>
         /// <param name="customerDigitCertificateId">Идентификатор сертификата пользователя. </param>
         protected CustomParameter(CustomParameterName customParameterName, bool value, int? customerId = null, int? customerDigitCertificateId = null)
+            : base(customParameterName, customerId, customerDigitCertificateId)
         {
+            this.value = value;
         }
 
         /// <summary>
@@ -65,8 +68,8 @@ namespace Order.Common.Commands.CustomParameterCommands
         {
             // The value is a plain on/off flag. Name and owner ids come from the selector base
             // classes, so a parameter can also be used as its own selector.
-            get { return true; }
-            set {  }
+            get { return value; }
+            set { this.value = value; }
         }
     }
 
@@ -90,7 +93,7 @@ namespace Order.Common.Commands.CustomParameterCommands
         public static CustomParameterSelector CreateForCustomer(int customerId, CustomParameterName paramName) {
             // The selector hierarchy narrows step by step. CustomParametersSelector picks an
             // owner, and this class adds a parameter name to pick one setting of that owner.
-            return null;
+            return new CustomParameterSelector(paramName, customerId: customerId);
         }
 
         /// <summary>
@@ -100,7 +103,7 @@ namespace Order.Common.Commands.CustomParameterCommands
         /// <param name="paramName">Название параметра.</param>
         /// <returns>Выборка.</returns>
         public static CustomParameterSelector CreateForCustomerDigitCertificate(int customerDigitCertificateId, CustomParameterName paramName) {
-            return null;
+            return new CustomParameterSelector(paramName, customerDigitCertificateId: customerDigitCertificateId);
         }
 
         /// <summary>
@@ -115,7 +118,9 @@ namespace Order.Common.Commands.CustomParameterCommands
         /// <param name="customerId">Идентификатор пользователя.</param>
         /// <param name="customerDigitCertificateId">Идентификатор сертификата пользователя. </param>
         protected CustomParameterSelector(CustomParameterName customParameterName, int? customerId = null, int? customerDigitCertificateId = null)
+            : base(customerId, customerDigitCertificateId)
         {
+            this.customParameterName = customParameterName;
         }
 
         /// <summary>
@@ -125,8 +130,8 @@ namespace Order.Common.Commands.CustomParameterCommands
         {
             // The name is an enum. Its default value is whatever member is declared as zero in
             // CustomParameterName.
-            get { return default(CustomParameterName); }
-            set {  }
+            get { return customParameterName; }
+            set { customParameterName = value; }
         }
     }
 
@@ -155,7 +160,7 @@ namespace Order.Common.Commands.CustomParameterCommands
             // The parameterless public constructors are kept alongside these factories. The
             // classes are [Serializable] and have settable properties, so instances can also be
             // built member by member.
-            return null;
+            return new CustomParametersSelector(customerId: customerId);
         }
 
         /// <summary>
@@ -164,7 +169,7 @@ namespace Order.Common.Commands.CustomParameterCommands
         /// <param name="customerDigitCertificateId">Идентификатор сертификата пользователя.</param>
         /// <returns>Выборка.</returns>
         public static CustomParametersSelector CreateForCustomerDigitCertificate(int customerDigitCertificateId) {
-            return null;
+            return new CustomParametersSelector(customerDigitCertificateId: customerDigitCertificateId);
         }
 
         /// <summary>
@@ -179,6 +184,8 @@ namespace Order.Common.Commands.CustomParameterCommands
         /// <param name="customerDigitCertificateId">Идентификатор сертификата пользователя. </param>
         protected CustomParametersSelector(int? customerId = null, int? customerDigitCertificateId = null)
         {
+            this.customerId = customerId;
+            this.customerDigitCertificateId = customerDigitCertificateId;
         }
 
         /// <summary>
@@ -187,8 +194,8 @@ namespace Order.Common.Commands.CustomParameterCommands
         public int? CustomerId
         {
             // A null id means the selector does not filter by that owner.
-            get { return null; }
-            set {  }
+            get { return customerId; }
+            set { customerId = value; }
         }
 
         /// <summary>
@@ -196,8 +203,8 @@ namespace Order.Common.Commands.CustomParameterCommands
         /// </summary>
         public int? CustomerDigitCertificateId
         {
-            get { return null; }
-            set {  }
+            get { return customerDigitCertificateId; }
+            set { customerDigitCertificateId = value; }
         }
     }
 
@@ -219,8 +226,8 @@ namespace Order.Common.Commands.CustomParameterCommands
         {
             // The selector is a settable property rather than a constructor argument, so the
             // command can be built empty and filled in afterwards.
-            get { return null; }
-            set {  }
+            get { return selector; }
+            set { selector = value; }
         }
 
         /// <summary>
@@ -230,7 +237,7 @@ namespace Order.Common.Commands.CustomParameterCommands
         public object Execute() {
             // ICommand.Execute returns object, so callers must cast the result to the type they
             // expect.
-            return null;
+            return CustomParameterHelper.GetCustomParameter(Selector);
         }
     }
 
@@ -251,6 +258,7 @@ namespace Order.Common.Commands.CustomParameterCommands
         /// <param name="parameters">Параметры.</param>
         public SetCustomParametersCommand(params CustomParameter[] parameters)
         {
+            Parameters = parameters;
         }
 
         /// <summary>
@@ -261,8 +269,8 @@ namespace Order.Common.Commands.CustomParameterCommands
             // The private setter means the parameter list can only be set inside this class,
             // normally through the constructor. Because the constructor takes params, a call with
             // no arguments passes an empty array rather than null.
-            get { return null; }
-            private set {  }
+            get { return parameters; }
+            private set { parameters = value; }
         }
 
         /// <summary>
@@ -272,7 +280,9 @@ namespace Order.Common.Commands.CustomParameterCommands
         public object Execute() {
             // The result type is object because of ICommand, so callers should not assume a
             // particular type.
-            return null;
+            // The result is the parameters as stored.
+            CustomParameterHelper.SetCustomParameter(Parameters);
+            return Parameters;
         }
     }
 }

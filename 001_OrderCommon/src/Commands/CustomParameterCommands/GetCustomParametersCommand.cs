@@ -1,4 +1,5 @@
 using System;
+using Order.Common.CustomParameters;
 using Order.Common.DTO;
 using ORM.Engine;
 using Rts.RestApiService.Models.SearchFilter;
@@ -11,12 +12,11 @@ namespace Order.Common.Commands.CustomParameterCommands
         public CustomParametersSelector Selector { get; set; }
        
         /// <summary>
-        /// Execute never uses Selector and always returns null, so callers get no parameters back
-        /// from this command.
+        /// Every parameter of the owner the selector names (CustomParameter[]).
         /// </summary>
         public object Execute()
         {
-            return null;
+            return CustomParameterHelper.GetCustomParameters(Selector);
         }
     }
 }
