@@ -46,7 +46,7 @@ namespace Order.Common.CustomParameters
             {
                 parameters.Add(GetCustomParameter(parametersSelector.CustomerDigitCertificateId.HasValue
                     ? CustomParameterSelector.CreateForCustomerDigitCertificate(parametersSelector.CustomerDigitCertificateId.Value, paramName)
-                    : CustomParameterSelector.CreateForCustomer(EnsureCustomerId(parametersSelector.CustomerId, null), paramName)));
+                    : CustomParameterSelector.CreateForCustomer(EnsureCustomerId(parametersSelector.CustomerId, parametersSelector.CustomerDigitCertificateId), paramName)));
             }
             return parameters.ToArray();
         }
@@ -105,7 +105,7 @@ namespace Order.Common.CustomParameters
         {
             BaseObject owner = selector.CustomerDigitCertificateId.HasValue
                 ? (BaseObject)BaseObject.LoadObject<CustomerDigitCertificate>(selector.CustomerDigitCertificateId.Value)
-                : BaseObject.LoadObject<Customer>(EnsureCustomerId(selector.CustomerId, null));
+                : BaseObject.LoadObject<Customer>(EnsureCustomerId(selector.CustomerId, selector.CustomerDigitCertificateId));
             if (owner == null)
                 throw new ArgumentException(string.Format("Не найден владелец параметров (пользователь {0}, сертификат {1})",
                     selector.CustomerId, selector.CustomerDigitCertificateId));
