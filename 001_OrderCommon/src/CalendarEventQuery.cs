@@ -10,8 +10,17 @@ namespace Order.Common
     [Serializable]
     public class CalendarEventQuery : Query
     {
+        /// <summary>
+        /// События в работе, срок которых истёк (их статус - просрочено).
+        /// </summary>
         public override void BuildCommand(StringBuilder command, System.Data.SqlClient.SqlParameterCollection parameters, ref int joinsCounter)
         {
+            string status = "@CalendarEventStatusId" + parameters.Count;
+            parameters.Add(new System.Data.SqlClient.SqlParameter(status, CalendarEventStatus.InProgressId));
+            string now = "@Now" + parameters.Count;
+            parameters.Add(new System.Data.SqlClient.SqlParameter(now, DateTime.Now));
+            command.Append("SELECT * FROM [CalendarEvent] WHERE [CalendarEventStatusID] = ").Append(status)
+                .Append(" AND [ExpirationDate] < ").Append(now);
         }
     }
 }

@@ -42,8 +42,24 @@ namespace Order.Common
 			get { return _lockingHint; }
 		}
 
+		/// <summary>
+		/// Жалобы процедуры с этим видом карточки, дочерние или нет, кроме жалоб в исключённом состоянии.
+		/// </summary>
 		public void BuildCommand(StringBuilder command, SqlParameterCollection parameters, ref int joinsCounter)
 		{
+			string reduction = "@ReductionId" + parameters.Count;
+			parameters.Add(new SqlParameter(reduction, _reductionId));
+			string cardType = "@CardTypeId" + parameters.Count;
+			parameters.Add(new SqlParameter(cardType, _cardTypeId));
+			string isChild = "@IsChild" + parameters.Count;
+			parameters.Add(new SqlParameter(isChild, _isChild));
+			string excludedState = "@ExcludedStateId" + parameters.Count;
+			parameters.Add(new SqlParameter(excludedState, _excludedStateId));
+			command.Append("SELECT c.* FROM [Complaint] c").Append(LockingHintText.Of(_lockingHint))
+				.Append(" WHERE c.[ReductionID] = ").Append(reduction)
+				.Append(" AND c.[CardTypeID] = ").Append(cardType)
+				.Append(" AND c.[IsChild] = ").Append(isChild)
+				.Append(" AND c.[StateID] <> ").Append(excludedState);
 		}
 
 		public void PrebuildOuterQueryPaths(CommandBuilder outerQueryBuilder, ref int joinsCounter)
@@ -51,8 +67,22 @@ namespace Order.Common
 		}
 
 		public object Run() => null;
-		public ComplaintQuery(SerializationInfo info, StreamingContext context) { }
+		public ComplaintQuery(SerializationInfo info, StreamingContext context)
+		{
+			_reductionId = info.GetInt32("ReductionId");
+			_cardTypeId = info.GetInt32("CardTypeId");
+			_isChild = info.GetBoolean("IsChild");
+			_excludedStateId = info.GetInt32("ExcludedStateId");
+			_lockingHint = (LockingHint)info.GetValue("LockingHint", typeof(LockingHint));
+		}
 
-		public void GetObjectData(SerializationInfo info, StreamingContext context) { }
+		public void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			info.AddValue("ReductionId", _reductionId);
+			info.AddValue("CardTypeId", _cardTypeId);
+			info.AddValue("IsChild", _isChild);
+			info.AddValue("ExcludedStateId", _excludedStateId);
+			info.AddValue("LockingHint", _lockingHint);
+		}
 	}
 }

@@ -164,8 +164,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int GetNextNumber(string entity)
         {
-			// Always 0 for every entity, so numbers taken from here are never unique.
-			return 0;
+			return NextNumberManager.GetNextNumber(entity);
         }
 			
  

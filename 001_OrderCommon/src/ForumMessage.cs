@@ -96,14 +96,13 @@ namespace Order.Common
 		}
 		
 		/// <summary>
-		/// RepliesCount is stored apart from Replies, and nothing in this class keeps the two in
-		/// step.
+		/// Число ответов: сохранённые ответы и добавленные с тех пор (список Replies).
 		/// </summary>
 		public int RepliesCount
 		{
 			get
 			{
-				return ((int)(__GetValue(((ORM.Engine.DataServiceObject.NetProperty)(__properties["RepliesCount"])))));
+				return Replies.Count;
 			}
 			set
 			{

@@ -45,6 +45,15 @@ namespace Order.Common
 		/// </summary>
 		public virtual void BuildCommand(StringBuilder command, SqlParameterCollection parameters, ref int joinsCounter)
 		{
+			// История входов, с ClientInfo - входы с этого адреса клиента, последние первыми.
+			command.Append("SELECT lh.* FROM [LogonHistory] lh").Append(LockingHintText.Of(LockingHint));
+			if (!string.IsNullOrEmpty(ClientInfo))
+			{
+				string name = "@ClientInfo" + parameters.Count;
+				command.Append(" WHERE lh.[ClientHostAddress] = ").Append(name);
+				parameters.Add(new SqlParameter(name, ClientInfo));
+			}
+			command.Append(" ORDER BY lh.[Date] DESC");
 		}
 
 		public void PrebuildOuterQueryPaths(CommandBuilder outerQueryBuilder, ref int joinsCounter)
@@ -56,8 +65,16 @@ namespace Order.Common
 		}
 
 		object IQuery.Run() => null;
-		protected LogonQuery(SerializationInfo info, StreamingContext context) { }
+		protected LogonQuery(SerializationInfo info, StreamingContext context)
+		{
+			ClientInfo = info.GetString("ClientInfo");
+			LockingHint = (LockingHint)info.GetValue("LockingHint", typeof(LockingHint));
+		}
 
-		public virtual void GetObjectData(SerializationInfo info, StreamingContext context) { }
+		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			info.AddValue("ClientInfo", ClientInfo);
+			info.AddValue("LockingHint", LockingHint);
+		}
 	}
 }

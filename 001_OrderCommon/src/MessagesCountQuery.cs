@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Runtime.Serialization;
 
 using ORM.Engine;
+using Rts.BussinesLogic;
 
 namespace Order.Common
 {
@@ -55,9 +56,21 @@ namespace Order.Common
 		{
 		}
 
+		/// <summary>
+		/// Число сообщений текущего пользователя (@UserId) по условиям запроса.
+		/// </summary>
 		public object Run()
 		{
-			return null;
+			var text = new StringBuilder();
+			int joinsCounter = 0;
+			using (SqlConnection connection = WebCommonFunction.GetOpenDBConnection())
+			using (SqlCommand command = connection.CreateCommand())
+			{
+				BuildCommand(text, command.Parameters, ref joinsCounter);
+				command.CommandText = text.ToString();
+				command.Parameters.AddWithValue("@UserId", GlobalProcessor.CurrentUser.ID);
+				return Convert.ToInt32(command.ExecuteScalar());
+			}
 		}
 		#endregion
 
@@ -65,10 +78,18 @@ namespace Order.Common
 
 		public MessagesCountQuery(SerializationInfo info, StreamingContext context)
 		{
+			this._isSend = info.GetBoolean("IsSend");
+			this._isSystem = info.GetBoolean("IsSystem");
+			this._isRead = info.GetBoolean("IsRead");
+			this._lockingHint = (LockingHint)info.GetValue("LockingHint", typeof(LockingHint));
 		}
 
 		public void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
+			info.AddValue("IsSend", this._isSend);
+			info.AddValue("IsSystem", this._isSystem);
+			info.AddValue("IsRead", this._isRead);
+			info.AddValue("LockingHint", this._lockingHint);
 		}
 		#endregion
 		#region Fields

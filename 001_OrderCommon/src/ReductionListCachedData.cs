@@ -19,13 +19,7 @@ namespace Order.Common
         /// </summary>
         public bool IsEmpty
         {
-            // The getter returns true on every call, whatever Add or Clear have done before it,
-            // and it never reads Data. A caller that checks IsEmpty first and fetches only from a
-            // non-empty cache will therefore always go the fetch path. That holds for a new
-            // instance, after any number of Add calls, and after Clear. Because the value does not
-            // depend on the instance state, a serialized copy of the cache reports the same result
-            // as the source object.
-            get { return true; }
+            get { return Data == null || Data.Count == 0; }
         }
 
         /// <summary>
@@ -39,6 +33,10 @@ namespace Order.Common
         /// <param name="stageMsg">Сообщение этапа.</param>
         public void Add(int rID, int wID, string wMsg, string lMsg, int stageID, string stageMsg)
         {
+            if (Data == null)
+                Data = new Dictionary<int, CachedData>();
+            // Данные предписания, добавленные повторно, заменяют прежние.
+            Data[rID] = new CachedData(rID, wID, wMsg, lMsg, stageID, stageMsg);
         }
 
         /// <summary>
@@ -58,6 +56,18 @@ namespace Order.Common
             object stageID,
             object stageMsg)
         {
+            // Значения приходят из строк выборки: DBNull и null дают 0 или null.
+            Add(ToInt(rID), ToInt(wID), ToText(wMsg), ToText(lMsg), ToInt(stageID), ToText(stageMsg));
+        }
+
+        private static int ToInt(object value)
+        {
+            return value == null || value is DBNull ? 0 : Convert.ToInt32(value);
+        }
+
+        private static string ToText(object value)
+        {
+            return value == null || value is DBNull ? null : value.ToString();
         }
 
         /// <summary>
@@ -67,13 +77,12 @@ namespace Order.Common
         /// <returns>Кешированные данные.</returns>
         public CachedData TryGetData(object reductionID)
         {
-            // Null is returned for every argument: a known identifier, an unknown one, a boxed
-            // value of another type, or null itself. Callers must treat a null result as a miss
-            // and build the warning, limitation and stage data another way. They must not
-            // dereference the result directly. Neither overload of Add affects this result, so a
-            // value added for an identifier is not returned by a later lookup of that same
-            // identifier.
-            return null;
+            // Null is a miss: an identifier that was not added, or null/DBNull. Callers build the
+            // warning, limitation and stage data another way then.
+            CachedData data;
+            if (Data == null || reductionID == null || reductionID is DBNull)
+                return null;
+            return Data.TryGetValue(Convert.ToInt32(reductionID), out data) ? data : null;
         }
 
         /// <summary>
@@ -81,6 +90,8 @@ namespace Order.Common
         /// </summary>
         public void Clear()
         {
+            if (Data != null)
+                Data.Clear();
         }
         /// <summary>
         /// Определяет кешированные данные.
@@ -130,6 +141,12 @@ namespace Order.Common
             public CachedData(
                 int rID, int wID, string wMsg, string lMsg, int stageID, string stageMsg)
             {
+                ReductionID = rID;
+                WarningID = wID;
+                Warning = wMsg;
+                Limitation = lMsg;
+                ProcedureStageID = stageID;
+                ProcedureStage = stageMsg;
             }
         }
     }

@@ -171,7 +171,7 @@ namespace Order.Common
             }
         }
 
-        private void CalculateAttentionLevelFields(System.Data.DataTable table)
+        internal static void CalculateAttentionLevelFields(System.Data.DataTable table)
         {
             foreach (DataRow row in table.Rows)
             {
@@ -191,7 +191,7 @@ namespace Order.Common
             }
         }
 
-        private Nullable<T> GetContractPropertyValue<T>(DataRow row, string managerFieldName, string customerFieldName) where T : struct
+        private static Nullable<T> GetContractPropertyValue<T>(DataRow row, string managerFieldName, string customerFieldName) where T : struct
         {
             EFStringDescription sd;
             long idOrder = (long)row["IdOrder"];

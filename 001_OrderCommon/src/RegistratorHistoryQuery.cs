@@ -13,6 +13,18 @@ namespace Order.Common
 		/// </summary>
 		public override void BuildCommand(StringBuilder command, System.Data.SqlClient.SqlParameterCollection parameters, ref int joinsCounter)
 		{
+			// Записи после начальной (StartOccurDate, StartId) по времени и ID; без параметров - вся история.
+			command.Append("SELECT * FROM [RegistratorHistory]");
+			if (QueryParameters != null)
+			{
+				string date = "@StartOccurDate" + parameters.Count;
+				parameters.Add(new System.Data.SqlClient.SqlParameter(date, QueryParameters.StartOccurDate));
+				string id = "@StartId" + parameters.Count;
+				parameters.Add(new System.Data.SqlClient.SqlParameter(id, QueryParameters.StartId));
+				command.Append(" WHERE [OccurDate] > ").Append(date)
+					.Append(" OR ([OccurDate] = ").Append(date).Append(" AND [ID] > ").Append(id).Append(")");
+			}
+			command.Append(" ORDER BY [OccurDate], [ID]");
 		}
 
 		[Serializable]

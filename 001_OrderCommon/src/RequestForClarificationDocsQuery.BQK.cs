@@ -23,15 +23,18 @@ namespace Order.Common
 		private LockingHint _lockingHint;
 		public RequestForClarificationDocsQuery(int reductionId, bool isExecuted)
 		{
+			_reductionId = reductionId;
+			_isExecuted = isExecuted;
 		}
 		public LockingHint LockingHint
 		{
 			get
 			{
-				return default(LockingHint);
+				return _lockingHint;
 			}
 			set
 			{
+				_lockingHint = value;
 			}
 		}
 		/// <summary>
@@ -40,6 +43,14 @@ namespace Order.Common
 		/// </summary>
 		public void BuildCommand(StringBuilder command, SqlParameterCollection parameters, ref int joinsCounter)
 		{
+			// Запросы разъяснений процедуры: исполненные или нет.
+			string reduction = "@ReductionId" + parameters.Count;
+			parameters.Add(new SqlParameter(reduction, _reductionId));
+			string isExecuted = "@IsExecuted" + parameters.Count;
+			parameters.Add(new SqlParameter(isExecuted, _isExecuted));
+			command.Append("SELECT r.* FROM [RequestForClarificationDoc] r").Append(LockingHintText.Of(_lockingHint))
+				.Append(" WHERE r.[ReductionID] = ").Append(reduction)
+				.Append(" AND r.[IsExecuted] = ").Append(isExecuted);
 		}
 		public void PrebuildOuterQueryPaths(CommandBuilder outerQueryBuilder, ref int joinsCounter)
 		{
@@ -54,9 +65,15 @@ namespace Order.Common
 		/// </summary>
 		public RequestForClarificationDocsQuery(SerializationInfo info, StreamingContext context)
 		{
+			_reductionId = info.GetInt32("ReductionId");
+			_isExecuted = info.GetBoolean("IsExecuted");
+			_lockingHint = (LockingHint)info.GetValue("LockingHint", typeof(LockingHint));
 		}
 		public void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
+			info.AddValue("ReductionId", _reductionId);
+			info.AddValue("IsExecuted", _isExecuted);
+			info.AddValue("LockingHint", _lockingHint);
 		}
 	}
 }

@@ -30,8 +30,7 @@ namespace Order.Common
             HandleResponse(_response);
 
             DataTable result = _response.Result;
-            // This is a no-op here; derived classes fill attention columns before the table is
-            // returned.
+            // Attention columns are filled before sorting, so ordering by them sees computed values.
             CalculateAttentionLevelFields(result);
 
             // The table is returned unchanged in service order.
@@ -80,9 +79,14 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// Overrides receive the unsorted result table and may write per-row flags in place.
+        /// Overrides receive the unsorted result table and may write per-row flags in place. The
+        /// flags are those of the admin list: apply date missing, agree or refuse date set, and the
+        /// manager's signature refused.
         /// </summary>
-        protected virtual void CalculateAttentionLevelFields(System.Data.DataTable table) { }
+        protected virtual void CalculateAttentionLevelFields(System.Data.DataTable table)
+        {
+            ReductionListQueryForAdmin.CalculateAttentionLevelFields(table);
+        }
 
         // ApplySortingAndPaging
         private System.Data.DataTable ApplySortingAndPaging(System.Data.DataTable table, string columnName, bool descending)

@@ -23,6 +23,15 @@ namespace Order.Common
         }
 
         /// <summary>
+        /// Предложения процедур для графика (OfferGraphQuery): параметры - общие поля постраничной
+        /// выборки и фильтры договоров (FieldNames); незаданный фильтр передаётся как NULL.
+        /// </summary>
+        public static class ReductionOffersForGraph
+        {
+            public const string Name = "dbo.ReductionOffersForGraph_Select";
+        }
+
+        /// <summary>
         /// Правила валидации документов ФНП.
         /// </summary>
         public static class FnpDscDocValidationRule

@@ -34,47 +34,47 @@ namespace Order.Common.Config {
             // into the caller.
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                return null;
+                return typeof(GlobalConfig).Assembly.GetName().Version.ToString();
             }
         }
         public static TargetEnviroment TargetEnviroment {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                return default(TargetEnviroment);
+                return GetTargetEnvironment();
             }
         }
         public static string AdminConnectionPointServerPort {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                return null;
+                return global::System.Configuration.ConfigurationManager.AppSettings["AdminConnectionPointServerPort"];
             }
         }
         public static string OperatorConnectionPointServerPort {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                return null;
+                return global::System.Configuration.ConfigurationManager.AppSettings["OperatorConnectionPointServerPort"];
             }
         }
         /// <summary>
-        /// This always returns true and takes no input.
+        /// The appSettings switch TimeshiftAllowed; false when it is missing or not a boolean.
         /// </summary>
         public static bool TimeshiftAllowed {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                return true;
+                bool allowed;
+                return bool.TryParse(global::System.Configuration.ConfigurationManager.AppSettings["TimeshiftAllowed"], out allowed) && allowed;
             }
         }
         public static string SeminarUrl {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                return null;
+                return global::System.Configuration.ConfigurationManager.AppSettings["SeminarUrl"];
             }
         }
         /// <summary>
         /// Runs once, before the first use of any static member. Consts are not affected, since
         /// they are compiled into the callers. The reset step comes first so the three link fields
-        /// are always assigned after it. As IsProductionBuild always returns true, the reset step
-        /// always runs.
+        /// are always assigned after it; it runs for a build without debugging only.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static GlobalConfig() {
@@ -92,30 +92,42 @@ namespace Order.Common.Config {
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetSessionToken() {
-            return null;
+            // One token per application domain, made on first use and dropped by ResetConfiguration.
+            return storedValue ?? (storedValue = global::System.Guid.NewGuid().ToString("N"));
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object WrapValue(object o) {
-            return null;
+            return new object[] { GetSessionToken(), o };
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object UnwrapValue(object o) {
-            return null;
+            // Only a value wrapped under the current token is given back.
+            object[] wrapped = o as object[];
+            return wrapped != null && wrapped.Length == 2 && Equals(wrapped[0], GetSessionToken()) ? wrapped[1] : null;
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool IsProductionBuild() {
-            return true;
+            global::System.Diagnostics.DebuggableAttribute debuggable = (global::System.Diagnostics.DebuggableAttribute)global::System.Attribute.GetCustomAttribute(
+                typeof(GlobalConfig).Assembly, typeof(global::System.Diagnostics.DebuggableAttribute));
+            return debuggable == null || !debuggable.IsJITOptimizerDisabled;
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool IsLegacyMode() {
-            return true;
+            bool legacy;
+            return bool.TryParse(global::System.Configuration.ConfigurationManager.AppSettings["LegacyMode"], out legacy) && legacy;
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static TargetEnviroment GetTargetEnvironment() {
-            return default(TargetEnviroment);
+            // The appSettings value TargetEnviroment names the environment (BEE, EV3); missing or unknown gives Default.
+            TargetEnviroment target;
+            return global::System.Enum.TryParse(global::System.Configuration.ConfigurationManager.AppSettings["TargetEnviroment"], true, out target)
+                && global::System.Enum.IsDefined(typeof(TargetEnviroment), target) ? target : TargetEnviroment.Default;
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ResetConfiguration() {
+            // The settings are read again from the configuration file, under a new session token.
+            global::System.Configuration.ConfigurationManager.RefreshSection("appSettings");
+            storedValue = null;
         }
     }
 }

@@ -186,6 +186,21 @@ namespace ORM.Engine
         /// <summary>Keeps the object itself in the store (a new one gets the next ID), then the children added to its lists.</summary>
         public virtual void Save()
         {
+            Trace.DatabaseActions.OnSaving(this);
+            try
+            {
+                SaveObject();
+            }
+            catch (Exception e)
+            {
+                Trace.DatabaseActions.OnSaved(this, e);
+                throw;
+            }
+            Trace.DatabaseActions.OnSaved(this, null);
+        }
+
+        private void SaveObject()
+        {
             BeforeSave();
             ObjectStore.Put(this);
             foreach (var list in _values.Values.OfType<ChildList>().ToList())
@@ -220,8 +235,8 @@ namespace ORM.Engine
             return this;
         }
 
-        public static T LoadObject<T>(int id) where T : BaseObject => (T)ObjectStore.Find(typeof(T), id);
-        public static BaseObject LoadObject(Type type, int id) => ObjectStore.Find(type, id);
+        public static T LoadObject<T>(int id) where T : BaseObject => Trace.DatabaseActions.OnLoaded((T)ObjectStore.Find(typeof(T), id));
+        public static BaseObject LoadObject(Type type, int id) => Trace.DatabaseActions.OnLoaded(ObjectStore.Find(type, id));
 
         /// <summary>The first stored T whose attribute (path) equals the value, or null.</summary>
         public static T LoadObject<T>(string path, object value) where T : BaseObject =>

@@ -10,6 +10,11 @@ namespace Order.Common.Diagnostics
 		/// Имя параметра appSettings, включающего трассировку действий в БД.
 		/// </summary>
 		internal const string TraceEnabledSettingName = "DatabaseTraceEnabled";
+
+		/// <summary>
+		/// Категория сообщений трассировки, в которых контекст пишет свои следы.
+		/// </summary>
+		public const string TraceCategory = "DatabaseTrace";
 	}
 
 	/// <summary>
@@ -17,13 +22,48 @@ namespace Order.Common.Diagnostics
 	/// </summary>
 	public sealed class SaveErrorEventArgs : EventArgs
 	{
+		public SaveErrorEventArgs(string contextName, object savedObject, Exception exception)
+		{
+			ContextName = contextName;
+			Object = savedObject;
+			Exception = exception;
+		}
+
+		/// <summary>
+		/// Имя контекста трассировки, в котором сохранялся объект.
+		/// </summary>
+		public string ContextName { get; private set; }
+
+		public object Object { get; private set; }
+
+		public Exception Exception { get; private set; }
 	}
 
 	/// <summary>
-	/// След сохранения объекта в БД.
+	/// След сохранения объекта в БД: объект, область, в которой он сохранялся, начало и длительность
+	/// (null, пока сохранение не завершено), ошибка.
 	/// </summary>
 	internal sealed class SaveTrace
 	{
+		public SaveTrace(ORM.Engine.BaseObject savedObject, DatabaseTraceScope scope)
+		{
+			Object = savedObject;
+			ObjectId = savedObject.ObjectID;
+			Scope = scope;
+			Started = DateTime.Now;
+		}
+
+		public ORM.Engine.BaseObject Object { get; private set; }
+
+		public int ObjectId { get; set; }
+
+		public DatabaseTraceScope Scope { get; private set; }
+
+		public DateTime Started { get; private set; }
+
+		public TimeSpan? Duration { get; set; }
+
+		public Exception Error { get; set; }
 	}
 
 	/// <summary>
@@ -31,6 +71,21 @@ namespace Order.Common.Diagnostics
 	/// </summary>
 	internal sealed class LoadTrace
 	{
+		public LoadTrace(ORM.Engine.BaseObject loadedObject, DatabaseTraceScope scope)
+		{
+			Object = loadedObject;
+			ObjectId = loadedObject.ObjectID;
+			Scope = scope;
+			Loaded = DateTime.Now;
+		}
+
+		public ORM.Engine.BaseObject Object { get; private set; }
+
+		public int ObjectId { get; private set; }
+
+		public DatabaseTraceScope Scope { get; private set; }
+
+		public DateTime Loaded { get; private set; }
 	}
 
 	/// <summary>

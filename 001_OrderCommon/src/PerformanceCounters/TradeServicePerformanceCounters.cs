@@ -23,6 +23,11 @@ namespace Order.Common.PerformanceCounters
         private static PerformanceCounter _averageIntervalTimeBetweenCallsBaseCounter;
 
         /// <summary>
+        /// Таймштамп предыдущего вызова (0 - вызовов ещё не было)
+        /// </summary>
+        private static long _lastCallTimestamp;
+
+        /// <summary>
         /// Null means Initialize has not found the category; the property reads it as false.
         /// </summary>
         private static bool? _performanceCountersEnabled;
@@ -105,6 +110,16 @@ namespace Order.Common.PerformanceCounters
                 // Each value counter is paired with a base counter, and both must be incremented
                 // together so that their ratio gives the average.
                 _avarageNumberServedForSecondRateBaseCounter.Increment();
+
+                // Counter 5: the interval since the previous call, with one base increment per
+                // interval; the first call only marks the start.
+                var timestamp = Timestamp;
+                var lastTimestamp = System.Threading.Interlocked.Exchange(ref _lastCallTimestamp, timestamp);
+                if (lastTimestamp != 0)
+                {
+                    _averageIntervalTimeBetweenCallsCounter.IncrementBy(timestamp - lastTimestamp);
+                    _averageIntervalTimeBetweenCallsBaseCounter.Increment();
+                }
             }
         }
 

@@ -19,8 +19,11 @@ namespace Order.Common.StoredQuery
         private static DataSet SortData(StoredResponse source, StoredParams parameters)
         {
             DataTable rules = source.Data.Tables[0];
+            // Клоны носят имя исходной таблицы; в одном DataSet имена таблиц должны различаться.
             DataTable assigned = rules.Clone();
+            assigned.TableName = StoredProcedure.FnpDscDocValidationRule.Select.RetVal.AssignedRoleValidationRule;
             DataTable notAssigned = rules.Clone();
+            notAssigned.TableName = StoredProcedure.FnpDscDocValidationRule.Select.RetVal.NotAssignedRoleValidationRules;
             foreach (DataRow row in rules.Rows)
             {
                 bool isAssigned = row[IsAssignedColumn] != DBNull.Value && Convert.ToBoolean(row[IsAssignedColumn]);
@@ -38,6 +41,7 @@ namespace Order.Common.StoredQuery
                 count.Columns.Add("Count", typeof(int));
                 count.Rows.Add(rules.Rows.Count);
             }
+            count.TableName = StoredProcedure.FnpDscDocValidationRule.Select.RetVal.FnpDocValidationRuleCount;
 
             var result = new DataSet();
             result.Tables.Add(assigned);

@@ -34,7 +34,7 @@ namespace Order.Common.StoredQuery
             // fetched for sorting afterwards.
             p.PagingEnabled = false;
 
-            SqlCommand command = new SqlCommand();
+            SqlCommand command = new SqlCommand(StoredProcedure.ReductionOffersForGraph.Name) { CommandType = CommandType.StoredProcedure };
             // The common paging and ordering fields go in first, then the contract filters below.
             command.Parameters.AddCommonFieldsToSqlCommand(p);
             // Null filter values are still added; leaving a filter unset in the parameters is how

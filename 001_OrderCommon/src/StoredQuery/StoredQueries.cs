@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text;
 using ORM.Engine;
 using Order.Common.StoredQuery.Query;
 
@@ -50,7 +52,62 @@ namespace Order.Common.StoredQuery
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static IStoredQuery GetClass(string name)
         {
-            return null;
+            switch (name)
+            {
+                case ReductionResponsiblePerson:
+                    return new ReductionStored.InternalReductionQuery();
+                case ThreePartySigningContractCustomerDelete:
+                    return new ThreePartySigningContractCustomer.ThreePartySigningContractCustomerQuery();
+                case ThreePartySigningContractCustomerMerge:
+                    return new ThreePartySigningContractCustomer.ThreePartySigningContractCustomerSecondQuery();
+            }
+            // Иначе имя - это имя класса запроса, с окончанием Query или без него (ListForCustomer,
+            // OfferGraphQuery, Contracts - ContractsQuery, GetDocValidationRulesPage); нет такого - null.
+            Type type = typeof(StoredQueries).Assembly.GetTypes().FirstOrDefault(t =>
+                typeof(IStoredQuery).IsAssignableFrom(t) && !t.IsAbstract && (t.Name == name || t.Name == name + "Query"));
+            return type == null ? null : (IStoredQuery)Activator.CreateInstance(type, true);
+        }
+
+        /// <summary>
+        /// Сортировка запроса: строка orderBy ("Поле desc, Поле2") или, без неё, элементы order.
+        /// </summary>
+        internal static List<StoredParams.OrderItem> GetOrder(StoredParams parameters)
+        {
+            var paged = parameters as ORM.Engine.StoredParams.StoredParamsForPagedQuery;
+            var order = new List<StoredParams.OrderItem>();
+            if (paged == null)
+                return order;
+            if (!string.IsNullOrEmpty(paged.orderBy))
+            {
+                foreach (string part in paged.orderBy.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] words = part.Trim().Split(' ');
+                    order.Add(new StoredParams.OrderItem { FieldName = words[0], IsDesc = words.Length > 1 && words[words.Length - 1].Equals("desc", StringComparison.OrdinalIgnoreCase) });
+                }
+            }
+            else if (paged.order != null)
+            {
+                order.AddRange(paged.order.Select(o => new StoredParams.OrderItem { FieldName = o.FieldName, IsDesc = o.IsDesc, IsServer = o.IsServer }));
+            }
+            return order;
+        }
+
+        /// <summary>
+        /// Имя столбца в квадратных скобках (для текста SQL и сортировки DataView).
+        /// </summary>
+        internal static string QuoteName(string name)
+        {
+            return "[" + name.Replace("]", "]]") + "]";
+        }
+
+        internal static bool IsTrue(object value)
+        {
+            return value != null && value != DBNull.Value && Convert.ToBoolean(value);
+        }
+
+        internal static DateTime? ToDate(object value)
+        {
+            return value == null || value == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(value);
         }
 
         public static class ReductionStored
@@ -229,12 +286,13 @@ namespace Order.Common.StoredQuery
                     [MethodImpl(MethodImplOptions.NoInlining)]
                     get
                     {
-                        return null;
+                        return nearestRegulationsActionDateFilter;
                     }
                     
                     [MethodImpl(MethodImplOptions.NoInlining)]
                     set
                     {
+                        nearestRegulationsActionDateFilter = value;
                     }
                 }
 
@@ -305,7 +363,8 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 internal static object GetPathName(object path)
                 {
-                    return null;
+                    // Столбец выборки назван по пути: звенья через "_" (protocol.query.update - protocol_query_update).
+                    return path == null ? null : path.ToString().Replace('.', '_');
                 }
 
                 #endregion Static
@@ -319,7 +378,75 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 public SqlCommand GetQuery(StoredParams parameters)
                 {
-                    return null;
+                    var command = new SqlCommand();
+                    // Столбцы выборки: выражение и его имя (пути по GetPathName и постоянные имена).
+                    string[] columns =
+                    {
+                        "r.[ID]", "ID",
+                        "r.[Number]", "Number",
+                        "r.[Subject]", "Subject",
+                        "r.[PublicationDate]", "PublicationDate",
+                        "r.[RequestEndDate]", aSubmissionEndDate,
+                        "r.[FirstProtocolExpirationDateMSK]", aConsiderationEndDate,
+                        "r.[AuctionParticipantCount]", aAuctionParticipantCount,
+                        "r.[IsBlocked]", aIsBlocked,
+                        "r.[IsContractBlocked]", aIsContractBlocked,
+                        "r.[ProtocolQueryID]", aProtocolQuery,
+                        "r.[ProtocolResultID]", aProtocolResult,
+                        "(SELECT COUNT(1) FROM [LotParticipant] lp WHERE lp.[ReductionID] = r.[ID])", aProtocolFirstProtocolParticipantCount,
+                        "ISNULL(r.[QueryProtocolPublishDate], r.[SingleProtocolPublishDate])", aProtocolQueryOrSingleUploadDate,
+                        "r.[ResultProtocolPublishDate]", aProtocolResultUploadDate,
+                        "r.[TradeProtocolPublishDate]", aProtocolTradeUploadDate,
+                        "r.[StageID]", aStage,
+                        "r.[SignContractDeadline]", aSignContractDeadline,
+                        "r.[StateID]", aReductionStatus,
+                        "co.[ContractStateID]", aContractState,
+                        "co.[ContractSignByParticipant]", aContractSignByParticipant,
+                        "co.[ContractSendByCustomer]", aContractSendByCustomer,
+                        "rc.[CustomerContractActionDeadline]", aCustomerContractActionDeadline,
+                        "r.[CustomerManagerID]", aCustomerManagerId,
+                        "rc.[CustomerID]", aCustomerId,
+                        "rc.[ID]", aReductionCustomerId,
+                        "ps.[StateID]", aProtocolResultState,
+                        "pf.[StateID]", aProtocolFirstResultState,
+                        "ps.[ResultTypeID]", aProtocolFirstResultType,
+                        "r.[FirstProtocolParticipantCount]", aFirstProtocolParticipantCount,
+                        "(SELECT COUNT(1) FROM [LotParticipant] lp WHERE lp.[ReductionID] = r.[ID] AND lp.[IsCancel] = 1)", aRejectedCount,
+                        "(SELECT COUNT(1) FROM [LotParticipant] lp WHERE lp.[ReductionID] = r.[ID] AND lp.[IsCancel] = 0)", aApprovedCount,
+                        "(SELECT COUNT(1) FROM [LotParticipant] lp WHERE lp.[ReductionID] = r.[ID] AND lp.[Price] IS NOT NULL)", aRequestCountWithOffers,
+                        "(SELECT COUNT(1) FROM [LotParticipant] lp WHERE lp.[ReductionID] = r.[ID] AND lp.[IsVendor] = 1)", aSecondPartRespondCount,
+                        "(SELECT COUNT(1) FROM [ComplaintExecution] ce WHERE ce.[ReductionID] = r.[ID])", aComplaintExecutionsCount,
+                        "(SELECT COUNT(1) FROM [LotParticipant] lp WHERE lp.[ReductionID] = r.[ID] AND lp.[IsContractor] = 1)", aSecondPartCorrespondsCount,
+                        "co.[IsAgreedWithSupervisoryAuthority]", aIsAgreedWithSupervisoryAuthority,
+                        "cu.[IsAgreementWithSupervisoryAuthorityRequired]", aIsAgreementWithSupervisoryAuthorityRequired,
+                        "(SELECT COUNT(1) FROM [ReductionCancelContract] rcc WHERE rcc.[ReductionID] = r.[ID])", aCanceledContractCount,
+                        "r.[HasAgreeingSupervisoryAuthority]", aReductionHasAgreeingSupervisoryAuthority
+                    };
+                    var sql = new StringBuilder("SELECT ");
+                    for (int i = 0; i < columns.Length; i += 2)
+                    {
+                        sql.Append(i == 0 ? "" : ", ").Append(columns[i]).Append(" AS ").Append(QuoteName(columns[i + 1]));
+                    }
+                    sql.Append(@"
+FROM [Reduction] r WITH (NOLOCK)
+INNER JOIN [ReductionCustomer] rc WITH (NOLOCK) ON rc.[ReductionID] = r.[ID]
+INNER JOIN [Customer] cu WITH (NOLOCK) ON cu.[ID] = rc.[CustomerID]
+LEFT JOIN [ReductionProtocol] pf WITH (NOLOCK) ON pf.[ID] = r.[ProtocolFirstValuationID]
+LEFT JOIN [ReductionProtocol] ps WITH (NOLOCK) ON ps.[ID] = r.[ProtocolSecondValuationID]
+OUTER APPLY (SELECT TOP 1 c.* FROM [Contract] c WITH (NOLOCK) WHERE c.[ReductionCustomerID] = rc.[ID] ORDER BY c.[ID] DESC) co
+WHERE (rc.[CustomerID] = @CustomerId");
+                    object value;
+                    // Закупки подчинённых заказчиков - по признаку в параметрах.
+                    if (parameters.TryGetValue(ParameterName.ShowSubordinateCustomerReductions, out value) && IsTrue(value))
+                    {
+                        sql.Append(" OR cu.[ParentID] = @CustomerId");
+                    }
+                    sql.Append(")");
+                    command.Parameters.AddWithValue("@CustomerId", parameters.TryGetValue("CustomerId", out value) && value != null ? value : DBNull.Value);
+                    string orderBy = GetOrderByClause(GetOrder(parameters).Where(o => !o.IsServer).ToList(), true);
+                    sql.Append(" ORDER BY ").Append(string.IsNullOrEmpty(orderBy) ? "r.[ID] DESC" : orderBy);
+                    command.CommandText = sql.ToString();
+                    return command;
                 }
 
                 /// <summary>
@@ -329,7 +456,10 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 private string GetOrderByClause(System.Collections.Generic.List<StoredParams.OrderItem> order, bool withPrefix)
                 {
-                    return null;
+                    // Поля закупки (r.) в запросе; имена столбцов без префикса - для сортировки выбранных строк.
+                    if (order == null)
+                        return string.Empty;
+                    return string.Join(", ", order.Select(o => (withPrefix ? "r." : "") + QuoteName(o.FieldName) + (o.IsDesc ? " DESC" : "")));
                 }
 
                 /// <summary>
@@ -339,6 +469,17 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 public void RunServerPostProcessing(ref StoredResponse responseData, StoredParams parameters)
                 {
+                    DataTable table = responseData.Response;
+                    if (table == null)
+                        return;
+                    object filter;
+                    if (parameters.TryGetValue("NearestRegulationsActionDateFilter", out filter))
+                        NearestRegulationsActionDateFilter = ToDate(filter);
+                    CalculateState(table);
+                    table = CalculateAttentionLevelFields(table);
+                    // Сортировка выбранных строк (элементы order с IsServer), в том числе по вычисленным столбцам.
+                    string sort = GetOrderByClause(GetOrder(parameters).Where(o => o.IsServer).ToList(), false);
+                    responseData.Response = string.IsNullOrEmpty(sort) ? table : new DataView(table) { Sort = sort }.ToTable();
                 }
 
                 #endregion
@@ -350,12 +491,58 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 protected DataTable CalculateAttentionLevelFields(DataTable table)
                 {
-                    return null;
+                    AddColumn(table, ReductionListQueryFields.AttentionLevelNumberName, typeof(int));
+                    AddColumn(table, ReductionListQueryFields.AttentionLevelTextName, typeof(string));
+                    AddColumn(table, ReductionListQueryFields.AttentionLimitationName, typeof(DateTime));
+                    AddColumn(table, ReductionListQueryFields.AttentionLevelBackColor, typeof(string));
+                    DateTime now = DateTime.Now;
+                    var rows = new List<DataRow>();
+                    foreach (DataRow row in table.Rows)
+                    {
+                        row[ReductionListQueryFields.AttentionLevelNumberName] = (int)Reduction.AttentionLevels.None;
+                        if (!IsRowApplicable(row))
+                            continue;
+                        // Заказчик должен опубликовать протокол рассмотрения: приём заявок окончен, протокола нет.
+                        DateTime? submissionEnd = ToDate(row[aSubmissionEndDate]);
+                        bool customerMustAct = submissionEnd <= now && row[aProtocolQueryOrSingleUploadDate] == DBNull.Value;
+                        // Заказчик должен подписать контракт: участник подписал, заказчик ещё не направил.
+                        bool contractMustBeSigned = row[aContractSignByParticipant] != DBNull.Value && row[aContractSendByCustomer] == DBNull.Value;
+                        // Срок истёк или истекает сегодня - высокий уровень, завтра - средний, позже - низкий.
+                        CalculateCustomerAttentionLevel(row, customerMustAct, now, 0, nearestRegulationsActionDateFilter, ref rows, Reduction.AttentionLevels.High);
+                        CalculateCustomerAttentionLevel(row, customerMustAct, now, 1, nearestRegulationsActionDateFilter, ref rows, Reduction.AttentionLevels.Medium);
+                        CalculateCustomerAttentionLevel(row, customerMustAct, now, int.MaxValue, nearestRegulationsActionDateFilter, ref rows, Reduction.AttentionLevels.Low);
+                        CalculateContractAttentionLevel(row, contractMustBeSigned, now, 0, nearestRegulationsActionDateFilter, ref rows, Reduction.AttentionLevels.High);
+                        CalculateContractAttentionLevel(row, contractMustBeSigned, now, 1, nearestRegulationsActionDateFilter, ref rows, Reduction.AttentionLevels.Medium);
+                        CalculateContractAttentionLevel(row, contractMustBeSigned, now, int.MaxValue, nearestRegulationsActionDateFilter, ref rows, Reduction.AttentionLevels.Low);
+                    }
+                    // С фильтром по дате ближайшего действия остаются строки, действие по которым нужно до этой даты.
+                    if (nearestRegulationsActionDateFilter == null)
+                        return table;
+                    DataTable filtered = table.Clone();
+                    foreach (DataRow row in rows)
+                        filtered.ImportRow(row);
+                    return filtered;
                 }
 
+                private static void AddColumn(DataTable table, string name, Type type)
+                {
+                    if (!table.Columns.Contains(name))
+                        table.Columns.Add(name, type);
+                }
+
+                /// <summary>
+                /// Состояние закупки (номер и название ReductionState): отменена, заблокирована или
+                /// состояние, выбранное запросом.
+                /// </summary>
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 private void CalculateRowState(DataRow row)
                 {
+                    int state = IsReductionCanceled(row) ? ReductionState.Отменен.ID
+                        : IsReductionOrContractBlocked(row) ? ReductionState.Blocked.ID
+                        : row[aReductionStatus] == DBNull.Value ? 0 : Convert.ToInt32(row[aReductionStatus]);
+                    ReductionState stored = state == 0 ? null : ORM.Engine.BaseObject.GetPregeneratedObject<ReductionState>(state);
+                    row[aProcedureStateNumber] = state;
+                    row[AProcedureStateName] = stored == null ? (object)DBNull.Value : stored.Name;
                 }
 
                 /// <summary>
@@ -366,6 +553,25 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 private void CalculateCustomerAttentionLevel(System.Data.DataRow row, bool flag, System.DateTime now, int days, DateTime? nearestRegulationsActionMaxDateTime, ref System.Collections.Generic.List<System.Data.DataRow> rows, Reduction.AttentionLevels level)
                 {
+                    // Срок заказчика - окончание рассмотрения заявок.
+                    SetAttentionLevel(row, flag, ToDate(row[aConsiderationEndDate]), now, days, nearestRegulationsActionMaxDateTime, rows, level, null);
+                }
+
+                /// <summary>
+                /// Уровень строки, ещё не получившей уровня, если действие нужно (flag) и до срока не более
+                /// days дней; строка с таким действием не позже даты фильтра добавляется в rows.
+                /// </summary>
+                private static void SetAttentionLevel(DataRow row, bool flag, DateTime? deadline, DateTime now, int days, DateTime? maxDateTime, List<DataRow> rows, Reduction.AttentionLevels level, string text)
+                {
+                    if (!flag || deadline == null || (int)row[ReductionListQueryFields.AttentionLevelNumberName] != (int)Reduction.AttentionLevels.None
+                        || (deadline.Value.Date - now.Date).TotalDays > days)
+                        return;
+                    row[ReductionListQueryFields.AttentionLevelNumberName] = (int)level;
+                    row[ReductionListQueryFields.AttentionLevelTextName] = (object)text ?? DBNull.Value;
+                    row[ReductionListQueryFields.AttentionLimitationName] = deadline.Value;
+                    row[ReductionListQueryFields.AttentionLevelBackColor] = level == Reduction.AttentionLevels.High ? "Red" : level == Reduction.AttentionLevels.Medium ? "Yellow" : "Green";
+                    if (maxDateTime == null || deadline.Value <= maxDateTime.Value)
+                        rows.Add(row);
                 }
 
                 /// <summary>
@@ -375,13 +581,13 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 public static bool IsReductionCanceled(DataRow row)
                 {
-                    return true;
+                    return row[aReductionStatus] != DBNull.Value && Convert.ToInt32(row[aReductionStatus]) == ReductionState.Отменен.ID;
                 }
 
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 public static bool IsReductionOrContractBlocked(DataRow row)
                 {
-                    return true;
+                    return IsTrue(row[aIsBlocked]) || IsTrue(row[aIsContractBlocked]);
                 }
 
                 /// <summary>
@@ -392,7 +598,8 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 private bool IsRowApplicable(DataRow row, bool checkBlocked = true)
                 {
-                    return true;
+                    // Отменённые закупки (и заблокированные, если их проверяют) внимания не требуют.
+                    return !IsReductionCanceled(row) && !(checkBlocked && IsReductionOrContractBlocked(row));
                 }
 
                 /// <summary>
@@ -403,15 +610,22 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 private void CalculateContractAttentionLevel(System.Data.DataRow row, bool flag, System.DateTime now, int days, DateTime? nearestRegulationsActionMaxDateTime, ref System.Collections.Generic.List<System.Data.DataRow> rows, Reduction.AttentionLevels level)
                 {
+                    // Срок заказчика по контракту; без него - срок подписания контракта по закупке.
+                    DateTime? deadline = ToDate(row[aCustomerContractActionDeadline]) ?? ToDate(row[aSignContractDeadline]);
+                    SetAttentionLevel(row, flag, deadline, now, days, nearestRegulationsActionMaxDateTime, rows, level, ContractsQuery.AttentionLevelText.SignContract);
                 }
 
                 /// <summary>
-                /// Works on the table in place and returns nothing. The state columns must exist on
-                /// the table before this is called.
+                /// Works on the table in place and returns nothing. The state columns are added when
+                /// the table has none.
                 /// </summary>
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 protected void CalculateState(DataTable table)
                 {
+                    AddColumn(table, aProcedureStateNumber, typeof(int));
+                    AddColumn(table, AProcedureStateName, typeof(string));
+                    foreach (DataRow row in table.Rows)
+                        CalculateRowState(row);
                 }
 
                 // Параметры выборки в списке закупок от заказчика
@@ -430,15 +644,42 @@ namespace Order.Common.StoredQuery
             /// </summary>
             internal class InternalReductionQuery : IStoredQuery
             {
+                /// <summary>
+                /// Ответственные лица закупки (ReductionResponsiblePerson): по закупке ReductionId и, если
+                /// задан, по сертификату CustomerDigitCertificateId.
+                /// </summary>
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 public SqlCommand GetQuery(StoredParams parameters)
                 {
-                    return null;
+                    var command = new SqlCommand();
+                    object reductionId, certificateId;
+                    parameters.TryGetValue("ReductionId", out reductionId);
+                    parameters.TryGetValue("CustomerDigitCertificateId", out certificateId);
+                    command.CommandText = @"SELECT rp.[ID], rp.[ReductionID], rp.[CustomerDigitCertificateID]
+FROM [ReductionResponsiblePerson] rp WITH (NOLOCK)
+WHERE rp.[ReductionID] = @ReductionId" + FormatCondition("rp.[CustomerDigitCertificateID] = @CustomerDigitCertificateId", certificateId != null) + @"
+ORDER BY rp.[ID]";
+                    command.Parameters.AddWithValue("@ReductionId", reductionId ?? DBNull.Value);
+                    if (certificateId != null)
+                        command.Parameters.AddWithValue("@CustomerDigitCertificateId", certificateId);
+                    return command;
                 }
 
+                /// <summary>
+                /// Один сертификат - одно ответственное лицо: повторные строки того же сертификата убираются.
+                /// </summary>
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 public void RunServerPostProcessing(ref StoredResponse responseData, StoredParams parameters)
                 {
+                    DataTable table = responseData.Response;
+                    if (table == null)
+                        return;
+                    var seen = new HashSet<object>();
+                    foreach (DataRow row in table.Rows.Cast<DataRow>().ToList())
+                    {
+                        if (!seen.Add(row["CustomerDigitCertificateID"]))
+                            table.Rows.Remove(row);
+                    }
                 }
 
                 /// <summary>
@@ -448,7 +689,8 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 private string FormatCondition(string text, bool flag)
                 {
-                    return null;
+                    // Условие добавляется к WHERE, когда его параметр задан; иначе ничего.
+                    return flag ? " AND " + text : string.Empty;
                 }
             }
         }

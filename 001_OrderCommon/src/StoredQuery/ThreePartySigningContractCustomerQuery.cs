@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ORM.Engine;
 using System.Data.SqlClient;
 
@@ -12,7 +13,8 @@ namespace Order.Common.StoredQuery
     {
         #region Query #1
         /// <summary>
-        /// Both queries return no command, so this stored query produces no SQL of its own.
+        /// Удаление заказчиков заказчика-менеджера CustomerManagerId, не вошедших в список CustomerIds
+        /// (идентификаторы через запятую); запрос #2 добавляет вошедшие.
         /// </summary>
         internal class ThreePartySigningContractCustomerQuery: IStoredQuery
         {
@@ -21,8 +23,26 @@ namespace Order.Common.StoredQuery
             /// </summary>
             public SqlCommand GetQuery(StoredParams parameters)
             {
-              
-                return null;
+                SqlCommand command = new SqlCommand(@"
+DELETE FROM [ThreePartySigningContractCustomer]
+WHERE [CustomerManagerID] = @CustomerManagerId
+  AND [CustomerID] NOT IN (SELECT CAST([Value] AS int) FROM dbo.udfArrayListToTable(@CustomerIds, ','))");
+                AddParameters(command, parameters);
+                return command;
+            }
+
+            /// <summary>
+            /// Параметры обоих запросов: заказчик-менеджер и список заказчиков (пустой - ни одного).
+            /// </summary>
+            internal static void AddParameters(SqlCommand command, StoredParams parameters)
+            {
+                object managerId, customerIds;
+                parameters.TryGetValue("CustomerManagerId", out managerId);
+                parameters.TryGetValue("CustomerIds", out customerIds);
+                command.Parameters.AddWithValue("@CustomerManagerId", managerId ?? DBNull.Value);
+                command.Parameters.AddWithValue("@CustomerIds", customerIds is System.Collections.IEnumerable && !(customerIds is string)
+                    ? string.Join(",", ((System.Collections.IEnumerable)customerIds).Cast<object>())
+                    : (customerIds ?? string.Empty).ToString());
             }
             
             /// <summary>
@@ -42,7 +62,13 @@ namespace Order.Common.StoredQuery
             /// </summary>
             public SqlCommand GetQuery(StoredParams parameters)
             {
-                return null;
+                SqlCommand command = new SqlCommand(@"
+MERGE [ThreePartySigningContractCustomer] AS t
+USING (SELECT DISTINCT CAST([Value] AS int) AS [CustomerID] FROM dbo.udfArrayListToTable(@CustomerIds, ',')) AS s
+ON t.[CustomerManagerID] = @CustomerManagerId AND t.[CustomerID] = s.[CustomerID]
+WHEN NOT MATCHED THEN INSERT ([CustomerManagerID], [CustomerID]) VALUES (@CustomerManagerId, s.[CustomerID]);");
+                ThreePartySigningContractCustomerQuery.AddParameters(command, parameters);
+                return command;
             }
 
             /// <summary>
