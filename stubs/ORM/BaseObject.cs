@@ -183,7 +183,10 @@ namespace ORM.Engine
 
         protected virtual void BeforeSave() { }
 
-        /// <summary>Keeps the object itself in the store (a new one gets the next ID), then the children added to its lists.</summary>
+        /// <summary>
+        /// Keeps the object itself in the store (a new one gets the next ID), then the children added to its lists;
+        /// the ORM's trace hears of the start and the end or failure (ORM.Engine.Trace).
+        /// </summary>
         public virtual void Save()
         {
             Trace.DatabaseActions.OnSaving(this);

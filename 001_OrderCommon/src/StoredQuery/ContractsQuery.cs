@@ -232,6 +232,7 @@ ORDER BY ").Append(order.Count == 0 ? "[ID] DESC" : GetOrderByText(order));
             if (table == null || _isProcessed)
                 return;
             _isProcessed = true;
+            PrepareParameters(parameters);
             table = GetContractsDataTable(table, parameters);
             if (parameters.IsFilteringAfterFetchingRequired())
                 table = FilterContractsData(table, parameters);

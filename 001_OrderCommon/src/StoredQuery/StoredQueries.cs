@@ -87,7 +87,7 @@ namespace Order.Common.StoredQuery
             }
             else if (paged.order != null)
             {
-                order.AddRange(paged.order.Select(o => new StoredParams.OrderItem { FieldName = o.FieldName, IsDesc = o.IsDesc, IsServer = o.IsServer }));
+                order.AddRange(paged.order);
             }
             return order;
         }
@@ -363,8 +363,10 @@ namespace Order.Common.StoredQuery
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 internal static object GetPathName(object path)
                 {
-                    // Столбец выборки назван по пути: звенья через "_" (protocol.query.update - protocol_query_update).
-                    return path == null ? null : path.ToString().Replace('.', '_');
+                    // Столбец выборки назван по пути: звенья через "_" (protocol.query.update - protocol_query_update,
+                    // путь из двух звеньев - псевдоним и имя).
+                    var p = (ORM.Engine.Path)path;
+                    return (string.IsNullOrEmpty(p.Alias) ? p.Name : p.Alias + "." + p.Name).Replace('.', '_');
                 }
 
                 #endregion Static
