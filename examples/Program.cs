@@ -9,7 +9,6 @@ using ORM.Engine;
 using Order.Common;
 using Order.Common.Utils;
 using RestApiService.Client;
-using SignatureValidationService;
 using Stubs.Servers.RestApiService;
 using Stubs.Servers.SignatureValidation;
 using Telsavel.Tender.RestApiService.Models;
@@ -58,17 +57,17 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Starts the signature validation service's stand-in and checks a detached signature through its client.
+		/// Starts the signature validation service's stand-in at the configured address and checks a detached
+		/// signature through the platform's processor.
 		/// </summary>
 		private static void CheckSignature()
 		{
 			var data = Encoding.UTF8.GetBytes("Протокол подведения итогов");
 			var cms = new SignedCms(new ContentInfo(data), true);
 			cms.ComputeSignature(new CmsSigner(SelfSignedCertificate.Create("CN=Signer")));
-			using (var server = new SignatureValidationServer(18733, AppDomain.CurrentDomain.BaseDirectory))
-			using (var client = ClientFactory.Create(server.Address))
+			using (new SignatureValidationServer(new Uri(ConfigurationManager.AppSettings["SignatureValidationServiceUrl"]).Port, AppDomain.CurrentDomain.BaseDirectory))
 			{
-				var info = client.Channel.VerifySignature(data, cms.Encode());
+				var info = new DefaultProcessor().VerifySignatureOnService(data, cms.Encode());
 				Console.WriteLine("Signature: valid={0}, signer={1}", info.Valid, new X509Certificate2(info.Certificate).Subject);
 			}
 		}

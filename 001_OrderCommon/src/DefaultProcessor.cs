@@ -314,26 +314,37 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual SignatureInfo VerifyFileSignatureOnService(string guid, string signaturePath)
         {
-            // Returns the default SignatureInfo; the guid and path are not read.
-            return default(SignatureInfo);
+            using (var client = SignatureValidationService.ClientFactory.Create(SignatureValidationServiceAddress))
+                return client.Channel.VerifyFileSignatureExt(guid, signaturePath);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual SignatureInfo VerifySignatureOnService(object data, object signature)
         {
-            return default(SignatureInfo);
+            using (var client = SignatureValidationService.ClientFactory.Create(SignatureValidationServiceAddress))
+                return client.Channel.VerifySignature(data, signature);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] ExtractSignedMessageOnService(object signature)
         {
-            return default(byte[]);
+            using (var client = SignatureValidationService.ClientFactory.Create(SignatureValidationServiceAddress))
+                return client.Channel.ExtractMessage(signature);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] ExtractSignerCertificateOnService(object signature)
         {
-            return default(byte[]);
+            using (var client = SignatureValidationService.ClientFactory.Create(SignatureValidationServiceAddress))
+                return client.Channel.ExtractCertificate(signature);
+        }
+
+        /// <summary>
+        /// Адрес службы проверки подписи (параметр appSettings SignatureValidationServiceUrl).
+        /// </summary>
+        private static string SignatureValidationServiceAddress
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["SignatureValidationServiceUrl"]; }
         }
 
         #endregion

@@ -77,6 +77,7 @@ namespace Order.Common
 		/// <param name="password">Пароль</param>
 		public static void SetProxy(string address, short port, string userName, string password)
 		{
+			ProxySettings = new System.Net.WebProxy(address, port) { Credentials = new NetworkCredential(userName, password) };
 		}
 		#endregion
 
@@ -239,7 +240,19 @@ namespace Order.Common
 		public static bool ExportAsXml(byte[] dataAndSign, out string xml)
 		{
 			xml = null;
-			return false;
+			try
+			{
+				var cms = new System.Security.Cryptography.Pkcs.SignedCms();
+				cms.Decode(dataAndSign);
+				var document = new XmlDocument();
+				document.Load(new System.IO.MemoryStream(cms.ContentInfo.Content));
+				xml = document.OuterXml;
+				return true;
+			}
+			catch (Exception ex) when (ex is System.Security.Cryptography.CryptographicException || ex is XmlException)
+			{
+				return false;
+			}
 		}
 
 		#endregion

@@ -1,0 +1,49 @@
+using System;
+using System.Configuration;
+using System.Security.Cryptography.Pkcs;
+using System.Text;
+using Stubs.Servers.SignatureValidation;
+using Xunit;
+
+namespace Order.Common.Tests
+{
+	public class SignatureCheckTests : IDisposable
+	{
+		private static readonly byte[] Data = Encoding.UTF8.GetBytes("Протокол рассмотрения заявок");
+		private readonly SignatureValidationServer server = new SignatureValidationServer(
+			new Uri(ConfigurationManager.AppSettings["SignatureValidationServiceUrl"]).Port, AppDomain.CurrentDomain.BaseDirectory);
+
+		public void Dispose()
+		{
+			server.Dispose();
+		}
+
+		[Fact]
+		public void VerifySignatureOnService_AcceptsDetachedSignatureAndNamesSigner()
+		{
+			var signer = SelfSignedCertificate.Create("CN=Protocol Signer");
+			var cms = new SignedCms(new ContentInfo(Data), true);
+			cms.ComputeSignature(new CmsSigner(signer));
+
+			var info = new DefaultProcessor().VerifySignatureOnService(Data, cms.Encode());
+
+			Assert.True(info.Valid, info.ErrorMessage);
+			Assert.False(info.Attached);
+			Assert.Equal(signer.RawData, info.Certificate);
+		}
+
+		[Fact]
+		public void VerifySignatureOnService_RejectsTamperedData()
+		{
+			var cms = new SignedCms(new ContentInfo(Data), true);
+			cms.ComputeSignature(new CmsSigner(SelfSignedCertificate.Create("CN=Protocol Signer")));
+			var tampered = (byte[])Data.Clone();
+			tampered[tampered.Length - 1] ^= 1;
+
+			var info = new DefaultProcessor().VerifySignatureOnService(tampered, cms.Encode());
+
+			Assert.False(info.Valid);
+			Assert.False(string.IsNullOrEmpty(info.ErrorMessage));
+		}
+	}
+}
