@@ -36,8 +36,8 @@ namespace Order.Common
         }
         public byte[] Content
         {
-            get;
-            set;
+            get { return Get<byte[]>("Content"); }
+            set { Set("Content", value); }
         }
         public byte[] ContentWithoutSign
         {
@@ -52,10 +52,17 @@ namespace Order.Common
             get;
             set;
         }
+        /// <summary>
+        /// The attribute "Signature" keeps the signature encrypted (KeyValueXmlSecurity).
+        /// </summary>
         public byte[] Signature
         {
-            get;
-            set;
+            get
+            {
+                var stored = Get<byte[]>("Signature");
+                return stored == null ? null : ZENTANO.Common.Services.Security.KeyValueXmlSecurity.Instance.Decrypt(stored);
+            }
+            set { Set("Signature", value == null ? null : ZENTANO.Common.Services.Security.KeyValueXmlSecurity.Instance.Encrypt(value)); }
         }
     }
 }

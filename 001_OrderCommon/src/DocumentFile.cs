@@ -795,7 +795,8 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return GetDescription(BaseFields.Guid).ToString();
+                // Null for a file never given one.
+                return GetDescription(BaseFields.Guid)?.ToString();
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -897,12 +898,12 @@ namespace Order.Common
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                // The stored integer is used as a position in Enum.GetValues order, not cast to
-                // the enum. A stored value outside the number of members throws.
-                return (VirusState)Enum.GetValues(typeof(VirusState)).GetValue((int)GetDescription(Fields.AntivirusStatus));
+                // The stored integer is the number of the state's row; a file never checked has none.
+                var status = GetDescription(Fields.AntivirusStatus);
+                return status == null ? VirusState.Файл_не_проверен_на_вирусы : GetPregeneratedObject<VirusState>(System.Convert.ToInt32(status));
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { SetWithoutControl(Fields.AntivirusStatus, (int)value); }
+            set { SetWithoutControl(Fields.AntivirusStatus, value == null ? (object)null : (int)value); }
         }
 
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using ORM.Engine;
 
 namespace Order.Common
@@ -61,11 +60,10 @@ namespace Order.Common
 
     /// <summary>
     /// Процессор, выполняющий общие операции над данными площадки: заказчики и сертификаты берутся
-    /// из хранилища объектов, содержимое документов сохраняется в памяти процессора.
+    /// из хранилища объектов, содержимое документов сохраняется вместе с документом.
     /// </summary>
     public class RemoteProcessor : ICommonProcessor
     {
-        private static readonly ConcurrentDictionary<int, byte[]> _documentContents = new ConcurrentDictionary<int, byte[]>();
 
         /// <summary>
         /// Заказчик (организация) с этим идентификатором; null, если его нет.
@@ -76,13 +74,18 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// Сохраняет содержимое документа; прежнее содержимое заменяется.
+        /// Сохраняет содержимое документа; прежнее содержимое заменяется. False, если нет
+        /// содержимого или документа с этим идентификатором.
         /// </summary>
         public virtual bool SetContentToDocumentFile(int documentId, byte[] buffer)
         {
             if (buffer == null)
                 return false;
-            _documentContents[documentId] = buffer;
+            DocumentFile file = BaseObject.LoadObject<DocumentFile>(documentId);
+            if (file == null)
+                return false;
+            file.Content = buffer;
+            file.Save();
             return true;
         }
 

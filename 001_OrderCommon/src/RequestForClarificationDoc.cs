@@ -740,7 +740,7 @@ namespace Order.Common
                             // existing copy, so that AddFileText finds it. This requires the
                             // original to have been downloaded into downloadPath first.
                             System.IO.FileInfo answerFileInfo = new System.IO.FileInfo(System.IO.Path.Combine(downloadPath, answerFile));
-                            answerFileInfo.CopyTo(downloadPath + @"\" + file, true);
+                            answerFileInfo.CopyTo(System.IO.Path.Combine(downloadPath, file), true);
 
                             dwwAnswer.AddTableField(6, file, 0);
                             dwwAnswer.AddFileText(file, downloadPath);
@@ -780,10 +780,8 @@ namespace Order.Common
 
             if (service.Roles["Tender"])
             {
-                // exportPath and fileName are joined without a separator, so exportPath must end
-                // with one. File.ReadAllBytes below reads the bare exportFileName relative to the
-                // working directory, not the saved path.
-                object saveAs = $"{Common.Properties.Settings.Default.exportPath}{fileName}";
+                // The form is saved under exportPath and read back from there below.
+                object saveAs = System.IO.Path.Combine(Common.Properties.Settings.Default.exportPath, fileName);
                 object eventArgs = true;
                 dwwAnswer.Document.SaveAs(ref saveAs);
 
@@ -799,7 +797,7 @@ namespace Order.Common
                 // The exported form is stored as a new file version 1, owned by the configured
                 // company, and attached to the publisher's mail documents before it is saved.
                 DocumentFile newFile = service.FileManager.AddFile(Common.Extensions.GetFileNameByUrl(exportFileName), string.Empty);
-                service.FileManager.SaveFileContent(newFile.FileName, System.IO.File.ReadAllBytes(exportFileName), new SecurityContext(new Security.Common.User(Guid.Empty, "Service", string.Empty)));
+                service.FileManager.SaveFileContent(newFile.FileName, System.IO.File.ReadAllBytes((string)saveAs), new SecurityContext(new Security.Common.User(Guid.Empty, "Service", string.Empty)));
                 newFile.DocVersion = 1;
                 newFile.CreateDate = Participant.PurchasePublisher.CurrentSqlDateTime;
                 newFile.CompanyId = client<DBObjectManager>().GetCommonPropertyValue<Guid>("CompanyId");
@@ -808,7 +806,7 @@ namespace Order.Common
 
                 newFile.Update();
                 Security.Service.DBStructure.RegistrLog(Participant.SolidContain + " Печатная форма запроса на разъяснения на закупку " + exportFileName);
-                returnValue = Common.Properties.Settings.Default.exportPath + exportFileName;
+                returnValue = System.IO.Path.Combine(Common.Properties.Settings.Default.exportPath, exportFileName);
             }
             else
             {
@@ -816,7 +814,7 @@ namespace Order.Common
                 // empty string is returned instead of a path.
                 downloadPath = Participant.PurchasePublisher.GetDownloadPath();
                                                                                                        
-                object saveAs = string.Format(@"{0}\{1}", downloadPath, fileName);
+                object saveAs = System.IO.Path.Combine(downloadPath, fileName);
                 object eventArgs = true;
                 dwwAnswer.Document.SaveAs(ref saveAs);
 
@@ -1225,7 +1223,7 @@ namespace Order.Common
                             }
                             else
                             {
-                                string file = downloadPath + @"\" + f.FileName;
+                                string file = System.IO.Path.Combine(downloadPath, f.FileName);
                                 // A read-only leftover copy is made writable so that GetLocalFile
                                 // can overwrite it.
                                 if (File.Exists(file) && File.GetAttributes(file).HasFlag(FileAttributes.ReadOnly))
@@ -1388,13 +1386,13 @@ namespace Order.Common
                 string returnValue = string.Empty;
 
                 object saveAs;
-                // A leading '/' is taken to mean fileName already carries a separator. Otherwise a
-                // backslash is inserted after exportPath. The returned path uses the plain
+                // A leading '/' is taken to mean fileName already carries a separator. Otherwise
+                // the path API joins exportPath and the name. The returned path uses the plain
                 // concatenation in both cases.
                 if (fileName.StartsWith("/"))
                     saveAs = $"{Common.Properties.Settings.Default.exportPath}{fileName}";
                 else
-                    saveAs = $@"{Common.Properties.Settings.Default.exportPath}\{fileName}";
+                    saveAs = System.IO.Path.Combine(Common.Properties.Settings.Default.exportPath, fileName);
                 object eventArgs = true;
                 dwwAnswer.Document.SaveAs(ref saveAs);
 

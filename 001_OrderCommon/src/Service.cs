@@ -1,7 +1,7 @@
 using System;
-using System.Collections.Concurrent;
 using System.Configuration;
 using System.Linq;
+using ORM.Engine;
 using Security.Service;
 
 namespace Order.Common
@@ -48,31 +48,37 @@ namespace Order.Common
     }
 
     /// <summary>
-    /// Файловое хранилище службы: заводит документы и хранит их содержимое по имени файла.
+    /// Файловое хранилище службы: заводит документы и хранит их содержимое вместе с файлом.
     /// </summary>
     public class ServiceFileManager
     {
-        private static readonly ConcurrentDictionary<string, byte[]> _contents = new ConcurrentDictionary<string, byte[]>();
-
         /// <summary>
-        /// Новый (несохранённый) документ с этим именем файла и описанием.
+        /// Заводит (сохраняет) документ с этим именем файла, описанием и новым Guid.
         /// </summary>
         public DocumentFile AddFile(string fileName, string description)
         {
             DocumentFile file = new DocumentFile();
-            file.SetObject("FileName", fileName);
-            file.SetObject("Description", description);
+            file.FileName = fileName;
+            file.Description = description;
+            file.InitGuid();
+            file.Save();
             return file;
         }
 
         /// <summary>
-        /// Сохраняет содержимое файла от имени пользователя контекста; прежнее заменяется.
+        /// Сохраняет содержимое в последнем заведённом документе с этим именем файла от имени
+        /// пользователя контекста; прежнее заменяется.
         /// </summary>
         public void SaveFileContent(string fileName, byte[] content, SecurityContext context)
         {
             if (context == null)
                 throw new ArgumentNullException("context");
-            _contents[fileName] = content;
+            DocumentFile file = new DocumentFile().FindObjects(Criterion.Create(ORM.Engine.Security.BaseSaFields.SecurityName, fileName))
+                .Cast<DocumentFile>().OrderBy(f => f.ID).LastOrDefault();
+            if (file == null)
+                throw new System.IO.FileNotFoundException("Документ не заведён в хранилище", fileName);
+            file.Content = content;
+            file.Save();
         }
     }
 

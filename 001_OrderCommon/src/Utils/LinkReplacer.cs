@@ -154,8 +154,8 @@ namespace Order.Common.Utils
 			// covers this file too.
 			FileGuidSet.UnionWith(file.FileGuidSet);
 
-			// GetFilesInfo fills the replacement dictionary for these GUIDs. It always returns
-			// null, so callers get no list back.
+			// GetFilesInfo fills the replacement dictionary for these GUIDs and returns the storage
+			// paths of the files found.
 			return GetFilesInfo(file.FileGuidSet);
 		}
 
@@ -237,11 +237,13 @@ namespace Order.Common.Utils
         {
             // This stores a GUID-to-storage-path pair for each row returned for the newly found
             // GUIDs.
+            var filePaths = new List<string>();
             foreach (DataRow fileRow in StoredProceduresHelper.FileCommands.SelectByGUIDs(newFileGuids.ToArrayOrNull()).Rows)
             {
                 AddForLinkReplacement(DBUtils.StringOrEmpty(fileRow[StoredProcedure.File.Columns.Guid]), DBUtils.StringOrEmpty(fileRow[StoredProcedure.File.Columns.StoragePath]));
+                filePaths.Add(DBUtils.StringOrEmpty(fileRow[StoredProcedure.File.Columns.StoragePath]));
             }
-            return null;
+            return filePaths;
         }
 	    #endregion
 	}
