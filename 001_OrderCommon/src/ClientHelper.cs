@@ -11,7 +11,7 @@ namespace Order.Common.Helpers
     {
         /// <summary>
         /// Sends the notices that are due: each stored notice not sent yet whose scheduled time (UTC) has come is
-        /// processed into its message and marked sent now.
+        /// executed now (processed into its message and sent).
         /// </summary>
         public static void Note()
         {
@@ -20,11 +20,7 @@ namespace Order.Common.Helpers
                 .Where(n => n.MessageSendDate == null && !(n.ScheduledSendDate > now))
                 .ToList();
             foreach (var notification in due)
-            {
-                NotificationObjectProcess.ProcessMessageNotificationObject(notification);
-                notification.MessageSendDate = now;
-                notification.Save();
-            }
+                NotificationObject.ExecuteNow(notification);
         }
     }
 }

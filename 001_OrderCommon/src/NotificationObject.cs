@@ -14,21 +14,34 @@ namespace Order.Common
     public partial class NotificationObject : BaseObject
     {
 
+        /// <summary>
+        /// Processes the notification now (a contract's by its type, any other by its message) and
+        /// marks it executed; one already executed, or too late to notify, is left as it is.
+        /// </summary>
         public static void ExecuteNow(NotificationObject obj)
         {
+            if (obj.IsExecuted || !obj.IsNotTooLateToNotify())
+                return;
+            if (obj.Contract != null)
+                NotificationObjectProcess.ProcessContractNotificationObject(obj);
+            else
+                NotificationObjectProcess.ProcessMessageNotificationObject(obj);
+            obj.IsExecuted = true;
+            obj.Save();
         }
 
         public static void ExecuteNow(List<NotificationObject> objects)
         {
+            foreach (NotificationObject obj in objects)
+                ExecuteNow(obj);
         }
 
         /// <summary>
-        /// Always returns true for now, so callers that check it never skip a notification as too
-        /// late.
+        /// False once the required date has passed; a notification without one is never too late.
         /// </summary>
         public bool IsNotTooLateToNotify()
         {
-            bool result = true;
+            bool result = RequiredDate == null || SessionContext.GetTimestamp() <= RequiredDate.Value;
             return result;
         }
 
