@@ -362,8 +362,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] GenerateDocument(IDocumentGenerator generator)
         {
-            // The generator is never invoked, so it produces no output or side effects.
-            return default(byte[]);
+            return generator.Generate();
         }
 			
  
@@ -374,8 +373,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] GenerateDocument(IDocumentGeneratorCreator creator)
         {
-			// The creator is never used to build a generator.
-			return default(byte[]);
+			return GenerateDocument(creator.Create());
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ORM.Engine;
 using System.Data.SqlClient;
 
@@ -83,8 +84,12 @@ namespace Order.Common
         /// <returns></returns>
         public static Criteria CreateVisibilityCriteria()
         {
-            // Returns null at present, so callers get no visibility criteria from this method.
-            return null;
+            // A template is visible to its own user, and to everyone when it is made for all
+            // customers.
+            Filter filter = new Filter();
+            filter.And(Criterion.Create("User", GlobalProcessor.CurrentUser)
+                | Criterion.Create("VisibilityType", DocumentTemplateVisibilityType.Для_всех_заказчиков));
+            return new Criteria(typeof(DocumentTemplate), filter);
         }
 
         /// <summary>
@@ -93,8 +98,10 @@ namespace Order.Common
         /// <returns></returns>
         public static Criteria CreateCriteriaForSelect(DocumentTemplateType type)
         {
-            // The type argument is not used yet and the result is always null.
-            return null;
+            // The visible templates of the type; types are compared by ID.
+            Criteria criteria = CreateVisibilityCriteria();
+            criteria.ObjectFilter.And("TemplateType.ID", type.ID);
+            return criteria;
         }
 
         /// <summary>
@@ -111,7 +118,20 @@ namespace Order.Common
             bool isFoundedDocumentTemplate = false;
             documentTemplateId = 0;
 
-            // Always false at present, so callers should treat documentTemplateId as unset.
+            // The certificate's templates for the protocol's type are matched against the
+            // protocol's participant counts.
+            CustomerDigitCertificate certificate = CustomerDigitCertificate.GetCustomerDigitCertificateWithDocumentTemplates(customerDigitCertificateId);
+            ReductionProtocol protocol = LoadObject<ReductionProtocol>(reductionProtocolId);
+            int lotParticipantCount, acceptedLotParticipantCount;
+            protocol.ComputeLotParticipantCounts(out lotParticipantCount, out acceptedLotParticipantCount);
+            DocumentTemplate documentTemplate = FetchDocumentTemplate(GetMostSatisfiedDocumentTemplate(
+                certificate.GetDocumentTemplatesForProtocol(protocol.ProtocolType), lotParticipantCount, acceptedLotParticipantCount));
+            if (documentTemplate != null)
+            {
+                documentTemplateId = documentTemplate.ID;
+                isFoundedDocumentTemplate = true;
+            }
+
             return isFoundedDocumentTemplate;
         }
         /// <summary>
@@ -121,8 +141,8 @@ namespace Order.Common
         /// <returns></returns>
         private static DocumentTemplate FetchDocumentTemplate(DocumentTemplate documentTemplate)
         {
-            // Returns null, so the certificate to template mapping gives no template yet.
-            return null;
+            // The template the certificate's link names, read in full from storage; null for none.
+            return documentTemplate == null ? null : LoadObject<DocumentTemplate>(documentTemplate.ID);
         }
 
         /// <summary>
@@ -136,8 +156,12 @@ namespace Order.Common
             int lotParticipantCount, int acceptedLotParticipantCount)
         {
             // Both counts are int here while the stored counts are byte, so a comparison between
-            // them widens the byte values.
-            return null;
+            // them widens the byte values. The first link whose both signs hold is taken; a link
+            // without a sign sets no limit on that count.
+            CustomerDigitCertificateDocumentTemplate satisfied = documentTemplates.FirstOrDefault(t =>
+                (t.LotParticipantSign == null || t.LotParticipantSign.IsSatisfied(lotParticipantCount, t.LotParticipantCount))
+                && (t.AcceptedLotParticipantSign == null || t.AcceptedLotParticipantSign.IsSatisfied(acceptedLotParticipantCount, t.AcceptedLotParticipantCount)));
+            return satisfied == null ? null : satisfied.DocumentTemplate;
         }
 
         #region BasePathsName

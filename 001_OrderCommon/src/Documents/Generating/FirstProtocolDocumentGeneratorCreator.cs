@@ -13,9 +13,13 @@ namespace Order.Common.Documents.Generating
         private int _templateId;
         private int _protocolId;
 
-        public FirstProtocolDocumentGeneratorCreator(int templateId, int protocolId) { }
+        public FirstProtocolDocumentGeneratorCreator(int templateId, int protocolId)
+        {
+            _templateId = templateId;
+            _protocolId = protocolId;
+        }
 
-        public IDocumentGenerator Create() { return null; }
+        public IDocumentGenerator Create() { return new FirstProtocolDocumentGenerator(_templateId, _protocolId); }
 
     }
 }

@@ -155,11 +155,12 @@ namespace Order.Common.Documents.Generating
         {
             //Выбираем шаблон документа
             var documentTemplate = SelectDocumentTemplate(TemplatePrimaryKey);
-            // Returns null without starting Word when no template is selected; the base selection
-            // always returns null.
+            // Returns null without starting Word when no template is selected.
             if (documentTemplate == null)
                 return null;
             _template = documentTemplate;
+            //Выбираем объект доменной модели
+            _dataObject = SelectDataObject(DataObjectPrimaryKey);
             //Создаем и открываем файл шаблона
             OpenDocument(Template.File);
             //Выполняем действия перед заполнением таблиц
@@ -248,7 +249,7 @@ namespace Order.Common.Documents.Generating
         /// <returns>Шаблон документа.</returns>
         protected virtual DocumentTemplate SelectDocumentTemplate(object primaryKey)
         {
-            return null;
+            return primaryKey == null ? null : BaseObject.LoadObject<DocumentTemplate>(Convert.ToInt32(primaryKey));
         }
 
         /// <summary>
@@ -432,9 +433,8 @@ namespace Order.Common.Documents.Generating
             }
             //Добавляем текст на стр., где помещалось поле
             singleField.Goto(oWordDoc);
-            // Goto places the selection at the field, and the text is written through the
-            // document's last character range.
-            oWordDoc.Characters.Last.FormattedText.Text = singleField.GetFieldFormat().FormatValue(value);
+            // Goto places the selection at the field, and the text is written over the selection.
+            oWordApp.Selection.Range.FormattedText.Text = singleField.GetFieldFormat().FormatValue(value);
         }
         
         
@@ -455,7 +455,7 @@ namespace Order.Common.Documents.Generating
             var value = singleField.Value(dataObject);
             //Добавляем текст на стр., где помещалось поле
             singleField.Goto(oWordDoc);
-            oWordDoc.Characters.Last.FormattedText.Text = singleField.GetFieldFormat().FormatValue(value);
+            oWordApp.Selection.Range.FormattedText.Text = singleField.GetFieldFormat().FormatValue(value);
         }
 
 
@@ -544,15 +544,17 @@ namespace Order.Common.Documents.Generating
                     return;
             try
             {
-                // Row values are read from DataObject, not from the dataObject parameter.
-                IEnumerable<object> values = (IEnumerable<object>)innerfield.Value(DataObject);
+                // The rows are the table's values, read from DataObject, not from the dataObject
+                // parameter.
+                IEnumerable<object> values = (IEnumerable<object>)tableField.Value(DataObject);
                 
                 foreach (var value in values)
                 {
                     try
                     {
-                        // Each value after the first moves to the next row; with DeleteRow set,
-                        // the marker row is removed and its successor takes its place.
+                        // Each value after the first goes to a new row inserted below the last one
+                        // filled; with DeleteRow set, the marker row is removed and its successor
+                        // takes its place.
                         int index = mswordRow.Index + 1;
                         if (tableField.DeleteRow)
                         {
@@ -563,7 +565,7 @@ namespace Order.Common.Documents.Generating
                         else
                         {
                             if (row > 0)
-                                mswordRow = mswordTable.Rows[index];
+                                mswordRow = mswordTable.Rows.Add(index <= mswordTable.Rows.Count ? mswordTable.Rows[index] : oMissing);
                         }
                         //Фильтруем строку для заполнения
                         if (!tableField.FillingFilter.IsAppropriateValue(value))
@@ -586,7 +588,7 @@ namespace Order.Common.Documents.Generating
                                         InsertTable(splitField, mswordField);
                                         Field fi = splitField.Fields.First();
                                         fi.Goto(oWordDoc);
-                                        oWordDoc.Characters.Last.FormattedText.Text = fi.GetFieldFormat().FormatValue(fi.Value(value));
+                                        oWordApp.Selection.Range.FormattedText.Text = fi.GetFieldFormat().FormatValue(fi.Value(value));
                                     }
                                 }
                                 else
@@ -965,7 +967,7 @@ namespace Order.Common.Documents.Generating
             var value = field.Value(DataObject);
             
             field.Goto(oWordDoc);
-            oWordDoc.Characters.Last.FormattedText.Text = field.GetFieldFormat().FormatValue(value);
+            oWordApp.Selection.Range.FormattedText.Text = field.GetFieldFormat().FormatValue(value);
 
         }
         /// <summary>
@@ -982,7 +984,7 @@ namespace Order.Common.Documents.Generating
             
             var value = field.Value(dataObject);
             field.Goto(oWordDoc);
-            oWordDoc.Characters.Last.FormattedText.Text = field.GetFieldFormat().FormatValue(value);
+            oWordApp.Selection.Range.FormattedText.Text = field.GetFieldFormat().FormatValue(value);
 
         }
 

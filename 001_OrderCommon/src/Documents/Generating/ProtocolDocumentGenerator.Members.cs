@@ -6,9 +6,15 @@ namespace Order.Common.Documents.Generating
 {
 	public abstract partial class ProtocolDocumentGenerator
 	{
-		/// <summary>The protocol generators name no template or data object key when created.</summary>
-		protected ProtocolDocumentGenerator() : base(null, null)
+		/// <summary>A protocol's document made from the template with the ID.</summary>
+		protected ProtocolDocumentGenerator(object templatePrimaryKey, object protocolPrimaryKey) : base(templatePrimaryKey, protocolPrimaryKey)
 		{
+		}
+
+		/// <summary>The protocol with the ID (the generator's data object); null when there is none.</summary>
+		protected override BaseObject SelectDataObject(object primaryKey)
+		{
+			return primaryKey == null ? null : BaseObject.LoadObject<ReductionProtocol>(System.Convert.ToInt32(primaryKey));
 		}
 
 		/// <summary>The object the protocol document is generated for (the generator's data object).</summary>

@@ -100,7 +100,7 @@ namespace Order.Common.Documents.Generating
         }
     }
 
-    /// <summary>A table found by its marker text whose rows a delegate gives.</summary>
+    /// <summary>A table found by its marker text whose rows a delegate gives; the row fields fill the cells in their order.</summary>
     public class RowsTableFields : TableFields
     {
         private readonly System.Func<BaseObject, IEnumerable<BaseObject>> _rows;
@@ -110,6 +110,8 @@ namespace Order.Common.Documents.Generating
         {
             _rows = rows;
             Placeholder = findString;
+            for (int i = 0; i < rowFields.Length; i++)
+                rowFields[i].CellIndex = rowFields[i].CellIndex ?? (i + 1).ToString();
         }
 
         public override IEnumerable<BaseObject> GetValue(BaseObject baseObject)

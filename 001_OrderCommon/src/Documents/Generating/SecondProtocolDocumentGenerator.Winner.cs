@@ -7,6 +7,15 @@ namespace Order.Common.Documents.Generating
     public partial class SecondProtocolDocumentGenerator
     {
         /// <summary>
+        /// The protocol's document made from the template with the ID; with the trading results (ОТК) the
+        /// data key is the lot's ID.
+        /// </summary>
+        public SecondProtocolDocumentGenerator(object templatePrimaryKey, object protocolPrimaryKey)
+            : base(templatePrimaryKey, protocolPrimaryKey)
+        {
+        }
+
+        /// <summary>
         /// The lot the protocol is generated for: the generator's data key is the lot's ID.
         /// </summary>
         protected int LotId

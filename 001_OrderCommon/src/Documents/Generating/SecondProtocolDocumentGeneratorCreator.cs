@@ -11,8 +11,12 @@ namespace Order.Common.Documents.Generating
         private int _templateId;
         private int _protocolId;
 
-        public SecondProtocolDocumentGeneratorCreator(int templateId, int protocolId) { }
+        public SecondProtocolDocumentGeneratorCreator(int templateId, int protocolId)
+        {
+            _templateId = templateId;
+            _protocolId = protocolId;
+        }
 
-        public IDocumentGenerator Create() { return null; }
+        public IDocumentGenerator Create() { return new SecondProtocolDocumentGenerator(_templateId, _protocolId); }
     }
 }

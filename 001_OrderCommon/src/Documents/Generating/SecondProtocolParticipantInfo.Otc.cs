@@ -1,18 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ORM.Engine;
 
 namespace Order.Common.Documents.Generating
 {
 	/// <summary>
 	/// A participant's record of a lot's trading results (ОТК): the application, its prices and
-	/// place, the qualification and the withdrawal of the claim. The records of the lots are kept
+	/// place, the qualification and the withdrawal of the claim. The records of the lots are stored
 	/// by Register and found by lot with Find.
 	/// </summary>
-	public partial class SecondProtocolParticipantInfo
+	public partial class SecondProtocolParticipantInfo : BaseObject
 	{
-		private static readonly List<SecondProtocolParticipantInfo> _records = new List<SecondProtocolParticipantInfo>();
-
 		public int LotId { get; set; }
 		public int LotParticipantId { get; set; }
 		public Participant LotParticipant { get; set; }
@@ -44,21 +43,20 @@ namespace Order.Common.Documents.Generating
 		public DateTime Created { get; set; }
 
 		/// <summary>
-		/// Keeps the record for its lot.
+		/// Stores the record for its lot.
 		/// </summary>
 		public static void Register(SecondProtocolParticipantInfo record)
 		{
-			lock (_records)
-				_records.Add(record);
+			record.Save();
 		}
 
 		/// <summary>
-		/// The records of the filter's lot, in the order they were registered.
+		/// The stored records of the filter's lot, in the order they were registered.
 		/// </summary>
 		public static IEnumerable<SecondProtocolParticipantInfo> Find(Filter filter)
 		{
-			lock (_records)
-				return _records.Where(r => filter.LotId == null || r.LotId == filter.LotId).ToList();
+			return new SecondProtocolParticipantInfo().FindObjects(filter.LotId == null ? null : Criterion.Create("LotId", filter.LotId.Value))
+				.Cast<SecondProtocolParticipantInfo>().ToList();
 		}
 
 		/// <summary>
