@@ -61,6 +61,19 @@ namespace Order.Common.Tests
 			Assert.Equal(VirusState.Файл_не_проверен_на_вирусы.ID, copy.VirusState.ID);
 		}
 
+		[Fact]
+		public void ServiceFileManager_StoresContentWithTheFileItAdded()
+		{
+			var manager = new ServiceFileManager();
+			var file = manager.AddFile("form_" + Guid.NewGuid().ToString("N") + ".doc", string.Empty);
+
+			manager.SaveFileContent(file.FileName, Encoding.UTF8.GetBytes("Форма"), new SecurityContext(new Security.Common.User(Guid.Empty, "Service", string.Empty)));
+
+			var loaded = BaseObject.LoadObject<DocumentFile>(file.ID);
+			Assert.Equal("Форма", Encoding.UTF8.GetString(loaded.Content));
+			Assert.NotNull(loaded.Guid);
+		}
+
 		private static DocumentFile ImportedFile(out byte[] signature)
 		{
 			signature = Guid.NewGuid().ToByteArray();

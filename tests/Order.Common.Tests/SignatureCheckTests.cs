@@ -45,5 +45,17 @@ namespace Order.Common.Tests
 			Assert.False(info.Valid);
 			Assert.False(string.IsNullOrEmpty(info.ErrorMessage));
 		}
+
+		[Fact]
+		public void ExportAsXml_UnpacksTheSignedXml()
+		{
+			var cms = new SignedCms(new ContentInfo(Encoding.UTF8.GetBytes("<protocol number=\"7\"/>")), false);
+			cms.ComputeSignature(new CmsSigner(SelfSignedCertificate.Create("CN=Protocol Signer")));
+
+			Assert.True(SignTools.ExportAsXml(cms.Encode(), out var xml));
+			Assert.Equal("<protocol number=\"7\" />", xml);
+			Assert.False(SignTools.ExportAsXml(Data, out xml));
+			Assert.Null(xml);
+		}
 	}
 }

@@ -9,8 +9,8 @@ namespace Order.Common.Documents.Generating
         private static readonly ILog Logger = LogManager.GetLogger(typeof(MSWordDocumentGenerator));
 
         /// <summary>
-        /// Выбирает объект доменной модели по идентификатору. The base generator knows no entity type, so,
-        /// like SelectDocumentTemplate, it selects nothing; derived generators load their object.
+        /// Выбирает объект доменной модели по идентификатору. The base generator knows no entity type, so it
+        /// selects nothing; derived generators load their object.
         /// </summary>
         /// <param name="primaryKey">Идентификатор объекта.</param>
         /// <returns>Объект доменной модели.</returns>
