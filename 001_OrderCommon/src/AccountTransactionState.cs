@@ -28,7 +28,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(1);
             }
         }
         
@@ -36,7 +36,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(2);
             }
         }
 
@@ -44,7 +44,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(3);
             }
         }
 
@@ -52,7 +52,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(4);
             }
         }
 
@@ -60,7 +60,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(5);
             }
         }
 
@@ -68,7 +68,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(6);
             }
         }
 
@@ -76,7 +76,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(7);
             }
         }
 
@@ -84,7 +84,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(8);
             }
         }
 
@@ -92,7 +92,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionState>(9);
             }
         }
 
@@ -100,11 +100,12 @@ namespace Order.Common
         {
             get
             {
-                return 16;
+                return Get<int>("ID");
             }
 
             set
             {
+                Set("ID", value);
             }
         }
 
@@ -112,10 +113,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<String>("Name");
             }
             set
             {
+                Set("Name", value);
             }
         }
     }

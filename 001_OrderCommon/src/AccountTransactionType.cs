@@ -16,7 +16,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(1);
             }
         }
 
@@ -24,7 +24,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(2);
             }
         }
 
@@ -32,7 +32,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(3);
             }
         }
 
@@ -40,7 +40,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(4);
             }
         }
 
@@ -48,7 +48,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(5);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(6);
             }
         }
 
@@ -64,7 +64,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(7);
             }
         }
 
@@ -72,7 +72,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(8);
             }
         }
 
@@ -80,7 +80,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(9);
             }
         }
 
@@ -91,7 +91,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(10);
             }
         }
 
@@ -99,7 +99,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(11);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(12);
             }
         }
 
@@ -119,7 +119,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(13);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(14);
             }
         }
 
@@ -139,7 +139,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(15);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(16);
             }
         }
 
@@ -158,7 +158,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(17);
             }
         }
 
@@ -166,7 +166,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(18);
             }
         }
 
@@ -174,7 +174,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<AccountTransactionType>(19);
             }
         }
 
@@ -193,12 +193,12 @@ namespace Order.Common
         {
             get
             {
-                return 28;
+                return Get<int>("ID");
             }
 
             set
             {
-                
+                Set("ID", value);
             }
         }
 
@@ -206,10 +206,11 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return Get<String>("Name");
             }
             set
-            {  
+            {
+                Set("Name", value);
             }
         }
     }

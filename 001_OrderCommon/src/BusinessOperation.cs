@@ -13,62 +13,62 @@ namespace Order.Common
         /// <summary>
         /// Блокирование средств.
         /// </summary>
-        public static BusinessOperation Блокирование_средств { get; }
+        public static BusinessOperation Блокирование_средств { get { return GetPregeneratedObject<BusinessOperation>(1); } }
 
         /// <summary>
         /// Списание средств по требованию третьих лиц.
         /// </summary>
-        public static BusinessOperation Списание_средств_третьим_лицам { get; }
+        public static BusinessOperation Списание_средств_третьим_лицам { get { return GetPregeneratedObject<BusinessOperation>(2); } }
 
         /// <summary>
         /// Снятие блокировки средств.
         /// </summary>
-        public static BusinessOperation Снятие_блокировки_средств { get; }
+        public static BusinessOperation Снятие_блокировки_средств { get { return GetPregeneratedObject<BusinessOperation>(3); } }
 
         /// <summary>
         /// Списание средств.
         /// </summary>
-        public static BusinessOperation Списание_средств { get; }
+        public static BusinessOperation Списание_средств { get { return GetPregeneratedObject<BusinessOperation>(4); } }
 
         /// <summary>
         /// Перевод на другой свой виртуальный счет.
         /// </summary>
-        public static BusinessOperation Перевод_на_другой_свой_виртуальный_счет { get; }
+        public static BusinessOperation Перевод_на_другой_свой_виртуальный_счет { get { return GetPregeneratedObject<BusinessOperation>(5); } }
 
         /// <summary>
         /// Списание средств в счет оплаты услуг/платформы.
         /// </summary>
-        public static BusinessOperation Списание_средств_в_счет_оплаты_услуг_площадки { get; }
+        public static BusinessOperation Списание_средств_в_счет_оплаты_услуг_площадки { get { return GetPregeneratedObject<BusinessOperation>(6); } }
 
         /// <summary>
         /// Переблокировка средств для отправки заказчику.
         /// </summary>
-        public static BusinessOperation Переблокировка_средств_для_отправки_заказчику { get; }
+        public static BusinessOperation Переблокировка_средств_для_отправки_заказчику { get { return GetPregeneratedObject<BusinessOperation>(7); } }
 
         /// <summary>
         /// Перечисление средств заказчику.
         /// </summary>
-        public static BusinessOperation Перечисление_средств_заказчику { get; }
+        public static BusinessOperation Перечисление_средств_заказчику { get { return GetPregeneratedObject<BusinessOperation>(8); } }
 
         /// <summary>
         /// Отмена переблокировки средств.
         /// </summary>
-        public static BusinessOperation Отмена_переблокировки_средств { get; }
+        public static BusinessOperation Отмена_переблокировки_средств { get { return GetPregeneratedObject<BusinessOperation>(9); } }
 
         /// <summary>
         /// Перевод на чужой виртуальный счет - зачисление средств на виртуальный счет по признанию удержанным за проведение операции.
         /// </summary>
-        public static BusinessOperation Перевод_на_чужой_виртуальный_счет { get; }
+        public static BusinessOperation Перевод_на_чужой_виртуальный_счет { get { return GetPregeneratedObject<BusinessOperation>(10); } }
 
         /// <summary>
         /// Зачисление средств на виртуальный счет.
         /// </summary>
-        public static BusinessOperation Зачисление_средств_на_виртуальный_счет { get; }
+        public static BusinessOperation Зачисление_средств_на_виртуальный_счет { get { return GetPregeneratedObject<BusinessOperation>(11); } }
 
         /// <summary>
         /// Переблокировка и отправка средств заказчику - одновременно 2 операции: отмена переблокировки средств для отправки заказчику (основная - заблокировать под заказчика) и перечисление средств заказчику (списать с текущего счета и зачислить на активный счет заказчика).
         /// </summary>
-        public static BusinessOperation Переблокировка_и_отправка_средств_заказчику { get; }
+        public static BusinessOperation Переблокировка_и_отправка_средств_заказчику { get { return GetPregeneratedObject<BusinessOperation>(12); } }
 
         /// <summary>
         /// Static path collection shared by all operations; the named static operations above are

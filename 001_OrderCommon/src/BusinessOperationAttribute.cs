@@ -14,37 +14,37 @@ namespace Order.Common
         /// <summary>
         /// Сумма.
         /// </summary>
-        public static BusinessOperationAttribute Сумма { get; }
+        public static BusinessOperationAttribute Сумма { get { return GetPregeneratedObject<BusinessOperationAttribute>(1); } }
 
         /// <summary>
         /// Идентификатор заказа.
         /// </summary>
-        public static BusinessOperationAttribute Идентификатор_заказа { get; }
+        public static BusinessOperationAttribute Идентификатор_заказа { get { return GetPregeneratedObject<BusinessOperationAttribute>(2); } }
 
         /// <summary>
         /// Не удалось откатить транзакцию. Требуется проверка операции.
         /// </summary>
-        public static BusinessOperationAttribute Не_удалось_откатить_транзакцию { get; }
+        public static BusinessOperationAttribute Не_удалось_откатить_транзакцию { get { return GetPregeneratedObject<BusinessOperationAttribute>(3); } }
 
         /// <summary>
         /// ИНН заказчика.
         /// </summary>
-        public static BusinessOperationAttribute ИНН_заказчика { get; }
+        public static BusinessOperationAttribute ИНН_заказчика { get { return GetPregeneratedObject<BusinessOperationAttribute>(4); } }
 
         /// <summary>
         /// КПП заказчика.
         /// </summary>
-        public static BusinessOperationAttribute КПП_заказчика { get; }
+        public static BusinessOperationAttribute КПП_заказчика { get { return GetPregeneratedObject<BusinessOperationAttribute>(5); } }
 
         /// <summary>
         /// Идентификатор процедуры.
         /// </summary>
-        public static BusinessOperationAttribute Идентификатор_процедуры { get; }
+        public static BusinessOperationAttribute Идентификатор_процедуры { get { return GetPregeneratedObject<BusinessOperationAttribute>(6); } }
 
         /// <summary>
         /// Идентификатор лота процедуры.
         /// </summary>
-        public static BusinessOperationAttribute Идентификатор_лота_процедуры { get; }
+        public static BusinessOperationAttribute Идентификатор_лота_процедуры { get { return GetPregeneratedObject<BusinessOperationAttribute>(7); } }
 
         /// <summary>
         /// Static path collection shared by all attributes; the named static attributes above are

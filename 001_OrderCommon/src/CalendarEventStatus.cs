@@ -8,26 +8,27 @@ namespace Order.Common {
   /// </summary>
   [Serializable]
   public partial class CalendarEventStatus : BaseObject {
-    public static CalendarEventStatus В_работе { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+    public static CalendarEventStatus В_работе { [MethodImpl(MethodImplOptions.NoInlining)] get { return GetPregeneratedObject<CalendarEventStatus>(InProgressId); } }
     public static CalendarEventStatus Срок_истек { [MethodImpl(MethodImplOptions.NoInlining)] get {
 
-        return null;
+        return GetPregeneratedObject<CalendarEventStatus>(OverdueId);
       }
     }
 
-    public static CalendarEventStatus Исполнено { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } }
+    public static CalendarEventStatus Исполнено { [MethodImpl(MethodImplOptions.NoInlining)] get { return GetPregeneratedObject<CalendarEventStatus>(PerformedId); } }
 
     public static CalendarEventStatus Исполнено_вне_срока { [MethodImpl(MethodImplOptions.NoInlining)] get {
 
-        return null;
+        return GetPregeneratedObject<CalendarEventStatus>(PerformedWithDelayId);
       }
     }
 
-    public static CalendarEventStatus Черновик { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } }
+    // ID 5 chosen (its stored row in ReferenceRows.txt).
+    public static CalendarEventStatus Черновик { [MethodImpl(MethodImplOptions.NoInlining)] get { return GetPregeneratedObject<CalendarEventStatus>(5); } }
 
     public static CalendarEventStatus Не_актуально { [MethodImpl(MethodImplOptions.NoInlining)] get {
 
-        return null;
+        return GetPregeneratedObject<CalendarEventStatus>(ClosedId);
       
       }
     }
@@ -40,13 +41,6 @@ namespace Order.Common {
     /// </summary>
     public byte ID { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
-    public string Name { [MethodImpl(MethodImplOptions.NoInlining)] get {
-
-        return null;
-      }
-      [MethodImpl(MethodImplOptions.NoInlining)] set {
-        
-      }
-    }
+    public string Name { [MethodImpl(MethodImplOptions.NoInlining)] get { return Get<string>("Name"); } [MethodImpl(MethodImplOptions.NoInlining)] set { Set("Name", value); } }
   }
 }

@@ -10,10 +10,11 @@ namespace Order.Common {
   /// </summary>
   [Serializable]
   public partial class CalendarEventType : BaseObject {
+    // IDs 1 to 12 chosen (their stored rows in ReferenceRows.txt).
     public static CalendarEventType Публикация_разъяснения_по_запросу_на_разъяснение_документации {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(1);
       }
     }
 
@@ -23,32 +24,32 @@ namespace Order.Common {
     /// </summary>
     public static CalendarEventType Рассмотрение_первых_частей_заявок { [MethodImpl(MethodImplOptions.NoInlining)] get {
 
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(2);
       } }
 
     public static CalendarEventType Рассмотрение_вторых_частей_заявок {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(3);
       }
     }
 
     public static CalendarEventType Проведение_предквалификационного_отбора { [MethodImpl(MethodImplOptions.NoInlining)] get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(4);
       }
     }
 
     public static CalendarEventType Рассмотрение_заявок {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(5);
       }
     }
 
     public static CalendarEventType Рассмотрение_окончательных_предложений {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(6);
       }
     }
 
@@ -59,31 +60,31 @@ namespace Order.Common {
     public static CalendarEventType Направление_проекта_контракта {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(7);
       }
     }
     public static CalendarEventType Подписание_проекта_контракта_участником { [MethodImpl(MethodImplOptions.NoInlining)] get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(8);
       }
     }
     public static CalendarEventType Направление_протокола_разногласий_заказчику {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(9);
       }
     }
     public static CalendarEventType Подписание_контракта_заказчиком {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(10);
       }
     }
     public static CalendarEventType Направление_доработанного_проекта_контракта { [MethodImpl(MethodImplOptions.NoInlining)] get {
-        return null;
+        return GetPregeneratedObject<CalendarEventType>(11);
       }
     }
 
-    public static CalendarEventType Исполнение_предписания { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } }
+    public static CalendarEventType Исполнение_предписания { [MethodImpl(MethodImplOptions.NoInlining)] get { return GetPregeneratedObject<CalendarEventType>(12); } }
 
     public static PathsCollection AllBaseAttributes { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } }
 
@@ -97,8 +98,6 @@ namespace Order.Common {
       set;
     }
 
-    public string Name { [MethodImpl(MethodImplOptions.NoInlining)] get { return null;
-      } [MethodImpl(MethodImplOptions.NoInlining)] set {
-      } }
+    public string Name { [MethodImpl(MethodImplOptions.NoInlining)] get { return Get<string>("Name"); } [MethodImpl(MethodImplOptions.NoInlining)] set { Set("Name", value); } }
   }
 }

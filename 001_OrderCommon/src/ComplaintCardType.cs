@@ -38,11 +38,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return 0;
+				return Get<int>("ID");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("ID", value);
 			}
 		}
 
@@ -51,11 +52,12 @@ namespace Order.Common
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return null;
+				return Get<string>("Name");
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Name", value);
 			}
 		}
 

@@ -30,7 +30,7 @@ namespace Order.Common
 		/// <summary>The stored action kind of the class, or null.</summary>
 		public static ComplaintExecutionActionType ByClassID(int classId)
 		{
-			return ObjectStore.All(typeof(ComplaintExecutionActionType)).Cast<ComplaintExecutionActionType>().FirstOrDefault(t => t.ClassID == classId);
+			return LoadObject<ComplaintExecutionActionType>("ClassID", classId);
 		}
 
 		/// <summary>Получить предписание.</summary>

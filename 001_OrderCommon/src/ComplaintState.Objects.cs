@@ -41,7 +41,7 @@ namespace Order.Common
         /// </summary>
         private static void _Считать_Объекты()
         {
-            _объекты = ObjectStore.All(typeof(ComplaintState)).OrderBy(o => ((ComplaintState)o).ID).ToArray();
+            _объекты = SearchByAttributes<ComplaintState>().OrderBy(o => o.ID).ToArray();
         }
     }
 }

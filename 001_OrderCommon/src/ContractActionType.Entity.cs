@@ -51,7 +51,7 @@ namespace Order.Common
         /// <summary>The ID of the stored action type with the constant identifier.</summary>
         public static int ByConstIdArch(string constId)
         {
-            var type = ObjectStore.All(typeof(ContractActionType)).Cast<ContractActionType>().FirstOrDefault(t => t.Name == constId);
+            var type = Fetcher.ByConstIdArch(constId).FetchOne();
             if (type == null)
                 throw new KeyNotFoundException("ContractActionType '" + constId + "' is not stored");
             return type.ObjectID;
@@ -61,6 +61,48 @@ namespace Order.Common
         public static Criterion TableResourcePath(string constId)
         {
             return Criterion.Equal("ContractActionType.Name", constId);
+        }
+
+        /// <summary>A query over the stored action types; a type's constant identifier is its name.</summary>
+        public static new ContractActionTypeFetcher Fetcher
+        {
+            get { return new ContractActionTypeFetcher(); }
+        }
+    }
+
+    public class ContractActionTypeFetcher
+    {
+        private Criterion _criterion;
+
+        private ContractActionTypeFetcher Where(Criterion condition)
+        {
+            _criterion = _criterion == null ? condition : _criterion & condition;
+            return this;
+        }
+
+        public ContractActionTypeFetcher ByConstIdArch(string constId)
+        {
+            return Where(Criterion.Equal("Name", constId));
+        }
+
+        public ContractActionTypeFetcher ByConstId(string constId)
+        {
+            return ByConstIdArch(constId);
+        }
+
+        public ContractActionTypeFetcher ByID(int id)
+        {
+            return Where(Criterion.Equal("ID", id));
+        }
+
+        public List<ContractActionType> Fetch()
+        {
+            return new ContractActionType().FindObjects(_criterion).Cast<ContractActionType>().ToList();
+        }
+
+        public ContractActionType FetchOne()
+        {
+            return Fetch().FirstOrDefault();
         }
     }
 }

@@ -11,14 +11,13 @@ namespace Order.Common
     {
         /// <summary>
         /// The static members name the grounds for refusal under the 94-FZ and 44-FZ procurement
-        /// laws. Their getters build no instance here, so callers must not rely on them for a value
-        /// or compare against them.
+        /// laws. Each reads its stored row (IDs chosen, see ReferenceRows.txt).
         /// </summary>
         public static ContractRefusalCause Признать_уклонистом_в_соответствии_с_ч_11_ст_41_12_94_ФЗ
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(1);
             }
         }
 
@@ -26,7 +25,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(2);
             }
         }
 
@@ -34,7 +33,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(3);
             }
         }
 
@@ -42,7 +41,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(4);
             }
         }
 
@@ -50,7 +49,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(5);
             }
         }
 
@@ -58,7 +57,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(6);
             }
         }
 
@@ -66,7 +65,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(7);
             }
         }
 
@@ -74,7 +73,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(8);
             }
         }
 
@@ -82,7 +81,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(9);
             }
         }
 
@@ -90,7 +89,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ContractRefusalCause>(10);
             }
         }
 

@@ -13,9 +13,9 @@ namespace Order.Common
         /// The three fixed initiator instances: credit organisation, supplier and operator. Entries
         /// reference one of these.
         /// </summary>
-        public static CreditProtocolInitiator Кредитная_организация {get;}
-        public static CreditProtocolInitiator Поставщик {get;}
-        public static CreditProtocolInitiator Оператор {get;}
+        public static CreditProtocolInitiator Кредитная_организация { get { return GetPregeneratedObject<CreditProtocolInitiator>(1); } }
+        public static CreditProtocolInitiator Поставщик { get { return GetPregeneratedObject<CreditProtocolInitiator>(2); } }
+        public static CreditProtocolInitiator Оператор { get { return GetPregeneratedObject<CreditProtocolInitiator>(3); } }
 
         #endregion
 

@@ -7,22 +7,21 @@ using System.Xml.Serialization;
 namespace Order.Common
 {
 	/// <summary>
-	/// The fixed set of authority roles, exposed as read-only static properties rather than looked
-	/// up by ID.
+	/// The fixed set of authority roles, exposed as read-only static properties, each the stored
+	/// role row.
 	/// </summary>
 	[Serializable]
 	public class CustomerRole : BaseObject
 	{
 		/// <summary>
-		/// Each role property returns null, so reading Name or ShortName from one throws
-		/// NullReferenceException. Comparing two of them by reference always matches, so they
-		/// cannot tell roles apart.
+		/// Each role property reads the stored role row (IDs chosen, see ReferenceRows.txt), so
+		/// the same role is the same object.
 		/// </summary>
 		public static Order.Common.CustomerRole Заказчик
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(1);
 			}
 		}
 		
@@ -30,7 +29,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(2);
 			}
 		}
 		
@@ -38,7 +37,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(3);
 			}
 		}
 		
@@ -46,7 +45,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(4);
 			}
 		}
 		
@@ -54,7 +53,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(5);
 			}
 		}
 		
@@ -62,7 +61,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(6);
 			}
 		}
 		
@@ -70,7 +69,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(7);
 			}
 		}
 		
@@ -78,7 +77,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(8);
 			}
 		}
 		
@@ -86,7 +85,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(9);
 			}
 		}
 		
@@ -94,7 +93,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(10);
 			}
 		}
 		
@@ -102,7 +101,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(11);
 			}
 		}
 		
@@ -110,7 +109,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(12);
 			}
 		}
 		
@@ -118,7 +117,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(13);
 			}
 		}
 		
@@ -126,7 +125,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(14);
 			}
 		}
 		
@@ -134,7 +133,7 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return GetPregeneratedObject<CustomerRole>(15);
 			}
 		}
 		
@@ -150,17 +149,15 @@ namespace Order.Common
 			}
 		}
 		
-		/// <summary>
-		/// Reads 0 for every instance and ignores assigned values, so ID cannot identify a role.
-		/// </summary>
 		public int ID
 		{
 			get
 			{
-				return 0;
+				return Get<int>("ID");
 			}
 			set
 			{
+				Set("ID", value);
 			}
 		}
 		
@@ -168,10 +165,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("Name");
 			}
 			set
 			{
+				Set("Name", value);
 			}
 		}
 		
@@ -179,10 +177,11 @@ namespace Order.Common
 		{
 			get
 			{
-				return null;
+				return Get<string>("ShortName");
 			}
 			set
 			{
+				Set("ShortName", value);
 			}
 		}
 		

@@ -20,7 +20,7 @@ namespace Order.Common
 
 		private static Etp ByCode(string code)
 		{
-			return ObjectStore.All(typeof(Etp)).Cast<Etp>().FirstOrDefault(e => e.Code == code);
+			return LoadObject<Etp>("Code", code);
 		}
 
 		private static Etp _Rts { get { return ByCode("Rts"); } }

@@ -36,7 +36,7 @@ namespace Order.Common
         /// <summary>Строка справочника с данным кодом, null если её нет</summary>
         public T GetByCode(string code)
         {
-            return ObjectStore.All(typeof(T)).Cast<T>()
+            return BaseObject.SearchByAttributes<T>()
                 .FirstOrDefault(o => o.HasValue("Code")
                     ? string.Equals(Convert.ToString(o.GetValue("Code")), code, StringComparison.Ordinal)
                     : o.ObjectID.ToString() == code);

@@ -38,10 +38,8 @@ namespace Order.Common
         /// </summary>
         public static OosReasonType CourtDecision
         {
-            // Get-only static with no initializer in this part of the class, so it stays null
-            // unless assigned from a static constructor in the same type. Compare members by ID
-            // rather than by reference if instances are also loaded elsewhere.
-            get;
+            // The stored row with the ID listed in the class summary.
+            get { return GetPregeneratedObject<OosReasonType>(1); }
         }
 
         /// <summary>
@@ -49,7 +47,7 @@ namespace Order.Common
         /// </summary>
         public static OosReasonType AuthorityReestrPrescription
         {
-            get;
+            get { return GetPregeneratedObject<OosReasonType>(2); }
         }
 
         /// <summary>
@@ -57,7 +55,7 @@ namespace Order.Common
         /// </summary>
         public static OosReasonType AuthorityExternalPrescription
         {
-            get;
+            get { return GetPregeneratedObject<OosReasonType>(3); }
         }
 
         /// <summary>
@@ -65,7 +63,7 @@ namespace Order.Common
         /// </summary>
         public static OosReasonType ResponsibleDecision
         {
-            get;
+            get { return GetPregeneratedObject<OosReasonType>(4); }
         }
 
         /// <summary>

@@ -10,13 +10,13 @@ namespace Order.Common
 			
 
 		/// <summary>
-		/// Always returns null here, so callers must handle a null currency.
+		/// The stored currency rows (IDs chosen, see ReferenceRows.txt).
 		/// </summary>
 		public static Currency RussianRouble
 		{
 			get
 			{            
-                return null;
+                return GetPregeneratedObject<Currency>(1);
 			}
 		}
 
@@ -24,7 +24,7 @@ namespace Order.Common
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<Currency>(2);
             }
         }
 

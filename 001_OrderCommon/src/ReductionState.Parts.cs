@@ -9,6 +9,6 @@ namespace Order.Common
         public static ReductionState NotExecuted => Завершена_без_заключения_контрактов;
 
         /// <summary>Процедура заблокирована</summary>
-        public static ReductionState Blocked => new ReductionState { ID = 10 };
+        public static ReductionState Blocked => GetPregeneratedObject<ReductionState>(10);
     }
 }

@@ -7,31 +7,31 @@ namespace Order.Common
     public partial class ReductionState : BaseObject
     {
         [DBIgnore(true)]
-        public static ReductionState Подача_заявок => new ReductionState { ID = 1 };
+        public static ReductionState Подача_заявок => GetPregeneratedObject<ReductionState>(1);
 
         [DBIgnore(true)]
-        public static ReductionState Рассмотрение_заявок => new ReductionState { ID = 2 };
+        public static ReductionState Рассмотрение_заявок => GetPregeneratedObject<ReductionState>(2);
 
         [DBIgnore(true)]
-        public static ReductionState Ожидает_начала_торгов => new ReductionState { ID = 3 };
+        public static ReductionState Ожидает_начала_торгов => GetPregeneratedObject<ReductionState>(3);
 
         [DBIgnore(true)]
-        public static ReductionState Идут_торги => new ReductionState { ID = 4 };
+        public static ReductionState Идут_торги => GetPregeneratedObject<ReductionState>(4);
 
         [DBIgnore(true)]
-        public static ReductionState Подведение_итогов => new ReductionState { ID = 5 };
+        public static ReductionState Подведение_итогов => GetPregeneratedObject<ReductionState>(5);
 
         [DBIgnore(true)]
-        public static ReductionState Заключение_контрактов => new ReductionState { ID = 6 };
+        public static ReductionState Заключение_контрактов => GetPregeneratedObject<ReductionState>(6);
 
         [DBIgnore(true)]
-        public static ReductionState Контракты_заключены => new ReductionState { ID = 7 };
+        public static ReductionState Контракты_заключены => GetPregeneratedObject<ReductionState>(7);
 
         [DBIgnore(true)]
-        public static ReductionState Отменен => new ReductionState { ID = 8 };
+        public static ReductionState Отменен => GetPregeneratedObject<ReductionState>(8);
 
         [DBIgnore(true)]
-        public static ReductionState Завершена_без_заключения_контрактов => new ReductionState { ID = 9 };
+        public static ReductionState Завершена_без_заключения_контрактов => GetPregeneratedObject<ReductionState>(9);
 
         [DBIgnore(true)]
         public static PathsCollection AllBaseAttributes { get; }

@@ -6,11 +6,11 @@ namespace Order.Common
 	[Serializable]
 	public class SynkActionReason : BaseObject
 	{
-		public static SynkActionReason Первичная_отправка { get; }
+		public static SynkActionReason Первичная_отправка { get { return GetPregeneratedObject<SynkActionReason>(1); } }
 		
-		public static SynkActionReason Команда_оператора { get; }
+		public static SynkActionReason Команда_оператора { get { return GetPregeneratedObject<SynkActionReason>(2); } }
 		
-		public static SynkActionReason Программная_ошибка { get; }
+		public static SynkActionReason Программная_ошибка { get { return GetPregeneratedObject<SynkActionReason>(3); } }
 		
 		public static PathsCollection AllBaseAttributes
 		{

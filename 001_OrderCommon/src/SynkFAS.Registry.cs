@@ -79,7 +79,7 @@ namespace Order.Common
 		/// </summary>
 		public static SynkFASState FetchByIdent(string ident, PathsCollection paths, bool mustExist)
 		{
-			var found = ObjectStore.All(typeof(SynkFASState)).Cast<SynkFASState>().FirstOrDefault(s => s.Ident == ident);
+			var found = LoadObject<SynkFASState>("Ident", ident);
 			if (found == null && mustExist)
 				throw new InvalidOperationException("Состояние реестра жалоб " + ident + " не найдено");
 			return found;

@@ -6,17 +6,17 @@ namespace Order.Common
 	[Serializable]
 	public partial class SynkFASState : BaseObject
 	{
-		public static SynkFASState Ожидает_импорта { get; }
+		public static SynkFASState Ожидает_импорта { get { return GetPregeneratedObject<SynkFASState>(1); } }
 		
-		public static SynkFASState Импортирован { get; }
+		public static SynkFASState Импортирован { get { return GetPregeneratedObject<SynkFASState>(2); } }
 		
-		public static SynkFASState Ошибка_импорта { get; }
+		public static SynkFASState Ошибка_импорта { get { return GetPregeneratedObject<SynkFASState>(3); } }
 		
-		public static SynkFASState Ожидает_экспорта { get; }
+		public static SynkFASState Ожидает_экспорта { get { return GetPregeneratedObject<SynkFASState>(4); } }
 		
-		public static SynkFASState Экспортирован { get; }
+		public static SynkFASState Экспортирован { get { return GetPregeneratedObject<SynkFASState>(5); } }
 		
-		public static SynkFASState Ошибка_экспорта { get; }
+		public static SynkFASState Ошибка_экспорта { get { return GetPregeneratedObject<SynkFASState>(6); } }
 		
 		public static PathsCollection AllBaseAttributes
 		{

@@ -53,7 +53,7 @@ namespace Order.Common
 
         private static SynkMessageType ByName(string name)
         {
-            return ObjectStore.All(typeof(SynkMessageType)).Cast<SynkMessageType>().FirstOrDefault(t => t.Name == name);
+            return LoadObject<SynkMessageType>("Name", name);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Order.Common
         /// </summary>
         public static SynkObjectType OOS_PROTOCOL
         {
-            get { return ObjectStore.All(typeof(SynkObjectType)).Cast<SynkObjectType>().FirstOrDefault(t => t.Code == "OOS_PROTOCOL"); }
+            get { return LoadObject<SynkObjectType>("Code", "OOS_PROTOCOL"); }
         }
     }
 }

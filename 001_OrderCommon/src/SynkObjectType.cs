@@ -6,17 +6,17 @@ namespace Order.Common
 	[Serializable]
 	public partial class SynkObjectType : BaseObject
 	{
-		public static SynkObjectType Аукцион94ФЗ { get; }
+		public static SynkObjectType Аукцион94ФЗ { get { return GetPregeneratedObject<SynkObjectType>(1); } }
 		
-		public static SynkObjectType Контракт { get; }
+		public static SynkObjectType Контракт { get { return GetPregeneratedObject<SynkObjectType>(2); } }
 		
-		public static SynkObjectType Справочная_информация { get; }
+		public static SynkObjectType Справочная_информация { get { return GetPregeneratedObject<SynkObjectType>(3); } }
 		
-		public static SynkObjectType Жалоба { get; }
+		public static SynkObjectType Жалоба { get { return GetPregeneratedObject<SynkObjectType>(4); } }
 		
-		public static SynkObjectType Аукцион44ФЗ { get; }
+		public static SynkObjectType Аукцион44ФЗ { get { return GetPregeneratedObject<SynkObjectType>(5); } }
 		
-		public static SynkObjectType Обсуждение_закупок { get; }
+		public static SynkObjectType Обсуждение_закупок { get { return GetPregeneratedObject<SynkObjectType>(6); } }
 		
 		public static PathsCollection AllBaseAttributes
 		{

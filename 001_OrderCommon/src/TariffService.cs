@@ -7,17 +7,17 @@ namespace Order.Common {
   public partial class TariffService : BaseObject {
     public static TariffService Заключение_контракта_по_результатам_аукциона {
       get {
-        return null;
+        return GetPregeneratedObject<TariffService>(1);
       }
     }
     public static TariffService Подача_заявки_на_участие_в_аукционе {
       get {
-        return null;
+        return GetPregeneratedObject<TariffService>(2);
       }
     }
     public static TariffService Вывод_денежных_средств {
       get {
-        return null;
+        return GetPregeneratedObject<TariffService>(3);
       }
     }
 

@@ -224,7 +224,7 @@ namespace Order.Common
 	{
 		public BaseObject GetObjectByKey(string key)
 		{
-			var rows = ObjectStore.All(typeof(T));
+			var rows = BaseObject.SearchByAttributes<T>();
 			var row = rows.FirstOrDefault(o => key == o.ObjectID.ToString())
 				?? rows.FirstOrDefault(o => Equals(o.GetRaw("Name"), key) || Equals(o.GetRaw("Code"), key));
 			if (row == null)
