@@ -13,59 +13,51 @@ namespace Order.Common
         /// <summary>
         /// Формирование.
         /// </summary>
-        public static CommissionResult Формирование { get { return null; } }
+        public static CommissionResult Формирование { get { return GetPregeneratedObject<CommissionResult>(1); } }
         /// <summary>
         /// На рассмотрении.
         /// </summary>
-        public static CommissionResult На_рассмотрении { get { return null; } }
+        public static CommissionResult На_рассмотрении { get { return GetPregeneratedObject<CommissionResult>(2); } }
         /// <summary>
         /// Допущен к участию.
         /// </summary>
-        public static CommissionResult Допущен_к_участию { get { return null; } }
+        public static CommissionResult Допущен_к_участию { get { return GetPregeneratedObject<CommissionResult>(3); } }
         /// <summary>
         /// Отказ в допуске к участию.
         /// </summary>
-        public static CommissionResult Отказ_в_допуске_к_участию { get { return null; } }
+        public static CommissionResult Отказ_в_допуске_к_участию { get { return GetPregeneratedObject<CommissionResult>(4); } }
         /// <summary>
         /// Соответствует требованиям.
         /// </summary>
-        public static CommissionResult Соответствует_требованиям { get { return null; } }
+        public static CommissionResult Соответствует_требованиям { get { return GetPregeneratedObject<CommissionResult>(5); } }
         /// <summary>
         /// Не соответствует требованиям.
         /// </summary>
-        public static CommissionResult Не_соответствует_требованиям { get { return null; } }
+        public static CommissionResult Не_соответствует_требованиям { get { return GetPregeneratedObject<CommissionResult>(6); } }
         /// <summary>
         /// Отсутствует.
         /// </summary>
-        public static CommissionResult Отсутствует { get { return null; } }
+        public static CommissionResult Отсутствует { get { return GetPregeneratedObject<CommissionResult>(7); } }
         /// <summary>
         /// Присутствует.
         /// </summary>
-        public static CommissionResult Присутствует { get { return null; } }
+        public static CommissionResult Присутствует { get { return GetPregeneratedObject<CommissionResult>(8); } }
 
         /// <summary>	
         /// Все хранимые в БД свойства объекта, включая поля обратных связей
         /// </summary>
         public static PathsCollection AllBaseAttributes { get { return null; } }
 
-        /// <summary>
-        /// The getter always returns 0 and assignments are discarded, so ID comparisons treat every
-        /// result as the same.
-        /// </summary>
         public int ID
         {
-            // Code that looks up a result by ID gets 0 for every instance, Формирование and
-            // Присутствует alike.
-            get { return 0; }
-            set { }
+            get { return Get<int>("ID"); }
+            set { Set("ID", value); }
         }
 
         public string Name
         {
-            // Always null, and the setter keeps nothing, so displaying a result needs a null check
-            // or another source for its text.
-            get { return null; }
-            set { }
+            get { return Get<string>("Name"); }
+            set { Set("Name", value); }
         }
         #endregion
     }

@@ -9,11 +9,11 @@ namespace Order.Common
     [Serializable]
     public class CreditContractSignerPost : BaseObject
     {
-        public static CreditContractSignerPost Генеральный_директор { get; }
+        public static CreditContractSignerPost Генеральный_директор { get { return GetPregeneratedObject<CreditContractSignerPost>(1); } }
 
-        public static CreditContractSignerPost Директор { get; }
+        public static CreditContractSignerPost Директор { get { return GetPregeneratedObject<CreditContractSignerPost>(2); } }
 
-        public static CreditContractSignerPost На_основании_доверенности { get; }
+        public static CreditContractSignerPost На_основании_доверенности { get { return GetPregeneratedObject<CreditContractSignerPost>(3); } }
 
         /// <summary>
         /// Attribute paths covering the base fields of this type.

@@ -13,19 +13,19 @@ namespace Order.Common
         /// Fixed status instances exposed as static getters; compare offers against these rather
         /// than constructing new CreditOfferStatus objects.
         /// </summary>
-        public static CreditOfferStatus Формируется {get;}
-        public static CreditOfferStatus Отправлена {get;}
-        public static CreditOfferStatus Отказ_в_выдаче_кредита {get;}
-        public static CreditOfferStatus Акцептована {get;}
-        public static CreditOfferStatus Отказ_поставщика {get;}
-        public static CreditOfferStatus Истек_срок_ожидания {get;}
-        public static CreditOfferStatus Отозвана_кредитной_организацией {get;}
-        public static CreditOfferStatus Отозвана_оператором {get;}
+        public static CreditOfferStatus Формируется { get { return GetPregeneratedObject<CreditOfferStatus>(1); } }
+        public static CreditOfferStatus Отправлена { get { return GetPregeneratedObject<CreditOfferStatus>(2); } }
+        public static CreditOfferStatus Отказ_в_выдаче_кредита { get { return GetPregeneratedObject<CreditOfferStatus>(3); } }
+        public static CreditOfferStatus Акцептована { get { return GetPregeneratedObject<CreditOfferStatus>(4); } }
+        public static CreditOfferStatus Отказ_поставщика { get { return GetPregeneratedObject<CreditOfferStatus>(5); } }
+        public static CreditOfferStatus Истек_срок_ожидания { get { return GetPregeneratedObject<CreditOfferStatus>(6); } }
+        public static CreditOfferStatus Отозвана_кредитной_организацией { get { return GetPregeneratedObject<CreditOfferStatus>(7); } }
+        public static CreditOfferStatus Отозвана_оператором { get { return GetPregeneratedObject<CreditOfferStatus>(8); } }
         /// <summary>
         /// Identifiers are Russian names with underscores for spaces; keep them unchanged, since
         /// callers reference them by these names.
         /// </summary>
-        public static CreditOfferStatus Ожидает_подтверждения_отзыва {get;}
+        public static CreditOfferStatus Ожидает_подтверждения_отзыва { get { return GetPregeneratedObject<CreditOfferStatus>(9); } }
 
         #endregion
 

@@ -9,11 +9,11 @@ namespace Order.Common
     [Serializable]
     public class CreditOrganizationType : BaseObject
     {
-        public static CreditOrganizationType ПИФ { get; }
+        public static CreditOrganizationType ПИФ { get { return GetPregeneratedObject<CreditOrganizationType>(1); } }
 
-        public static CreditOrganizationType Микрофинансовая_организация { get; }
+        public static CreditOrganizationType Микрофинансовая_организация { get { return GetPregeneratedObject<CreditOrganizationType>(2); } }
 
-        public static CreditOrganizationType Банк { get; }
+        public static CreditOrganizationType Банк { get { return GetPregeneratedObject<CreditOrganizationType>(3); } }
 
         public static PathsCollection AllBaseAttributes { get; }
 

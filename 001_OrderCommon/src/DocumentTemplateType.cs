@@ -14,9 +14,7 @@ namespace Order.Common
         /// </summary>
         public static DocumentTemplateType Протокол_рассмотрения_заявок
         {
-            // Each get builds a new instance, so the objects are not shared and two reads compare
-            // equal only by ID, not by reference.
-            get { return new DocumentTemplateType { ID = 1, Name = "Протокол рассмотрения заявок" }; }
+            get { return GetPregeneratedObject<DocumentTemplateType>(1); }
         }
         /// <summary>
         /// Протокол подведения итогов
@@ -25,7 +23,7 @@ namespace Order.Common
         {
             // ID 2 must match the stored record for the final results protocol; ID 1 is the
             // application review protocol.
-            get { return new DocumentTemplateType { ID = 2, Name = "Протокол подведения итогов" }; }
+            get { return GetPregeneratedObject<DocumentTemplateType>(2); }
         }
 
         /// <summary>

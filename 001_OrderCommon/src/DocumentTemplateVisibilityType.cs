@@ -31,11 +31,11 @@ namespace Order.Common {
 		/// <summary>
 		/// Только для данного пользователя
 		/// </summary>
-		public static DocumentTemplateVisibilityType Только_для_данного_пользователя { get; }
+		public static DocumentTemplateVisibilityType Только_для_данного_пользователя { get { return GetPregeneratedObject<DocumentTemplateVisibilityType>(1); } }
 			
 		/// <summary>
 		/// Для всех заказчиков
 		/// </summary>
-		public static DocumentTemplateVisibilityType Для_всех_заказчиков { get; }
+		public static DocumentTemplateVisibilityType Для_всех_заказчиков { get { return GetPregeneratedObject<DocumentTemplateVisibilityType>(2); } }
 	}
 }

@@ -18,7 +18,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(1);
 			}
 		}
 
@@ -27,7 +27,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(2);
 			}
 		}
 
@@ -36,7 +36,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(3);
 			}
 		}
 
@@ -45,7 +45,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(4);
 			}
 		}
 
@@ -54,7 +54,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(5);
 			}
 		}
 
@@ -63,7 +63,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(6);
 			}
 		}
 
@@ -72,7 +72,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(7);
 			}
 		}
 
@@ -81,7 +81,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(8);
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(9);
 			}
 		}
 
@@ -99,7 +99,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(10);
 			}
 		}
 
@@ -108,7 +108,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(11);
 			}
 		}
 
@@ -117,7 +117,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(12);
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.TimeZone);
+				return GetPregeneratedObject<TimeZone>(13);
 			}
 		}
 
@@ -144,11 +144,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("ID");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("ID", value);
 			}
 		}
 
@@ -157,11 +158,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.String);
+				return Get<string>("Name");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Name", value);
 			}
 		}
 
@@ -174,11 +176,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("WinterHourDiv");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("WinterHourDiv", value);
 			}
 		}
 
@@ -187,11 +190,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("SummerHourDiv");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("SummerHourDiv", value);
 			}
 		}
 	}
@@ -208,7 +212,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.CustomerState);
+				return GetPregeneratedObject<CustomerState>(1);
 			}
 		}
 
@@ -217,7 +221,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.CustomerState);
+				return GetPregeneratedObject<CustomerState>(2);
 			}
 		}
 
@@ -226,7 +230,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.CustomerState);
+				return GetPregeneratedObject<CustomerState>(3);
 			}
 		}
 
@@ -235,7 +239,7 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(Order.Common.CustomerState);
+				return GetPregeneratedObject<CustomerState>(4);
 			}
 		}
 
@@ -244,11 +248,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.Int32);
+				return Get<int>("ID");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("ID", value);
 			}
 		}
 
@@ -257,11 +262,12 @@ namespace Order.Common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return default(System.String);
+				return Get<string>("Name");
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				Set("Name", value);
 			}
 		}
 	}

@@ -138,9 +138,9 @@ namespace Order.Common
         /// Each law is exposed as a static property, so callers compare against these instances
         /// instead of hard-coding IDs.
         /// </summary>
-        public static FederalLaw ФЗ94 { get { return null; } }
+        public static FederalLaw ФЗ94 { get { return GetPregeneratedObject<FederalLaw>(94); } }
 
-        public static FederalLaw ФЗ44 { get { return null; } }
+        public static FederalLaw ФЗ44 { get { return GetPregeneratedObject<FederalLaw>((int)FederalLaws.FZ44); } }
 
         public static PathsCollection AllBaseAttributes { get { return null; } }
 

@@ -12,84 +12,84 @@ namespace Order.Common
     public partial class ProcedureState : BaseObject
     {
         /// <summary>
-        /// Every static stage getter here returns null. Comparing two of them with == is therefore
-        /// always true and cannot tell stages apart.
+        /// Every static stage getter reads its stored row (IDs chosen, see ReferenceRows.txt), so
+        /// the same stage is the same object.
         /// </summary>
         public static ProcedureState Не_известно
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(1);
             }
         }
         public static ProcedureState Прием_заявок
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(2);
             }
         }
         public static ProcedureState Рассмотрение_заявок
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(3);
             }
         }
         public static ProcedureState Идут_торги
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(4);
             }
         }
         public static ProcedureState Приостановлен
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(5);
             }
         }
         public static ProcedureState Подведение_итогов
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(6);
             }
         }
         public static ProcedureState Заключение_контракта
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(7);
             }
         }
         public static ProcedureState Контракт_заключен
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(8);
             }
         }
         public static ProcedureState Не_состоялся
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(9);
             }
         }
         public static ProcedureState Отменен
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(10);
             }
         }
         public static ProcedureState Завершена_без_заключения_контрактов
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureState>(11);
             }
         }
         /// <summary>
@@ -102,30 +102,28 @@ namespace Order.Common
                 return null;
             }
         }
-        /// <summary>
-        /// The getter always returns 0 and the setter ignores its value, so every instance reports
-        /// the same ID.
-        /// </summary>
         public int ID
         {
             get
             {
-                return 0;
+                return Get<int>("ID");
             }
 
             set
             {
+                Set("ID", value);
             }
         }
         public string Name
         {
             get
             {
-                return null;
+                return Get<string>("Name");
             }
 
             set
             {
+                Set("Name", value);
             }
         }
     }

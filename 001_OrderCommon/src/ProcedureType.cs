@@ -12,114 +12,112 @@ namespace Order.Common
     public partial class ProcedureType : BaseObject
     {
         /// <summary>
-        /// Each static type getter in this class returns null. Two types compared with == or Equals
-        /// are therefore indistinguishable, and a null check cannot confirm that a type was set.
+        /// Each static type getter reads its stored row (IDs chosen, see ReferenceRows.txt).
         /// </summary>
         public static ProcedureType Аукцион_заказчика
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(1);
             }
         }
         public static ProcedureType Аукцион_продавца
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(2);
             }
         }
         public static ProcedureType Объявление_о_продаже
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(3);
             }
         }
         public static ProcedureType Аукцион_по_продаже_имущества_должника
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(4);
             }
         }
         public static ProcedureType Публичные_предложения_по_продаже_имущества_должников
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(5);
             }
         }
         public static ProcedureType Аукцион_покупателя
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(6);
             }
         }
         public static ProcedureType Запрос_предложений
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(7);
             }
         }
         public static ProcedureType Запрос_цен
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(8);
             }
         }
         public static ProcedureType Простая_процедура_закупки
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(9);
             }
         }
         public static ProcedureType Закрытый_конкурс
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(10);
             }
         }
         public static ProcedureType Открытый_конкурс
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(11);
             }
         }
         public static ProcedureType Закрытые_конкурентные_переговоры
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(12);
             }
         }
         public static ProcedureType Открытые_конкурентные_переговоры
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(13);
             }
         }
         public static ProcedureType Закрытый_запрос_предложений
         {
             get
             {
-                return null;
+                return GetPregeneratedObject<ProcedureType>(14);
             }
         }
         /// <summary>
-        /// Returns null, not an empty sequence. A foreach over the result throws
-        /// NullReferenceException, so callers must test for null first.
+        /// The stored procedure types.
         /// </summary>
         public static IEnumerable<ProcedureType> GetAllProcedureTypes()
         {
-            return null;
+            return SearchByAttributes<ProcedureType>();
         }
         public static ORM.Engine.PathsCollection AllBaseAttributes
         {
@@ -128,33 +126,28 @@ namespace Order.Common
                 return null;
             }
         }
-        /// <summary>
-        /// The getter always returns 0 and the setter discards its input, so lookups by ID cannot
-        /// tell records apart.
-        /// </summary>
         public int ID
         {
             get
             {
-                return 0;
+                return Get<int>("ID");
             }
 
             set
             {
+                Set("ID", value);
             }
         }
-        /// <summary>
-        /// Name returns null even after a value is assigned, so display code needs a fallback.
-        /// </summary>
         public string Name
         {
             get
             {
-                return null;
+                return Get<string>("Name");
             }
 
             set
             {
+                Set("Name", value);
             }
         }
     }

@@ -20,14 +20,13 @@ namespace Order.Common
     public class PromotionCodeMode : BaseObject
     {
         /// <summary>
-        /// These IDs must match existing rows in tPromotionCodeMode. Each static sets only the ID,
-        /// so Name stays unset on these instances.
+        /// The stored rows of tPromotionCodeMode with these IDs.
         /// </summary>
-        private readonly static PromotionCodeMode _без_промокодов = new PromotionCodeMode { ID = 5919 };
-        private readonly static PromotionCodeMode _только_по_промокодам = new PromotionCodeMode { ID = 5920 };
-        private readonly static PromotionCodeMode _по_промокодам_и_без_них = new PromotionCodeMode { ID = 5921 };
-        private readonly static PromotionCodeMode _без_промокодов_и_по_приоритету = new PromotionCodeMode { ID = 5922 };
-        private readonly static PromotionCodeMode _по_промокодам_или_по_приоритету = new PromotionCodeMode { ID = 5923 };
+        private readonly static PromotionCodeMode _без_промокодов = GetPregeneratedObject<PromotionCodeMode>(5919);
+        private readonly static PromotionCodeMode _только_по_промокодам = GetPregeneratedObject<PromotionCodeMode>(5920);
+        private readonly static PromotionCodeMode _по_промокодам_и_без_них = GetPregeneratedObject<PromotionCodeMode>(5921);
+        private readonly static PromotionCodeMode _без_промокодов_и_по_приоритету = GetPregeneratedObject<PromotionCodeMode>(5922);
+        private readonly static PromotionCodeMode _по_промокодам_или_по_приоритету = GetPregeneratedObject<PromotionCodeMode>(5923);
 
         /// <summary>
         /// Every access returns the same shared instance, so a change made through it is seen by
@@ -59,10 +58,6 @@ namespace Order.Common
         }
 
         #region Base attributes
-        /// <summary>
-        /// Comparisons with the static entries should use ID, because an object loaded from the
-        /// table is a different instance from these statics.
-        /// </summary>
         public int ID
         {
             get { return _GetID(); }

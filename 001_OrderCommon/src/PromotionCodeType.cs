@@ -20,11 +20,10 @@ namespace Order.Common
     public class PromotionCodeType : BaseObject
     {
         /// <summary>
-        /// 5915 and 5916 must match rows in tPromotionCodeType. Only the ID is set on these shared
-        /// instances, so compare loaded objects by ID.
+        /// The stored rows of tPromotionCodeType with IDs 5915 and 5916.
         /// </summary>
-        private readonly static PromotionCodeType _многоразовый_промо_код = new PromotionCodeType { ID = 5915 };
-        private readonly static PromotionCodeType _одноразовый_промо_код = new PromotionCodeType { ID = 5916 };
+        private readonly static PromotionCodeType _многоразовый_промо_код = GetPregeneratedObject<PromotionCodeType>(5915);
+        private readonly static PromotionCodeType _одноразовый_промо_код = GetPregeneratedObject<PromotionCodeType>(5916);
 
         public static PromotionCodeType Многоразовый_промо_код
         {

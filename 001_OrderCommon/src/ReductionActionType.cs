@@ -18,9 +18,7 @@ using Order.Common.Lots;
 namespace Order.Common
 {
     /// <summary>
-    /// Action kinds recorded on an auction. Each static member builds a new instance carrying only
-    /// its ID, so compare kinds by ID, never by reference, and expect Name to be empty until it is
-    /// loaded.
+    /// Action kinds recorded on an auction. Each static member reads the stored row with its ID.
     /// </summary>
     [Serializable]
     public class ReductionActionType : BaseObject
@@ -33,7 +31,7 @@ namespace Order.Common
         {
             // IDs run from 1 to 13 with no gaps. Renumbering any of them changes what stored rows
             // mean.
-            get { return new ReductionActionType() { ID = 1 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(1); }
         }
 
         /// <summary>
@@ -41,7 +39,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Формирование_документа
         {
-            get { return new ReductionActionType() { ID = 2 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(2); }
         }
 
         /// <summary>
@@ -49,7 +47,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Принято_на_рассмотрение
         {
-            get { return new ReductionActionType() { ID = 3 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(3); }
         }
 
         /// <summary>
@@ -57,7 +55,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Отклонено
         {
-            get { return new ReductionActionType() { ID = 4 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(4); }
         }
 
         /// <summary>
@@ -65,7 +63,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Подано_повторно
         {
-            get { return new ReductionActionType() { ID = 5 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(5); }
         }
 
         /// <summary>
@@ -73,7 +71,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Документ_отправлен
         {
-            get { return new ReductionActionType() { ID = 6 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(6); }
         }
 
         /// <summary>
@@ -81,7 +79,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Размещено
         {
-            get { return new ReductionActionType() { ID = 7 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(7); }
         }
 
         /// <summary>
@@ -89,7 +87,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Размещению_не_подлежит
         {
-            get { return new ReductionActionType() { ID = 8 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(8); }
         }
 
         /// <summary>
@@ -97,7 +95,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Утверждено
         {
-            get { return new ReductionActionType() { ID = 9 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(9); }
         }
 
         /// <summary>
@@ -105,7 +103,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Внесены_изменения
         {
-            get { return new ReductionActionType() { ID = 10 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(10); }
         }
 
         /// <summary>
@@ -113,7 +111,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Отменено
         {
-            get { return new ReductionActionType() { ID = 11 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(11); }
         }
 
         /// <summary>
@@ -123,7 +121,7 @@ namespace Order.Common
         {
             // This is a separate code (12) from Отменено (11), so the two cancellation kinds must
             // not be merged.
-            get { return new ReductionActionType() { ID = 12 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(12); }
         }
 
         /// <summary>
@@ -131,7 +129,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionActionType Восстановлено
         {
-            get { return new ReductionActionType() { ID = 13 }; }
+            get { return GetPregeneratedObject<ReductionActionType>(13); }
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace Order.Common
 {
     /// <summary>
     /// Integration event kinds for the first and second protocols and for the contract. Each static
-    /// member returns a new instance holding only its ID, so equality must be checked by ID.
+    /// member reads the stored row with its ID.
     /// </summary>
     [Serializable]
     public class ReductionIntegrationActionType : BaseObject
@@ -32,7 +32,7 @@ namespace Order.Common
         {
             // IDs 1–3 cover the first protocol and 4–6 the second. Each group runs create, change,
             // then file replacement.
-            get { return new ReductionIntegrationActionType() { ID = 1 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(1); }
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Изменение_первого_протокола
         {
-            get { return new ReductionIntegrationActionType() { ID = 2 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(2); }
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Замена_файла_первого_протокола
         {
-            get { return new ReductionIntegrationActionType() { ID = 3 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(3); }
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Создание_второго_протокола
         {
-            get { return new ReductionIntegrationActionType() { ID = 4 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(4); }
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Изменение_второго_протокола
         {
-            get { return new ReductionIntegrationActionType() { ID = 5 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(5); }
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Замена_файла_второго_протокола
         {
-            get { return new ReductionIntegrationActionType() { ID = 6 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(6); }
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Order.Common
         public static ReductionIntegrationActionType Создание_контракта
         {
             // IDs 7–10 cover the contract and the refusal protocol.
-            get { return new ReductionIntegrationActionType() { ID = 7 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(7); }
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Изменение_контракта
         {
-            get { return new ReductionIntegrationActionType() { ID = 8 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(8); }
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Создание_протокола_отказа_от_контракта
         {
-            get { return new ReductionIntegrationActionType() { ID = 9 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(9); }
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Отправка_контракта_на_доработку_поставщику
         {
-            get { return new ReductionIntegrationActionType() { ID = 10 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(10); }
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace Order.Common
             // IDs 11 and 12 are the file replacements that skip republishing. They sit apart from
             // IDs 3 and 6, so code that handles file replacement must check both IDs for each
             // protocol.
-            get { return new ReductionIntegrationActionType() { ID = 11 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(11); }
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace Order.Common
         /// </summary> 
         public static ReductionIntegrationActionType Замена_файла_второго_протокола_без_повторной_публикации
         {
-            get { return new ReductionIntegrationActionType() { ID = 12 }; }
+            get { return GetPregeneratedObject<ReductionIntegrationActionType>(12); }
         }
         /// <summary>
         /// Все базовые атрибуты объекта

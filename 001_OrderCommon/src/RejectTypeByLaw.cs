@@ -15,13 +15,9 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                // Name holds the full human-readable ground, including the article and the law.
-                // Other code that matches on it depends on the exact spelling, so edit these
-                // strings with care.
-                result.Name = "Отклонен по пп.1-2 ч.6 ст.41.11 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                // The stored ground of this name (the full human-readable ground, including the
+                // article and the law); the name must match the stored row exactly.
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по пп.1-2 ч.6 ст.41.11 44-ФЗ");
             }
         }
 
@@ -32,10 +28,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по пп.1-2 ч.6 ст.69 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по пп.1-2 ч.6 ст.69 44-ФЗ");
             }
         }
 
@@ -46,12 +39,7 @@ namespace Order.Common
         {
             get
             {
-                // A fresh object with ID zero, so it can be used as a default without pointing at
-                // any particular stored record.
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Не указано";
-                result.FederalLaw = FederalLaw.Прочее;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Не указано");
             }
         }
 
@@ -62,10 +50,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по п.1 ч.6 ст.41.11 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по п.1 ч.6 ст.41.11 44-ФЗ");
             }
         }
 
@@ -76,10 +61,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по п.2 ч.6 ст.41.11 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по п.2 ч.6 ст.41.11 44-ФЗ");
             }
         }
 
@@ -90,10 +72,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по ч.4 ст.12";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по ч.4 ст.12");
             }
         }
 
@@ -104,10 +83,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по ч.4 ст.15";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по ч.4 ст.15");
             }
         }
 
@@ -118,10 +94,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по п.1 ч.6 ст.69 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по п.1 ч.6 ст.69 44-ФЗ");
             }
         }
 
@@ -132,10 +105,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по п.2 ч.6 ст.69 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по п.2 ч.6 ст.69 44-ФЗ");
             }
         }
         
@@ -146,10 +116,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по ч.9 ст.31 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по ч.9 ст.31 44-ФЗ");
             }
         }
 
@@ -160,10 +127,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отклонен по чч.9 и 10 ст.31 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отклонен по чч.9 и 10 ст.31 44-ФЗ");
             }
         }
 
@@ -174,10 +138,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отстранен по ч.3 ст.66 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отстранен по ч.3 ст.66 44-ФЗ");
             }
         }
 
@@ -188,10 +149,7 @@ namespace Order.Common
         {
             get
             {
-                RejectTypeByLaw result = new RejectTypeByLaw();
-                result.Name = "Отстранен по ч.5 ст.66 44-ФЗ";
-                result.FederalLaw = FederalLaw.ЗаконОКонтрактнойСистеме_44_ФЗ;
-                return result;
+                return LoadObject<RejectTypeByLaw>("Name", "Отстранен по ч.5 ст.66 44-ФЗ");
             }
         }
         #endregion

@@ -12,8 +12,7 @@ namespace Order.Common
     public class RequirementType : BaseObject
     {
         /// <summary>
-        /// A get-only static auto-property can be assigned only by a static initializer or static
-        /// constructor of this class, so no outside code can replace this instance.
+        /// The stored default requirement row (ID chosen, see ReferenceRows.txt).
         /// </summary>
         public static RequirementType DefaultUniformRequirement
         {
@@ -21,7 +20,7 @@ namespace Order.Common
             // stays a real call and shows up as its own frame in stack traces and profilers. The
             // same holds for every accessor below.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get;
+            get { return GetPregeneratedObject<RequirementType>(1); }
         }
 
         /// <summary>

@@ -8,11 +8,11 @@ namespace Order.Common
 	public class UserType : BaseObject
 	{
 		/// <summary>
-		/// Each access builds a new instance with only ID set, so Name stays null here.
+		/// Each access reads the stored row with the ID.
 		/// </summary>
-		public static UserType Оператор => new UserType { ID = 1 };
+		public static UserType Оператор => GetPregeneratedObject<UserType>(1);
 
-		public static UserType Контролирующий_орган => new UserType { ID = 2 };
+		public static UserType Контролирующий_орган => GetPregeneratedObject<UserType>(2);
 
 		/// <summary>
 		/// Returns a fresh, empty path collection on every access.

@@ -194,7 +194,7 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return GetPregeneratedObject<ClientType>(1);
             }
         }
         public static Order.Common.ClientType Оператор
@@ -202,7 +202,7 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return GetPregeneratedObject<ClientType>(2);
             }
         }
         public static Order.Common.ClientType Заказчик
@@ -210,7 +210,7 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return GetPregeneratedObject<ClientType>(3);
             }
         }
         public static Order.Common.ClientType Поставщик
@@ -218,7 +218,7 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return GetPregeneratedObject<ClientType>(4);
             }
         }
 
@@ -238,11 +238,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Byte);
+                return Get<System.Byte>("ID");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ID", value);
             }
         }
         public string Name
@@ -250,11 +251,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Name");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Name", value);
             }
         }
     }

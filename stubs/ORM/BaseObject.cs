@@ -254,7 +254,7 @@ namespace ORM.Engine
 
         public static bool Contains(BaseObject o)
         {
-            ReferenceRows.EnsureLoaded();
+            ReferenceRows.EnsureLoaded(o.GetType());
             lock (_lock)
                 return _tables.TryGetValue(o.GetType(), out var table) && table.TryGetValue(o.ObjectID, out var s) && ReferenceEquals(s, o);
         }
@@ -285,7 +285,7 @@ namespace ORM.Engine
         /// <summary>The stored objects of the type and its subtypes, by ID.</summary>
         public static List<BaseObject> All(Type type)
         {
-            ReferenceRows.EnsureLoaded();
+            ReferenceRows.EnsureLoaded(type);
             lock (_lock)
                 return _tables.Where(t => type.IsAssignableFrom(t.Key)).SelectMany(t => t.Value.Values).OrderBy(o => o.ObjectID).ToList();
         }

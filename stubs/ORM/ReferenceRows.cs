@@ -12,6 +12,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
 
 namespace ORM.Engine
 {
@@ -20,7 +22,6 @@ namespace ORM.Engine
         private const string ResourceName = "ReferenceRows.txt";
         private static readonly List<Assembly> _sources = new List<Assembly>();
         private static readonly HashSet<Assembly> _loaded = new HashSet<Assembly>();
-        private static bool _loading;
 
         static ReferenceRows()
         {
@@ -39,34 +40,51 @@ namespace ORM.Engine
             catch (NotSupportedException) { }
         }
 
-        /// <summary>Puts the rows of every assembly that ships them and has not been read yet into the store.</summary>
-        internal static void EnsureLoaded()
+        /// <summary>
+        /// Puts the reference rows into the store: those of the given type (and its subtypes), or all of them. Each
+        /// entity type's rows are put by whichever thread asks first, after that type's initializer has run, so that
+        /// an initializer that reads the store finds its own rows, and no thread waits on another one's initializer
+        /// while it holds a lock. Storing a row does not start a thread on the other types' rows.
+        /// </summary>
+        internal static void EnsureLoaded(Type type = null)
         {
-            if (_loading) return;
-            List<Assembly> pending;
-            lock (_sources) pending = _sources.Where(a => !_loaded.Contains(a)).ToList();
-            if (pending.Count == 0) return;
-            _loading = true;
-            try
+            if (_putting > 0 && type == null) return;
+            List<Section> todo;
+            lock (_gate)
             {
+                List<Assembly> pending;
+                lock (_sources) pending = _sources.Where(a => !_loaded.Contains(a)).ToList();
                 foreach (var a in pending)
                 {
                     _loaded.Add(a);
                     using (var reader = new StreamReader(a.GetManifestResourceStream(ResourceName)))
-                        Load(a, reader);
+                        Read(a, reader);
                 }
+                todo = _sections.Where(x => !x.Done && (type == null || type.IsAssignableFrom(x.Type))).ToList();
             }
-            finally { _loading = false; }
+            foreach (var section in todo) Materialize(section);
         }
 
-        /// <summary>After the store is cleared the rows are read again.</summary>
-        internal static void Forget() { lock (_sources) _loaded.Clear(); }
+        /// <summary>After the store is cleared the rows are put again.</summary>
+        internal static void Forget() { lock (_gate) foreach (var section in _sections) section.Done = false; }
 
-        private static void Load(Assembly source, TextReader reader)
+        private class Section
         {
-            Type type = null;
-            string[] header = null;
-            var references = new List<Action>();
+            public Assembly Source;
+            public Type Type;
+            public string[] Header;
+            public readonly List<string> Lines = new List<string>();
+            public volatile bool Done;
+            public Thread Putter;
+        }
+
+        private static readonly object _gate = new object();
+        private static readonly List<Section> _sections = new List<Section>();
+        [ThreadStatic] private static int _putting;
+
+        private static void Read(Assembly source, TextReader reader)
+        {
+            Section section = null;
             string line;
             while ((line = reader.ReadLine()) != null)
             {
@@ -74,31 +92,50 @@ namespace ORM.Engine
                 if (line.StartsWith("["))
                 {
                     var name = line.Trim().Trim('[', ']');
-                    type = FindType(source, name) ?? throw new InvalidOperationException("ReferenceRows.txt: no entity type " + name);
-                    header = null;
+                    section = new Section { Source = source, Type = FindType(source, name) ?? throw new InvalidOperationException("ReferenceRows.txt: no entity type " + name) };
+                    _sections.Add(section);
                     continue;
                 }
-                if (header == null) { header = line.Split('\t').Select(h => h.Trim()).ToArray(); continue; }
-                var values = line.Split('\t');
-                var row = (BaseObject)Activator.CreateInstance(type, true);
-                for (var i = 0; i < header.Length && i < values.Length; i++)
-                {
-                    var text = values[i].Trim();
-                    if (text.Length == 0) continue;
-                    var column = header[i];
-                    if (text.StartsWith("@"))
-                    {
-                        var target = text.Substring(1).Split(':');
-                        var targetType = FindType(source, target[0]) ?? throw new InvalidOperationException("ReferenceRows.txt: no entity type " + target[0]);
-                        var owner = row;
-                        references.Add(() => Assign(owner, column, ObjectStore.Find(targetType, int.Parse(target[1]))));
-                        continue;
-                    }
-                    Assign(row, column, text);
-                }
-                ObjectStore.Put(row);
+                if (section.Header == null) { section.Header = line.Split('\t').Select(h => h.Trim()).ToArray(); continue; }
+                section.Lines.Add(line);
             }
-            foreach (var assign in references) assign();
+        }
+
+        private static void Materialize(Section section)
+        {
+            if (section.Done) return;
+            RuntimeHelpers.RunClassConstructor(section.Type.TypeHandle);
+            lock (section)
+            {
+                if (section.Done || section.Putter == Thread.CurrentThread) return;
+                section.Putter = Thread.CurrentThread;
+                _putting++;
+                try
+                {
+                    foreach (var line in section.Lines)
+                    {
+                        var values = line.Split('\t');
+                        var row = (BaseObject)Activator.CreateInstance(section.Type, true);
+                        for (var i = 0; i < section.Header.Length && i < values.Length; i++)
+                        {
+                            var text = values[i].Trim();
+                            if (text.Length == 0) continue;
+                            var column = section.Header[i];
+                            if (text.StartsWith("@"))
+                            {
+                                var target = text.Substring(1).Split(':');
+                                var targetType = FindType(section.Source, target[0]) ?? throw new InvalidOperationException("ReferenceRows.txt: no entity type " + target[0]);
+                                Assign(row, column, ObjectStore.Find(targetType, int.Parse(target[1])));
+                                continue;
+                            }
+                            Assign(row, column, text);
+                        }
+                        ObjectStore.Put(row);
+                    }
+                    section.Done = true;
+                }
+                finally { _putting--; section.Putter = null; }
+            }
         }
 
         private static Type FindType(Assembly source, string name) =>
