@@ -37,6 +37,29 @@ namespace Order.Common
             return RecourceId;
         }
 
+        /// <summary>
+        /// Права пользователя на карточки жалоб (SA_Право_*): по три бита на вид карточки в порядке
+        /// ComplaintCardType.Id* (чтение, запись, подпись).
+        /// </summary>
+        public int SA { get { return GetValue<int>("SA"); } set { SetValue("SA", value); } }
+
+        /// <summary>Второй набор прав на карточки жалоб (SA2_Право_*), того же вида.</summary>
+        public int SA2 { get { return GetValue<int>("SA2"); } set { SetValue("SA2", value); } }
+
+        /// <summary>Номер вида карточки в наборе прав; -1 для видов вне набора.</summary>
+        private static int SA_Индекс_вида_карточки(int type)
+        {
+            return type >= ComplaintCardType.IdЖалоба_оператора && type <= ComplaintCardType.IdРешение_о_блокировке_аукциона
+                ? type - ComplaintCardType.IdЖалоба_оператора
+                : -1;
+        }
+
+        /// <summary>Право (0 чтение, 1 запись, 2 подпись) на вид карточки с этим номером в наборе прав.</summary>
+        private static bool SA_Право(int rights, int index, int right)
+        {
+            return index >= 0 && (rights & (1 << (index * 3 + right))) != 0;
+        }
+
         /// <summary>The user of the current session.</summary>
         public static User GetCurrent()
         {

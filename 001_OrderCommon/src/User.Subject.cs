@@ -46,7 +46,11 @@ namespace Order.Common
 
             public BaseObject this[int roleId]
             {
-                get { return _roles == null ? null : _roles.FirstOrDefault(role => role.ObjectID == roleId); }
+                get
+                {
+                    return _roles == null ? null : _roles.OfType<UserRole>().Select(link => link.Role)
+                        .FirstOrDefault(role => role != null && role.ID == roleId);
+                }
             }
         }
     }

@@ -5,6 +5,7 @@ using Rts.Tender.RestApiService.Models;
 using RestApiService.Client;
 
 using System.Collections.Generic;
+using System.Linq;
 
 using ORM.Engine;
 
@@ -44,6 +45,7 @@ namespace Order.Common
         {
         }
 
+        [DBName("dbo", "User", "PK_User")]
         public int ID
         {
             get;
@@ -156,60 +158,60 @@ namespace Order.Common
         /// </summary>
         static public bool CanAddCustomer()
         {
-            return true;
+            return Роль(Role.Управление_ИКД_и_госзаказчиками.ID);
         }
 
         static public bool CanRecalculateCalendarEventsForReduction()
         {
-            return true;
+            return Роль(Role.Перерасчет_событий_аукциона.ID);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private int SA_GetIndexByCartdType(int type)
         {
-            return 0;
+            return SA_Индекс_вида_карточки(type);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool SA_Право_Чтения(int type)
         {
-            return true;
+            return SA_Право(SA, SA_GetIndexByCartdType(type), 0);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool SA_Право_Записи(int type)
         {
-            return true;
+            return SA_Право(SA, SA_GetIndexByCartdType(type), 1);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool SA_Право_Подписи(int type)
         {
-            return true;
+            return SA_Право(SA, SA_GetIndexByCartdType(type), 2);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private int SA2_GetIndexByCartdType(int type)
         {
-            return 0;
+            return SA_Индекс_вида_карточки(type);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool SA2_Право_Чтения(int type)
         {
-            return true;
+            return SA_Право(SA2, SA2_GetIndexByCartdType(type), 0);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool SA2_Право_Записи(int type)
         {
-            return true;
+            return SA_Право(SA2, SA2_GetIndexByCartdType(type), 1);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool SA2_Право_Подписи(int type)
         {
-            return true;
+            return SA_Право(SA2, SA2_GetIndexByCartdType(type), 2);
         }
 
         #endregion
@@ -233,7 +235,7 @@ namespace Order.Common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool IsUser()
         {
-            return true;
+            return AsUser() != null;
         }
 
         /// <summary>
@@ -243,25 +245,25 @@ namespace Order.Common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool IsUserEqual(BaseObject obj)
         {
-            return true;
+            return obj is User && IsUserEqual(((User)obj).ID);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool IsUserEqual(int participant_id)
         {
-            return true;
+            return participant_id != 0 && AsUserID() == participant_id;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static int AsUserID()
         {
-            return 0;
+            return AsUser() == null ? 0 : AsUser().ID;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool Роль(int irole)
         {
-            return true;
+            return AsUser() != null && AsUser().IsInRole(irole);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -280,12 +282,14 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                var info = GlobalProcessor.PrincipalTable["UserCertificateInfo"] as CertificateInfo;
+                return info != null || AsUser() == null ? info : CertificateInfo.Create(AsUserDigitCertificate());
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                GlobalProcessor.PrincipalTable["UserCertificateInfo"] = value;
             }
         }
 
@@ -295,7 +299,7 @@ namespace Order.Common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool IsInOidRole(string oid)
         {
-            return true;
+            return CertificateInfo != null && CertificateInfo.HasOid(oid);
         }
 
         #endregion 
@@ -340,8 +344,7 @@ namespace Order.Common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool Роль_Оператор_ТП()
         {
-            return AsUser().IsInRole(ZENTANO.Common.RtsConstants.RoleRegOperator_Id) ||
-                   AsUser().IsInRole(ZENTANO.Common.RtsConstants.RoleRegOperator_Id);
+            return AsUser() != null && Роль_Оператор_ТП(AsUser());
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -433,7 +436,7 @@ namespace Order.Common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool HasAccessToRequestForContractTermination()
         {
-            return true;
+            return Роль(Role.Рассмотрение_расторжений_контрактов.ID);
         }
         #endregion
 
@@ -445,12 +448,12 @@ namespace Order.Common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool CanOperateWithAccountTransactionInfos()
         {
-            return false;
+            return Роль(Role.Зачисление_и_снятие_средств.ID);
         }
         #endregion
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static bool CanRecomputeContractPrices() => true;
+        public static bool CanRecomputeContractPrices() => Роль(Role.Пересчет_цен_контрактов_с_учетом_преференций.ID);
 
         #region интерфейс System.Security.Principal.IPrincipal
 
@@ -484,13 +487,13 @@ namespace Order.Common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool IsInRole(string role)
         {
-            return true;
+            return role != null && Roles.OfType<UserRole>().Any(link => link.Role != null && link.Role.Name == role);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool IsInRole(int iRole)
         {
-            return true;
+            return Subject.Roles[iRole] != null;
         }
 
         #endregion
@@ -500,7 +503,10 @@ namespace Order.Common
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return new PathsCollection();
+                PathsCollection pc = new PathsCollection();
+                foreach (var name in new[] { "ID", "Name", "Post", "Phone", "EMail", "EMailFaulted", "UserType", "Login", "FirstName", "SecondName", "SurName", "Participant" })
+                    pc.Add(BaseObject_Type.Attribute(name));
+                return pc;
             }
         }
 

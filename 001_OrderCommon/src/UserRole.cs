@@ -17,10 +17,12 @@ namespace Order.Common
         /// <summary>
         /// Устанавливает значения свойства User возвращает значение свойства User
         /// </summary>
+        [DBName("dbo", "UserRole", "PK_User")]
         public  User User { get; set; }
         /// <summary>
         /// Устанавливает значения свойства Role возвращает значение свойства Role
         /// </summary>
+        [DBName("dbo", "UserRole", "PK_RoleUser")]
         public  Role Role { get; set; }
 
     }

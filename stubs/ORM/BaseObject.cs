@@ -314,9 +314,19 @@ namespace ORM.Engine
         }
     }
 
-    /// <summary>Reads dotted paths: the attribute dictionary first, then the C# property, following references.</summary>
+    /// <summary>
+    /// Reads dotted paths: the attribute dictionary first, then the C# property, then the property mapped to a
+    /// column of that name ([DBName(schema, table, column)]), following references.
+    /// </summary>
     public static class PathReader
     {
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Tuple<Type, string>, PropertyInfo> _columns =
+            new System.Collections.Concurrent.ConcurrentDictionary<Tuple<Type, string>, PropertyInfo>();
+
+        private static PropertyInfo Column(Type type, string column) => _columns.GetOrAdd(Tuple.Create(type, column), k =>
+            k.Item1.GetProperties(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(p => p.GetCustomAttributes(typeof(DBNameAttribute), true)
+                .Cast<DBNameAttribute>().Any(a => a.Names.Length > 2 && string.Equals(a.Names[a.Names.Length - 1], k.Item2, StringComparison.OrdinalIgnoreCase))));
+
         public static object Read(object target, string path)
         {
             foreach (var part in path.Split('.'))
@@ -324,7 +334,7 @@ namespace ORM.Engine
                 if (target == null) return null;
                 var name = part.Trim().Trim('[', ']');
                 if (target is BaseObject bo && bo.HasValue(name)) { target = bo.GetRaw(name); continue; }
-                var p = target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                var p = target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) ?? Column(target.GetType(), name);
                 if (p != null) { target = p.GetValue(target); continue; }
                 if (target is BaseObject b2) { target = b2.GetRaw(name); continue; }
                 return null;

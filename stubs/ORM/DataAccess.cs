@@ -109,15 +109,24 @@ namespace ORM.Engine
         }
     }
 
-    /// <summary>SQL text over the store: SELECT * FROM [Entity] [WHERE simple condition].</summary>
+    /// <summary>
+    /// SQL text over the store: SELECT * FROM [Entity] [WHERE simple condition], and SELECT [DISTINCT] T.* FROM A
+    /// [INNER] JOIN B ON A.column = B.column [WHERE simple conditions, each on Table.column].
+    /// </summary>
     public static class SqlText
     {
         private static readonly System.Text.RegularExpressions.Regex SelectText = new System.Text.RegularExpressions.Regex(
             @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?\*\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?(?:\s+(?!WHERE\b)(?<alias>\w+))?\s*(?:WHERE\s+(?<where>.+?))?\s*;?\s*$",
             System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
 
+        private static readonly System.Text.RegularExpressions.Regex JoinText = new System.Text.RegularExpressions.Regex(
+            @"^\s*SELECT\s+(?<distinct>DISTINCT\s+)?\[?(?<sel>\w+)\]?\.\*\s+FROM\s+\[?(?<from>\w+)\]?\s+(?:INNER\s+)?JOIN\s+\[?(?<join>\w+)\]?\s+ON\s+(?<left>[\w.\[\]]+)\s*=\s*(?<right>[\w.\[\]]+)\s*(?:WHERE\s+(?<where>.+?))?\s*;?\s*$",
+            System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+
         public static List<BaseObject> Select(string sql, IDictionary<string, object> parameters)
         {
+            var j = JoinText.Match(sql);
+            if (j.Success) return SelectJoined(j, parameters, sql);
             var m = SelectText.Match(sql);
             if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
             var where = m.Groups["where"].Value;
@@ -125,6 +134,38 @@ namespace ORM.Engine
             var condition = m.Groups["where"].Success ? SqlCondition.Parse(where, parameters) : null;
             var rows = ObjectStore.All(PathValues.EntityType(m.Groups["from"].Value)).Where(o => condition == null || condition.Match(o));
             return (m.Groups["top"].Success ? rows.Take(int.Parse(m.Groups["top"].Value)) : rows).ToList();
+        }
+
+        /// <summary>The selected table's rows of the pairs that meet the ON equality and the conditions.</summary>
+        private static List<BaseObject> SelectJoined(System.Text.RegularExpressions.Match m, IDictionary<string, object> parameters, string sql)
+        {
+            var tables = new[] { m.Groups["from"].Value, m.Groups["join"].Value };
+            Func<string, Tuple<int, string>> column = path =>
+            {
+                var parts = path.Replace("[", "").Replace("]", "").Split('.');
+                var table = parts.Length == 2 ? Array.FindIndex(tables, t => string.Equals(t, parts[0], StringComparison.OrdinalIgnoreCase)) : -1;
+                if (table < 0) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
+                return Tuple.Create(table, parts[1]);
+            };
+            var left = column(m.Groups["left"].Value);
+            var right = column(m.Groups["right"].Value);
+            var selected = column(m.Groups["sel"].Value + ".x").Item1;
+            var conditions = !m.Groups["where"].Success ? new List<Tuple<int, Criterion>>() :
+                System.Text.RegularExpressions.Regex.Split(m.Groups["where"].Value.Trim(), @"\s+AND\s+", System.Text.RegularExpressions.RegexOptions.IgnoreCase)
+                    .Select(term =>
+                    {
+                        var prefix = System.Text.RegularExpressions.Regex.Match(term, @"^\s*\[?(\w+)\]?\.");
+                        var table = column(prefix.Groups[1].Value + ".x").Item1;
+                        return Tuple.Create(table, SqlCondition.Parse(term.Substring(prefix.Length), parameters));
+                    }).ToList();
+            var rows = tables.Select(t => ObjectStore.All(PathValues.EntityType(t))).ToArray();
+            var found = from a in rows[0]
+                        from b in rows[1]
+                        let pair = new[] { a, b }
+                        where Criterion.Same(PathReader.Read(pair[left.Item1], left.Item2), PathReader.Read(pair[right.Item1], right.Item2))
+                              && conditions.All(c => c.Item2.Match(pair[c.Item1]))
+                        select pair[selected];
+            return (m.Groups["distinct"].Success ? found.Distinct() : found).ToList();
         }
     }
 }
