@@ -1,6 +1,10 @@
 using System.Security.Principal;
 using ORM.Engine;
+using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Runtime.CompilerServices;
 using RTS.Web.Utils;
 using Order.Services.Common;
 using System;
@@ -17,23 +21,72 @@ namespace Order.Common
 	{
         /// <summary>
         /// Scope object for role checks, meant to be used in a using block so Dispose closes the
-        /// scope. The constructor ignores both arguments, so Participant stays null for every
-        /// instance.
+        /// scope: inside it the participant's roles are read from the given certificate (a service
+        /// has no session to take them from). Scopes nest, per thread.
         /// </summary>
         public class CheckRolesMode : IDisposable
         {
+            [ThreadStatic]
+            private static CheckRolesMode _current;
+
+            private readonly CheckRolesMode _previous;
+
             public Participant Participant { get; private set; }
 
-            /// <summary>
-            /// Neither argument is stored or checked, so passing null here changes nothing.
-            /// </summary>
+            /// <summary>The certificate whose roles the participant has inside the scope.</summary>
+            public ParticipantDigitCertificate ParticipantDigitCertificate { get; private set; }
+
             public CheckRolesMode(Participant participant, ParticipantDigitCertificate participantDigitCertificate)
             {
+                Participant = participant;
+                ParticipantDigitCertificate = participantDigitCertificate;
+                _previous = _current;
+                _current = this;
             }
+
+            /// <summary>The innermost open scope of the thread; null outside any.</summary>
+            internal static CheckRolesMode Current { get { return _current; } }
 
             public void Dispose()
             {
+                if (_current == this)
+                    _current = _previous;
             }
+        }
+
+        /// <summary>The same participant: the same object, or the same stored ID.</summary>
+        private static bool IsSame(Participant a, Participant b)
+        {
+            return a != null && b != null && (ReferenceEquals(a, b) || a.ID != 0 && a.ID == b.ID);
+        }
+
+        private static bool IsState(CommonState state, CommonState expected)
+        {
+            return state != null && expected != null && state.ID == expected.ID;
+        }
+
+        /// <summary>
+        /// The certificate the participant's roles are read from: the one of the open CheckRolesMode
+        /// scope for this participant, else the session's certificate when this is the session's
+        /// participant; null otherwise.
+        /// </summary>
+        private ParticipantDigitCertificate RolesCertificate
+        {
+            get
+            {
+                var mode = CheckRolesMode.Current;
+                if (mode != null && IsSame(mode.Participant, this))
+                    return mode.ParticipantDigitCertificate;
+                return IsSame(AsParticipant(), this) ? AsParticipantDigitCertificate() : null;
+            }
+        }
+
+        /// <summary>A role (CertificateOid) of the certificate of the open CheckRolesMode scope for this participant.</summary>
+        private bool IsInRoleServiceMode(string oid)
+        {
+            var mode = CheckRolesMode.Current;
+            var info = mode != null && IsSame(mode.Participant, this) ? Order.Common.CertificateInfo.Create(mode.ParticipantDigitCertificate) : null;
+            return info != null && info.HasOid(oid);
         }
 
         public void AppendExportParticipantInfo(XmlTools builder) {}
@@ -41,59 +94,60 @@ namespace Order.Common
         private string GetExportParticipantType() { return null; }
 
         /// <summary>
-        /// Always returns null, so callers must handle a missing current participant.
+        /// The participant of the current session; null when the session is not a participant's.
         /// </summary>
-        public static Participant AsParticipant() { return null; }
+        public static Participant AsParticipant() { return GlobalProcessor.CurrentParticipant; }
 
         /// <summary>
-        /// Always returns 0. Treat it as "no id" and don't use it as a real key.
+        /// The ID of the session's participant; 0 when there is none.
         /// </summary>
-        public static Int32 AsParticipantID() { return 0; }
+        public static Int32 AsParticipantID() { return AsParticipant() == null ? 0 : AsParticipant().ID; }
 
-        public static Participant ParticipantReload() { return null; }
+        public static Participant ParticipantReload() { return AsParticipant() == null ? null : (Participant)AsParticipant().Reload(); }
 
-        public static Boolean IsParticipant() { return true; }
+        public static Boolean IsParticipant() { return AsParticipant() != null; }
 
         /// <summary>
-        /// Returns true for any object, including null, so it does not tell participants apart.
+        /// Whether the object is the session's participant.
         /// </summary>
-        public static Boolean IsParticipantEqual(BaseObject obj) { return true; }
+        public static Boolean IsParticipantEqual(BaseObject obj) { return obj is Participant && IsSame((Participant)obj, AsParticipant()); }
 
         /// <summary>
-        /// Returns true for every id, including 0 and negative values.
+        /// Whether the ID is the session's participant's; never for 0.
         /// </summary>
-        public static Boolean IsParticipantEqual(Int32 participant_id) { return true; }
+        public static Boolean IsParticipantEqual(Int32 participant_id) { return participant_id != 0 && AsParticipantID() == participant_id; }
 
-        public static ParticipantDigitCertificate AsParticipantDigitCertificate() { return null; }
+        public static ParticipantDigitCertificate AsParticipantDigitCertificate() { return GlobalProcessor.CurrentParticipantDigitCertificate; }
 
-        public static CertificateInfo CertificateInfo { get { return null; } }
+        public static CertificateInfo CertificateInfo { get { return Order.Common.CertificateInfo.Create(AsParticipantDigitCertificate()); } }
 
         /// <summary>
-        /// Grants every oid, including null or empty strings.
+        /// Whether the session's participant holds the role (an OID of its certificate); never for null.
         /// </summary>
-        public static Boolean IsInOidRole(String oid) { return true; }
+        public static Boolean IsInOidRole(String oid) { return AsParticipant() != null && AsParticipant().IsInRole(oid); }
 
         /// <summary>
-        /// Every role check in this group returns true whatever the argument, including a null
-        /// participant. The service-mode variants do the same.
+        /// The roles of the session's participant, or of the given one, are the OIDs of the
+        /// certificate it works with (see RolesCertificate); a null participant holds none. The
+        /// service-mode variants read them from the open CheckRolesMode scope only.
         /// </summary>
-        public static Boolean Роль_Администратор() { return true; }
+        public static Boolean Роль_Администратор() { return Роль_Администратор(AsParticipant()); }
 
-        public static Boolean Роль_Администратор(Participant participant) { return true; }
+        public static Boolean Роль_Администратор(Participant participant) { return participant != null && participant.IsInRole(CertificateOid.id_eku_participant_admin); }
 
-        public static Boolean Роль_Уполномоченный_специалист() { return true; }
+        public static Boolean Роль_Уполномоченный_специалист() { return Роль_Уполномоченный_специалист(AsParticipant()); }
 
-        public static Boolean Роль_Уполномоченный_специалист(Participant participant) { return true; }
+        public static Boolean Роль_Уполномоченный_специалист(Participant participant) { return participant != null && participant.IsInRole(CertificateOid.id_eku_participant_authorized); }
 
-        public static Boolean Роль_Специалист_с_правом_подписи_контракта() { return true; }
+        public static Boolean Роль_Специалист_с_правом_подписи_контракта() { return Роль_Специалист_с_правом_подписи_контракта(AsParticipant()); }
 
-        public static Boolean Роль_Специалист_с_правом_подписи_контракта(Participant participant) { return true; }
+        public static Boolean Роль_Специалист_с_правом_подписи_контракта(Participant participant) { return participant != null && participant.IsInRole(CertificateOid.id_eku_participant_sign); }
 
-        public Boolean Роль_Администратор_serviceMode() { return true; }
+        public Boolean Роль_Администратор_serviceMode() { return IsInRoleServiceMode(CertificateOid.id_eku_participant_admin); }
 
-        public Boolean Роль_Уполномоченный_специалист_serviceMode() { return true; }
+        public Boolean Роль_Уполномоченный_специалист_serviceMode() { return IsInRoleServiceMode(CertificateOid.id_eku_participant_authorized); }
 
-        public Boolean Роль_Специалист_с_правом_подписи_контракта_serviceMode() { return true; }
+        public Boolean Роль_Специалист_с_правом_подписи_контракта_serviceMode() { return IsInRoleServiceMode(CertificateOid.id_eku_participant_sign); }
 
         protected override void BeforeSave() {}
 
@@ -114,30 +168,74 @@ namespace Order.Common
         public int Сколько_имеется_не_прочтенных_писем() { return 0; }
 
         /// <summary>
-        /// The out parameter is always assigned. When the answer is true, info is null, so callers
-        /// must not show it without a null check.
+        /// The out parameter is always assigned: null when the answer is true, else why not. A
+        /// participant applies when it is enabled, accredited (its request approved) and works with
+        /// the certificate of an administrator or an authorized specialist.
         /// </summary>
-        public bool Разрешено_ли_подавать_заявки_на_участие(out string info) { info = null; return true; }
+        public bool Разрешено_ли_подавать_заявки_на_участие(out string info)
+        {
+            info = !Enabled ? "Участник отключен"
+                : !IsState(QueryState, CommonState.Утвержден) ? "Участник не аккредитован"
+                : !Роль_Администратор(this) && !Роль_Уполномоченный_специалист(this) ? "Нет права подавать заявки на участие"
+                : null;
+            return info == null;
+        }
 
-        public bool Разрешено_подавать_заявку_на_кредит(Reduction reduction, out string info) { info = null; return true; }
+        public bool Разрешено_подавать_заявку_на_кредит(Reduction reduction, out string info) { return Разрешено_подавать_заявку_на_кредит(reduction, false, out info); }
 
         /// <summary>
-        /// skipTimeCheck has no effect here. The result is true with null info either way.
+        /// A credit request goes with an application to the procedure, so the same checks apply;
+        /// skipTimeCheck leaves out the check of the procedure's application period.
         /// </summary>
-        public bool Разрешено_подавать_заявку_на_кредит(Reduction reduction, bool skipTimeCheck, out string info) { info = null; return true; }
+        public bool Разрешено_подавать_заявку_на_кредит(Reduction reduction, bool skipTimeCheck, out string info) { return Разрешено_ли_подать_заявку_на_участие_в_лоте(reduction, null, skipTimeCheck, out info); }
 
-        public bool Разрешено_ли_подать_заявку_на_участие_в_лоте(Reduction reduction, LotParticipant lotParticipant, out string info) { info = null; return true; }
+        public bool Разрешено_ли_подать_заявку_на_участие_в_лоте(Reduction reduction, LotParticipant lotParticipant, out string info) { return Разрешено_ли_подать_заявку_на_участие_в_лоте(reduction, lotParticipant, false, out info); }
 
         /// <summary>
-        /// Same result as the shorter overload, true with null info, whatever the lot or the flag.
+        /// The participant may apply, has no other current application to the procedure than the
+        /// given one and, unless skipTimeCheck, the procedure takes applications now (its state and
+        /// its application end date).
         /// </summary>
-        public bool Разрешено_ли_подать_заявку_на_участие_в_лоте(Reduction reduction, LotParticipant lotParticipant, bool skipTimeCheck, out string info) { info = null; return true; }
+        public bool Разрешено_ли_подать_заявку_на_участие_в_лоте(Reduction reduction, LotParticipant lotParticipant, bool skipTimeCheck, out string info)
+        {
+            if (!Разрешено_ли_подавать_заявки_на_участие(out info))
+                return false;
+            var current = Получить_текущую_заявку_на_участие(reduction);
+            if (current != null && !ReferenceEquals(current, lotParticipant) && (lotParticipant == null || current.ID != lotParticipant.ID))
+                info = "Заявка на участие уже подана";
+            else if (!skipTimeCheck && (reduction.State == null || reduction.State.ID != ReductionState.Подача_заявок.ID))
+                info = "Прием заявок не проводится";
+            else if (!skipTimeCheck && reduction.RequestEndDate.HasValue && reduction.RequestEndDate.Value <= DateTime.Now)
+                info = "Срок подачи заявок истек";
+            return info == null;
+        }
 
-        public bool Вопрос_a(Reduction reduction, out string info) { info = null; return true; }
+        /// <summary>
+        /// Whether the participant may take part in the procedure: it may apply and, when the
+        /// procedure is on a platform, it is accredited there.
+        /// </summary>
+        public bool Вопрос_a(Reduction reduction, out string info)
+        {
+            if (!Разрешено_ли_подавать_заявки_на_участие(out info))
+                return false;
+            if (reduction.Etp != null && !Вопрос_Участник_аккредитован_на_площадке(reduction.Etp.ID))
+                info = "Участник не аккредитован на площадке " + reduction.Etp.Name;
+            return info == null;
+        }
 
-        public LotParticipant Получить_текущую_заявку_на_участие(Reduction reduction) { return null; }
+        /// <summary>The participant's application to the procedure that is not withdrawn; null when there is none.</summary>
+        public LotParticipant Получить_текущую_заявку_на_участие(Reduction reduction)
+        {
+            return SearchByAttributes<LotParticipant>(new Hashtable { { "Participant", this }, { "Reduction", reduction } })
+                .LastOrDefault(application => !application.IsCancel);
+        }
 
-        public bool Вопрос_Участник_аккредитован_на_площадке(int platformId) { return true; }
+        /// <summary>Whether the participant has an account on the platform that is not disabled.</summary>
+        public bool Вопрос_Участник_аккредитован_на_площадке(int platformId)
+        {
+            var account = GetPlatformAccount(platformId);
+            return account != null && !account.Disable;
+        }
 
         public void AddNotification(Message message) {}
 
@@ -145,61 +243,170 @@ namespace Order.Common
 
         public void AddNotification(RegistratorHistory reg_history) {}
 
-        public void Внести_изменения(bool enableRegistratorHistory) {}
+        // The life-cycle steps change the participant and record an action named after the step;
+        // the caller saves the participant, and the action with it.
 
-        public void Отправлено_на_рассмотрение() {}
-      
-        public void Утвержден() {}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Внести_изменения(bool enableRegistratorHistory)
+        {
+            LastChangeDate = DateTime.Now;
+            if (enableRegistratorHistory)
+                AddAction(null);
+        }
 
-        public void Отклонен(string str) {}
+        /// <summary>The accreditation request is sent: it waits for the operator's decision.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Отправлено_на_рассмотрение()
+        {
+            QueryState = CommonState.На_рассмотрении;
+            HaveAcreditationRequest = true;
+            AddAction(null);
+        }
 
-        public void Активировать() {}
+        /// <summary>The request is approved: the participant is accredited and enabled.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Утвержден()
+        {
+            QueryState = CommonState.Утвержден;
+            HaveAcreditationRequest = false;
+            Enabled = true;
+            AddAction(null);
+        }
 
-        public void Отключить(string str) {}
+        /// <summary>The request is rejected for the reason given.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Отклонен(string str)
+        {
+            QueryState = CommonState.Отклонен;
+            HaveAcreditationRequest = false;
+            AddAction(null, str);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Активировать()
+        {
+            Enabled = true;
+            AddAction(null);
+        }
+
+        /// <summary>The participant is disabled for the reason given.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Отключить(string str)
+        {
+            Enabled = false;
+            AddAction(null, str);
+        }
     
-        public void Внесены_и_опубликованы_изменения() {}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Внесены_и_опубликованы_изменения()
+        {
+            LastChangeDate = DateTime.Now;
+            AddAction(null);
+        }
 
         public void SendNotificationsAboutCreditRequests(CreditRequest creditRequest) {}
 
-        public void Внесены_изменения() {}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Внесены_изменения()
+        {
+            LastChangeDate = DateTime.Now;
+            AddAction(null);
+        }
 
-        public void Внесены_изменения_в_аккредитацию() {}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Внесены_изменения_в_аккредитацию()
+        {
+            LastChangeDate = DateTime.Now;
+            AddAction(null);
+        }
 
-        public void Добавлен_файл() {}
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Добавлен_файл()
+        {
+            LastChangeDate = DateTime.Now;
+            AddAction(null);
+        }
 
-        public ParticipantAction AddAction(string actionType) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ParticipantAction AddAction(string actionType) { return AddAction(actionType, null, false, 1); }
 
-        public ParticipantAction AddAction(string actionType, Etp etp) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ParticipantAction AddAction(string actionType, Etp etp) { return AddAction(actionType, null, false, 1, etp); }
 
-        public ParticipantAction AddAction(string actionType, bool direct_save) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ParticipantAction AddAction(string actionType, bool direct_save) { return AddAction(actionType, null, direct_save, 1); }
 
-        public ParticipantAction AddAction(string actionType, string comment, Etp etp) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ParticipantAction AddAction(string actionType, string comment, Etp etp) { return AddAction(actionType, comment, false, 1, etp); }
 
-        public ParticipantAction AddAction(string actionType, string comment) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ParticipantAction AddAction(string actionType, string comment) { return AddAction(actionType, comment, false, 1); }
 
-        public ParticipantAction AddAction(string actionType, string comment, bool direct_save) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ParticipantAction AddAction(string actionType, string comment, bool direct_save) { return AddAction(actionType, comment, direct_save, 1); }
 
         /// <summary>
-        /// Full overload. The others differ only in which arguments they pass. Etp defaults to
-        /// null, so callers that skip it pass no platform.
+        /// Full overload; the others pass their own frame as depth. Records an action of the
+        /// participant by the session's user: without an actionType it is named after the method
+        /// depth frames above the caller's call (the life-cycle step, "Утвержден"). With direct_save
+        /// the action is stored at once, else it is stored when the participant is saved.
         /// </summary>
-        public ParticipantAction AddAction(string actionType, string comment, bool direct_save, int depth, Etp etp = null) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ParticipantAction AddAction(string actionType, string comment, bool direct_save, int depth, Etp etp = null)
+        {
+            var action = new ParticipantAction
+            {
+                ParticipantParent = this,
+                Participant = this,
+                Type = actionType ?? new StackFrame(depth + 1).GetMethod().Name.Replace('_', ' '),
+                Comment = comment,
+                Date = DateTime.Now,
+                User = Order.Common.User.CurrentUser,
+                Etp = etp,
+            };
+            if (direct_save)
+                action.Save();
+            else
+                PerformedActions.Add(action);
+            return action;
+        }
 
-        public ParticipantAction GetLastAction() { return null; }
+        /// <summary>The participant's latest stored action; null when there is none.</summary>
+        public ParticipantAction GetLastAction()
+        {
+            return SearchByAttributes<ParticipantAction>(new Hashtable { { "ParticipantParent", this } })
+                .OrderBy(action => action.Date).ThenBy(action => action.ID).LastOrDefault();
+        }
 
         public void Создать_все_счета() {}
 
-        public Account Создать_счет(int platformId) { return null; }
+        public Account Создать_счет(int platformId) { return Создать_счет(platformId, false); }
 
         /// <summary>
-        /// Private overload that takes the disabled flag. The public one returns null without
-        /// calling it.
+        /// The participant's account on the platform, numbered by the participant, stored at once;
+        /// disabled accounts do not count as accreditation on the platform.
         /// </summary>
-        private Account Создать_счет(int platformId, bool disabled) { return null; }
+        private Account Создать_счет(int platformId, bool disabled)
+        {
+            var account = new Account
+            {
+                Participant = this,
+                Etp = LoadObject<Etp>(platformId),
+                Number = Number,
+                Disable = disabled,
+                CreationDate = DateTime.Now,
+            };
+            account.Save();
+            return account;
+        }
 
         private void Update94FLAccount(Account account) {}
 
-        public Account GetPlatformAccount(Int32 platformId) { return null; }
+        /// <summary>The participant's account on the platform; null when it has none.</summary>
+        public Account GetPlatformAccount(Int32 platformId)
+        {
+            return SearchByAttributes<Account>(new Hashtable { { "Participant", this }, { "Etp.ID", platformId } }).FirstOrDefault();
+        }
 
         public void GenerateNumber(){}
 
@@ -217,13 +424,17 @@ namespace Order.Common
 
         public void SendMessage_ForEmailChecked(String specificSite = null) {}
 
-        public static Participant Найти_по_INNKPP(String inn, String kpp) { return null; }
+        public static Participant Найти_по_INNKPP(String inn, String kpp) { return Найти_по_INNKPP(inn, kpp, true); }
 
         /// <summary>
-        /// bExactKPPMatch does not change the result. Every lookup here returns null, so callers
-        /// must handle "not found".
+        /// The participant of the INN and KPP; without bExactKPPMatch, when none has that KPP, the
+        /// first one of the INN. Null when none is found.
         /// </summary>
-        public static Participant Найти_по_INNKPP(String inn, String kpp, bool bExactKPPMatch) { return null; }
+        public static Participant Найти_по_INNKPP(String inn, String kpp, bool bExactKPPMatch)
+        {
+            var found = SearchByAttributes<Participant>(new Hashtable { { "INN", inn } });
+            return found.FirstOrDefault(participant => participant.KPP == kpp) ?? (bExactKPPMatch ? null : found.FirstOrDefault());
+        }
 
         public static Participant SelectByUNP(string unp) { return null; }
 
@@ -266,7 +477,16 @@ namespace Order.Common
 
         public bool CheckRequisiteExistenceByName(string requisiteName) { return true; }
 
-        public bool CanAccreditate(AccreditationType type) { return true; }
+        /// <summary>
+        /// A request of the type may be made when there is none of it, or the last one was rejected,
+        /// or its accreditation has ended.
+        /// </summary>
+        public bool CanAccreditate(AccreditationType type)
+        {
+            var current = GetAccreditationState(type.ID);
+            return current == null || IsState(current.State, CommonState.Отклонен)
+                || current.EndDate.HasValue && current.EndDate.Value < DateTime.Now;
+        }
 
         public List<ParticipantFile> GetOnlyRequiredDocumentsForLotParticipant() { return null; }
 
@@ -288,17 +508,55 @@ namespace Order.Common
 
         public bool CanReaccreditate(out string errorMessage) { errorMessage = null; return true; }
 
-        public List<ParticipantAccreditation> GetAllAccreditations() { return null; }
+        public List<ParticipantAccreditation> GetAllAccreditations() { return Accreditations.OfType<ParticipantAccreditation>().ToList(); }
 
-        public ParticipantAccreditation GetAccreditationState(int accreditationType) { return null; }
+        /// <summary>The participant's latest accreditation (request) of the type; null when there is none.</summary>
+        public ParticipantAccreditation GetAccreditationState(int accreditationType)
+        {
+            return GetAllAccreditations().Where(accreditation => accreditation.Type != null && accreditation.Type.ID == accreditationType)
+                .OrderBy(accreditation => accreditation.ID).LastOrDefault();
+        }
 
-        public bool CheckAccreditationByDate(int accreditationType, DateTime checkedDate) { return true; }
+        /// <summary>Whether the accreditation of the type is approved and in force on the date.</summary>
+        public bool CheckAccreditationByDate(int accreditationType, DateTime checkedDate)
+        {
+            var accreditation = GetAccreditationState(accreditationType);
+            return accreditation != null && IsState(accreditation.State, CommonState.Утвержден)
+                && (!accreditation.StartDate.HasValue || accreditation.StartDate.Value <= checkedDate)
+                && (!accreditation.EndDate.HasValue || checkedDate <= accreditation.EndDate.Value);
+        }
 
         public List<Account> GetAllEnabledAccounts() { return null; }
 
-        public ParticipantAccreditation AddOrResetAccreditation(AccreditationType accreditationType, DateTime lastChangeDate) { return null; }
+        /// <summary>
+        /// The participant's accreditation of the type made a new request again (a new one when it
+        /// has none): in the forming state, dated lastChangeDate, without period or signature; its
+        /// flag is cleared. Stored at once.
+        /// </summary>
+        public ParticipantAccreditation AddOrResetAccreditation(AccreditationType accreditationType, DateTime lastChangeDate)
+        {
+            var accreditation = GetAccreditationState(accreditationType.ID) ?? new ParticipantAccreditation { Participant = this, Type = accreditationType };
+            accreditation.State = CommonState.Формирование;
+            accreditation.LastChangeDate = lastChangeDate;
+            accreditation.RequestDate = lastChangeDate;
+            accreditation.StartDate = null;
+            accreditation.EndDate = null;
+            accreditation.Signature = null;
+            accreditation.Save();
+            SetAccreditationFlag(accreditationType, false);
+            return accreditation;
+        }
 
-        public void SetAccreditationFlag(AccreditationType Type, bool bSet = true) {}
+        /// <summary>
+        /// Sets (or clears) the type's bit in AccreditationFlags: the bit of the type's place among
+        /// the accreditation types by ID (Госзаказ, the lowest, is bit 0).
+        /// </summary>
+        public void SetAccreditationFlag(AccreditationType Type, bool bSet = true)
+        {
+            var place = SearchByAttributes<AccreditationType>().Select(type => type.ID).OrderBy(id => id).ToList().IndexOf(Type.ID);
+            var flag = 1 << place;
+            AccreditationFlags = bSet ? AccreditationFlags | flag : AccreditationFlags & ~flag;
+        }
 
         /// <summary>
         /// Rejection checks return true for any date. A params call with no reject types gives the
@@ -355,14 +613,18 @@ namespace Order.Common
         public bool IsAuthenticated { get { return true; } }
 
         /// <summary>
-        /// IPrincipal.Identity returns null, not this object. Code that reads the identity through
-        /// the principal gets null.
+        /// IPrincipal.Identity: the participant is its own identity.
         /// </summary>
-        public IIdentity Identity { get { return null; } }
+        public IIdentity Identity { get { return this; } }
 
         /// <summary>
-        /// Every role string is granted, including null and empty.
+        /// A role is an OID (CertificateOid) of the certificate the participant works with (see
+        /// RolesCertificate); null is never held.
         /// </summary>
-        public bool IsInRole(string role) { return true; }
+        public bool IsInRole(string role)
+        {
+            var info = role == null ? null : Order.Common.CertificateInfo.Create(RolesCertificate);
+            return info != null && info.HasOid(role);
+        }
     }
 }

@@ -45,10 +45,9 @@ namespace Order.Common
         /// </summary>
         public void Reject(string rejectReason, bool enableRegistratorHistory)
         {
-            // The reject template differs from the accept template by a space before the closing
-            // word, so both must be kept in step if the wording changes.
-            var template = GetMessageTemplate(код_сообщения, idOrganization, "Решение о присвоении квалификации {0} отклонено.",
-                "Заявка на выдачу квалификации {0} была отклонена");
+            // {0} brings its own trailing space, as in the accept templates.
+            var template = GetMessageTemplate(код_сообщения, idOrganization, "Решение о присвоении квалификации {0}отклонено.",
+                "Заявка на выдачу квалификации {0}была отклонена");
             // The rejection is logged with the current time rather than the request date, and the
             // reason is passed in alongside the template text. Nothing is recorded when the flag
             // is false.
@@ -61,6 +60,13 @@ namespace Order.Common
         /// </summary>
         public void SendQuery(byte[] signature, bool addRegHistory)
         {
+            // The signed request waits for the operator's decision; the caller saves it.
+            Signature = signature;
+            State = CommonState.На_рассмотрении;
+            LastChangeDate = DateTime.Now;
+            if (addRegHistory)
+                this.ToHistory(LastChangeDate, "Запрос", GetMessageTemplate(код_сообщения, idOrganization,
+                    "Заявка на присвоение квалификации {0}подана.", "Заявка на выдачу квалификации {0}подана"));
         }
 
         #region PropertyEx

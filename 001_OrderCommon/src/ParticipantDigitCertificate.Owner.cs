@@ -30,6 +30,31 @@ namespace Order.Common
             set { SetValue("VerInfo", value); }
         }
 
+        /// <summary>Whose certificate it is (the authentication lookups take the participants' only).</summary>
+        public CertificateOwnerType OwnerType
+        {
+            get { return GetValue<CertificateOwnerType>(DataMoving.DigitCertificate.Fields.OwnerType); }
+            set { SetValue(DataMoving.DigitCertificate.Fields.OwnerType, value); }
+        }
+
+        public DigitCertificateStatus Status
+        {
+            get { return GetValue<DigitCertificateStatus>(DataMoving.DigitCertificate.Fields.Status); }
+            set { SetValue(DataMoving.DigitCertificate.Fields.Status, value); }
+        }
+
+        /// <summary>
+        /// A participant's certificate is stored as the participant's; a new one is usable (Signed)
+        /// unless a status was given.
+        /// </summary>
+        protected override void BeforeSave()
+        {
+            OwnerType = CertificateOwnerType.Participant;
+            if (Status == 0)
+                Status = DigitCertificateStatus.Signed;
+            base.BeforeSave();
+        }
+
         public string CertFio => FIO;
 
         public string CertKpp => KPP;
