@@ -311,6 +311,15 @@ namespace Order.Common
         /// <param name="authenticator">производит получение персональных данных</param>
         public static bool CertificateSSLAuth(string entityName, X509Certificate2 x509Certificate, IAuthenticator authenticator, ClientType clientType = null)
         {
+            // Без сертификата и без данных, принятых аутентификатором, контекст не активизируется.
+            if (x509Certificate == null || !authenticator.Authenticate())
+                return false;
+
+            // Субъект сессии работает с ключом этого сертификата (его запись участника, если она есть).
+            var certificate = ParticipantDigitCertificate.GetDigitCertificateForAuthenitcation(x509Certificate);
+            CurrentPrincipal = new GenericPrincipal(new ParticipantIdentity(entityName, certificate == null ? 0 : certificate.ID, null), null);
+            if (clientType != null)
+                PrincipalTable["ClientType"] = clientType;
             return true;
         }
 
@@ -585,11 +594,13 @@ namespace Order.Common
         {
             get
             {
-                // This throws when no user is set, because CurrentUser is dereferenced without a
-                // check. A missing role type counts as the default value, which gives
-                // UnregisteredClient unless that default is ClientRegistered.
+                // The type given at the session's authentication, else by the user's role on the
+                // server: without a user, or without a role type, the client is unregistered.
+                var authenticated = PrincipalTable["ClientType"] as ClientType;
+                if (authenticated != null)
+                    return authenticated;
                 return
-                    SecurityRoleType.ClientRegistered == CurrentUser.GetRoleServerType(ScopeType.Default).GetValueOrDefault()
+                    CurrentUser != null && SecurityRoleType.ClientRegistered == CurrentUser.GetRoleServerType(ScopeType.Default).GetValueOrDefault()
                     ? ClientType.RegisteredClient
                     : ClientType.UnregisteredClient;
             }

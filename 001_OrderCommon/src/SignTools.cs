@@ -306,7 +306,7 @@ namespace Order.Common
 		public static bool CheckWebAuthParams()
 		{
 			IPrincipal tmpPrincipal = SignTools.GetIPrincipalFromWebAuthParams();
-			return true;
+			return tmpPrincipal != null;
 		}
 
 		#region Методы для получения информации о пользователе
@@ -334,9 +334,38 @@ namespace Order.Common
 				throw new InvalidOperationException("Ошибка авторизации: токен пуст");
 			return GetIPrincipalFromWebAuthParams(tmpDigitCertificateId, token, authType);
 		}
+		/// <summary>
+		/// Владелец сертификата (участник или пользователь), если строка-маркер GetWebAuthParams
+		/// подписана этим сертификатом и называет его отпечаток; иначе null.
+		/// </summary>
 		public static IPrincipal GetIPrincipalFromWebAuthParams(int digitCertificateId, string signature, string authType)
 		{
-			return null;
+			DigitCertificate certificate = GlobalProcessor.CommonProcessor.GetDigitCertificate(digitCertificateId);
+			if (certificate == null || certificate.RawData == null)
+				return null;
+			try
+			{
+				string[] lines = Encoding.GetEncoding(1251).GetString(Convert.FromBase64String(signature)).Split(new[] { "\r\n" }, StringSplitOptions.None);
+				if (lines.Length != 2 || !lines[0].StartsWith("CertificateIdentity: ") || !lines[1].StartsWith("Signature: "))
+					return null;
+				byte[] thumbprint = Convert.FromBase64String(lines[0].Substring("CertificateIdentity: ".Length));
+				if (!string.Equals(Encoding.GetEncoding(1251).GetString(thumbprint), certificate.Thumbprint, StringComparison.OrdinalIgnoreCase))
+					return null;
+				var cms = new System.Security.Cryptography.Pkcs.SignedCms(new System.Security.Cryptography.Pkcs.ContentInfo(thumbprint), true);
+				cms.Decode(Convert.FromBase64String(lines[1].Substring("Signature: ".Length)));
+				cms.CheckSignature(true);
+				if (cms.SignerInfos.Count != 1 || !cms.SignerInfos[0].Certificate.RawData.SequenceEqual(certificate.RawData))
+					return null;
+			}
+			catch (FormatException)
+			{
+				return null;
+			}
+			catch (System.Security.Cryptography.CryptographicException)
+			{
+				return null;
+			}
+			return (IPrincipal)certificate.LoadOwner<Participant>() ?? certificate.LoadOwner<User>();
 		}
 		#endregion
 		#endregion

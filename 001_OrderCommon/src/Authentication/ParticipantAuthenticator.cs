@@ -22,10 +22,10 @@ namespace Order.Common.Authentication
       // Order matters: the certificate is loaded only after the authentication data passes, and
       // the session is touched only after both checks pass.
       if (ValidateAuthenticationData() == false)
-        return false;
+        return DenyLogon();
 
       if (ValidateParticipantDigitCertificate() == false)
-        return false;
+        return DenyLogon();
 
       // The section and participant are stored in the session before InitializeSession and
       // OnAllowLogon run, so those overrides can rely on them.
@@ -38,7 +38,20 @@ namespace Order.Common.Authentication
 
       OnAllowLogon();
 
+      Session.Current.FailedLogonAttempts = 0;
       return true;
+    }
+
+    /// <summary>
+    /// Refuses the logon: the deny message becomes Message, the attempt counts as failed in the
+    /// session, and OnDenyLogon runs.
+    /// </summary>
+    private bool DenyLogon()
+    {
+      Message = denyMessage;
+      Session.Current.FailedLogonAttempts++;
+      OnDenyLogon();
+      return false;
     }
 
     private string message;
@@ -54,9 +67,13 @@ namespace Order.Common.Authentication
       }
     }
 
+    /// <summary>
+    /// A captcha is required once the session's failed attempts reach the number the parameter
+    /// FailedLogonAttemptNumberCaptchaCheck sets.
+    /// </summary>
     public bool IsCaptchaRequired()
     {
-      return true;
+      return Session.Current.FailedLogonAttempts >= Value.FailedLogonAttemptNumberForCaptcha;
     }
 
     protected virtual bool ValidateParticipantDigitCertificate()
@@ -88,14 +105,15 @@ namespace Order.Common.Authentication
       }
 
       // The certificate is tried as loaded first; if its chain fails, the copy from the
-      // certificate store is tried. Logon is denied only when that copy is missing or also fails.
+      // certificate store is tried. Logon is denied only when that copy is missing (with the first
+      // failure's message) or also fails.
       X509Certificate2 x509Certificate = this.ParticipantDigitCertificate.GetParticipantCertificate();
       if (ValidateCertificate(x509Certificate) == false)
       {
-        ClearErrors();
         x509Certificate = this.ParticipantDigitCertificate.GetParticipantCertificateFromStore();
         if (x509Certificate == null)
           return false;
+        ClearErrors();
         if (ValidateCertificate(x509Certificate) == false)
           return false;
       }
@@ -104,11 +122,14 @@ namespace Order.Common.Authentication
     }
 
     protected void ClearErrors()
-    { }
+    {
+      denyMessage = null;
+      Message = null;
+    }
 
     protected bool HasErrors()
     {
-        return false;
+        return !string.IsNullOrEmpty(denyMessage);
     }
 
     protected string GetLogMessage()

@@ -32,5 +32,8 @@ namespace Order.Common.Authentication
     public ConfigurationSection AuthenticationSection { get; set; }
 
     public Participant Participant { get; set; }
+
+    /// <summary>The logon attempts refused since the last successful one.</summary>
+    public int FailedLogonAttempts { get; set; }
   }
 }
