@@ -98,14 +98,26 @@ namespace Order.Common
         /// <returns>Данные адреса для получения кода налогового органа.</returns>
         public static AddressData Create(Participant organization, ParticipantDigitCertificate user)
         {
-            // Null is returned for every pair of arguments, including when the organization or the
-            // certificate is null. No AddressData instance, and so no address_data XML root, comes
-            // out of this method. A caller that serializes the result or reads fields such as
-            // CountryId, Okato or RegionId must check for null first. Otherwise the serializer or
-            // the member access fails before any tax office code is looked up. The organization
-            // and certificate are not read, so a null argument does not cause an exception here,
-            // and no other value of them changes the result.
-            return null;
+            // The organization's address as stored; the country code is numeric (0 when not given).
+            var address = organization.Address;
+            int countryId;
+            int.TryParse(address.CountryCode, out countryId);
+            return new AddressData
+            {
+                CountryId = countryId,
+                RegionId = address.KladrCodeRegionRF,
+                Address = address.FullAddress,
+                Okato = address.OKATO,
+                Country = address.Country,
+                RegionName = address.RegionRF,
+                City = address.City,
+                PopulatedLocality = address.PopulatedLocality,
+                Street = address.Street,
+                House = address.Home,
+                Office = address.Office,
+                Index = address.PostIndex,
+                KLADRStreet = address.KladrCodeStreet,
+            };
         }
     }
 }

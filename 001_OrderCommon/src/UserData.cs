@@ -27,8 +27,10 @@ namespace Order.Common
 
             // The full name is read as last, first, middle, in that order. "Ivanov Ivan Petrovich"
             // gives last "Ivanov", first "Ivan", middle "Petrovich"; words past the third are
-            // dropped.
-            var names = user.FullName.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+            // dropped. A certificate without a person's name gives empty names.
+            var names = String.IsNullOrWhiteSpace(user.FullName)
+                ? new string[0]
+                : user.FullName.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries);
             // Missing parts become empty strings, never null, so a single-word name yields only a
             // last name.
             result.FirstName = names.Length >= 2 ? names[1] : String.Empty;
