@@ -9,8 +9,11 @@ namespace Stubs.Servers.SignatureValidation
 {
 	public static class SelfSignedCertificate
 	{
-		/// <summary>A self-signed X.509 certificate (sha256RSA, valid for a year) with its private key.</summary>
-		public static X509Certificate2 Create(string subject)
+		/// <summary>
+		/// A self-signed X.509 certificate (sha256RSA, valid for a year) with its private key; given
+		/// enhanced key usage OIDs, a version 3 certificate that carries them.
+		/// </summary>
+		public static X509Certificate2 Create(string subject, params string[] enhancedKeyUsages)
 		{
 			var rsa = new RSACryptoServiceProvider(2048);
 			var key = rsa.ExportParameters(false);
@@ -19,7 +22,12 @@ namespace Stubs.Servers.SignatureValidation
 			var name = new X500DistinguishedName(subject).RawData;
 			var validity = Der(0x30, Time(DateTime.UtcNow.AddDays(-1)), Time(DateTime.UtcNow.AddYears(1)));
 			var publicKey = Der(0x30, rsaEncryption, Der(3, new byte[] { 0 }, Der(0x30, Integer(key.Modulus), Integer(key.Exponent))));
-			var tbs = Der(0x30, Integer(BitConverter.GetBytes(DateTime.UtcNow.Ticks).Reverse().ToArray()), sha256Rsa, name, validity, name, publicKey);
+			var serial = Integer(BitConverter.GetBytes(DateTime.UtcNow.Ticks).Reverse().ToArray());
+			var tbs = enhancedKeyUsages.Length == 0
+				? Der(0x30, serial, sha256Rsa, name, validity, name, publicKey)
+				: Der(0x30, Der(0xA0, Der(2, new byte[] { 2 })), serial, sha256Rsa, name, validity, name, publicKey,
+					Der(0xA3, Der(0x30, Der(0x30, CryptoConfig.EncodeOID("2.5.29.37"),
+						Der(4, Der(0x30, enhancedKeyUsages.Select(CryptoConfig.EncodeOID).ToArray()))))));
 			var signature = rsa.SignData(tbs, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
 			return new X509Certificate2(Der(0x30, tbs, sha256Rsa, Der(3, new byte[] { 0 }, signature))).CopyWithPrivateKey(rsa);
 		}
