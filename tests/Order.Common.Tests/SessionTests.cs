@@ -23,6 +23,8 @@ namespace Order.Common.Tests
 			var user = new User { Name = "Оператор жалоб", Login = "complaint-operator-9" };
 			user.Save();
 			GlobalProcessor.CurrentUser = user;
+			Assert.Throws<UnauthorizedAccessException>(() => action.Отправить(false));
+			new UserRole { User = user, Role = BaseObject.LoadObject<Role>("Name", "CustomerComplaints_Complaint") }.Save();
 			action.Отправить(false);
 
 			Assert.True(action.IsSend);
