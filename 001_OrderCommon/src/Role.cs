@@ -72,8 +72,9 @@ namespace Order.Common
 
         /// <summary>
         /// Getter-only, so the Users reference is fixed once the object is constructed; callers
-        /// work with its contents rather than assigning a new list.
+        /// work with its contents rather than assigning a new list. It holds the links
+        /// (<see cref="UserRole"/>) of the users that have the role.
         /// </summary>
-        public ChildList Users { get; }
+        public ChildList Users { get; } = new ChildList(typeof(UserRole), "Role", null);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Order.Common.Tests
@@ -29,6 +30,7 @@ namespace Order.Common.Tests
 			var users = User.Пользователи_роли(role.ID);
 			Assert.Contains(holder, users);
 			Assert.DoesNotContain(other, users);
+			Assert.Contains(role.Users.Cast<UserRole>(), link => link.User == holder);
 		}
 
 		[Fact]
