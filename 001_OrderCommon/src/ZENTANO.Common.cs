@@ -204,7 +204,7 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return GetPregeneratedObject<ClientType>(1);
             }
         }
         public static Order.Common.ClientType Оператор
@@ -212,7 +212,7 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return GetPregeneratedObject<ClientType>(2);
             }
         }
         public static Order.Common.ClientType Заказчик
@@ -220,7 +220,7 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return GetPregeneratedObject<ClientType>(3);
             }
         }
         public static Order.Common.ClientType Поставщик
@@ -228,7 +228,7 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Order.Common.ClientType);
+                return GetPregeneratedObject<ClientType>(4);
             }
         }
 
@@ -248,11 +248,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(System.Byte);
+                return Get<System.Byte>("ID");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("ID", value);
             }
         }
         public string Name
@@ -260,11 +261,12 @@ namespace Order.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return Get<string>("Name");
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
+                Set("Name", value);
             }
         }
     }
