@@ -206,11 +206,11 @@ namespace Order.Common
         {
             get
             {
-                return ((ComplaintCardType)((EnumValue)this.GetOriginalValue(ComplaintAttributesList.CardType)).Value);
+                return (ComplaintCardType)((ObjectValue)this.GetOriginalValue(ComplaintAttributesList.CardType)).Value;
             }
             set
             {
-                SetOriginalValue(ComplaintAttributesList.CardType, new EnumValue(value));
+                SetObjectValue(ComplaintAttributesList.CardType, value);
             }
         }
         #endregion MockBaseAttributes
@@ -656,7 +656,7 @@ namespace Order.Common
         {
             get
             {
-                return (ChildList)((ChildListValue)GetOriginalValue(ComplaintAttributesList.SubstantiateFiles)).Value;
+                return GetChildList<SubstantiateFile>("Complaint.SubstantiateFiles");
             }
         }
 
@@ -664,7 +664,7 @@ namespace Order.Common
         {
             get
             {
-                return (ChildList)((ChildListValue)GetOriginalValue(ComplaintAttributesList.CredentialFiles)).Value;
+                return GetChildList<CredentialFile>("Complaint.CredentialFiles");
             }
         }
 
@@ -684,7 +684,7 @@ namespace Order.Common
         {
             get
             {
-                return (ChildList)((ChildListValue)GetOriginalValue(ComplaintAttributesList.History)).Value;
+                return GetChildList<ComplaintHistory>("Complaint.History");
             }
         }
 
@@ -806,7 +806,7 @@ namespace Order.Common
         {
             get
             {
-                return (ChildList)((ChildListValue)GetOriginalValue(ComplaintAttributesList.Notifications)).Value;
+                return GetChildList<NotificationObject>("Complaint.Notifications");
             }
         }
 
@@ -814,7 +814,7 @@ namespace Order.Common
         {
             get
             {
-                return (ChildList)((ChildListValue)GetOriginalValue(ComplaintAttributesList.ComplaintExpirations)).Value;
+                return GetChildList<ComplaintExpiration>("Complaint.ComplaintExpirations");
             }
         }
 
@@ -822,7 +822,7 @@ namespace Order.Common
         {
             get
             {
-                return (ChildList)((ChildListValue)GetOriginalValue(ComplaintAttributesList.ComplaintViolations)).Value;
+                return GetChildList<ComplaintViolation>("Complaint.ComplaintViolations");
             }
         }
 
@@ -925,9 +925,7 @@ namespace Order.Common
                             fas.NoticeNumber = message.Number;
                         }
 
-                        NordValue nv = new NordValue(fas.SynkFASDoc.SynkFASDocXML.Data);
-                        
-                        message.SaveToNord(nv.Value.GenerateByName("Document"));
+                        message.SaveToNord(fas.SynkFASDoc.SynkFASDocXML.Value.GenerateByName("Document"));
                     
                         //если версия документа не проставлена, то берем из текущей версии МИ
                         if (message.Version == "")
@@ -993,6 +991,17 @@ namespace Order.Common
 
         public void AddNotification(SynkFAS fas)
         {
+            // As a complaint action does (ComplaintAction.AddNotification(SynkFAS)): a complaints
+            // registry notification (type 8) on the FAS entry, made now by the current user for the
+            // complaint's customer, due by the entry's end date. It is saved with the complaint.
+            NotificationObject item = (NotificationObject)this.Notifications.NewChild();
+            item.Type = 8;  //Type = 8 с - Реестр жалоб недобросовестных участников
+            item.ActionSynkFAS = fas;
+            item.Customer = this.Customer;
+            item.User = User.GetCurrent();
+            item.CreateDate = Core.Instance.TimeManager.GetCurrentTime();
+            item.StartDate = item.CreateDate;
+            item.RequiredDate = fas.EndDate;
         }
 
         public void FillNamesFromChild()
@@ -1653,6 +1662,20 @@ namespace Order.Common
             Complaint complaint = Order.NodeGenerateComplaint.CreateUserComplaint(reduction,
                                                                     reduction.ParticipantHim.Participant.Id,
                                                                     reduction.Customer.Id);
+
+            // вид карточки по признакам: на оператора, на заказчика или на комиссию
+            if (complainOfOperator)
+            {
+                complaint.CardType = GetPregeneratedObject<ComplaintCardType>(ComplaintCardType.IdЖалоба_оператора);
+            }
+            else if (complainOfCustomer)
+            {
+                complaint.CardType = GetPregeneratedObject<ComplaintCardType>(ComplaintCardType.IdЖалоба_заказчика);
+            }
+            else if (complainOfCommission)
+            {
+                complaint.CardType = GetPregeneratedObject<ComplaintCardType>(ComplaintCardType.IdЖалоба_комиссии);
+            }
             
             // сохраняем
             complaint.Save();
@@ -1662,9 +1685,7 @@ namespace Order.Common
 
         public static Complaint GetLastReductionComplaint(int reductionId)
         {
-            Complaint result = null;
-
-            return result;
+            return GetLastComplaint(LoadObject<Reduction>(reductionId), null);
         }
 
         public string GetSupervisoryAuthorityName()
