@@ -41,7 +41,7 @@ namespace Order.Common
         /// </summary>
         private static void _Считать_Объекты()
         {
-            _объекты = SearchByAttributes<ComplaintState>().OrderBy(o => o.ID).ToArray<BaseObject>();
+            _объекты = SearchByAttributes<ComplaintState>().OrderBy(o => o.ID).ToArray();
         }
     }
 }
