@@ -16,7 +16,7 @@ namespace Order.Common.Tests
 			public override void WriteLine(string message) { }
 			public override void WriteLine(string message, string category)
 			{
-				if (category == DatabaseTraceContext.TraceCategory && message.StartsWith("Импорт 77:"))
+				if (category == DatabaseTraceContext.TraceCategory && message.StartsWith("Импорт 77: сохранение"))
 					lock (Lines) Lines.Add(message);
 			}
 		}
