@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using ORM.Engine;
 using Rts.Tender.RestApiService.Models;
@@ -30,7 +33,7 @@ namespace Order.Common {
     /// attributes to load.
     /// </summary>
     public LotParticipant GetLotParticipant(int participantId) {
-      return default(LotParticipant);
+      return GetLotParticipant(participantId, null);
     }
 
     /// <summary>
@@ -40,10 +43,28 @@ namespace Order.Common {
     ///<param name="returnAttributes">Запрашиваемые атрибуты</param>
     ///<returns>Участник лота</returns>
     public LotParticipant GetLotParticipant(int participantId, PathsCollection returnAttributes) {
-      return default(LotParticipant);
+      return LotParticipants.FirstOrDefault(lp => lp.ID == participantId);
     }
 
+    /// <summary>
+    /// When every contract of the procedure is concluded or failed, the procedure is completed: with
+    /// contracts concluded if any was, without them otherwise.
+    /// </summary>
     public void ContractConcludedOrRejected() {
+      var contracts = Contracts();
+      Func<Contract, bool> concluded = c => c.ContractState != null && c.ContractState.ID == ContractState.ConcludedId;
+      Func<Contract, bool> failed = c => c.ContractState != null && (ContractState.FailureStates.Contains(c.ContractState) ||
+        ContractState.ParticipantCancelStates.Contains(c.ContractState) || c.ContractState.ID == ContractState.AnnulledId);
+      if (contracts.Count == 0 || !contracts.All(c => concluded(c) || failed(c)))
+        return;
+
+      State = contracts.Any(concluded) ? ReductionState.Контракты_заключены : ReductionState.Завершена_без_заключения_контрактов;
+      SaveAndSynchProcedure();
+    }
+
+    /// <summary>The procedure's contracts.</summary>
+    private List<Contract> Contracts() {
+      return SearchByAttributes<Contract>(new Hashtable { { "Reduction", this } }).ToList();
     }
 
     private void CopyCommissionFromFirstProtocolToSecond(ReductionProtocol newSecondProtocol) {
@@ -66,7 +87,10 @@ namespace Order.Common {
     /// иногда время приходит без даты, тогда мы сохраняем дату уже как таймзона заказчика, соотвественно помечаем, что она нормальная
     ///</summary>
     public DateTime CustomerTimeDateUtc(DateTime utcDateTime) {
-      return default(DateTime);
+      // A time that is not UTC is taken as the customer's own already.
+      if (utcDateTime.Kind != DateTimeKind.Utc)
+        return utcDateTime;
+      return DateTime.SpecifyKind(utcDateTime + MoscowUtcOffset + GetCustomerTimeZoneShiftForDate(utcDateTime), DateTimeKind.Unspecified);
     }
 
     /// <summary>
@@ -74,7 +98,8 @@ namespace Order.Common {
     /// customer goes through the instance methods below.
     /// </summary>
     private static TimeSpan GetTimeShiftForZone(TimeZone zone) {
-      return default(TimeSpan);
+      // The zone's hours from Moscow; Russia keeps the winter (standard) time all year.
+      return zone == null ? TimeSpan.Zero : TimeSpan.FromHours(zone.WinterHourDiv);
     }
 
     /// <summary>
@@ -82,33 +107,45 @@ namespace Order.Common {
     /// from one date to another.
     /// </summary>
     public TimeSpan GetCustomerTimeZoneShiftForDate(DateTime date) {
-      return default(TimeSpan);
+      return GetTimeShiftForZone(Customer?.GetTimeZoneForDate(date) ?? Customer?.TimeZone);
     }
 
     ///<summary>
     /// Получить разницу в таймзоне в завимости от дня торгов (смещение по времени из положения о торгах)
     ///</summary>
     private TimeSpan GetReductionCustomerTimeZoneShiftForDate(DateTime date) {
-      return default(TimeSpan);
+      // The zone of the procedure's first customer (the one the regulations name), else the organizer's.
+      var customer = Заказчики_процедуры().Select(rc => rc.Customer).FirstOrDefault(c => c != null);
+      return customer == null ? GetCustomerTimeZoneShiftForDate(date) : GetTimeShiftForZone(customer.GetTimeZoneForDate(date) ?? customer.TimeZone);
     }
 
     ///<summary>
     /// Получить разницу в таймзоне в завимости от дня торгов (смещение по времени из торгов)
     ///</summary>
     public TimeSpan GetCustomerTimeZoneShiftForTradeBeginDate(DateTime date) {
-      return default(TimeSpan);
+      // The organizer may set the trade begin time in the zone of the procedure's customer.
+      return Customer != null && Customer.SetTradeBeginTimeInReductionCustomerTimeZone
+        ? GetReductionCustomerTimeZoneShiftForDate(date)
+        : GetCustomerTimeZoneShiftForDate(date);
     }
     /// <summary>
     /// Has no date argument, unlike the methods above. Use one of the date-based methods when the
     /// value must match a particular day of the procedure.
     /// </summary>
-    public TimeSpan CustomerTimeZoneShift => default(TimeSpan);
+    public TimeSpan CustomerTimeZoneShift => GetCustomerTimeZoneShiftForDate(DateTime.Now);
 
     /// <summary>
     /// The executor, comment and signature are passed in together, so a deletion always carries who
     /// did it and the signed reason.
     /// </summary>
     public void DeleteContracts(int executorId, string executorType, string comment, byte[] sign) {
+      foreach (var contract in Contracts()) {
+        var reductionCustomer = Заказчики_процедуры().FirstOrDefault(rc => rc.Contract == contract);
+        if (reductionCustomer != null)
+          Задать_контракт_заказчика(reductionCustomer.Customer, null);
+        contract.Delete();
+      }
+      AddAction("Удаление контрактов", executorId, executorType, comment, sign);
     }
 
     /// <summary>
@@ -116,6 +153,10 @@ namespace Order.Common {
     /// whether the registrator history is written.
     /// </summary>
     public void SendDelayedPublicationContracts(bool enableRegistratorHistory, ContractState contractStateFilter) {
+      // A delayed contract goes out as concluded; the procedure is then completed if none is left.
+      foreach (var contract in Contracts().Where(c => contractStateFilter != null && c.ContractState != null && c.ContractState.ID == contractStateFilter.ID))
+        contract.Контракт_заключен(enableRegistratorHistory);
+      ContractConcludedOrRejected();
     }
 
     /// <summary>
@@ -140,17 +181,17 @@ namespace Order.Common {
     /// </summary>
     [Obsolete("Устарел. Использовать HasContracts")]
     public bool HasContractsInServer() {
-      return default(bool);
+      return HasContracts();
     }
 
     public bool HasContracts() {
-      return default(bool);
+      return Contracts().Count > 0;
     }
 
     public Customer ReductionInitiator => default(Customer);
 
     public bool HasAnyPriceOffers() {
-      return default(bool);
+      return HasAnyPriceOffersExcept(null);
     }
 
     /// <summary>
@@ -158,15 +199,16 @@ namespace Order.Common {
     /// ignored.
     /// </summary>
     public bool HasAnyPriceOffersExcept(LotParticipant lotPart) {
-      return default(bool);
+      return LotParticipants.Any(lp => !lp.IsCancel && lp.LastOfferDate != null && lp != lotPart);
     }
 
+    /// <summary>The revision of the latest first protocol (0 when there is none).</summary>
     public int GetVersionModificationFirstProtocol() {
-      return default(int);
+      return Протоколы(ProtocolType.Протокол_рассмотрения_заявок).Select(p => p.RevisionNumber).DefaultIfEmpty().Last();
     }
 
     public int GetVersionModificationSecondProtocol() {
-      return default(int);
+      return Протоколы(ProtocolType.Протокол_подведения_итогов).Select(p => p.RevisionNumber).DefaultIfEmpty().Last();
     }
 
     /// <summary>
@@ -506,7 +548,7 @@ namespace Order.Common {
     ///<summary>
     ///Участники лотов
     ///</summary>
-    public System.Collections.Generic.IEnumerable<LotParticipant> LotParticipants => default(System.Collections.Generic.IEnumerable<LotParticipant>);
+    public System.Collections.Generic.IEnumerable<LotParticipant> LotParticipants => SearchByAttributes<LotParticipant>(new Hashtable { { "Reduction", this } });
 
     ///<summary>
     ///Полученный протокол первой закупки

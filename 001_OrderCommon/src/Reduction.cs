@@ -237,12 +237,14 @@ namespace Order.Common
         /// <summary>
         /// Начальная цена торгов
         /// </summary>
-        public decimal Начальная_цена_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Без начальной цены процедуры - сумма максимальных цен её заказчиков (НМЦК).</remarks>
+        public decimal Начальная_цена_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => StartPrice ?? Заказчики_процедуры().Sum(rc => rc.MaxPrice); }
 
         /// <summary>
         /// Лучшая цена на торгах
         /// </summary>
-        public decimal Лучшая_цена_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Пока предложений нет, лучшая цена - начальная.</remarks>
+        public decimal Лучшая_цена_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => Получить_список_предложений_отсортированный.Cast<LotParticipant>().Select(lp => (decimal?)lp.Index).FirstOrDefault() ?? Начальная_цена_торгов; }
 
         /// <summary>
         /// Размер обеспечения в рублях (система электронных торгов)
@@ -272,19 +274,24 @@ namespace Order.Common
         /// <remarks>
         /// В аукционах по 44 и 223 не задается. Расчитывается автоматически в бд по 20 календарных дней до даты проведения торгов
         /// </remarks>
-        public DateTime Крайний_срок_публикации_первого_протокола { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public DateTime Крайний_срок_публикации_первого_протокола { [MethodImpl(MethodImplOptions.NoInlining)] get => FirstProtocolExpirationDateMSK ?? ReductionLot?.ConsiderationEndDate ?? default(DateTime); }
 
         /// <summary>
         /// Крайний срок публикации итогового протокола (ч. 16 ст 3 94-ФЗ)
         /// </summary>
-        public DateTime Крайний_срок_публикации_итогового_протокола { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Без заданного срока - три дня с публикации протокола проведения торгов (ч. 8 ст. 69 44-ФЗ).</remarks>
+        public DateTime Крайний_срок_публикации_итогового_протокола { [MethodImpl(MethodImplOptions.NoInlining)] get => SecondProtocolExpirationDateMSK ?? TradeProtocolPublishDate?.AddDays(3) ?? default(DateTime); }
 
         /// <summary>
         /// Крайний срок направления проекта контракта заказчиком (для s_complete только 223)
         /// </summary>
-        public DateTime Крайний_срок_направления_проекта_контракта_заказчиком { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Пять дней с публикации итогового протокола (ч. 2 ст. 70 44-ФЗ); до неё не задан.</remarks>
+        public DateTime Крайний_срок_направления_проекта_контракта_заказчиком { [MethodImpl(MethodImplOptions.NoInlining)] get => ResultProtocolPublishDate?.AddDays(5) ?? default(DateTime); }
 
-        public DateTimeOffset TradeBeginDate_Local { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <summary>
+        /// Начало торгов по времени заказчика (то же мгновение со смещением его часового пояса)
+        /// </summary>
+        public DateTimeOffset TradeBeginDate_Local { [MethodImpl(MethodImplOptions.NoInlining)] get => TradeBeginDate.ToOffset(MoscowUtcOffset + GetCustomerTimeZoneShiftForTradeBeginDate(TradeBeginDate.DateTime)); }
 
         #endregion
 
@@ -342,6 +349,25 @@ namespace Order.Common
             recomended_best_val = 0;
             from1 = to1 = 0;
             from2 = to2 = 0;
+
+            // Участник, чьё предложение уже лучшее, своё предложение не улучшает (ч. 9 ст. 68 44-ФЗ).
+            var best = Получить_список_предложений_отсортированный.Cast<LotParticipant>().FirstOrDefault();
+            if (lot_part == null || best == lot_part)
+                return false;
+
+            // Первый диапазон - в пределах шага торгов от лучшей цены (от step до минимального шага, в
+            // процентах начальной цены); рекомендуется лучшая цена, улучшенная на минимальный шаг.
+            var sign = DownturnTrading ? -1 : 1;
+            var bestPrice = Лучшая_цена_торгов;
+            from1 = bestPrice + sign * Начальная_цена_торгов * step / 100;
+            to1 = recomended_best_val = bestPrice + sign * Начальная_цена_торгов * Шаг_торгов_минимальный / 100;
+
+            // Второй диапазон - между лучшей ценой и собственным предложением участника, без учета шага.
+            if (lot_part.LastOfferDate != null)
+            {
+                from2 = bestPrice;
+                to2 = lot_part.Index;
+            }
             return true;
         }
         /// <summary>
@@ -350,9 +376,11 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsProtocolStateReadyForContractCreate(out string errorMessage)
         {
-            // Like the other questions below, this only delegates. RealReduction must be set,
-            // because a call on a null reference throws.
-            return RealReduction.IsProtocolStateReadyForContractCreate(out errorMessage);
+            // Контракт составляется по опубликованному итоговому протоколу (или протоколу единственной заявки).
+            var ready = Протоколы(ProtocolType.Протокол_подведения_итогов).Concat(Протоколы(ProtocolType.Протокол_рассмотрения_единственной_заявки))
+                .Any(p => p.PublicationDate != null);
+            errorMessage = ready ? null : "Итоговый протокол не опубликован";
+            return ready;
         }
 
         /// <summary>
@@ -361,7 +389,15 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_может_ли_заказчик_создать_контракт(Customer customer, out string err)
         {
-            return RealReduction.Вопрос_может_ли_заказчик_создать_контракт(customer, out err);
+            if (!IsProtocolStateReadyForContractCreate(out err))
+                return false;
+
+            err = Вопрос_Заключение_Контракта_заблокировано() ? "Заключение контракта заблокировано"
+                : Победитель == null ? "Нет участника, с которым заключается контракт"
+                : Запись_заказчика(customer) == null ? "Заказчик не участвует в процедуре"
+                : Получить_контракт_заказчика(customer) != null ? "Контракт заказчика уже создан"
+                : null;
+            return err == null;
         }
 
         /// <summary>
@@ -370,7 +406,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Contract Получить_контракт_заказчика(Customer customer)
         {
-            return RealReduction.Получить_контракт_заказчика(customer);
+            return Запись_заказчика(customer)?.Contract;
         }
 
         /// <summary>
@@ -379,7 +415,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Задать_контракт_заказчика(Customer customer, Contract contract)
         {
-            return RealReduction.Задать_контракт_заказчика(customer, contract);
+            // Контракт хранится в записи заказчика процедуры; без записи задать его некому.
+            var reductionCustomer = Запись_заказчика(customer);
+            if (reductionCustomer == null)
+                return false;
+
+            reductionCustomer.Contract = contract;
+            reductionCustomer.Save();
+            return true;
         }
 
         /// <summary>
@@ -388,7 +431,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Разрешено_удалять()
         {
-            return RealReduction.Вопрос_Разрешено_удалять();
+            // Удаляется только не размещенная процедура без заявок.
+            return !Вопрос_Это_размещенный_лот() && !LotParticipants.Any();
         }
 
         /// <summary>
@@ -397,7 +441,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Это_размещенный_лот()
         {
-            return RealReduction.Вопрос_Это_размещенный_лот();
+            return PublicationDate != default(DateTime);
         }
 
         /// <summary>
@@ -406,7 +450,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Разрешено_вносить_изменения()
         {
-            return RealReduction.Вопрос_Разрешено_вносить_изменения();
+            return Вопрос_Разрешено_вносить_изменения(out _);
         }
 
         /// <summary>
@@ -415,7 +459,12 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Разрешено_вносить_изменения(out string s)
         {
-            return RealReduction.Вопрос_Разрешено_вносить_изменения(out s);
+            // Изменения вносятся, пока процедура формируется или идет подача заявок и ее срок не истек.
+            s = Вопрос_Наличие_Блокировки() ? "Процедура заблокирована"
+                : State != null && !В_состоянии(ReductionState.Подача_заявок) ? "Подача заявок окончена"
+                : Вопрос_Это_размещенный_лот() && Подача_заявок_окончена() ? "Срок подачи заявок истек"
+                : null;
+            return s == null;
         }
 
         /// <summary>
@@ -424,7 +473,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Можно_ли_отменить_аукцион()
         {
-            return RealReduction.Вопрос_Можно_ли_отменить_аукцион();
+            return Вопрос_Можно_ли_отменить_аукцион(out _);
         }
 
         /// <summary>
@@ -433,7 +482,12 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Можно_ли_отменить_аукцион(out string s)
         {
-            return RealReduction.Вопрос_Можно_ли_отменить_аукцион(out s);
+            // Отменяется процедура, которая формируется или принимает заявки.
+            s = В_состоянии(ReductionState.Отменен) ? "Процедура уже отменена"
+                : Вопрос_Аукцион_заблокирован() ? "Процедура заблокирована"
+                : State != null && !В_состоянии(ReductionState.Подача_заявок) ? "Подача заявок окончена, процедура не может быть отменена"
+                : null;
+            return s == null;
         }
 
         /// <summary>
@@ -446,25 +500,32 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Можно_ли_подать_протокол_рассмотрения_заявок(out string err, ReductionProtocol first_protocol)
         {
-            return RealReduction.Вопрос_Можно_ли_подать_протокол_рассмотрения_заявок(out err, first_protocol);
+            return Можно_подать_протокол(first_protocol, ReductionState.Рассмотрение_заявок, "Процедура не на рассмотрении заявок", out err);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CanCreateSingleRequestProtocol(ReductionProtocol singleRequestProtocol, out string errorMessage)
         {
-            return RealReduction.CanCreateSingleRequestProtocol(singleRequestProtocol, out errorMessage);
+            // Протокол единственной заявки один на процедуру и составляется, когда подана ровно одна заявка.
+            errorMessage = Протоколы(ProtocolType.Протокол_рассмотрения_единственной_заявки).Any(p => p != singleRequestProtocol) ? "Протокол рассмотрения единственной заявки уже создан"
+                : singleRequestProtocol?.PublicationDate != null ? "Протокол уже опубликован"
+                : Вопрос_Аукцион_заблокирован() ? "Процедура заблокирована"
+                : !В_состоянии(ReductionState.Рассмотрение_заявок) ? "Процедура не на рассмотрении заявок"
+                : Получить_число_поданных_заявок != 1 ? "Подана не одна заявка"
+                : null;
+            return errorMessage == null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool HasSingleRequestProtocol()
         {
-            return RealReduction.HasSingleRequestProtocol();
+            return Протоколы(ProtocolType.Протокол_рассмотрения_единственной_заявки).Any();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CanCreateSingleRequestProtocol(out string errorMessage)
         {
-            return RealReduction.CanCreateSingleRequestProtocol(out errorMessage);
+            return CanCreateSingleRequestProtocol(null, out errorMessage);
         }
 
         /// <summary>
@@ -473,7 +534,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Можно_ли_подать_итоговый_протокол(ReductionProtocol second_protocol)
         {
-            return RealReduction.Вопрос_Можно_ли_подать_итоговый_протокол(second_protocol);
+            return Вопрос_Можно_ли_подать_итоговый_протокол(out _, second_protocol);
         }
 
         /// <summary>
@@ -482,13 +543,15 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Можно_ли_подать_итоговый_протокол(out string err, ReductionProtocol second_protocol)
         {
-            return RealReduction.Вопрос_Можно_ли_подать_итоговый_протокол(out err, second_protocol);
+            return Можно_подать_протокол(second_protocol, ReductionState.Подведение_итогов, "Процедура не на подведении итогов", out err);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsFirstProtocolOneRequestDelayedPublication()
         {
-            return RealReduction.IsFirstProtocolOneRequestDelayedPublication();
+            // Первый протокол по одной заявке ждет отложенной публикации.
+            return Протоколы(ProtocolType.Протокол_рассмотрения_заявок)
+                .Any(p => p.DelayedPublicationDate != null && p.PublicationDate == null && p.ProtocolLotParticipants.Count == 1);
         }
 
         /// <summary>
@@ -497,7 +560,10 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Аукцион_признан_состоявшимся()
         {
-            return RealReduction.Вопрос_Аукцион_признан_состоявшимся();
+            // Аукцион не состоялся, если подано, допущено или признано соответствующими по вторым
+            // частям меньше двух заявок или не было ни одного предложения о цене (LawText).
+            return Получить_число_поданных_заявок > 1 && Допущенные_заявки_на_участие.Count > 1 && HasAnyPriceOffers()
+                   && Допущенные_по_второй_части_заявки.Count > 1;
         }
 
         /// <summary>
@@ -506,7 +572,12 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Разрешено_добавлять_разъяснения(out string err)
         {
-            return RealReduction.Вопрос_Разрешено_добавлять_разъяснения(out err);
+            // Разъяснения даются по размещенной процедуре до окончания подачи заявок.
+            err = !Вопрос_Это_размещенный_лот() ? "Процедура не размещена"
+                : Вопрос_Аукцион_заблокирован() ? "Процедура заблокирована"
+                : !В_состоянии(ReductionState.Подача_заявок) || Подача_заявок_окончена() ? "Подача заявок окончена"
+                : null;
+            return err == null;
         }
 
         /// <summary>
@@ -515,104 +586,113 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Разрешено_подавать_запрос_на_разъяснения()
         {
-            return RealReduction.Вопрос_Разрешено_подавать_запрос_на_разъяснения();
+            return Вопрос_Это_размещенный_лот() && В_состоянии(ReductionState.Подача_заявок) && !Подача_заявок_окончена();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Разрешено_подавать_запрос_на_разъяснения_результатов_аукциона(out string s)
         {
-            return RealReduction.Вопрос_Разрешено_подавать_запрос_на_разъяснения_результатов_аукциона(out s);
+            // Результаты разъясняются после публикации итогового протокола, пока процедура не завершена.
+            s = !Протоколы(ProtocolType.Протокол_подведения_итогов).Any(p => p.PublicationDate != null) ? "Итоговый протокол не опубликован"
+                : В_состоянии(ReductionState.Контракты_заключены, ReductionState.Отменен, ReductionState.Завершена_без_заключения_контрактов) ? "Процедура завершена"
+                : null;
+            return s == null;
         }
 
         /// <summary>
         /// Шаг торгов - минимальное значение процентного изменения цены
         /// </summary>
-        public decimal Шаг_торгов_минимальный { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Шаг аукциона - от 0,5 до 5 процентов начальной цены (ч. 6 ст. 68 44-ФЗ).</remarks>
+        public decimal Шаг_торгов_минимальный { [MethodImpl(MethodImplOptions.NoInlining)] get => 0.5m; }
 
         /// <summary>
         /// Шаг торгов - максимальное значение процентного изменения цены
         /// </summary>
-        public decimal Шаг_торгов_максимальный { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public decimal Шаг_торгов_максимальный { [MethodImpl(MethodImplOptions.NoInlining)] get => 5m; }
 
         /// <summary>
         /// Получить число поданных заявок
         /// </summary>
-        public int Получить_число_поданных_заявок { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public int Получить_число_поданных_заявок { [MethodImpl(MethodImplOptions.NoInlining)] get => Полученные_заявки_на_участие.Count; }
 
         /// <summary>
         /// Получить список предложений отсортированный
         /// </summary>
-        public List<BaseObject> Получить_список_предложений_отсортированный { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Получить_список_предложений_отсортированный { [MethodImpl(MethodImplOptions.NoInlining)] get => По_предложениям(Получить_список_участников_сделавших_предложения); }
 
         /// <summary>
         /// Определить Участника с которым будет заключен контракт
         /// </summary>
-        public LotParticipant Получить_предварительного_участника_с_которым_будет_заключен_контракт { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public LotParticipant Получить_предварительного_участника_с_которым_будет_заключен_контракт { [MethodImpl(MethodImplOptions.NoInlining)] get => Допущенные_заявки_на_участие_отсортированный_по_предложениям.Cast<LotParticipant>().FirstOrDefault(); }
 
         /// <summary>
         /// Получить победителей
         /// </summary>
-        public List<BaseObject> Получить_победителей { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Соответствующие по вторым частям заявки в порядке предложений: первая - победитель.</remarks>
+        public List<BaseObject> Получить_победителей { [MethodImpl(MethodImplOptions.NoInlining)] get => Допущенные_по_второй_части_заявки_отсортированный_по_предложениям; }
 
         /// <summary>
         /// Получить 3x победителей
         /// </summary>
-        public List<BaseObject> Получить_3x_победителей { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Получить_3x_победителей { [MethodImpl(MethodImplOptions.NoInlining)] get => Получить_победителей.Take(3).ToList(); }
 
         /// <summary>
         /// Получить победителя
         /// </summary>
-        public LotParticipant Победитель { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public LotParticipant Победитель { [MethodImpl(MethodImplOptions.NoInlining)] get => Получить_победителей.Cast<LotParticipant>().FirstOrDefault(); }
 
         /// <summary>
         /// Все заявки на участие
         /// </summary>
-        public List<BaseObject> Все_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Все_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => LotParticipants.Cast<BaseObject>().ToList(); }
 
         /// <summary>
         /// Полученные заявки на участие
         /// </summary>
-        public List<BaseObject> Полученные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Поданные и не отозванные заявки.</remarks>
+        public List<BaseObject> Полученные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => LotParticipants.Where(lp => !lp.IsCancel && lp.Status != null && !В_статусе(lp, LotParticipantStatus.Формируется, LotParticipantStatus.Отозвана_участником)).Cast<BaseObject>().ToList(); }
 
         /// <summary>
         /// Допущенные заявки на участие
         /// </summary>
-        public List<BaseObject> Допущенные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Первые части соответствуют; статусы рассмотрения вторых частей и контракта идут после допуска.</remarks>
+        public List<BaseObject> Допущенные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => Заявки_в_статусах(LotParticipantStatus.Первая_часть_соответствует, LotParticipantStatus.Вторая_часть_соответствует, LotParticipantStatus.Вторая_часть_не_соответствует,
+            LotParticipantStatus.Вторая_часть_не_рассмотрена, LotParticipantStatus.Контракт_не_заключен, LotParticipantStatus.Контракт_заключен, LotParticipantStatus.Контракт_расторгнут); }
 
         /// <summary>
         /// Ожидающие на рассмотрение заказчиком заявки
         /// </summary>
-        public List<BaseObject> Ожидающие_на_рассмотрение_заказчиком_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Ожидающие_на_рассмотрение_заказчиком_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => Заявки_в_статусах(LotParticipantStatus.Ожидает_рассмотрения, LotParticipantStatus.Утверждена_оператором); }
 
         /// <summary>
         /// Допущенные заявки на участие отсортированный по предложениям
         /// </summary>
-        public List<BaseObject> Допущенные_заявки_на_участие_отсортированный_по_предложениям { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Допущенные_заявки_на_участие_отсортированный_по_предложениям { [MethodImpl(MethodImplOptions.NoInlining)] get => По_предложениям(Допущенные_заявки_на_участие); }
 
         /// <summary>
         /// Не допущенные заявки на участие
         /// </summary>
-		public List<BaseObject> Не_допущенные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+		public List<BaseObject> Не_допущенные_заявки_на_участие { [MethodImpl(MethodImplOptions.NoInlining)] get => Заявки_в_статусах(LotParticipantStatus.Отклонена_оператором, LotParticipantStatus.Первая_часть_не_соответствует); }
 
         /// <summary>
         /// Получить список участников сделавших предложения
         /// </summary>
-        public List<BaseObject> Получить_список_участников_сделавших_предложения { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Получить_список_участников_сделавших_предложения { [MethodImpl(MethodImplOptions.NoInlining)] get => Допущенные_заявки_на_участие.Cast<LotParticipant>().Where(lp => lp.LastOfferDate != null).Cast<BaseObject>().ToList(); }
 
         /// <summary>
         /// Допущенные по второй части заявки
         /// </summary>
-        public List<BaseObject> Допущенные_по_второй_части_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Допущенные_по_второй_части_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => Заявки_в_статусах(LotParticipantStatus.Вторая_часть_соответствует, LotParticipantStatus.Контракт_не_заключен, LotParticipantStatus.Контракт_заключен, LotParticipantStatus.Контракт_расторгнут); }
 
         /// <summary>
         /// Допущенные по второй части заявки отсортированный по предложениям
         /// </summary>
-        public List<BaseObject> Допущенные_по_второй_части_заявки_отсортированный_по_предложениям { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Допущенные_по_второй_части_заявки_отсортированный_по_предложениям { [MethodImpl(MethodImplOptions.NoInlining)] get => По_предложениям(Допущенные_по_второй_части_заявки); }
 
         /// <summary>
         /// Не допущенные по второй части заявки
         /// </summary>
-        public List<BaseObject> Не_допущенные_по_второй_части_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public List<BaseObject> Не_допущенные_по_второй_части_заявки { [MethodImpl(MethodImplOptions.NoInlining)] get => Заявки_в_статусах(LotParticipantStatus.Вторая_часть_не_соответствует); }
 
         /// <summary>
         /// Файлы для отображения в вебе [LotDoc]
@@ -629,7 +709,8 @@ namespace Order.Common
         /// <summary>
         /// Цена контракта
         /// </summary>
-        public decimal Цена_контракта { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Предложение победителя; без предложений контракт заключается по начальной цене.</remarks>
+        public decimal Цена_контракта { [MethodImpl(MethodImplOptions.NoInlining)] get => Победитель?.LastOfferDate != null ? Победитель.Index : Начальная_цена_торгов; }
 
         /// <summary>
         /// Валюта аукциона
@@ -638,19 +719,20 @@ namespace Order.Common
         #endregion
 
         /// <summary>
-        /// Saving is delegated to RealReduction, so a wrapper instance persists the underlying
-        /// reduction.
+        /// Saving is delegated to RealReduction when it is another reduction, so a wrapper instance
+        /// persists the underlying reduction.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override BaseObject Save(bool checkExisting, bool onlySave)
         {
-            return RealReduction.Save(checkExisting, onlySave);
+            // A standalone reduction (RealReduction unset or itself) saves itself.
+            return RealReduction == null || RealReduction == this ? base.Save(checkExisting, onlySave) : RealReduction.Save(checkExisting, onlySave);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override SaveProcess GetSaveProcess(bool checkExisting, bool onlySave)
         {
-            return RealReduction.GetSaveProcess(checkExisting, onlySave);
+            return RealReduction == null || RealReduction == this ? base.GetSaveProcess(checkExisting, onlySave) : RealReduction.GetSaveProcess(checkExisting, onlySave);
         }
 
         /// <summary>
@@ -933,22 +1015,22 @@ namespace Order.Common
         /// По 44ФЗ. Получить заказчика как организатора торгов.
         /// </summary>
         /// <remarks>Взаимодействует со свойствами "Размещающий заказчик" и "Является ли размещающий заказчик уполномоченным органом".</remarks>
-        public Customer RealOrganizer { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public Customer RealOrganizer { [MethodImpl(MethodImplOptions.NoInlining)] get => Customer != null && ForCustomer != null && !Customer.Роль_Уполномоченный_орган(Customer) ? ForCustomer : Customer; }
 
         /// <summary>
         /// Существует ли протокол подведения итогов заключения контракта
         /// </summary>
-        public bool SingleRequestProtocolExists { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public bool SingleRequestProtocolExists { [MethodImpl(MethodImplOptions.NoInlining)] get => HasSingleRequestProtocol(); }
 
         /// <summary>
         /// Последний созданный протокол
         /// </summary>
-        public ReductionProtocol LastProtocol { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public ReductionProtocol LastProtocol { [MethodImpl(MethodImplOptions.NoInlining)] get => ProtocolLine_DB.Where(p => !p.IsDelayedPublicationCopy).OrderBy(p => p.ObjectID).LastOrDefault(); }
 
         /// <summary>
         /// Печатная форма последнего протокола
         /// </summary>
-        public DocumentFile LastProtocolPrintForm { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public DocumentFile LastProtocolPrintForm { [MethodImpl(MethodImplOptions.NoInlining)] get => LastProtocol?.PrintFormFile; }
 
 
         /// <summary>
@@ -1342,7 +1424,12 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Проверить_дату_окончания_приема_заявок(out string err)
         {
-            return RealReduction.Проверить_дату_окончания_приема_заявок(out err);
+            // Прием заявок оканчивается после публикации (до нее - после текущего момента).
+            var start = Вопрос_Это_размещенный_лот() ? PublicationDate : DateTime.Now;
+            err = Окончание_подачи_заявок == null ? "Не указана дата окончания приема заявок"
+                : Окончание_подачи_заявок <= start ? "Дата окончания приема заявок должна быть позже даты публикации"
+                : null;
+            return err == null;
         }
 
         /// <summary>
@@ -1351,7 +1438,11 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Проверить_дату_окончания_рассмотрения_заявок(out string err)
         {
-            return RealReduction.Проверить_дату_окончания_рассмотрения_заявок(out err);
+            var end = Крайний_срок_публикации_первого_протокола;
+            err = end == default(DateTime) ? "Не указана дата окончания рассмотрения заявок"
+                : Окончание_подачи_заявок != null && end <= Окончание_подачи_заявок ? "Дата окончания рассмотрения заявок должна быть позже окончания приема заявок"
+                : null;
+            return err == null;
         }
 
         /// <summary>
@@ -1360,7 +1451,11 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Проверить_дату_проведения_аукциона(out string err)
         {
-            return RealReduction.Проверить_дату_проведения_аукциона(out err);
+            var considerationEnd = Крайний_срок_публикации_первого_протокола;
+            err = TradeBeginDate == default(DateTimeOffset) ? "Не указана дата проведения торгов"
+                : considerationEnd != default(DateTime) && TradeBeginDate.DateTime <= considerationEnd ? "Дата проведения торгов должна быть позже окончания рассмотрения заявок"
+                : null;
+            return err == null;
         }
         #endregion
 
@@ -1371,7 +1466,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Аукцион_заблокирован()
         {
-            return RealReduction.Вопрос_Аукцион_заблокирован();
+            return IsBlocked || В_состоянии(ReductionState.Blocked);
         }
 
         /// <summary>
@@ -1380,7 +1475,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Заключение_Контракта_заблокировано()
         {
-            return RealReduction.Вопрос_Заключение_Контракта_заблокировано();
+            return IsContractBlocked;
         }
 
         /// <summary>
@@ -1389,7 +1484,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Наличие_Блокировки()
         {
-            return RealReduction.Вопрос_Наличие_Блокировки();
+            return Вопрос_Аукцион_заблокирован() || Вопрос_Заключение_Контракта_заблокировано();
         }
 
 
@@ -1399,7 +1494,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Все_ли_заказчики_утвердили_аукцион()
         {
-            return RealReduction.Вопрос_Все_ли_заказчики_утвердили_аукцион();
+            var customers = Заказчики_процедуры();
+            return customers.Count > 0 && customers.All(rc => Same(rc.State, CommonState.Утвержден));
         }
 
         /// <summary>
@@ -1408,7 +1504,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Есть_ли_отклонения_от_заказчиков()
         {
-            return RealReduction.Вопрос_Есть_ли_отклонения_от_заказчиков();
+            return Заказчики_процедуры().Any(rc => Same(rc.State, CommonState.Отклонен));
         }
 
         /// <summary>
@@ -1417,7 +1513,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Есть_ли_в_списке_заказчик_на_утверждение(Customer customer)
         {
-            return RealReduction.Вопрос_Есть_ли_в_списке_заказчик_на_утверждение(customer);
+            return Same(Запись_заказчика(customer)?.State, CommonState.На_рассмотрении);
         }
 
         /// <summary>
@@ -1426,7 +1522,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Это_дочерний_заказчик_группового_аукциона(Customer customer)
         {
-            return RealReduction.Вопрос_Это_дочерний_заказчик_группового_аукциона(customer);
+            // Заказчик группового аукциона из списка заказчиков процедуры, не ее организатор.
+            return IsGroupReduction && Запись_заказчика(customer) != null && !Same(customer, Customer);
         }
         #endregion 7. Установка блокировки торгов и контракта
 
@@ -1436,7 +1533,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Можно_ли_отменить_редукцион()
         {
-            return RealReduction.Вопрос_Можно_ли_отменить_редукцион();
+            return Вопрос_Можно_ли_отменить_аукцион(out _);
         }
 
         /// <summary>
@@ -1445,7 +1542,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Можно_ли_заблокировать_аукцион()
         {
-            return RealReduction.Вопрос_Можно_ли_заблокировать_аукцион();
+            // Блокируется размещенная, не заблокированная и не завершенная процедура.
+            return Вопрос_Это_размещенный_лот() && !Вопрос_Аукцион_заблокирован()
+                   && !В_состоянии(ReductionState.Отменен, ReductionState.Контракты_заключены, ReductionState.Завершена_без_заключения_контрактов);
         }
 
         /// <summary>
@@ -1454,7 +1553,69 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Вопрос_Можно_ли_смотреть_заявки(Customer customer, out string reason, bool ignoreLotParticipantCheck = false)
         {
-            return RealReduction.Вопрос_Можно_ли_смотреть_заявки(customer, out reason, ignoreLotParticipantCheck);
+            // Заявки видят организатор и заказчики процедуры после окончания подачи заявок.
+            reason = !Same(customer, Customer) && Запись_заказчика(customer) == null ? "Заказчик не участвует в процедуре"
+                : State == null || В_состоянии(ReductionState.Подача_заявок) ? "Заявки доступны после окончания подачи заявок"
+                : !ignoreLotParticipantCheck && Получить_число_поданных_заявок == 0 ? "Заявок не подано"
+                : null;
+            return reason == null;
+        }
+
+        /// <summary>Moscow time, which the stored dates keep, is UTC+3.</summary>
+        private static readonly TimeSpan MoscowUtcOffset = TimeSpan.FromHours(3);
+
+        /// <summary>Окончание подачи заявок</summary>
+        private DateTime? Окончание_подачи_заявок => CollectionEnd ?? RequestEndDate;
+
+        private bool Подача_заявок_окончена() => Окончание_подачи_заявок != null && Окончание_подачи_заявок <= DateTime.Now;
+
+        /// <summary>Процедура в одном из состояний (по идентификатору).</summary>
+        private bool В_состоянии(params ReductionState[] states) => State != null && states.Any(s => s != null && s.ID == State.ID);
+
+        private static bool В_статусе(LotParticipant lotParticipant, params LotParticipantStatus[] statuses) =>
+            lotParticipant.Status != null && statuses.Any(s => s != null && s.ID == lotParticipant.Status.ID);
+
+        /// <summary>Одна и та же хранимая запись (обе пусты - тоже).</summary>
+        private static bool Same(BaseObject a, BaseObject b) => a == null ? b == null : b != null && a.GetType() == b.GetType() && a.ObjectID == b.ObjectID;
+
+        /// <summary>Полученные заявки в одном из статусов.</summary>
+        private List<BaseObject> Заявки_в_статусах(params LotParticipantStatus[] statuses) =>
+            Полученные_заявки_на_участие.Cast<LotParticipant>().Where(lp => В_статусе(lp, statuses)).Cast<BaseObject>().ToList();
+
+        /// <summary>
+        /// Заявки в порядке ценовых предложений: сначала сделавшие предложение, от лучшего (на понижение - меньшего),
+        /// при равных - поданное раньше; затем остальные в порядке подачи.
+        /// </summary>
+        private List<BaseObject> По_предложениям(IEnumerable<BaseObject> lotParticipants) =>
+            lotParticipants.Cast<LotParticipant>()
+                .OrderBy(lp => lp.LastOfferDate == null)
+                .ThenBy(lp => lp.LastOfferDate == null ? 0 : DownturnTrading ? lp.Index : -lp.Index)
+                .ThenBy(lp => lp.LastOfferDate)
+                .ThenBy(lp => lp.ObjectID)
+                .Cast<BaseObject>().ToList();
+
+        /// <summary>Записи заказчиков процедуры.</summary>
+        private List<ReductionCustomer> Заказчики_процедуры() => SearchByAttributes<ReductionCustomer>(new System.Collections.Hashtable { { "Reduction", this } }).ToList();
+
+        private ReductionCustomer Запись_заказчика(Customer customer) =>
+            customer == null ? null : Заказчики_процедуры().FirstOrDefault(rc => Same(rc.Customer, customer));
+
+        /// <summary>Протоколы процедуры данного типа (без копий для отложенной публикации), в порядке создания.</summary>
+        private IEnumerable<ReductionProtocol> Протоколы(ProtocolType type) =>
+            ProtocolLine_DB.Where(p => type != null && p.ProtocolType != null && p.ProtocolType.ID == type.ID && !p.IsDelayedPublicationCopy).OrderBy(p => p.ObjectID);
+
+        /// <summary>
+        /// Протокол подается, если он создан и не опубликован, процедура не заблокирована и находится в состоянии,
+        /// в котором составляется протокол.
+        /// </summary>
+        private bool Можно_подать_протокол(ReductionProtocol protocol, ReductionState state, string stateError, out string err)
+        {
+            err = protocol == null ? "Протокол не создан"
+                : protocol.PublicationDate != null ? "Протокол уже опубликован"
+                : Вопрос_Аукцион_заблокирован() ? "Процедура заблокирована"
+                : !В_состоянии(state) ? stateError
+                : null;
+            return err == null;
         }
     }
 }
