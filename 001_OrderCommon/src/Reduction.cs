@@ -1554,7 +1554,7 @@ namespace Order.Common
         public bool Вопрос_Можно_ли_смотреть_заявки(Customer customer, out string reason, bool ignoreLotParticipantCheck = false)
         {
             // Заявки видят организатор и заказчики процедуры после окончания подачи заявок.
-            reason = !Same(customer, Customer) && Запись_заказчика(customer) == null ? "Заказчик не участвует в процедуре"
+            reason = !Это_заказчик_процедуры(customer) ? "Заказчик не участвует в процедуре"
                 : State == null || В_состоянии(ReductionState.Подача_заявок) ? "Заявки доступны после окончания подачи заявок"
                 : !ignoreLotParticipantCheck && Получить_число_поданных_заявок == 0 ? "Заявок не подано"
                 : null;
@@ -1596,6 +1596,9 @@ namespace Order.Common
 
         /// <summary>Записи заказчиков процедуры.</summary>
         private List<ReductionCustomer> Заказчики_процедуры() => SearchByAttributes<ReductionCustomer>(new System.Collections.Hashtable { { "Reduction", this } }).ToList();
+
+        /// <summary>Организатор или заказчик из списка заказчиков процедуры.</summary>
+        internal bool Это_заказчик_процедуры(Customer customer) => customer != null && (Same(customer, Customer) || Запись_заказчика(customer) != null);
 
         private ReductionCustomer Запись_заказчика(Customer customer) =>
             customer == null ? null : Заказчики_процедуры().FirstOrDefault(rc => Same(rc.Customer, customer));

@@ -11,67 +11,126 @@ namespace Order.Common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void AddNotification(Message message)
 		{
-
+			Notifications.Add(new NotificationObject { ReductionProtocol = this, Reduction = Reduction, ActionMessage = message, CreateDate = DateTime.Now, StartDate = DateTime.Now });
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void AddNotification(RegistratorHistory reg_history)
 		{
-
+			Notifications.Add(new NotificationObject { ReductionProtocol = this, Reduction = Reduction, RegistratorHistory = reg_history, CreateDate = DateTime.Now, StartDate = DateTime.Now });
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public List<CommissionUser> Получить_полный_список_комиссии()
 		{
-			return default(List<CommissionUser>);
+			// Действующие члены комиссии протокола.
+			return Commission == null ? new List<CommissionUser>() : Commission.CommissionUsers.Cast<CommissionUser>().Where(u => u.Active).ToList();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public List<CommissionUser> GetAttendantCommissionUsers()
 		{
-			return default(List<CommissionUser>);
+			// The members linked to this protocol and not switched off.
+			return ListCommissionsWithoutLot.Cast<ReductionProtocolCommissionWithoutLot>().Where(l => l.Active && l.CommissionUser != null).Select(l => l.CommissionUser).ToList();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CommissionResult[] GetAvailableCommissionResults(bool onlyCommon)
 		{
-			return default(CommissionResult[]);
+			// The first protocol admits or refuses; the others find the application conforming or not. A member's
+			// own decision may also record the member absent.
+			var results = ProtocolType != null && ProtocolType.ID == FIRST_PROTOCOL_VERSION
+				? new List<CommissionResult> { CommissionResult.Допущен_к_участию, CommissionResult.Отказ_в_допуске_к_участию }
+				: new List<CommissionResult> { CommissionResult.Соответствует_требованиям, CommissionResult.Не_соответствует_требованиям };
+			if (!onlyCommon)
+				results.Add(CommissionResult.Отсутствует);
+			return results.ToArray();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CommissionResult GetDefaultCommissionUserResult(ProtocolLotParticipant participantRequest)
 		{
-			return default(CommissionResult);
+			// A member's decision starts as the common decision on the application, else as an empty result row.
+			return participantRequest?.CommissionResult ?? new CommissionResult { Protocol = this };
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Синхронизировать_комиссию()
 		{
+			// The protocol lists the commission's members; each member gets a decision on each application.
+			var members = Получить_полный_список_комиссии();
+			var links = ListCommissionsWithoutLot.Cast<ReductionProtocolCommissionWithoutLot>().ToList();
+			foreach (var link in links.Where(l => !members.Contains(l.CommissionUser)))
+			{
+				ListCommissionsWithoutLot.Remove(link);
+				if (!link.IsNew)
+					link.Delete();
+			}
+			foreach (var member in members.Where(m => links.All(l => l.CommissionUser != m)))
+				ListCommissionsWithoutLot.Add(new ReductionProtocolCommissionWithoutLot { ReductionProtocol = this, CommissionUser = member });
 
+			foreach (ProtocolLotParticipant participant in ProtocolLotParticipants)
+				foreach (var member in GetAttendantCommissionUsers().Where(m => participant.Commissions.All(c => c.CommissionUser != m)))
+					participant.LotParticipantCommissions.Add(new LotParticipantCommission
+					{
+						ProtocolLotParticipant = participant,
+						CommissionUser = member,
+						CommissionResult = GetDefaultCommissionUserResult(participant),
+						RejectReason = GetDefaultCommissionUserRejectReason(participant)
+					});
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private string GetDefaultCommissionUserRejectReason(ProtocolLotParticipant participantRequest)
 		{
-			return default(string);
+			// The reason given with a common refusal.
+			var result = participantRequest?.CommissionResult;
+			return result != null && (Same(result, CommissionResult.Отказ_в_допуске_к_участию) || Same(result, CommissionResult.Не_соответствует_требованиям))
+				? participantRequest.Comment
+				: null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Очистить_решения_комиссии(bool keepCommonResolution, bool keepPresenceData)
 		{
-
+			foreach (ProtocolLotParticipant participant in ProtocolLotParticipants)
+			{
+				if (!keepCommonResolution)
+				{
+					participant.CommissionResult = null;
+					participant.Comment = null;
+				}
+				// A member's row that records the member's presence or absence stays when presence data is kept.
+				foreach (var commission in participant.Commissions.ToList())
+				{
+					var result = commission.Result;
+					var presence = result != null && (result.IsAbsent != null || Same(result, CommissionResult.Отсутствует) || Same(result, CommissionResult.Присутствует));
+					if (keepPresenceData && presence)
+						continue;
+					participant.LotParticipantCommissions.Remove(commission);
+					if (!commission.IsNew)
+						commission.Delete();
+				}
+			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public IEnumerable<LotParticipant> GetUnconsideredLotParticipants()
 		{
-			return default(IEnumerable<LotParticipant>);
+			// The first and the single request protocol consider every received application, the final protocol
+			// the admitted ones; those the protocol already lists are considered.
+			if (Reduction == null)
+				return new List<LotParticipant>();
+			var considered = ProtocolLotParticipants.Cast<ProtocolLotParticipant>().Select(p => p.LotParticipant).ToList();
+			var toConsider = ProtocolType != null && ProtocolType.ID == 2 ? Reduction.Допущенные_заявки_на_участие : Reduction.Полученные_заявки_на_участие;
+			return toConsider.Cast<LotParticipant>().Where(lp => !considered.Contains(lp)).ToList();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void CreateProtocolLotParticipantsForUnconsideredLotParticipants()
 		{
-
+			foreach (var lotParticipant in GetUnconsideredLotParticipants())
+				ProtocolLotParticipants.Add(new ProtocolLotParticipant { ReductionProtocol = this, LotParticipant = lotParticipant });
 		}
 
 		/// <summary>
@@ -130,19 +189,21 @@ namespace Order.Common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private DateTime GetFirstProtocolDelayedPublicationDateTime()
 		{
-			return default(DateTime);
+			// The date set for the delayed publication, else the deadline of the first protocol.
+			return DelayedPublicationDate ?? Reduction?.Крайний_срок_публикации_первого_протокола ?? default(DateTime);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private DateTime GetSecondProtocolDelayPublicationDateTime()
 		{
-			return default(DateTime);
+			return DelayedPublicationDate ?? Reduction?.Крайний_срок_публикации_итогового_протокола ?? default(DateTime);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private DateTime GetSingleProtocolDelayedPublicationDateTime()
 		{
-			return default(DateTime);
+			// The single request protocol has no deadline of its own.
+			return DelayedPublicationDate ?? default(DateTime);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -230,22 +291,44 @@ namespace Order.Common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool CanResetFirstProtocolForCustomer(Customer customer, DigitCertificate digitCertificate, out string message)
 		{
-			message = null;
-			return true;
+			// The first protocol is reset before the trading begins.
+			return CanResetForCustomer(ProtocolType.Протокол_рассмотрения_заявок, customer, digitCertificate,
+				Reduction != null && (Reduction.State == null || Reduction.State.ID <= ReductionState.Ожидает_начала_торгов.ID) ? null : "Торги уже начались", out message);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool CanResetSecondProtocolForCustomer(Customer customer, DigitCertificate digitCertificate, out string message)
 		{
-			message = null;
-			return true;
+			// The final protocol is reset while no contract is made by it.
+			return CanResetForCustomer(ProtocolType.Протокол_подведения_итогов, customer, digitCertificate,
+				Reduction != null && !Reduction.HasContracts() ? null : "По процедуре созданы контракты", out message);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool CanResetSingleProtocolForCustomer(Customer customer, DigitCertificate digitCertificate, out string message)
 		{
-			message = null;
-			return true;
+			return CanResetForCustomer(ProtocolType.Протокол_рассмотрения_единственной_заявки, customer, digitCertificate,
+				Reduction != null && !Reduction.HasContracts() ? null : "По процедуре созданы контракты", out message);
+		}
+
+		/// <summary>
+		/// A published protocol of the type is reset by a customer of its procedure, signing with a certificate, while
+		/// the procedure's stage allows it (stageError is null then).
+		/// </summary>
+		private bool CanResetForCustomer(ProtocolType type, Customer customer, DigitCertificate digitCertificate, string stageError, out string message)
+		{
+			message = ProtocolType == null || type == null || ProtocolType.ID != type.ID ? "Протокол другого вида"
+				: PublicationDate == null ? "Протокол не опубликован"
+				: Reduction == null || !Reduction.Это_заказчик_процедуры(customer) ? "Заказчик не участвует в процедуре"
+				: digitCertificate == null ? "Не указан сертификат для подписи"
+				: stageError;
+			return message == null;
+		}
+
+		/// <summary>The same stored row (both present).</summary>
+		private static bool Same(BaseObject a, BaseObject b)
+		{
+			return a != null && b != null && a.GetType() == b.GetType() && a.ObjectID == b.ObjectID;
 		}
 
 		public static PathsCollection AllBaseAttributes
