@@ -327,9 +327,10 @@ namespace Order.Common
         /// <param name="reductionNumber">номер сокращателя</param>
         public static Procedure SelectProcedure(string reductionNumber)
         {
-            // Searches the Number column with a parameter, so the given value is never spliced
-            // into the SQL text. It loads only the base attributes.
-            Procedure procedure = Procedure.SelectOne<Procedure>("[Number] = @num", new Dictionary<string, object>() { { "num", reductionNumber } }, Procedure.AllBaseAttributes);
+            // Searches the PROC_ID column (Synchronize keeps the reduction's number there) with a
+            // parameter, so the given value is never spliced into the SQL text. It loads only the
+            // base attributes.
+            Procedure procedure = Procedure.SelectOne<Procedure>("[PROC_ID] = @num", new Dictionary<string, object>() { { "num", reductionNumber } }, Procedure.AllBaseAttributes);
             return procedure;
         }
 
@@ -454,8 +455,9 @@ namespace Order.Common
             procedure.LastChangeDate = OrdFromTelsavelTender.LastChangeDate = DateTime.Now;
             procedure.ProcedureID = reduction.Number;
 
-            // new Uri normalizes the base address before "/procedure/{ID}" is appended to it.
-            procedure.Url = $"{new Uri(OrdFromTelsavelTender.UrlTelsavel21)}/procedure/{reduction.ID}";
+            // new Uri normalizes the base address (a bare host gets a trailing slash, dropped here)
+            // before "/procedure/{ID}" is appended to it.
+            procedure.Url = $"{new Uri(OrdFromTelsavelTender.UrlTelsavel21).ToString().TrimEnd('/')}/procedure/{reduction.ID}";
             // An empty string, not null, is stored when there is no region or OKATO code.
             procedure.Region = reduction.Region?.CodeOkato == null ? String.Empty : reduction.Region.CodeOkato;
 

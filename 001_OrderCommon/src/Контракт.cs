@@ -19,7 +19,9 @@ namespace Order.Common
     /// </summary>
     public enum ContractProcedureStatus
     {
-        Undefined = 0
+        Undefined = 0,
+        /// <summary>Опубликован (заключен)</summary>
+        Published = 10
     }
 
     /// <summary>
@@ -38,7 +40,11 @@ namespace Order.Common
 
         public ContractType Type { get { return GetPropertyValue<ContractType>(); } set { SetPropertyValue(value); } }
 
+        [DBField("Статус")]
         public ContractProcedureStatus Status { get { return GetPropertyValue<ContractProcedureStatus>(); } set { SetPropertyValue(value); } }
+
+        /// <summary>Заявка участника, с которым заключается договор (колонка Participant_ID)</summary>
+        public LotParticipant Participant { get { return GetObjectRef<LotParticipant>(); } set { SetObjectRef(value); } }
 
         /// <summary>Победитель согласился с условиями (null - ещё не ответил)</summary>
         public bool? WinnerAccepted { get { return GetPropertyValue<bool?>(); } set { SetPropertyValue(value); } }

@@ -314,7 +314,10 @@ namespace ORM.Engine
         }
     }
 
-    /// <summary>Reads dotted paths: the attribute dictionary first, then the C# property, following references.</summary>
+    /// <summary>
+    /// Reads dotted paths: the attribute dictionary first, then the C# property (by its name, else by the column its
+    /// DBField attribute maps it to), following references.
+    /// </summary>
     public static class PathReader
     {
         public static object Read(object target, string path)
@@ -324,7 +327,9 @@ namespace ORM.Engine
                 if (target == null) return null;
                 var name = part.Trim().Trim('[', ']');
                 if (target is BaseObject bo && bo.HasValue(name)) { target = bo.GetRaw(name); continue; }
-                var p = target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                var p = target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    ?? target.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                        .FirstOrDefault(c => string.Equals(c.GetCustomAttribute<DBFieldAttribute>()?.Name, name, StringComparison.OrdinalIgnoreCase));
                 if (p != null) { target = p.GetValue(target); continue; }
                 if (target is BaseObject b2) { target = b2.GetRaw(name); continue; }
                 return null;

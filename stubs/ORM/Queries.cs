@@ -132,7 +132,7 @@ namespace ORM.Engine
             public SortOrder Order { get; }
         }
 
-        public class Descriptor
+        public partial class Descriptor
         {
             public EntityParamDescriptor WhereClause { get; set; }
             public string JoinClause { get; set; }
@@ -143,11 +143,9 @@ namespace ORM.Engine
 
             public List<T> FindList<T>() where T : BaseObject
             {
-                if (!string.IsNullOrWhiteSpace(JoinClause))
-                    throw new NotSupportedException("The in-memory store cannot evaluate this join: " + JoinClause);
                 var condition = SqlCondition.Parse(ConditionClause);
                 var found = ObjectStore.All(typeof(T)).Cast<T>()
-                    .Where(o => (WhereClause == null || WhereClause.Match(o)) && (condition == null || condition.Match(o)));
+                    .Where(o => (WhereClause == null || WhereClause.Match(o)) && (string.IsNullOrWhiteSpace(JoinClause) ? condition == null || condition.Match(o) : Joined(o, condition)));
                 if (OrderByClause != null)
                 {
                     var comparer = Comparer<object>.Create((a, b) => Criterion.Compare(a, b) ?? (a == null ? (b == null ? 0 : -1) : 1));
@@ -156,6 +154,39 @@ namespace ORM.Engine
                         : found.OrderBy(o => ReadColumn(o, OrderByClause.Field), comparer);
                 }
                 return found.ToList();
+            }
+        }
+
+        /// <summary>
+        /// "[INNER] JOIN Table ON Table.Column = Other.Column": the object has a row of the joined table whose column
+        /// equals its own and that meets the condition; the condition names columns with their table (Table.Column).
+        /// </summary>
+        private static readonly Regex Join = new Regex(
+            @"^\s*(?:INNER\s+)?JOIN\s+\[?(?<table>\w+)\]?\s+ON\s+\[?(?<l>\w+)\]?\.\[?(?<lc>\w+)\]?\s*=\s*\[?(?<r>\w+)\]?\.\[?(?<rc>\w+)\]?\s*$", RegexOptions.IgnoreCase);
+
+        private sealed class JoinedRow : BaseObject { }
+
+        public partial class Descriptor
+        {
+            private bool Joined(BaseObject o, Criterion condition)
+            {
+                var m = Join.Match(JoinClause);
+                if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this join: " + JoinClause);
+                var table = m.Groups["table"].Value;
+                var joinedIsLeft = string.Equals(m.Groups["l"].Value, table, StringComparison.OrdinalIgnoreCase);
+                var joinedColumn = m.Groups[joinedIsLeft ? "lc" : "rc"].Value;
+                var ownColumn = m.Groups[joinedIsLeft ? "rc" : "lc"].Value;
+                var ownTable = m.Groups[joinedIsLeft ? "r" : "l"].Value;
+                return ObjectStore.All(PathValues.EntityType(table))
+                    .Where(j => Criterion.Same(ReadColumn(j, joinedColumn), ReadColumn(o, ownColumn)))
+                    .Any(j =>
+                    {
+                        if (condition == null) return true;
+                        var row = new JoinedRow();
+                        row.SetRaw(table, j);
+                        row.SetRaw(ownTable, o);
+                        return condition.Match(row);
+                    });
             }
         }
 
