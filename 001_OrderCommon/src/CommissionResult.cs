@@ -13,35 +13,35 @@ namespace Order.Common
         /// <summary>
         /// Формирование.
         /// </summary>
-        public static CommissionResult Формирование { get { return null; } }
+        public static CommissionResult Формирование { get { return LoadObject<CommissionResult>("Name", "Формирование"); } }
         /// <summary>
         /// На рассмотрении.
         /// </summary>
-        public static CommissionResult На_рассмотрении { get { return null; } }
+        public static CommissionResult На_рассмотрении { get { return LoadObject<CommissionResult>("Name", "На рассмотрении"); } }
         /// <summary>
         /// Допущен к участию.
         /// </summary>
-        public static CommissionResult Допущен_к_участию { get { return null; } }
+        public static CommissionResult Допущен_к_участию { get { return LoadObject<CommissionResult>("Name", "Допущен к участию"); } }
         /// <summary>
         /// Отказ в допуске к участию.
         /// </summary>
-        public static CommissionResult Отказ_в_допуске_к_участию { get { return null; } }
+        public static CommissionResult Отказ_в_допуске_к_участию { get { return LoadObject<CommissionResult>("Name", "Отказ в допуске к участию"); } }
         /// <summary>
         /// Соответствует требованиям.
         /// </summary>
-        public static CommissionResult Соответствует_требованиям { get { return null; } }
+        public static CommissionResult Соответствует_требованиям { get { return LoadObject<CommissionResult>("Name", "Соответствует требованиям"); } }
         /// <summary>
         /// Не соответствует требованиям.
         /// </summary>
-        public static CommissionResult Не_соответствует_требованиям { get { return null; } }
+        public static CommissionResult Не_соответствует_требованиям { get { return LoadObject<CommissionResult>("Name", "Не соответствует требованиям"); } }
         /// <summary>
         /// Отсутствует.
         /// </summary>
-        public static CommissionResult Отсутствует { get { return null; } }
+        public static CommissionResult Отсутствует { get { return LoadObject<CommissionResult>("Name", "Отсутствует"); } }
         /// <summary>
         /// Присутствует.
         /// </summary>
-        public static CommissionResult Присутствует { get { return null; } }
+        public static CommissionResult Присутствует { get { return LoadObject<CommissionResult>("Name", "Присутствует"); } }
 
         /// <summary>	
         /// Все хранимые в БД свойства объекта, включая поля обратных связей

@@ -97,7 +97,7 @@ namespace Order.Common.Tests
 			Assert.Equal(2, considered);
 
 			Assert.True(reduction.Вопрос_может_ли_заказчик_создать_контракт(customer, out _));
-			var contract = new Contract { Reduction = reduction, Customer = customer, LotParticipant = second };
+			var contract = new Contract { Reduction = reduction, Customer = customer, LotParticipant = second, ContractState = ContractState.Формируется };
 			contract.Save();
 			Assert.True(reduction.Задать_контракт_заказчика(customer, contract));
 			Assert.False(reduction.Вопрос_может_ли_заказчик_создать_контракт(customer, out var err));
