@@ -1015,6 +1015,7 @@ namespace Order.Common
         /// По 44ФЗ. Получить заказчика как организатора торгов.
         /// </summary>
         /// <remarks>Взаимодействует со свойствами "Размещающий заказчик" и "Является ли размещающий заказчик уполномоченным органом".</remarks>
+        /// <remarks>Уполномоченный орган организует торги сам; иначе организатор - заказчик, от имени которого размещена процедура.</remarks>
         public Customer RealOrganizer { [MethodImpl(MethodImplOptions.NoInlining)] get => Customer != null && ForCustomer != null && !Customer.Роль_Уполномоченный_орган(Customer) ? ForCustomer : Customer; }
 
         /// <summary>

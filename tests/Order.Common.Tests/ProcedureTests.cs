@@ -3,6 +3,7 @@ using System.Linq;
 using ORM.Engine;
 using Order.Common.Logic;
 using Xunit;
+using TimeZone = Order.Common.TimeZone;
 
 namespace Order.Common.Tests
 {
@@ -36,7 +37,7 @@ namespace Order.Common.Tests
 		[Fact]
 		public void Procedure_LifeCycle_AnswersQuestionsTakesOffersAndPublishesProtocols()
 		{
-			var customer = new Customer();
+			var customer = new Customer { TimeZone = BaseObject.LoadObject<TimeZone>("Name", "МСК+4") };
 			customer.Save();
 			var reduction = new Reduction { Number = "15-0001", Customer = customer, DownturnTrading = true, CollectionEnd = DateTime.Now.AddDays(7) };
 			reduction.SaveAndSynchProcedure();
@@ -45,6 +46,8 @@ namespace Order.Common.Tests
 			Assert.True(reduction.Вопрос_Разрешено_удалять());
 			Assert.True(reduction.Вопрос_Все_ли_заказчики_утвердили_аукцион());
 			Assert.Equal(1000m, reduction.Начальная_цена_торгов);
+			reduction.TradeBeginDate = new DateTimeOffset(2026, 3, 2, 10, 0, 0, TimeSpan.FromHours(3));
+			Assert.Equal(new DateTime(2026, 3, 2, 14, 0, 0), reduction.TradeBeginDate_Local.DateTime);
 
 			reduction.PublicationDate = DateTime.Now;
 			reduction.State = ReductionState.Подача_заявок;
