@@ -334,7 +334,7 @@ namespace ORM.Engine
 
     /// <summary>
     /// Reads dotted paths: the attribute dictionary first, then the C# property, then the property mapped to a
-    /// column of that name ([DBName(schema, table, column)]), following references.
+    /// column of that name ([DBName(schema, table, column)] or [DBField(column)]), following references.
     /// </summary>
     public static class PathReader
     {
@@ -343,7 +343,8 @@ namespace ORM.Engine
 
         private static PropertyInfo Column(Type type, string column) => _columns.GetOrAdd(Tuple.Create(type, column), k =>
             k.Item1.GetProperties(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(p => p.GetCustomAttributes(typeof(DBNameAttribute), true)
-                .Cast<DBNameAttribute>().Any(a => a.Names.Length > 2 && string.Equals(a.Names[a.Names.Length - 1], k.Item2, StringComparison.OrdinalIgnoreCase))));
+                .Cast<DBNameAttribute>().Any(a => a.Names.Length > 2 && string.Equals(a.Names[a.Names.Length - 1], k.Item2, StringComparison.OrdinalIgnoreCase))
+                || string.Equals(p.GetCustomAttribute<DBFieldAttribute>()?.Name, k.Item2, StringComparison.OrdinalIgnoreCase)));
 
         public static object Read(object target, string path)
         {
