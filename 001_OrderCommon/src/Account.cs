@@ -238,6 +238,18 @@ namespace Order.Common {
             }
         }
 
+        public bool IsDeleted
+        {
+            get
+            {
+                return Get<bool>("IsDeleted");
+            }
+            set
+            {
+                Set("IsDeleted", value);
+            }
+        }
+
 
         private static decimal _defaultNDS = 0.18M;
         public static decimal NDS
@@ -680,6 +692,7 @@ namespace Order.Common {
         {
             AccountTransactionType type = TradeContext.AccountTransactionTypes.GetObjectByKey("Установка_кредитного_лимита") as AccountTransactionType;
             AccountTransactionState state = TradeContext.AccountTransactionStates.GetObjectByKey("Исполнен") as AccountTransactionState;
+            this.CreditLimit = sum;
             var trans = TradeContext.AddTransaction(type, state, null, null, this, sum, null, true, comment);
             return trans;
         }
@@ -934,47 +947,35 @@ namespace Order.Common {
                     AccountPaths.IsDeleted == false, AccountPaths.ID)
                 .Where(x => creditRequestAccountID == null || x.ID != creditRequestAccountID).ToArray();
                 
-            // Participant transactions in the done state strictly before dateTime, limited to
-            // canceled-service rows and type 7 rows tied to the participant's accounts, or type 7
-            // rows into a live account of the same participant. Only the four selected columns are
-            // loaded, so the projection below may read no other field.
+            // Done transactions strictly before dateTime that relate to the participant's accounts, or
+            // that went into a live account of the participant from elsewhere. Only the four selected
+            // columns are loaded, so the projection below may read no other field.
             var transactions = TradeContext.AccountTransactions.Find(
-                AccountTransactionPaths.Account.Participant == this.Participant &
-                AccountTransactionPaths.State.ID == AccountTransactionState.Done & AccountTransactionPaths.Date < dateTime &
+                AccountTransactionPaths.State.ID.In(AccountTransactionState.Done) & AccountTransactionPaths.Date < dateTime &
                 (
-                (AccountTransactionPaths.Type.ID == AccountTransactionType.CanceledService &
-                 AccountTransactionPaths.RelatedTo.Equal(sumAccounts, true))
-                |
-                ((AccountTransactionPaths.Type.ID == 7 & AccountTransactionPaths.RelatedTo.Equal(sumAccounts, true))
+                AccountTransactionPaths.RelatedTo.Equal(sumAccounts, true)
                  | (AccountTransactionPaths.DestinationAccount.IsDeleted == false
-                    & AccountTransactionPaths.DestinationAccount.Participant == this.Participant
-                    & AccountTransactionPaths.Type.ID == 7 &
+                    & AccountTransactionPaths.DestinationAccount.Participant == this.Participant &
                     (AccountTransactionPaths.RelatedTo == null | AccountTransactionPaths.RelatedTo != null &
-                     AccountTransactionPaths.RelatedTo.Equal(sumAccounts, false))))
+                     AccountTransactionPaths.RelatedTo.Equal(sumAccounts, false)))
                 ), AccountTransactionPaths.Type.ID, AccountTransactionPaths.Sum, AccountTransactionPaths.Account.ID,
                 AccountTransactionPaths.DestinationAccount.ID
-                ).Select(x => new { TypeID = x.Type.ID, x.Sum, AccountID = x.Account.ID, DID = x.DestinationAccount == null ? (int?)null : x.DestinationAccount.ID })
+                ).Select(x => Effect(x, a => Same(a, this)))
                 .ToArray();
 
-            // A transaction adds its sum only when this account is the source and the destination
-            // differs; every other matching row, including incoming transfers and self-transfers,
-            // subtracts. For example, +100 from here to another account and 40 received gives Sum
-            // = 100 - 40 = 60.
-            balance.Sum = transactions.Sum(x => (x.AccountID == this.ID && x.AccountID != x.DID ? 1 : -1) * x.Sum);
-            // Type 4 raises the blocked amount and types 7, 8, 14, 21 and 25 lower it; any other
-            // type counts zero. Only rows whose source is this account are counted.
-            balance.BlockedSum = transactions.Where(x => x.AccountID == this.ID).Sum(x => (x.TypeID == 4 ? 1 :
-                (x.TypeID == 7 || x.TypeID == 8 || x.TypeID == 14 || x.TypeID == 21 || x.TypeID == 25) ? -1 : 0) * x.Sum);
-            // WithdrawalSum counts the same outgoing rows as the positive side of Sum, but without
-            // sign, so it is the total leaving this account to another one.
-            balance.WithdrawalSum = transactions.Where(x => (x.AccountID == this.ID && x.AccountID != x.DID)).Sum(x => x.Sum);
+            // Each transaction counts by its type for this account (Effect): a deposit enters Sum, a
+            // debit leaves it (and enters its destination), a hold raises BlockedSum and a release
+            // lowers it; WithdrawalSum is the total that left this account.
+            balance.Sum = transactions.Sum(x => x.Sum);
+            balance.BlockedSum = transactions.Sum(x => x.BlockedSum);
+            balance.WithdrawalSum = transactions.Sum(x => x.WithdrawalSum);
             balance.WaitingPaySum = 0M;
 
             // Operator transactions use Date <= dateTime, unlike the strict bound above, so an
             // operator row stamped exactly at dateTime is counted here but a participant row is
             // not.
             var operatorTransactions = TradeContext.AccountTransactions.Find(
-                    AccountTransactionPaths.Account.Participant.ID == Settings.OPERATOR_ID & AccountTransactionPaths.State.ID == AccountTransactionState.Done &
+                    AccountTransactionPaths.Account.Participant.ID == Settings.OPERATOR_ID & AccountTransactionPaths.State.ID.In(AccountTransactionState.Done) &
                     AccountTransactionPaths.Date <= dateTime & AccountTransactionPaths.RelatedTo.Equal(sumAccounts, true),
                     AccountTransactionPaths.Type.ID, AccountTransactionPaths.Sum);
 

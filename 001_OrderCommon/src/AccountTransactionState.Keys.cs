@@ -1,28 +1,29 @@
+using System.Linq;
 using ORM.Engine;
 
 namespace Order.Common
 {
     public partial class AccountTransactionState
     {
-        /// <summary>ID of the executed state, the one balances count.</summary>
-        public static int Done
+        /// <summary>
+        /// IDs of the states in which a transaction is done, the ones balances count: executed, and a hold open or
+        /// closed (a transaction awaiting execution or cancelled moves no money).
+        /// </summary>
+        public static int[] Done
         {
-            get { return TradeContext.AccountTransactionStates.GetObjectByKey("Исполнен").ObjectID; }
+            get { return new[] { "Исполнен", "Открыта", "Закрыта" }.Select(k => TradeContext.AccountTransactionStates.GetObjectByKey(k).ObjectID).ToArray(); }
+        }
+
+        /// <summary>The state is one of the done states.</summary>
+        public static bool IsDone(AccountTransactionState state)
+        {
+            return state != null && Done.Contains(state.ObjectID);
         }
 
         /// <summary>The stored cancelled state.</summary>
         public static AccountTransactionState Cancelled
         {
             get { return (AccountTransactionState)TradeContext.AccountTransactionStates.GetObjectByKey("Отменен"); }
-        }
-    }
-
-    public partial class AccountTransactionType
-    {
-        /// <summary>ID of the type that cancels a payment for services.</summary>
-        public static int CanceledService
-        {
-            get { return TradeContext.AccountTransactionTypes.GetObjectByKey("Отмена_оплаты_услуг").ObjectID; }
         }
     }
 }

@@ -39,8 +39,9 @@ namespace Order.Common
 		}
 
 		/// <summary>
-		/// Books a transaction of the account: the balances before and after are noted on it, and it is stored when
-		/// save is set and skipSave is not.
+		/// Books a transaction of the account, related to it: a done one moves the sums of its accounts, the balances
+		/// before and after are noted on it, and it is stored (with a new info it belongs to) when save is set and
+		/// skipSave is not.
 		/// </summary>
 		public static AccountTransaction AddTransaction(AccountTransactionType type, AccountTransactionState state, LotParticipant lotParticipant,
 			Reduction reduction, Account account, decimal sum, DocumentFile file, bool save, string comment,
@@ -65,13 +66,42 @@ namespace Order.Common
 			trans.CreateDate = now;
 			trans.ActionDate = now;
 			trans["Date"] = now;
+			trans["RelatedTo"] = account;
 			if (account != null)
 				trans.Before(account);
+			if (AccountTransactionState.IsDone(state))
+				Move(trans, 1);
 			if (save && !skipSave)
+			{
+				if (transactionInfo != null && transactionInfo.IsNew)
+					transactionInfo.Save();
 				trans.Save();
+			}
 			if (account != null)
 				trans.After(account);
 			return trans;
+		}
+
+		/// <summary>Moves the sums of the transaction's account and destination by what it does; direction -1 takes it back.</summary>
+		internal static void Move(AccountTransaction trans, int direction)
+		{
+			foreach (var account in new[] { trans.Account, trans.DestinationAccount }.Where(a => a != null).Distinct())
+			{
+				var effect = Account.Effect(trans, a => Account.Same(a, account));
+				account.Sum += direction * effect.Sum;
+				account.BlockedSum += direction * effect.BlockedSum;
+				account.WithdrawalSum += direction * effect.WithdrawalSum;
+			}
+		}
+
+		/// <summary>Puts the transaction into the state and stores it; entering or leaving the done states moves the sums.</summary>
+		internal static void SetState(AccountTransaction trans, AccountTransactionState state)
+		{
+			var wasDone = AccountTransactionState.IsDone(trans.State);
+			trans.State = state;
+			if (wasDone != AccountTransactionState.IsDone(state))
+				Move(trans, wasDone ? -1 : 1);
+			trans.Save();
 		}
 
 		public static AccountTransaction AddTransaction(AccountTransactionType type, AccountTransactionState state, LotParticipant lotParticipant,
@@ -138,34 +168,29 @@ namespace Order.Common
 		}
 
 		/// <summary>
-		/// Balance of the participant's accounts from the executed transactions up to the date (inclusive or not):
-		/// money leaving an account for another adds, every other row subtracts, as Account's own balance counts.
+		/// Balance of the participant's accounts from the done transactions up to the date (inclusive or not), each counted
+		/// by its type as Account's own balance counts it; transfers between the participant's accounts move nothing.
 		/// </summary>
 		public decimal GetSumForParticipantAccounts(object participant, DateTime date, bool inclusive, string eOrigin = null,
 			int? excludedAccountId = null, bool includeDeleted = false)
 		{
 			var ids = AccountIds(participant, eOrigin, excludedAccountId, includeDeleted);
-			return Done(date, inclusive).Where(t => Touches(t, ids))
-				.Sum(t => (IsFrom(t, ids) && !IsTo(t, ids) ? 1 : -1) * t.Sum);
+			return Done(date, inclusive).Sum(t => Account.Effect(t, a => ids.Contains(a.ObjectID)).Sum);
 		}
 
-		/// <summary>Blocked money of the participant's accounts: holds (type 4) less their releases (types 7, 8, 14, 21, 25).</summary>
+		/// <summary>Blocked money of the participant's accounts: their holds less their releases.</summary>
 		public decimal GetBlockedSumForParticipantAccounts(object participant, DateTime date, string eOrigin = null,
 			int? excludedAccountId = null, bool includeDeleted = false)
 		{
 			var ids = AccountIds(participant, eOrigin, excludedAccountId, includeDeleted);
-			return Done(date, false).Where(t => IsFrom(t, ids)).Sum(t =>
-			{
-				var type = t.Type == null ? 0 : t.Type.ObjectID;
-				return (type == 4 ? 1 : (type == 7 || type == 8 || type == 14 || type == 21 || type == 25) ? -1 : 0) * t.Sum;
-			});
+			return Done(date, false).Sum(t => Account.Effect(t, a => ids.Contains(a.ObjectID)).BlockedSum);
 		}
 
 		/// <summary>Money the participant's accounts sent to other accounts up to the date.</summary>
 		public decimal GetOffsetSumForParticipantAccounts(object participant, DateTime date, string eOrigin = null)
 		{
 			var ids = AccountIds(participant, eOrigin, null, false);
-			return Done(date, false).Where(t => IsFrom(t, ids) && !IsTo(t, ids)).Sum(t => t.Sum);
+			return Done(date, false).Sum(t => Account.Effect(t, a => ids.Contains(a.ObjectID)).WithdrawalSum);
 		}
 
 		/// <summary>Service payments (transactions of the given types) of the participant's accounts awaiting payment.</summary>
@@ -180,7 +205,7 @@ namespace Order.Common
 		private static HashSet<int> AccountIds(object participant, string eOrigin, int? excludedAccountId, bool includeDeleted)
 		{
 			return new HashSet<int>(BaseObject.SearchByAttributes<Account>(new Hashtable { { "Participant", participant } })
-				.Where(a => includeDeleted || !Equals(a.GetRaw("IsDeleted"), true))
+				.Where(a => includeDeleted || !a.IsDeleted)
 				.Where(a => eOrigin == null || a.Etp != null && a.Etp.Code == eOrigin)
 				.Where(a => excludedAccountId == null || a.ObjectID != excludedAccountId)
 				.Select(a => a.ObjectID));
@@ -188,8 +213,9 @@ namespace Order.Common
 
 		private static IEnumerable<AccountTransaction> Done(DateTime date, bool inclusive)
 		{
-			var done = TradeContext.AccountTransactionStates.GetObjectByKey("Исполнен").ObjectID;
-			return BaseObject.SearchByAttributes<AccountTransaction>(new Hashtable { { "State.ID", done } })
+			var done = AccountTransactionState.Done;
+			return BaseObject.SearchByAttributes<AccountTransaction>()
+				.Where(t => t.State != null && done.Contains(t.State.ObjectID))
 				.Where(t => t.GetRaw("Date") is DateTime d && (inclusive ? d <= date : d < date));
 		}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace Order.Common.Commands.AccountTransaction
 {
@@ -18,7 +17,7 @@ namespace Order.Common.Commands.AccountTransaction
     {
         public void RollBackUnconfirmed(int[] accountTransactionInfoIds)
         {
-            var infos = AccountTransactionInfo.GetUnconfirmedTransactionInfos(accountTransactionInfoIds) ?? new List<AccountTransactionInfo>();
+            var infos = AccountTransactionInfo.GetUnconfirmedTransactionInfos(accountTransactionInfoIds);
             foreach (var info in infos)
             {
                 if (!info.CanRollback())
