@@ -6,10 +6,13 @@ namespace Order.Common
         {
         }
 
-        /// <summary>An info that refers to the transaction booked before (e.g. the withdrawal behind a credit return).</summary>
+        /// <summary>
+        /// An info that the transaction booked before belongs to (e.g. the withdrawal behind a credit return), so that the
+        /// operation confirms or rolls back with it; the transaction is stored with the info.
+        /// </summary>
         public AccountTransactionInfo(AccountTransaction relatedTransaction)
         {
-            this.SetRaw("LastBlockingTransaction", relatedTransaction);
+            this.AccountTransactions.Add(relatedTransaction);
         }
     }
 }
