@@ -9,6 +9,7 @@ using TELSAVEL.Professional.ORM.Engine.Attributes;
 namespace Order.Common
 {
 	[Serializable]
+	[CommonTableName(SelectTableName = "Ord_V_ACCOUNT_TRANSACTIONS_SRC")]
 	public class AccountTransaction : BaseObject
 	{
 		

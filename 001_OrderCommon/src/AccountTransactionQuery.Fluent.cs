@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using ORM.Engine;
+using static BaseTrade.CommonServices.AccountingServiceConstants.ViewNames;
 
 namespace Order.Common
 {
@@ -13,10 +14,15 @@ namespace Order.Common
         /// <summary>The order of the rows.</summary>
         public IEnumerable<OrderByItem> OrderByItems { get; set; }
 
-        /// <summary>A plain query for the given kind of user.</summary>
+        /// <summary>A plain query over the transactions source view for the given kind of user.</summary>
         public static AccountTransactionQuery GetQuery(EnumUserType userType)
         {
-            return new AccountTransactionQuery { UserType = userType, QueryKind = EnumQueryKind.Base };
+            return new AccountTransactionQuery
+            {
+                UserType = userType,
+                QueryKind = EnumQueryKind.Base,
+                TableName = Ord_V_ACCOUNT_TRANSACTIONS_SRC.GetInstance().TableName
+            };
         }
 
         public AccountTransactionQuery WithFilter(IFilter filter)
@@ -37,12 +43,30 @@ namespace Order.Common
             return this;
         }
 
-        /// <summary>One page of the list in the given order.</summary>
+        /// <summary>
+        /// One page (numbered from 1; a page size of 0 gives all rows) of the list in the given order: the transactions that
+        /// pass the filter, whose account passes the account filter and whose destination account the destination filter.
+        /// </summary>
         public DataTable ExecuteAsDataTable(int pageNumber, int pageSize, IEnumerable<OrderByItem> orderBy)
         {
             PageNumber = pageNumber;
             PageSize = pageSize;
             OrderByItems = orderBy;
+            var filter = new Filter();
+            filter.AddRange(TransactionFilter);
+            if (AccountFilter != null)
+                filter.AddCriterion(new Criterion(o => AccountFilter.Match(((AccountTransaction)o).Account), "Account: " + AccountFilter));
+            if (DestinationAccountFilter != null)
+                filter.AddCriterion(new Criterion(o => DestinationAccountFilter.Match(((AccountTransaction)o).DestinationAccount),
+                    "DestinationAccount: " + DestinationAccountFilter));
+            Filter = filter;
+            if (PageSize > 0)
+            {
+                Limit = PageSize;
+                Offset = (PageNumber - 1) * PageSize;
+            }
+            foreach (var item in OrderByItems ?? new OrderByItem[0])
+                AddQuerable(item, EnumQueryTarget.OrderBy);
             return (DataTable)((IQuery)this).Run();
         }
 

@@ -12,8 +12,8 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// The combined query: all columns of the transactions source view, under this query's condition and
-        /// row limit.
+        /// The combined query: all columns of the transactions source view, under this query's condition, order and
+        /// page.
         /// </summary>
         private IQuery CreateQuery()
         {
@@ -21,9 +21,12 @@ namespace Order.Common
             {
                 ViewType = AccountTransactionViewType.AccountTransactionViewFirst,
                 Filter = Filter,
-                Limit = Limit
+                Limit = Limit,
+                Offset = Offset
             };
             query.AddQuerable(new ListQuery(), EnumQueryTarget.Select);
+            foreach (var order in GetQuerables(EnumQueryTarget.OrderBy))
+                query.AddQuerable(order.Target, EnumQueryTarget.OrderBy);
             return query;
         }
     }

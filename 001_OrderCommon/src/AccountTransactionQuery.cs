@@ -241,6 +241,10 @@ namespace Order.Common
             /// <param name="joinsCounter">Счетчик join'ов (для построения таблиц)</param>
             protected override void ParseOrderByClause(CommandBuilder builder, StringBuilder sb, System.Data.SqlClient.SqlParameterCollection parameters, ref int joinsCounter)
             {
+                // The order items name columns of the view, qualified like the select list.
+                var items = GetQuerables(EnumQueryTarget.OrderBy).Select(q => (OrderByItem)q.Target).ToList();
+                if (items.Count > 0)
+                    sb.AppendFormat("ORDER BY {0} \n", string.Join(", ", items.Select(x => string.Format("[{0}].[{1}]{2}", GetFromClauseForView(), x.Field, x.Descending ? " DESC" : ""))));
             }
             /// <summary>
             /// The copy takes ViewType over, so cloned queries read from the same view.

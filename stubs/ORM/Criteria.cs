@@ -146,6 +146,9 @@ namespace ORM.Engine
 
         public bool Match(object obj) => _criteria.All(c => c.Match(obj));
 
+        /// <summary>The condition as text: the criteria joined by AND.</summary>
+        public override string ToString() => string.Join(" AND ", _criteria.Select(c => c.Text));
+
         /// <summary>The stored objects of the type that pass the filter.</summary>
         public List<T> Fetch<T>() where T : BaseObject => ObjectStore.All(typeof(T)).Where(Match).Cast<T>().ToList();
     }

@@ -126,6 +126,85 @@ namespace ORM.Engine
             var rows = ObjectStore.All(PathValues.EntityType(m.Groups["from"].Value)).Where(o => condition == null || condition.Match(o));
             return (m.Groups["top"].Success ? rows.Take(int.Parse(m.Groups["top"].Value)) : rows).ToList();
         }
+
+        private static readonly System.Text.RegularExpressions.Regex TableText = new System.Text.RegularExpressions.Regex(
+            @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?(?<select>.+?)\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?(?:\s+(?!WHERE\b|ORDER\b|OFFSET\b)(?<alias>\w+))?\s*" +
+            @"(?:WHERE\s+(?<where>.+?))?\s*(?:ORDER\s+BY\s+(?<order>.+?))?\s*(?:OFFSET\s+(?<offset>\d+)\s+ROWS(?:\s+FETCH\s+NEXT\s+(?<fetch>\d+)\s+ROWS\s+ONLY)?)?\s*;?\s*$",
+            System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+
+        private static readonly System.Text.RegularExpressions.Regex Column = new System.Text.RegularExpressions.Regex(
+            @"^(?:\[?(?<table>[\w\u0400-\u04FF]+)\]?\.)?(?:(?<all>\*)|\[?(?<column>[\w\u0400-\u04FF.]+)\]?(?:\s+AS\s+\[?(?<name>[\w\u0400-\u04FF]+)\]?)?)(?:\s+(?<dir>ASC|DESC))?$",
+            System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// SQL text over the store as a table: SELECT [TOP n] * | [t].* | [t].[Column] [AS [Name]], ... FROM Entity-or-view [alias]
+        /// [WHERE ...] [ORDER BY [t].[Column] [DESC], ...] [OFFSET n ROWS [FETCH NEXT m ROWS ONLY]]. The entity is found by its
+        /// name or by the table it is selected from; the condition is the given filter (the WHERE text written from it), else
+        /// the simple forms; a column is an attribute path of the entity, a reference reads as its ID.
+        /// </summary>
+        public static System.Data.DataTable Table(string sql, IDictionary<string, object> parameters, IFilter filter)
+        {
+            var m = TableText.Match(sql);
+            if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
+            var from = m.Groups["from"].Value;
+            var alias = m.Groups["alias"].Success ? m.Groups["alias"].Value : from;
+            Func<string, System.Text.RegularExpressions.Match> column = text =>
+            {
+                var c = Column.Match(text.Trim());
+                if (!c.Success || c.Groups["table"].Success && c.Groups["table"].Value != alias && c.Groups["table"].Value != from)
+                    throw new NotSupportedException("The in-memory store cannot evaluate the column " + text + " in: " + sql);
+                return c;
+            };
+            var type = PathValues.EntityType(from);
+            Criterion condition = null;
+            if (filter == null && m.Groups["where"].Success)
+                condition = SqlCondition.Parse(System.Text.RegularExpressions.Regex.Replace(m.Groups["where"].Value, @"\[?\b" + alias + @"\]?\.", ""), parameters);
+            IEnumerable<BaseObject> rows = ObjectStore.All(type).Where(o => filter != null ? filter.Match(o) : condition == null || condition.Match(o));
+            if (m.Groups["order"].Success)
+            {
+                IOrderedEnumerable<BaseObject> ordered = null;
+                foreach (var item in m.Groups["order"].Value.Split(','))
+                {
+                    var c = column(item);
+                    var path = c.Groups["column"].Value;
+                    var descending = c.Groups["dir"].Value.Equals("DESC", StringComparison.OrdinalIgnoreCase);
+                    var comparer = Comparer<object>.Create((x, y) => x == null ? (y == null ? 0 : -1) : y == null ? 1 : Criterion.Compare(x, y) ?? 0);
+                    Func<BaseObject, object> key = o => PathReader.Read(o, path);
+                    ordered = ordered == null ? (descending ? rows.OrderByDescending(key, comparer) : rows.OrderBy(key, comparer))
+                        : (descending ? ordered.ThenByDescending(key, comparer) : ordered.ThenBy(key, comparer));
+                }
+                rows = ordered;
+            }
+            if (m.Groups["offset"].Success) rows = rows.Skip(int.Parse(m.Groups["offset"].Value));
+            var limit = m.Groups["fetch"].Success ? m.Groups["fetch"].Value : m.Groups["top"].Success ? m.Groups["top"].Value : null;
+            if (limit != null) rows = rows.Take(int.Parse(limit));
+
+            // The columns: every attribute of the entity for *, else the ones named.
+            var columns = new List<Tuple<string, string>>();
+            foreach (var item in m.Groups["select"].Value.Split(','))
+            {
+                var c = column(item);
+                if (c.Groups["all"].Success)
+                    columns.AddRange(TypeHelper.GetAllAttributesByType(type).Select(p => p.Name).Distinct()
+                        .Where(n => PropertyType(type, n) != typeof(ChildList)).Select(n => Tuple.Create(n, n)));
+                else
+                    columns.Add(Tuple.Create(c.Groups["column"].Value, c.Groups["name"].Success ? c.Groups["name"].Value : c.Groups["column"].Value));
+            }
+            var table = new System.Data.DataTable(from);
+            var values = rows.Select(o => columns.Select(c => PathReader.Read(o, c.Item1)).Select(v => v is BaseObject b ? b.ObjectID : v).ToArray()).ToList();
+            for (var i = 0; i < columns.Count; i++)
+            {
+                var declared = PropertyType(type, columns[i].Item1);
+                var columnType = declared == null ? values.Select(r => r[i]).FirstOrDefault(v => v != null)?.GetType()
+                    : typeof(BaseObject).IsAssignableFrom(declared) ? typeof(int) : Nullable.GetUnderlyingType(declared) ?? declared;
+                table.Columns.Add(columns[i].Item2, columnType ?? typeof(object));
+            }
+            foreach (var r in values) table.Rows.Add(r.Select(v => v ?? DBNull.Value).ToArray());
+            return table;
+        }
+
+        private static Type PropertyType(Type type, string name) =>
+            type.GetProperties().Where(p => p.Name == name && p.GetIndexParameters().Length == 0).Select(p => p.PropertyType).FirstOrDefault();
     }
 }
 

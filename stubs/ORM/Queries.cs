@@ -27,14 +27,17 @@ namespace ORM.Engine
         private static IEnumerable<object> Flatten(object v) =>
             v is IEnumerable e && !(v is string) && !(v is byte[]) ? e.Cast<object>() : new[] { v };
 
-        /// <summary>The type stored under the entity name.</summary>
+        /// <summary>The type stored under the entity name, or the entity selected from the table or view of that name (CommonTableName).</summary>
         public static Type EntityType(string name)
         {
             name = name.Trim('[', ']', ' ');
+            var entities = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .Where(t => typeof(BaseObject).IsAssignableFrom(t));
             return ObjectStore.AllTypes().FirstOrDefault(t => t.Name == name)
-                ?? AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
-                    .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                    .FirstOrDefault(t => t.Name == name && typeof(BaseObject).IsAssignableFrom(t))
+                ?? entities.FirstOrDefault(t => t.Name == name)
+                ?? entities.FirstOrDefault(t => t.GetCustomAttributes(typeof(CommonTableNameAttribute), false).Cast<CommonTableNameAttribute>()
+                    .Any(c => c.SelectTableName != null && c.SelectTableName.Split('.').Last().Trim('[', ']') == name))
                 ?? throw new NotSupportedException("No entity named " + name);
         }
     }

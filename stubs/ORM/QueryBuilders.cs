@@ -1,7 +1,8 @@
 // Stands in for the platform's ORM: the SQL query builders (QueryBase builds SELECT ... FROM ... WHERE ...
-// ORDER BY from overridable clause steps; QueryValue is a sub-query; ListQuery selects whole rows). Run
-// builds the text and evaluates it over the store in the simple forms; anything else throws
-// NotSupportedException naming the text.
+// ORDER BY [OFFSET ... FETCH] from overridable clause steps; QueryValue is a sub-query; ListQuery selects whole
+// rows). Run builds the text and evaluates it over the store as a table (SqlText.Table); the WHERE clause is the
+// query's filter written out, so the filter itself decides; anything else throws NotSupportedException naming
+// the text.
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -45,6 +46,9 @@ namespace ORM.Engine
         /// <summary>The most rows to return (null: all).</summary>
         public int? Limit { get; set; }
 
+        /// <summary>The rows skipped before the first one returned, in the query's order (null: none; a page).</summary>
+        public int? Offset { get; set; }
+
         /// <summary>The columns this query selects, as (table alias, column).</summary>
         public List<Tuple<string, string>> SelectColumns { get; } = new List<Tuple<string, string>>();
 
@@ -72,7 +76,13 @@ namespace ORM.Engine
             return 1;
         }
 
-        protected virtual void ParseOrderByClause(CommandBuilder builder, StringBuilder sb, SqlParameterCollection parameters, ref int joinsCounter) { }
+        /// <summary>Writes the ORDER BY clause of the order items (OrderByItem) added for EnumQueryTarget.OrderBy.</summary>
+        protected virtual void ParseOrderByClause(CommandBuilder builder, StringBuilder sb, SqlParameterCollection parameters, ref int joinsCounter)
+        {
+            var items = GetQuerables(EnumQueryTarget.OrderBy).Select(q => (OrderByItem)q.Target).ToList();
+            if (items.Count > 0)
+                sb.Append("ORDER BY ").Append(string.Join(", ", items.Select(i => "[" + Alias + "].[" + i.Field + "]" + (i.Descending ? " DESC" : "")))).Append('\n');
+        }
 
         /// <summary>The SQL text of the query and its parameters.</summary>
         public string BuildText(SqlParameterCollection parameters)
@@ -82,19 +92,26 @@ namespace ORM.Engine
             var select = new StringBuilder();
             ParseSelectClause(builder, select, parameters, ref joins);
             var sql = new StringBuilder("SELECT ");
-            if (Limit != null) sql.Append("TOP ").Append(Limit).Append(' ');
+            if (Limit != null && Offset == null) sql.Append("TOP ").Append(Limit).Append(' ');
             sql.Append(select.Length == 0 ? "*" : select.ToString().TrimStart(',')).Append('\n');
             AppendFromClause(builder, sql);
             ParseWhereCaluse(builder, sql, Filter, parameters, ref joins);
             ParseOrderByClause(builder, sql, parameters, ref joins);
+            if (Offset != null)
+            {
+                sql.Append("OFFSET ").Append(Offset).Append(" ROWS");
+                if (Limit != null) sql.Append(" FETCH NEXT ").Append(Limit).Append(" ROWS ONLY");
+                sql.Append('\n');
+            }
             return sql.ToString();
         }
 
+        /// <summary>The rows of the query as a DataTable.</summary>
         public virtual object Run()
         {
             var parameters = new SqlCommand().Parameters;
             var text = BuildText(parameters);
-            return SqlText.Select(text, parameters.Cast<SqlParameter>().ToDictionary(p => p.ParameterName, p => p.Value));
+            return SqlText.Table(text, parameters.Cast<SqlParameter>().ToDictionary(p => p.ParameterName, p => p.Value), Filter);
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -102,6 +119,7 @@ namespace ORM.Engine
             info.AddValue("TableName", TableName);
             info.AddValue("Alias", Alias);
             info.AddValue("Limit", Limit);
+            info.AddValue("Offset", Offset);
         }
     }
 
@@ -114,7 +132,7 @@ namespace ORM.Engine
         public QueryValue Copy()
         {
             var copy = CreateQueryValue();
-            copy.TableName = TableName; copy.Alias = Alias; copy.Limit = Limit; copy.Filter = Filter;
+            copy.TableName = TableName; copy.Alias = Alias; copy.Limit = Limit; copy.Offset = Offset; copy.Filter = Filter;
             return copy;
         }
     }
