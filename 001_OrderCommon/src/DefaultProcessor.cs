@@ -164,8 +164,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int GetNextNumber(string entity)
         {
-			// Always 0 for every entity, so numbers taken from here are never unique.
-			return 0;
+			return NextNumberManager.GetNextNumber(entity);
         }
 			
  
@@ -313,26 +312,37 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual SignatureInfo VerifyFileSignatureOnService(string guid, string signaturePath)
         {
-            // Returns the default SignatureInfo; the guid and path are not read.
-            return default(SignatureInfo);
+            using (var client = SignatureValidationService.ClientFactory.Create(SignatureValidationServiceAddress))
+                return client.Channel.VerifyFileSignatureExt(guid, signaturePath);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual SignatureInfo VerifySignatureOnService(object data, object signature)
         {
-            return default(SignatureInfo);
+            using (var client = SignatureValidationService.ClientFactory.Create(SignatureValidationServiceAddress))
+                return client.Channel.VerifySignature(data, signature);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] ExtractSignedMessageOnService(object signature)
         {
-            return default(byte[]);
+            using (var client = SignatureValidationService.ClientFactory.Create(SignatureValidationServiceAddress))
+                return client.Channel.ExtractMessage(signature);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] ExtractSignerCertificateOnService(object signature)
         {
-            return default(byte[]);
+            using (var client = SignatureValidationService.ClientFactory.Create(SignatureValidationServiceAddress))
+                return client.Channel.ExtractCertificate(signature);
+        }
+
+        /// <summary>
+        /// Адрес службы проверки подписи (параметр appSettings SignatureValidationServiceUrl).
+        /// </summary>
+        private static string SignatureValidationServiceAddress
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["SignatureValidationServiceUrl"]; }
         }
 
         #endregion
@@ -350,8 +360,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] GenerateDocument(IDocumentGenerator generator)
         {
-            // The generator is never invoked, so it produces no output or side effects.
-            return default(byte[]);
+            return generator.Generate();
         }
 			
  
@@ -362,8 +371,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] GenerateDocument(IDocumentGeneratorCreator creator)
         {
-			// The creator is never used to build a generator.
-			return default(byte[]);
+			return GenerateDocument(creator.Create());
         }
 
         #endregion
