@@ -18,9 +18,10 @@ namespace Order.Common.Tests
 			builder.OpenTag("number").AppendContent("Д-17");
 			builder.CloseDataTag();
 			builder.CloseCurrentTag();
-			// The contract is linked rather than another message: a message is linked both ways.
-			var contract = new Contract();
-			var export = SynkOOC.CreateExport(builder.ToString(), null, new SynkOOC { IndexID = indexId, ObjectId = objectId }, null, contract);
+			// The earlier message of the object is linked both ways.
+			var earlier = new SynkOOC { IndexID = "RTS.44." + Guid.NewGuid().ToString("N"), ObjectId = objectId };
+			earlier.Save();
+			var export = SynkOOC.CreateExport(builder.ToString(), null, new SynkOOC { IndexID = indexId, ObjectId = objectId }, null, earlier);
 			export.IndexNum = 3;
 			export.Save();
 
@@ -28,7 +29,8 @@ namespace Order.Common.Tests
 			sent.LoadXml(export.MessageXML);
 			Assert.Equal(XmlToolExtensions.ExportNamespace, sent.DocumentElement.NamespaceURI);
 			Assert.Equal("4.6", ((XmlElement)sent.DocumentElement.FirstChild).GetAttribute("schemeVersion"));
-			Assert.Same(contract, BaseObject.LoadObject<SynkOOC>(export.ID).Contract);
+			Assert.Contains(earlier, BaseObject.LoadObject<SynkOOC>(export.ID).SynkOOCHistoryIndexIDs.Cast<SynkOOC>());
+			Assert.Contains(export, BaseObject.LoadObject<SynkOOC>(earlier.ID).SynkOOCHistoryIndexIDs.Cast<SynkOOC>());
 
 			var answer = new XmlDocument();
 			answer.LoadXml("<Synk><Message><Service><IndexID>" + indexId + "</IndexID><Sender>OOS</Sender><Receiver>RTS</Receiver></Service>"
@@ -39,7 +41,7 @@ namespace Order.Common.Tests
 			Assert.True(imported.IsIncoming);
 			Assert.Equal("OOS", imported.Sender);
 			Assert.Equal("RTS", imported.Receiver);
-			Assert.Same(contract, imported.Contract);
+			Assert.Contains(earlier, imported.SynkOOCHistoryIndexIDs.Cast<SynkOOC>());
 			Assert.Equal(answer.OuterXml, BaseObject.LoadObject<SynkOOC>(export.ID).MessageXML);
 			InfoMessageNode info = imported.InfoMessages.Single();
 			Assert.Equal(indexId, info.Id);
