@@ -30,8 +30,6 @@ namespace Order.Common
         /// <summary>
         /// NoInlining keeps this method as its own stack frame, so it keeps its own name in stack
         /// traces.
-        /// </summary>
-        /// <summary>
         /// Отправляет сообщение уведомления: письмо без получателей уходит его участнику и заказчику,
         /// а при заданном SMSSendEMail и на этот адрес (шлюз SMS); отправленное письмо сохраняется с
         /// получателями, уведомление запоминает его и время отправки (UTC). Возвращает текст
