@@ -113,6 +113,24 @@ namespace Order.Common.Tests
 			Assert.Equal(3, BaseObject.LoadObject<ComplaintExpiration>(expiration.ID).NumberDaysOverdue);
 		}
 
+		[Fact]
+		public void ActionNotifications_EachActionListsOnlyItsOwn()
+		{
+			SignIn("complaint-user-9-5");
+			var customer = new Customer { FullName = "Заказчик 9-5" };
+			customer.Save();
+			var first = new ComplaintAction { Customer = customer, Number = "Ж-9-5-1" };
+			var second = new ComplaintAction { Customer = customer, Number = "Ж-9-5-2" };
+
+			first.AddNotification(new SynkFAS { IKZ = "ИКЗ-9-5-1" });
+			first.Save();
+			second.AddNotification(new SynkFAS { IKZ = "ИКЗ-9-5-2" });
+			second.Save();
+
+			Assert.Equal("ИКЗ-9-5-1", BaseObject.LoadObject<ComplaintAction>(first.ID).Notifications.Cast<Notification>().Single().Number);
+			Assert.Equal("ИКЗ-9-5-2", BaseObject.LoadObject<ComplaintAction>(second.ID).Notifications.Cast<Notification>().Single().Number);
+		}
+
 		private static User SignIn(string login)
 		{
 			var user = new User { Name = "Пользователь " + login, Login = login };
