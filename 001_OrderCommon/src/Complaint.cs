@@ -500,11 +500,11 @@ namespace Order.Common
         {
             get
             {
-                return ((ViolationType)((EnumValue)this.GetOriginalValue(ComplaintAttributesList.ViolationType)).Value);
+                return (ViolationType)((ObjectValue)this.GetOriginalValue(ComplaintAttributesList.ViolationType)).Value;
             }
             set
             {
-                SetOriginalValue(ComplaintAttributesList.ViolationType, new EnumValue(value));
+                SetObjectValue(ComplaintAttributesList.ViolationType, value);
             }
         }
 
