@@ -1572,10 +1572,7 @@ namespace Order.Common
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public static DateTime GetConsiderLotParticipantFirstPartsCalendarEventExpirationDate(Reduction reduction)
     {
-      reduction.LoadCustomData();
-
-      //Дата окончания рассмотрения соответствует самой ранней дате рассмотрения накопленной анкеты победителя.
-      return GetConsiderationBeginDate(reduction);
+      return GetConsiderLotParticipantSecondPartsCalendarEventExpirationDate(reduction);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
