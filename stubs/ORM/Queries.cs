@@ -27,14 +27,17 @@ namespace ORM.Engine
         private static IEnumerable<object> Flatten(object v) =>
             v is IEnumerable e && !(v is string) && !(v is byte[]) ? e.Cast<object>() : new[] { v };
 
-        /// <summary>The type stored under the entity name.</summary>
+        /// <summary>The type stored under the entity name, or the entity selected from the table or view of that name (CommonTableName).</summary>
         public static Type EntityType(string name)
         {
             name = name.Trim('[', ']', ' ');
+            var entities = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .Where(t => typeof(BaseObject).IsAssignableFrom(t));
             return ObjectStore.AllTypes().FirstOrDefault(t => t.Name == name)
-                ?? AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
-                    .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                    .FirstOrDefault(t => t.Name == name && typeof(BaseObject).IsAssignableFrom(t))
+                ?? entities.FirstOrDefault(t => t.Name == name)
+                ?? entities.FirstOrDefault(t => t.GetCustomAttributes(typeof(CommonTableNameAttribute), false).Cast<CommonTableNameAttribute>()
+                    .Any(c => c.SelectTableName != null && c.SelectTableName.Split('.').Last().Trim('[', ']') == name))
                 ?? throw new NotSupportedException("No entity named " + name);
         }
     }
@@ -132,7 +135,7 @@ namespace ORM.Engine
             public SortOrder Order { get; }
         }
 
-        public class Descriptor
+        public partial class Descriptor
         {
             public EntityParamDescriptor WhereClause { get; set; }
             public string JoinClause { get; set; }
@@ -143,11 +146,9 @@ namespace ORM.Engine
 
             public List<T> FindList<T>() where T : BaseObject
             {
-                if (!string.IsNullOrWhiteSpace(JoinClause))
-                    throw new NotSupportedException("The in-memory store cannot evaluate this join: " + JoinClause);
                 var condition = SqlCondition.Parse(ConditionClause);
                 var found = ObjectStore.All(typeof(T)).Cast<T>()
-                    .Where(o => (WhereClause == null || WhereClause.Match(o)) && (condition == null || condition.Match(o)));
+                    .Where(o => (WhereClause == null || WhereClause.Match(o)) && (string.IsNullOrWhiteSpace(JoinClause) ? condition == null || condition.Match(o) : Joined(o, condition)));
                 if (OrderByClause != null)
                 {
                     var comparer = Comparer<object>.Create((a, b) => Criterion.Compare(a, b) ?? (a == null ? (b == null ? 0 : -1) : 1));
@@ -156,6 +157,39 @@ namespace ORM.Engine
                         : found.OrderBy(o => ReadColumn(o, OrderByClause.Field), comparer);
                 }
                 return found.ToList();
+            }
+        }
+
+        /// <summary>
+        /// "[INNER] JOIN Table ON Table.Column = Other.Column": the object has a row of the joined table whose column
+        /// equals its own and that meets the condition; the condition names columns with their table (Table.Column).
+        /// </summary>
+        private static readonly Regex Join = new Regex(
+            @"^\s*(?:INNER\s+)?JOIN\s+\[?(?<table>\w+)\]?\s+ON\s+\[?(?<l>\w+)\]?\.\[?(?<lc>\w+)\]?\s*=\s*\[?(?<r>\w+)\]?\.\[?(?<rc>\w+)\]?\s*$", RegexOptions.IgnoreCase);
+
+        private sealed class JoinedRow : BaseObject { }
+
+        public partial class Descriptor
+        {
+            private bool Joined(BaseObject o, Criterion condition)
+            {
+                var m = Join.Match(JoinClause);
+                if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this join: " + JoinClause);
+                var table = m.Groups["table"].Value;
+                var joinedIsLeft = string.Equals(m.Groups["l"].Value, table, StringComparison.OrdinalIgnoreCase);
+                var joinedColumn = m.Groups[joinedIsLeft ? "lc" : "rc"].Value;
+                var ownColumn = m.Groups[joinedIsLeft ? "rc" : "lc"].Value;
+                var ownTable = m.Groups[joinedIsLeft ? "r" : "l"].Value;
+                return ObjectStore.All(PathValues.EntityType(table))
+                    .Where(j => Criterion.Same(ReadColumn(j, joinedColumn), ReadColumn(o, ownColumn)))
+                    .Any(j =>
+                    {
+                        if (condition == null) return true;
+                        var row = new JoinedRow();
+                        row.SetRaw(table, j);
+                        row.SetRaw(ownTable, o);
+                        return condition.Match(row);
+                    });
             }
         }
 
