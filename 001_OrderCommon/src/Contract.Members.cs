@@ -48,14 +48,23 @@ public partial class Contract {
         return result;
     }
 
-    /// <summary>All the customer's data needed for the contract has been given.</summary>
-    public bool CompleteInformationIsProvidedAboutCustomerSignleton { get; set; }
+    /// <summary>All the customer's data needed for the contract has been given: its INN, KPP and payment requisites.</summary>
+    public bool CompleteInformationIsProvidedAboutCustomerSignleton {
+        get {
+            return this.Customer != null && !string.IsNullOrEmpty(this.Customer.INN) && !string.IsNullOrEmpty(this.Customer.KPP)
+                   && SearchByAttributes<CustomerPaymentRequisite>(new Hashtable { { "Customer", this.Customer } }).Any(r => r.PaymentRequisites != null);
+        }
+    }
 
-    /// <summary>The customer has limits left for the contract price.</summary>
-    public bool HasAvailableLimits { get; set; }
+    /// <summary>The customer has limits for the contract: a budget of its own to pay from.</summary>
+    public bool HasAvailableLimits {
+        get { return this.Customer != null && this.Customer.CustomerBudgets.OfType<CustomerBudgets>().Any(b => b.Budget != null); }
+    }
 
-    /// <summary>The contract may be sent to the participant.</summary>
-    public bool CheckContractCanBeSent { get; set; }
+    /// <summary>The contract may be sent to the participant: its project is attached and its price given.</summary>
+    public bool CheckContractCanBeSent {
+        get { return this.ContractDocument != null && this.ContractPrice > 0; }
+    }
 
     /// <summary>The customer's deadline in the conclusion state: one working day from the start.</summary>
     public DateTime? CalculateDeadlineForConclusionState(DateTime start) {

@@ -273,6 +273,9 @@ public partial class Contract : BaseObject {
     /// Инициализирует объект полета по состоянию контракта для создания документа.
     /// </summary>
     public void Формирование_документа() {
+        this.ContractState = ContractState.Формирование_документа;
+
+        this.Save();
     }
 
     /// <summary>
@@ -381,7 +384,7 @@ public partial class Contract : BaseObject {
             .ByIdArch(this.ID)
             .Fetch()
             .Value<ReductionCancelContract>("ReductionCancelContract")
-            .SingleItemOrDefault(o => o.ID == this.ID);
+            .SingleItemOrDefault(o => o.Contract.ID == this.ID);
 
         #region КОСТЫЛЬ для орокласа!
         // Fallback when the reduction's filter yields no matching cancellation: the participant's
@@ -462,6 +465,7 @@ public partial class Contract : BaseObject {
         var action = ContractAction.New();
         action.ContractActionType = typeExpired;
         action.DateTime = currentTimestamp;
+        this.InitiateForSigning(action);
 
         // The evasion action is signed if it has a certificate and always saved directly.
         this.SignAndSaveAction(action, true);
@@ -902,12 +906,19 @@ public partial class Contract : BaseObject {
         return RequestForContractTermination.Fetcher.ByID(contractTerminationId.Value).FetchOne().Contract;
     }
 
+    /// <summary>
+    /// A contract in force (concluded or partly executed) may be terminated once a termination request was made on it.
+    /// </summary>
     public bool CanTerminate() {
-        return false;
+        return (this.ContractState == ContractState.Available || this.ContractState == ContractState.CompletedPartly)
+               && this.CheckConditionsOfRequestForContractTermination();
     }
 
+    /// <summary>
+    /// The reasons of the termination (the comments of its actions) are shown once the contract is terminated.
+    /// </summary>
     public bool CanViewTerminationReason() {
-        return false;
+        return this.ContractState != null && this.ContractState.ID == ContractState.TerminatedId;
     }
 
     public bool CanBeDeleted => this.ContractState.Id != ContractState.TerminatedId;
@@ -1227,7 +1238,17 @@ public partial class Contract : BaseObject {
         processList.AddContractEntitiesToProcessListForDeleting( this.ID );
     }
 
+    /// <summary>
+    /// Creates the calendar event of the contract's current state (the states the procedure's contract events are
+    /// made for); a contract in another state gets none.
+    /// </summary>
     public void DetectContractStateAndCreateContractEvent() {
+        var eventStates = new[] { ContractStateResolver.ProjectConsider, ContractStateResolver.NotSigned, ContractStateResolver.Conclude,
+                                  ContractStateResolver.CancelledByWinner, ContractStateResolver.ConsideredWithError };
+
+        if (this.ContractState != null && eventStates.Any(s => s != null && s.ID == this.ContractState.ID)) {
+            CalendarEvent.CreateContractEvent(this.Reduction, this, reductionCustomer: this.ReductionCustomer);
+        }
     }
 
     public CurrentEvent DetectCurrentEvent(CurrentEvent lastPerformedEvent) {

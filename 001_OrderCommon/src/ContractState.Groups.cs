@@ -14,10 +14,10 @@ namespace Order.Common
 		public const int CustomerClarificationsId = 23;
 
 		// The groups of states the contract logic asks about (IDs as above).
-		public static readonly ContractStateSet ParticipantActiveStates = new ContractStateSet(PublishedProjectId, CustomerAmendmentId, CustomerClarificationsId, TerminatedId);
+		public static readonly ContractStateSet ParticipantActiveStates = new ContractStateSet(PublishedProjectId, CustomerAmendmentId, CustomerClarificationsId);
 		public static readonly ContractStateSet FailureStates = new ContractStateSet(RejectedByParticipantId, EvadedParticipantId, 19);
 		public static readonly ContractStateSet CustomerManagerActiveStates = new ContractStateSet(24, 26);
-		public static readonly ContractStateSet CustomerConclusionStates = new ContractStateSet(SignedByParticipantId, 18);
+		public static readonly ContractStateSet CustomerConclusionStates = new ContractStateSet(SignedByParticipantId, 18, ConclusionId);
 		public static readonly ContractStateSet AgreementsStates = new ContractStateSet(24, 26);
 		public static readonly ContractStateSet CustomerAgreementStates = new ContractStateSet(25, 27);
 		public static readonly ContractStateSet StatesForTrustingParticipant = new ContractStateSet(21);

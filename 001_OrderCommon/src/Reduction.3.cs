@@ -18,7 +18,26 @@ namespace Order.Common {
     /// </summary>
     public void CreateAndPublishReductionCancelContractsForAllContracts(ReductionCancelContract publishedCancelContract,
       bool onlyPublishThisOne, int userId) {
-      
+      if (onlyPublishThisOne)
+        return;
+
+      // The participant's other contracts of the procedure without a refusal get one like the published one.
+      foreach (var contract in SearchByAttributes<Contract>(new System.Collections.Hashtable { { "Reduction", this }, { "LotParticipant", publishedCancelContract.LotParticipant } })) {
+        if (contract == publishedCancelContract.Contract || contract.ReductionCancelContracts.Exists())
+          continue;
+
+        var cancelContract = new ReductionCancelContract {
+          Reduction = this, Contract = contract, Customer = contract.Customer, LotParticipant = publishedCancelContract.LotParticipant,
+          RefusalCause = publishedCancelContract.RefusalCause, RejectReason = publishedCancelContract.RejectReason,
+          ProtocolDate = publishedCancelContract.ProtocolDate, ProtocolPlace = publishedCancelContract.ProtocolPlace,
+          Requisites = publishedCancelContract.Requisites, RefusalFactFoundation = publishedCancelContract.RefusalFactFoundation,
+          CustomerRejectionReason = publishedCancelContract.CustomerRejectionReason, Commission = publishedCancelContract.Commission,
+          DeviationFactFoundation = publishedCancelContract.DeviationFactFoundation, ProtocolFile = publishedCancelContract.ProtocolFile,
+          Signature = publishedCancelContract.Signature
+        };
+        cancelContract.Save();
+        cancelContract.Publish(true, userId);
+      }
     }
 
     public RequestForClarificationDoc Создать_Запрос_на_разъяснение_результатов_аукциона(Participant participant) {

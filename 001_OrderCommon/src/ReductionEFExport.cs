@@ -135,7 +135,7 @@ namespace Order.Common
             return End(xml, tag);
         }
 
-        private static StringBuilder Begin(string tag, Reduction reduction, int oldIndexNum, NotificationObject notificationObject, int? versionModification)
+        internal static StringBuilder Begin(string tag, Reduction reduction, int oldIndexNum, NotificationObject notificationObject, int? versionModification)
         {
             var xml = new StringBuilder();
             xml.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
@@ -147,14 +147,14 @@ namespace Order.Common
             return xml;
         }
 
-        private static string End(StringBuilder xml, string tag)
+        internal static string End(StringBuilder xml, string tag)
         {
             xml.Append("</").Append(tag).Append('>');
             return xml.ToString();
         }
 
         /// <summary>Элемент со значением; пустое значение не выгружается</summary>
-        private static void Element(StringBuilder xml, string tag, string value)
+        internal static void Element(StringBuilder xml, string tag, string value)
         {
             if (string.IsNullOrEmpty(value))
                 return;
@@ -162,7 +162,7 @@ namespace Order.Common
         }
 
         /// <summary>Файлы в выгрузке ООС (с содержимым или без); без файлов тег не выгружается</summary>
-        private static void AppendFiles(StringBuilder xml, bool includeFileContent, string tag, params DocumentFile[] files)
+        internal static void AppendFiles(StringBuilder xml, bool includeFileContent, string tag, params DocumentFile[] files)
         {
             var present = files.Where(f => f != null).ToList();
             if (present.Count == 0)

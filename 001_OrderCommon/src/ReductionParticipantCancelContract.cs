@@ -85,7 +85,7 @@ namespace Order.Common
         /// </summary>
         public ChildList Files
         {
-            get { return files; }
+            get { return files ?? (files = new ChildList(this, typeof(ReductionParticipantCancelContractFile), "ReductionParticipantCancelContract")); }
         }
 
         /// <summary>
@@ -218,6 +218,7 @@ namespace Order.Common
         /// </summary>
         static ReductionParticipantCancelContract()
         {
+            allBaseAttributes = typeof(ReductionParticipantCancelContract).GetAllAttributes();
             DIContainer.BindAll();
         }
     }

@@ -4,7 +4,7 @@ using ORM.Engine;
 namespace Order.Common
 {
     /// <summary>
-    /// Файл для ReductionCancelContract.
+    /// Файл для ReductionParticipantCancelContract.
     /// </summary>
     [Serializable]
     public class ReductionParticipantCancelContractFile : DocumentFile
@@ -24,12 +24,13 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// ReductionCancelContract
+        /// ReductionParticipantCancelContract
         /// </summary>
-        public ReductionCancelContract ReductionParticipantCancelContract { get; set; }
+        public ReductionParticipantCancelContract ReductionParticipantCancelContract { get; set; }
 
         static ReductionParticipantCancelContractFile()
         {
+            allBaseAttributes = typeof(ReductionParticipantCancelContractFile).GetAllAttributes();
         }
     }
 }

@@ -46,8 +46,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static RequestForContractTermination GetRequestForContractTermination(int contractId)
         {
-            // At most one request is looked up per contract, keyed by Contract.Id.
-            return LoadObject<RequestForContractTermination>("Contract.Id", contractId);
+            // At most one request is looked up per contract, keyed by the contract's ID.
+            return LoadObject<RequestForContractTermination>("Contract.ID", contractId);
         }
         #endregion
 
@@ -56,11 +56,11 @@ namespace Order.Common
         {
             // Получаем количество документов с состоянием "Зарегистрирован"
             QueryClause queryClause = new QueryClause();
-            // The count covers Registered requests on contracts whose ParticipantId is the current
+            // The count covers Registered requests on contracts whose Participant is the current
             // user's participant and whose state is Available or CompletedPartly.
-            queryClause.Eq("State", RequestForContractTerminationState.Registered.Name);
-            queryClause.Eq("Contract.ParticipantId", UsersHelper.CurrentUserParticipantId);
-            queryClause.In("Contract.State", new object[] { ContractState.Available.Name,
+            queryClause.Eq("State.Name", RequestForContractTerminationState.Registered.Name);
+            queryClause.Eq("Contract.Participant.ID", UsersHelper.CurrentUserParticipantId);
+            queryClause.In("Contract.State.Name", new object[] { ContractState.Available.Name,
                                                             ContractState.CompletedPartly.Name });
             // The Contract.* conditions above refer to this nested table.
             queryClause.NestedTables.Add("Contract");
@@ -463,7 +463,7 @@ namespace Order.Common
                     case RequestForContractTerminationActionTypes.Rejected:
                     case RequestForContractTerminationActionTypes.Cancelled:
                         {
-                            action = BaseObject.CreateObject<RequestForContractTerminationAction>("Type", actionType);
+                            action = BaseObject.CreateObject<RequestForContractTerminationAction>("ActionType", actionType);
                             User user = BaseObject.LoadObject<User>("Login", UsersHelper.CurrentUserLogin);
                             action.User = user;
                             action.RequestForContractTermination = this;

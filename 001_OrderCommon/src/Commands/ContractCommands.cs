@@ -1,4 +1,5 @@
 using System;
+using Order.Common.Logic;
 using ZENTANO.Common.Config;
 using ORM.Engine;
 using Services.Common;
@@ -43,11 +44,20 @@ namespace Order.Common.Commands
             }
 
             /// <summary>
-            /// Every call throws, so callers get an exception rather than a result object.
+            /// Publishes the participant's refusal; a failure comes back as the result's Exception
+            /// text.
             /// </summary>
             public object Execute()
             {
-                throw new Exception("Not implemented.");
+                try
+                {
+                    ContractsLogic.PublishReductionParticipantCancelContract(ReductionParticipantCancelContractId, ParticipantUserId);
+                    return new CommandResult();
+                }
+                catch (Exception ex)
+                {
+                    return new CommandResult { Exception = ex.Message };
+                }
             }
         }
     }

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Web.Script.Serialization;
 using ORM;
 using ORM.Common;
@@ -29,8 +31,19 @@ namespace Order.Common.Logic
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string SignAndSendContractTemplateForParticipant(int contractID)
 		{
-			// The body always returns null, so a caller checking for a non-null message gets none
-			// from this path.
+			var contract = Contract.GetContract(contractID);
+
+			// Only a project being formed, with its document and price, goes to the participant;
+			// otherwise the message says why not.
+			if (!contract.CanSendContractToParticipant || !contract.CheckContractCanBeSent)
+			{
+				return "Проект контракта не может быть направлен участнику";
+			}
+
+			contract.ContractSendByCustomer = SessionContext.GetTimestamp();
+			contract.ContractState = ContractState.Отправлено_участнику_на_подпись;
+			contract.Save();
+
 			return null;
 		}
 
@@ -41,8 +54,16 @@ namespace Order.Common.Logic
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string SignContractTemplateForParticipant(int contractID, bool isForDelayPublication = false)
 		{
-			// The isForDelayPublication flag defaults to false, and the body returns null
-			// whichever value is passed.
+			var contract = Contract.GetContract(contractID);
+
+			var validationResult = contract.CanSignContract();
+			if (!validationResult.CanExecute)
+			{
+				return validationResult.MessageFormat.Format().DumpItems();
+			}
+
+			contract.Подписан_участником();
+
 			return null;
 		}
 
@@ -53,6 +74,17 @@ namespace Order.Common.Logic
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string RejectContractByCustomer(int contractID)
 		{
+			var contract = Contract.GetContract(contractID);
+
+			// The customer rejects the project only in its turn to conclude the contract.
+			if (!ContractState.CustomerConclusionStates.Contains(contract.ContractState))
+			{
+				return "Контракт не находится в состоянии, допускающем отклонение заказчиком";
+			}
+
+			contract.ContractState = ContractState.Отклонен_заказчиком;
+			contract.Save();
+
 			return null;
 		}
 
@@ -63,48 +95,107 @@ namespace Order.Common.Logic
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string DeclareParticipantAsAvoidedSigning(int reductionCancelContractID)
 		{
+			var reductionCancelContract = BaseObject.LoadObject<ReductionCancelContract>(reductionCancelContractID);
+
+			if (!reductionCancelContract.IsParticipantAvoidedSigning())
+			{
+				return "Причина отказа не является уклонением участника от заключения контракта";
+			}
+
+			reductionCancelContract.Publish();
+
 			return null;
 		}
 
 		/// <summary>
-		/// The body always returns null, whatever the ID.
+		/// Declares an evader the participant who got a credit: its credit organization and the
+		/// participant are told, then the contract's protocol not yet published is published.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string DeclareParticipantWithCreditAsAvoidedSigning(int contractID)
 		{
-			return null;
+			var contract = Contract.GetContract(contractID);
+			var reductionCancelContract = contract.ReductionCancelContracts.OfType<ReductionCancelContract>()
+			                                      .LastOrDefault(r => r.DatePublish == null);
+
+			if (reductionCancelContract == null || !reductionCancelContract.Заказчик_признает_уклонистом_участника_получившего_кредит())
+			{
+				return "Участник, получивший кредит, не может быть признан уклонившимся по этому контракту";
+			}
+
+			reductionCancelContract.SendMessage_Заказчик_признает_уклонистом_участника_получившего_кредит();
+			reductionCancelContract.SendSMS_Заказчик_признает_уклонистом_участника_получившего_кредит();
+
+			return DeclareParticipantAsAvoidedSigning(reductionCancelContract.ID);
 		}
 
+		/// <summary>
+		/// Records the change of the contract's published evasion protocol and places it in the
+		/// registry again; the contract keeps its state.
+		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string EditDeclaringParticipantAsAvoidedSigning(int contractID)
 		{
+			var contract = Contract.GetContract(contractID);
+			var reductionCancelContract = contract.ReductionCancelContracts.OfType<ReductionCancelContract>()
+			                                      .LastOrDefault(r => r.DatePublish != null && r.IsParticipantAvoidedSigning());
+
+			if (reductionCancelContract == null)
+			{
+				return "По контракту не размещен протокол признания участника уклонившимся";
+			}
+
+			contract.AddAction(ContractActionType.EditingContractCancel, reductionCancelContract.RejectReason, contract.ContractState);
+			contract.Save();
+			reductionCancelContract.AddReductionCancelContractIntegrationAction();
+
 			return null;
 		}
 
 		/// <summary>
-		/// The shown body ignores userId and onlyPublishThisOne and always returns null.
+		/// Publishes the customer's refusal; with onlyPublishThisOne false the refusals of the
+		/// participant's other contracts of the procedure are made and published too.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string CancelContract(int reductionCancelContractID, int userId, bool onlyPublishThisOne)
 		{
+			var reductionCancelContract = BaseObject.LoadObject<ReductionCancelContract>(reductionCancelContractID);
+
+			reductionCancelContract.Publish(onlyPublishThisOne, userId);
+
 			return null;
 		}
 
 		/// <summary>
-		/// Returns nothing, so callers cannot learn from this method whether termination took
-		/// effect.
+		/// Terminates the contract on its termination request; a contract that cannot be
+		/// terminated throws.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void TerminateContract(int contractId)
 		{
+			var contract = Contract.GetContract(contractId);
+
+			if (!contract.CanTerminate())
+			{
+				throw new InvalidOperationException("Контракт не может быть расторгнут");
+			}
+
+			contract.Terminate(RequestForContractTermination.GetRequestForContractTermination(contractId));
 		}
 
 		/// <summary>
-		/// The body performs no action for any pair of IDs.
+		/// Publishes the participant's refusal and records it on the contract, which takes the
+		/// state of the participant's refusal.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void PublishReductionParticipantCancelContract(int reductionParticipantCancelContractId, int participantUserId)
 		{
+			var participantCancelContract = BaseObject.LoadObject<ReductionParticipantCancelContract>(reductionParticipantCancelContractId);
+
+			participantCancelContract.Publish(participantUserId);
+
+			participantCancelContract.Contract.AddAction(ContractActionType.ContractCancelByParticipant, participantCancelContract.RejectReason);
+			participantCancelContract.Contract.Save();
 		}
 
 		#endregion

@@ -9,12 +9,18 @@ namespace Order.Common.MessageObject.Common.Contract.Factories
         public const int Contract_ContractAgreementRequestCreated = 1;
         public const int Contract_ContractTerminatedForCustomer = 2;
         public const int Contract_ContractTerminatedForParticipant = 3;
+        public const int Contract_ReductionCancelContractPublished = 4;
+        public const int Contract_ReductionCancelContractCanceled = 5;
+        public const int Contract_ParticipantWithCreditAvoidedSigning = 6;
 
         private static readonly Dictionary<int, string> Themes = new Dictionary<int, string>
         {
             { Contract_ContractAgreementRequestCreated, "Создан запрос на согласование контракта" },
             { Contract_ContractTerminatedForCustomer, "Контракт расторгнут" },
             { Contract_ContractTerminatedForParticipant, "Контракт расторгнут" },
+            { Contract_ReductionCancelContractPublished, "Размещен протокол отказа от заключения контракта" },
+            { Contract_ReductionCancelContractCanceled, "Отменен протокол отказа от заключения контракта" },
+            { Contract_ParticipantWithCreditAvoidedSigning, "Участник, получивший кредит, признан уклонившимся от заключения контракта" },
         };
 
         /// <summary>A notice of the type about the contract for its participant and customer, dated at the start (an unknown type has the theme "Уведомление по контракту").</summary>
