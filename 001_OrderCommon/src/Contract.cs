@@ -624,14 +624,15 @@ public partial class Contract : BaseObject {
             action.ActionDate = additionalDate.Value;
         }
 
-        // A null or zero-id state falls back to the state bound to the action type.
+        // A null or zero-id state falls back to the state bound to the action type; a type bound to no
+        // state (a preparation failure) leaves the contract's state as it is.
         if (contractState.Return(o => o.ID) != 0) {
             action.Contract.ContractState = contractState;
         }
         else {
             var state = ContractState.Fetcher.ByConstIdArch(action.ContractActionType.ContractStateId).FetchOne();
 
-            action.Contract.ContractState = state;
+            action.Contract.ContractState = state ?? action.Contract.ContractState;
         }
 
         return action;

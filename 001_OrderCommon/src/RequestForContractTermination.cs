@@ -467,6 +467,7 @@ namespace Order.Common
                             User user = BaseObject.LoadObject<User>("Login", UsersHelper.CurrentUserLogin);
                             action.User = user;
                             action.RequestForContractTermination = this;
+                            this.Actions.Add(action);
 
                             // An empty or null comment leaves Comment unset.
                             if (!string.IsNullOrEmpty(comment))
@@ -474,8 +475,8 @@ namespace Order.Common
                                 action.Comment = comment;
                             }
 
-                            // With save=false the action is returned unsaved, but the scope is
-                            // still completed below.
+                            // With save=false the action is saved with the request's own Save; the
+                            // scope is still completed below.
                             if (save)
                             {
                                 action.Save();
