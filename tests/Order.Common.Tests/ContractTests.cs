@@ -68,6 +68,19 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
+		public void Contract_CustomerWithoutRequisitesAndBudget_CannotSignInTheConclusionState()
+		{
+			var contract = NewContract("9006", ContractState.Подписан_заказчиком);
+			Assert.True(contract.CanCustomerSignContract());
+
+			contract.Customer = new Customer { Name = "Заказчик без реквизитов 9006", INN = "7700009006" };
+			contract.Customer.Save();
+
+			Assert.False(contract.CanCustomerSignContract());
+			Assert.Throws<Exception>(() => contract.Sign());
+		}
+
+		[Fact]
 		public void TerminationRequest_SentReturnedAndAccepted_CancelsTheContract()
 		{
 			var contract = NewContract("9002", ContractState.Контракт_заключен);
