@@ -109,15 +109,24 @@ namespace ORM.Engine
         }
     }
 
-    /// <summary>SQL text over the store: SELECT * FROM [Entity] [WHERE simple condition].</summary>
+    /// <summary>
+    /// SQL text over the store: SELECT * FROM [Entity] [WHERE simple condition], and SELECT [DISTINCT] T.* FROM A
+    /// [INNER] JOIN B ON A.column = B.column [WHERE simple conditions, each on Table.column].
+    /// </summary>
     public static class SqlText
     {
         private static readonly System.Text.RegularExpressions.Regex SelectText = new System.Text.RegularExpressions.Regex(
             @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?\*\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?(?:\s+(?!WHERE\b)(?<alias>\w+))?\s*(?:WHERE\s+(?<where>.+?))?\s*;?\s*$",
             System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
 
+        private static readonly System.Text.RegularExpressions.Regex JoinText = new System.Text.RegularExpressions.Regex(
+            @"^\s*SELECT\s+(?<distinct>DISTINCT\s+)?\[?(?<sel>\w+)\]?\.\*\s+FROM\s+\[?(?<from>\w+)\]?\s+(?:INNER\s+)?JOIN\s+\[?(?<join>\w+)\]?\s+ON\s+(?<left>[\w.\[\]]+)\s*=\s*(?<right>[\w.\[\]]+)\s*(?:WHERE\s+(?<where>.+?))?\s*;?\s*$",
+            System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+
         public static List<BaseObject> Select(string sql, IDictionary<string, object> parameters)
         {
+            var j = JoinText.Match(sql);
+            if (j.Success) return SelectJoined(j, parameters, sql);
             var m = SelectText.Match(sql);
             if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
             var where = m.Groups["where"].Value;
@@ -125,6 +134,117 @@ namespace ORM.Engine
             var condition = m.Groups["where"].Success ? SqlCondition.Parse(where, parameters) : null;
             var rows = ObjectStore.All(PathValues.EntityType(m.Groups["from"].Value)).Where(o => condition == null || condition.Match(o));
             return (m.Groups["top"].Success ? rows.Take(int.Parse(m.Groups["top"].Value)) : rows).ToList();
+        }
+
+        private static readonly System.Text.RegularExpressions.Regex TableText = new System.Text.RegularExpressions.Regex(
+            @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?(?<select>.+?)\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?(?:\s+(?!WHERE\b|ORDER\b|OFFSET\b)(?<alias>\w+))?\s*" +
+            @"(?:WHERE\s+(?<where>.+?))?\s*(?:ORDER\s+BY\s+(?<order>.+?))?\s*(?:OFFSET\s+(?<offset>\d+)\s+ROWS(?:\s+FETCH\s+NEXT\s+(?<fetch>\d+)\s+ROWS\s+ONLY)?)?\s*;?\s*$",
+            System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+
+        private static readonly System.Text.RegularExpressions.Regex Column = new System.Text.RegularExpressions.Regex(
+            @"^(?:\[?(?<table>[\w\u0400-\u04FF]+)\]?\.)?(?:(?<all>\*)|\[?(?<column>[\w\u0400-\u04FF.]+)\]?(?:\s+AS\s+\[?(?<name>[\w\u0400-\u04FF]+)\]?)?)(?:\s+(?<dir>ASC|DESC))?$",
+            System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// SQL text over the store as a table: SELECT [TOP n] * | [t].* | [t].[Column] [AS [Name]], ... FROM Entity-or-view [alias]
+        /// [WHERE ...] [ORDER BY [t].[Column] [DESC], ...] [OFFSET n ROWS [FETCH NEXT m ROWS ONLY]]. The entity is found by its
+        /// name or by the table it is selected from; the condition is the given filter (the WHERE text written from it), else
+        /// the simple forms; a column is an attribute path of the entity, a reference reads as its ID.
+        /// </summary>
+        public static System.Data.DataTable Table(string sql, IDictionary<string, object> parameters, IFilter filter)
+        {
+            var m = TableText.Match(sql);
+            if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
+            var from = m.Groups["from"].Value;
+            var alias = m.Groups["alias"].Success ? m.Groups["alias"].Value : from;
+            Func<string, System.Text.RegularExpressions.Match> column = text =>
+            {
+                var c = Column.Match(text.Trim());
+                if (!c.Success || c.Groups["table"].Success && c.Groups["table"].Value != alias && c.Groups["table"].Value != from)
+                    throw new NotSupportedException("The in-memory store cannot evaluate the column " + text + " in: " + sql);
+                return c;
+            };
+            var type = PathValues.EntityType(from);
+            Criterion condition = null;
+            if (filter == null && m.Groups["where"].Success)
+                condition = SqlCondition.Parse(System.Text.RegularExpressions.Regex.Replace(m.Groups["where"].Value, @"\[?\b" + alias + @"\]?\.", ""), parameters);
+            IEnumerable<BaseObject> rows = ObjectStore.All(type).Where(o => filter != null ? filter.Match(o) : condition == null || condition.Match(o));
+            if (m.Groups["order"].Success)
+            {
+                IOrderedEnumerable<BaseObject> ordered = null;
+                foreach (var item in m.Groups["order"].Value.Split(','))
+                {
+                    var c = column(item);
+                    var path = c.Groups["column"].Value;
+                    var descending = c.Groups["dir"].Value.Equals("DESC", StringComparison.OrdinalIgnoreCase);
+                    var comparer = Comparer<object>.Create((x, y) => x == null ? (y == null ? 0 : -1) : y == null ? 1 : Criterion.Compare(x, y) ?? 0);
+                    Func<BaseObject, object> key = o => PathReader.Read(o, path);
+                    ordered = ordered == null ? (descending ? rows.OrderByDescending(key, comparer) : rows.OrderBy(key, comparer))
+                        : (descending ? ordered.ThenByDescending(key, comparer) : ordered.ThenBy(key, comparer));
+                }
+                rows = ordered;
+            }
+            if (m.Groups["offset"].Success) rows = rows.Skip(int.Parse(m.Groups["offset"].Value));
+            var limit = m.Groups["fetch"].Success ? m.Groups["fetch"].Value : m.Groups["top"].Success ? m.Groups["top"].Value : null;
+            if (limit != null) rows = rows.Take(int.Parse(limit));
+
+            // The columns: every attribute of the entity for *, else the ones named.
+            var columns = new List<Tuple<string, string>>();
+            foreach (var item in m.Groups["select"].Value.Split(','))
+            {
+                var c = column(item);
+                if (c.Groups["all"].Success)
+                    columns.AddRange(TypeHelper.GetAllAttributesByType(type).Select(p => p.Name).Distinct()
+                        .Where(n => PropertyType(type, n) != typeof(ChildList)).Select(n => Tuple.Create(n, n)));
+                else
+                    columns.Add(Tuple.Create(c.Groups["column"].Value, c.Groups["name"].Success ? c.Groups["name"].Value : c.Groups["column"].Value));
+            }
+            var table = new System.Data.DataTable(from);
+            var values = rows.Select(o => columns.Select(c => PathReader.Read(o, c.Item1)).Select(v => v is BaseObject b ? b.ObjectID : v).ToArray()).ToList();
+            for (var i = 0; i < columns.Count; i++)
+            {
+                var declared = PropertyType(type, columns[i].Item1);
+                var columnType = declared == null ? values.Select(r => r[i]).FirstOrDefault(v => v != null)?.GetType()
+                    : typeof(BaseObject).IsAssignableFrom(declared) ? typeof(int) : Nullable.GetUnderlyingType(declared) ?? declared;
+                table.Columns.Add(columns[i].Item2, columnType ?? typeof(object));
+            }
+            foreach (var r in values) table.Rows.Add(r.Select(v => v ?? DBNull.Value).ToArray());
+            return table;
+        }
+
+        private static Type PropertyType(Type type, string name) =>
+            type.GetProperties().Where(p => p.Name == name && p.GetIndexParameters().Length == 0).Select(p => p.PropertyType).FirstOrDefault();
+
+        /// <summary>The selected table's rows of the pairs that meet the ON equality and the conditions.</summary>
+        private static List<BaseObject> SelectJoined(System.Text.RegularExpressions.Match m, IDictionary<string, object> parameters, string sql)
+        {
+            var tables = new[] { m.Groups["from"].Value, m.Groups["join"].Value };
+            Func<string, Tuple<int, string>> column = path =>
+            {
+                var parts = path.Replace("[", "").Replace("]", "").Split('.');
+                var table = parts.Length == 2 ? Array.FindIndex(tables, t => string.Equals(t, parts[0], StringComparison.OrdinalIgnoreCase)) : -1;
+                if (table < 0) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
+                return Tuple.Create(table, parts[1]);
+            };
+            var left = column(m.Groups["left"].Value);
+            var right = column(m.Groups["right"].Value);
+            var selected = column(m.Groups["sel"].Value + ".x").Item1;
+            var conditions = !m.Groups["where"].Success ? new List<Tuple<int, Criterion>>() :
+                System.Text.RegularExpressions.Regex.Split(m.Groups["where"].Value.Trim(), @"\s+AND\s+", System.Text.RegularExpressions.RegexOptions.IgnoreCase)
+                    .Select(term =>
+                    {
+                        var prefix = System.Text.RegularExpressions.Regex.Match(term, @"^\s*\[?(\w+)\]?\.");
+                        var table = column(prefix.Groups[1].Value + ".x").Item1;
+                        return Tuple.Create(table, SqlCondition.Parse(term.Substring(prefix.Length), parameters));
+                    }).ToList();
+            var rows = tables.Select(t => ObjectStore.All(PathValues.EntityType(t))).ToArray();
+            var found = from a in rows[0]
+                        from b in rows[1]
+                        let pair = new[] { a, b }
+                        where Criterion.Same(PathReader.Read(pair[left.Item1], left.Item2), PathReader.Read(pair[right.Item1], right.Item2))
+                              && conditions.All(c => c.Item2.Match(pair[c.Item1]))
+                        select pair[selected];
+            return (m.Groups["distinct"].Success ? found.Distinct() : found).ToList();
         }
     }
 }
