@@ -41,9 +41,10 @@ namespace Order.Common.Tests
 		[Fact]
 		public void Contract_SignedByBothSidesAndConcluded_IsTerminatedThroughTheLogic()
 		{
-			var contract = NewContract("9001", ContractState.Отправлено_участнику_на_подпись);
-			// The customer's sending left its action, which the participant's signing takes over.
-			new ContractAction { Contract = contract, ActionType = "Проект контракта направлен участнику", ActionDate = new DateTime(2030, 3, 1) }.Save();
+			var contract = NewContract("9001", ContractState.Формируется);
+			// The customer's sending leaves its action, which the participant's signing takes over.
+			Assert.Null(ContractsLogic.SignAndSendContractTemplateForParticipant(contract.ID));
+			Assert.Same(ContractState.Отправлено_участнику_на_подпись, contract.ContractState);
 
 			Assert.Null(ContractsLogic.SignContractTemplateForParticipant(contract.ID));
 			Assert.Equal(ContractState.SignedByParticipantId, contract.ContractState.ID);

@@ -42,6 +42,11 @@ namespace Order.Common.Logic
 
 			contract.ContractSendByCustomer = SessionContext.GetTimestamp();
 			contract.ContractState = ContractState.Отправлено_участнику_на_подпись;
+
+			// The sending leaves its action, which the participant's signing or rejection takes over.
+			var action = ContractAction.New();
+			contract.InitiateForSigning(action);
+			action.Save();
 			contract.Save();
 
 			return null;
