@@ -1,4 +1,5 @@
 using System;
+using Order.Common.Logic;
 using Xunit;
 
 namespace Order.Common.Tests
@@ -18,6 +19,9 @@ namespace Order.Common.Tests
 			Assert.Equal(monday.AddDays(7), CalendarDay.GetFirstWorkingDateSince(monday.AddDays(6)));
 			// The contract's conclusion deadline counts through the same calendar.
 			Assert.Equal(monday.AddDays(3).AddHours(10), new Contract().CalculateDeadlineForConclusionState(monday.AddDays(1).AddHours(10)));
+			// Four working days from Monday noon in Moscow end with the working Saturday's last second there, in UTC.
+			var customer = new Customer { Name = "Заказчик 25", TimeZone = TimeZone.ZoneMsk };
+			Assert.Equal(monday.AddDays(5).AddHours(21).AddSeconds(-1), DateTimeLogic.GetDeadline(monday.AddHours(9), 4, customer));
 			Assert.Equal(3, CalendarDay.GetCalendarDayList(monday.AddDays(5), monday.AddDays(7)).Count);
 		}
 
