@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using ORM.Engine;
 using Order.Common.Commands.CustomParameterCommands;
@@ -205,7 +204,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsInOidRole(string oid)
 		{
-			return CertificateOids().Contains(oid);
+			return CertificateInfo != null && CertificateInfo.HasOid(oid);
 		}
 		/// <summary>
 		/// Tests whether an OID begins with the given prefix, which is a looser match than
@@ -214,36 +213,20 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsStartWithOid(string oid)
 		{
-			return !string.IsNullOrEmpty(oid) && CertificateOids().Exists(o => o.StartsWith(oid, StringComparison.Ordinal));
+			return !string.IsNullOrEmpty(oid) && CertificateInfo != null && CertificateInfo.Oids.Any(o => o.StartsWith(oid, StringComparison.Ordinal));
 		}
+
+
 
 		/// <summary>
-		/// The key usage OIDs of the customer user's certificate (none without a certificate).
+		/// The certificate of the customer user (its key usage OIDs), null without one.
 		/// </summary>
-		private static List<string> CertificateOids()
-		{
-			var oids = new List<string>();
-			CustomerDigitCertificate certificate = AsCustomerDigitCertificate();
-			if (certificate == null || certificate.RawData == null || certificate.RawData.Length == 0)
-				return oids;
-			foreach (var extension in new X509Certificate2(certificate.RawData).Extensions)
-			{
-				var usages = extension as X509EnhancedKeyUsageExtension;
-				if (usages != null)
-					foreach (var usage in usages.EnhancedKeyUsages)
-						oids.Add(usage.Value);
-			}
-			return oids;
-		}
-
-
-
 		public static CertificateInfo CertificateInfo
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-	            return null;
+	            return CertificateInfo.Create(AsCustomerDigitCertificate());
 			}
         }
         /// <summary>
@@ -388,6 +371,7 @@ namespace Order.Common
 		{
 		}
 
+		// # chosen: the texts of the customer's action types below.
 		/// <summary>
 		/// Registration state change. The methods below step through registration, review,
 		/// approval, activation and disabling, and the versions that take a string receive the
