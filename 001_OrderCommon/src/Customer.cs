@@ -698,7 +698,7 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool CanViewParticipantRequests()
 		{
-			return true;
+			return GetParameterValue(CustomParameterName.ShowApplicationsToCustomer);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
