@@ -2,11 +2,10 @@ namespace Order.Common
 {
     public partial class Etp
     {
-        /// <summary>The tariff policy the platform charges its participants by.</summary>
+        /// <summary>The tariff policy the platform charges its participants by: its policy in force now.</summary>
         public TariffPolicy TariffPolicy
         {
-            get { return Get<TariffPolicy>("TariffPolicy"); }
-            set { Set("TariffPolicy", value); }
+            get { return TariffPolicy.GetCurrentTariffPolicy(this); }
         }
     }
 }

@@ -10,32 +10,79 @@ namespace Order.Common
     {
         public static TariffPolicy CreateNewTariffPolicy()
         {
-            return null;
+            return new TariffPolicy { CreationTime = DateTime.Now };
         }
 
+        /// <summary>
+        /// A new, unsaved policy with the same platform, terms and price tiers.
+        /// </summary>
         public TariffPolicy CreateCopy()
         {
-            return null;
+            var copy = new TariffPolicy { CreationTime = DateTime.Now, BeginTime = this.BeginTime, EndTime = this.EndTime, Etp = this.Etp };
+            foreach (TariffPrice price in this.TariffPrices)
+                copy.TariffPrices.Add(new TariffPrice
+                {
+                    TariffService = price.TariffService,
+                    Kladr = price.Kladr,
+                    FromMaxPrice = price.FromMaxPrice,
+                    ToMaxPrice = price.ToMaxPrice,
+                    Value = price.Value,
+                    Tariff = price.Tariff
+                });
+            return copy;
         }
 
+        /// <summary>
+        /// Stores the policy. The platform's policy in force until then ends where the new one begins.
+        /// </summary>
         public static TariffPolicy EditTariffPolicy(TariffPolicy newTariffPolicy)
         {
-            return null;
+            var previous = GetTariffPolicyAt(newTariffPolicy.Etp == null ? (int?)null : newTariffPolicy.Etp.ID, newTariffPolicy.BeginTime);
+            if (previous != null && previous.ID != newTariffPolicy.ID && previous.BeginTime < newTariffPolicy.BeginTime)
+            {
+                previous.EndTime = newTariffPolicy.BeginTime;
+                previous.Save();
+            }
+            newTariffPolicy.Save();
+            return newTariffPolicy;
         }
 
         public static TariffPolicy GetTariffPolicy(int tariffPolicyId)
         {
-            return null;
+            return new TariffPolicy().FindObjects(Criterion.Create("ID", tariffPolicyId), AllBaseAttributes).Cast<TariffPolicy>().FirstOrDefault();
         }
 
         public static TariffPolicy GetCurrentTariffPolicy(Etp etp)
         {
-            return null;
+            return GetCurrentTariffPolicy(etp == null ? (int?)null : etp.ID);
         }
 
+        /// <summary>
+        /// The policy in force now: of the platform, or with no platform when etpId is null.
+        /// </summary>
         public static TariffPolicy GetCurrentTariffPolicy(int? etpId)
         {
-            return null;
+            return GetTariffPolicyAt(etpId, DateTime.Now);
+        }
+
+        /// <summary>
+        /// The policy of the platform begun last by the time and not ended at it.
+        /// </summary>
+        private static TariffPolicy GetTariffPolicyAt(int? etpId, DateTime time)
+        {
+            var criterion = etpId == null ? Criterion.IsNull("Etp") : Criterion.Create("Etp.ID", etpId.Value);
+            criterion.Add(InForce(string.Empty, time));
+            return new TariffPolicy().FindObjects(criterion, AllBaseAttributes).Cast<TariffPolicy>()
+                .OrderByDescending(p => p.BeginTime).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The policy at the path has begun by the time and not ended at it.
+        /// </summary>
+        internal static Criterion InForce(string path, DateTime time)
+        {
+            return Criterion.Create(path + "BeginTime", time, CriterionOperator.LessOrEqual)
+                   & (Criterion.IsNull(path + "EndTime") | Criterion.Create(path + "EndTime", time, CriterionOperator.Greater));
         }
 
         /// <summary>
@@ -101,7 +148,7 @@ namespace Order.Common
                             
                             // Tiers are grouped by the "Тариф" value of block "1". Only tiers in
                             // the same group are compared for overlap and gaps.
-                            var sameTariff =  firstPtariffBlock.GetObjectValue("Тариф") == firstPintedTariffBlock.GetObjectValue("Тариф");
+                            var sameTariff =  Equals(firstPtariffBlock.GetObjectValue("Тариф"), firstPintedTariffBlock.GetObjectValue("Тариф"));
 
                             if (notEqualId && sameTariff)
                                 if (p.FromCount <= pinted.ToCount && pinted.FromCount <= p.ToCount)
@@ -148,7 +195,7 @@ namespace Order.Common
                                 continue;
                             }
                             
-                            var sameTariff =  firstPtariffBlock.GetObjectValue("Тариф") == firstPintedTariffBlock.GetObjectValue("Тариф");
+                            var sameTariff =  Equals(firstPtariffBlock.GetObjectValue("Тариф"), firstPintedTariffBlock.GetObjectValue("Тариф"));
 
                             if (notEqualId && sameTariff)
                                 if (p.FromCount == pinted.ToCount)
@@ -175,7 +222,7 @@ namespace Order.Common
                             continue;
                         }
 
-                        var sameTariff =  firstPtariffBlock.GetObjectValue("Тариф") == firstPintedTariffBlock.GetObjectValue("Тариф");
+                        var sameTariff =  Equals(firstPtariffBlock.GetObjectValue("Тариф"), firstPintedTariffBlock.GetObjectValue("Тариф"));
                         var notEqualId = first.Id != p.Id;
 
                         // Fails when the zero-start tier of the same group has a zero price and
@@ -198,7 +245,7 @@ namespace Order.Common
                             continue;
                         }
 
-                        var sameTariff =  firstPtariffBlock.GetObjectValue("Тариф") == firstPintedTariffBlock.GetObjectValue("Тариф");
+                        var sameTariff =  Equals(firstPtariffBlock.GetObjectValue("Тариф"), firstPintedTariffBlock.GetObjectValue("Тариф"));
                         var notEqualId = last.Id != p.Id;
 
                         // Mirror of the check above, using the tier that ends at 1 and excluding

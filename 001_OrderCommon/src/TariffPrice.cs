@@ -60,8 +60,11 @@ namespace Order.Common {
 
       return returnLastFromList(bestMatchingPrices);
     }
+    /// <summary>
+    /// The price rows of the tariff policies in force at the time.
+    /// </summary>
     public static List<TariffPrice> GetTariffPrice(DateTime time) {
-      return default(List<TariffPrice>);
+      return new TariffPrice().FindObjects(TariffPolicy.InForce("TariffPolicy.", time), AllBaseAttributes).Cast<TariffPrice>().ToList();
     }
 
     /// <summary>
