@@ -165,7 +165,18 @@ namespace Order.Common
         /// </summary>
         public Credit Сменить_статус(CreditStatus status, string actionType, string comment)
         {
-            return null;
+            CreditStatus = status;
+            Save();
+            new CreditAction
+            {
+                Credit = this,
+                ActionType = actionType,
+                ActionDate = DateTime.Now,
+                User = GlobalProcessor.CurrentUser,
+                CreditStatus = status,
+                Comment = comment
+            }.Save();
+            return this;
         }
     }
 }

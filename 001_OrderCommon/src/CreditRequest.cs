@@ -306,6 +306,9 @@ namespace Order.Common
 
     private void CheckFileSignature(byte[] content, byte[] signature)
     {
+      var info = new DefaultProcessor().VerifySignatureOnService(content, signature);
+      if (!info.Valid)
+        throw new InvalidOperationException("Подпись файлов заявки на кредит не прошла проверку: " + info.ErrorMessage);
     }
 
     public List<BaseObject> GetCreditProtocols()
