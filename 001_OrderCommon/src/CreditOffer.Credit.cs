@@ -38,6 +38,8 @@ namespace Order.Common
         public decimal? ReturnedSum { get; set; }
         /// <summary>The interest paid to the organiser so far.</summary>
         public decimal InterestPaid { get; set; }
+        /// <summary>The latest protocol entry that confirmed the offer; its protocol is the offer's.</summary>
+        public CreditProtocolEntry CreditProtocolEntry { get; set; }
 
         /// <summary>Column names of the offers' table.</summary>
         public static class Sql {

@@ -30,6 +30,12 @@ namespace Order.Common
         /// <summary>The participant whose request the protocol is about.</summary>
         public Participant Participant { get; set; }
 
+        /// <summary>The offer the protocol is about.</summary>
+        public CreditOffer Offer
+        {
+            get { return CreditOffer; }
+        }
+
         /// <summary>The paths that the list of protocols loads.</summary>
         public static PathsCollection AllBaseAttributesForList
         {
@@ -98,12 +104,17 @@ namespace Order.Common
             }
         }
 
-        /// <summary>Confirms the entry with the offer: the entry keeps the offer and the protocol refers to it.</summary>
+        /// <summary>
+        /// Confirms the entry with the offer: the entry keeps the offer, the protocol refers to it and the offer to
+        /// the entry (through which its request finds the protocol).
+        /// </summary>
         public void ConfirmEntry(CreditOffer creditOffer)
         {
             ConfirmedOffer = creditOffer;
             if (CreditProtocol != null && creditOffer != null)
                 CreditProtocol.CreditOffer = creditOffer;
+            if (creditOffer != null)
+                creditOffer.CreditProtocolEntry = this;
         }
     }
 

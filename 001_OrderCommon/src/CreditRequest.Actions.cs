@@ -190,16 +190,22 @@ namespace Order.Common
     }
   }
 
-  /// <summary>A promotion code used by a trade participant's offer.</summary>
+  /// <summary>A promotion code activated in the protocol of a credit organisation's offer (TP).</summary>
   [Serializable]
   public class CreditPromotionCodeTP : BaseObject
   {
     public int ID { get; set; }
     public CreditPromotionCode PromotionCode { get; set; }
+
+    /// <summary>The protocol the code is activated in; its offer is the one the code is used for.</summary>
+    public CreditProtocol TP { get; set; }
   }
 
   public partial class CreditPromotionCode
   {
+    /// <summary>The request the code is given with.</summary>
+    public CreditRequest CreditRequest { get; set; }
+
     public string PromotionCode
     {
       get { return Value; }

@@ -42,12 +42,15 @@ namespace ORM.Engine
     /// <summary>
     /// Object queries: SELECT [TOP n] {path} FROM [Entity] WHERE {path} op value [AND ...] [ORDER BY {path} [DESC]];
     /// values are ? (the arguments in order), {n} (argument n), literals or NULL. The selected path's objects are
-    /// the result; a condition on a path under the selected one applies to each selected object.
+    /// the result; a condition on a path under the selected one applies to each selected object. A condition may
+    /// stand in parentheses. INNER JOIN [Other] ON {path}={Other} pairs each object with the Other its path reaches;
+    /// a condition on {Other.path} applies to that Other.
     /// </summary>
     public static class ObjectQuery
     {
         private static readonly Regex Query = new Regex(
-            @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?\{(?<sel>[^}]+)\}\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?\s*(?:WHERE\s+(?<where>.+?))?\s*(?:ORDER\s+BY\s+\{(?<order>[^}]+)\}(?<desc>\s+DESC)?)?\s*$",
+            @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?\{(?<sel>[^}]+)\}\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?" +
+            @"(?:\s+INNER\s+JOIN\s+\[?(?<join>[\w\u0400-\u04FF]+)\]?\s+ON\s+\{(?<on>[^}]+)\}\s*=\s*\{(?<onto>[^}]+)\})?\s*(?:WHERE\s+(?<where>.+?))?\s*(?:ORDER\s+BY\s+\{(?<order>[^}]+)\}(?<desc>\s+DESC)?)?\s*$",
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         private static readonly Regex Term = new Regex(
@@ -60,32 +63,43 @@ namespace ORM.Engine
             var entity = m.Groups["from"].Value;
             Func<string, string> relative = p => p.StartsWith(entity + ".") ? p.Substring(entity.Length + 1) : p == entity ? "" : p;
             var select = relative(m.Groups["sel"].Value.Trim());
+            var join = m.Groups["join"].Success ? m.Groups["join"].Value : null;
+            if (join != null && m.Groups["onto"].Value.Trim() != join)
+                throw new NotSupportedException("The in-memory store cannot evaluate this query: " + oql);
 
-            var conditions = new List<Func<object, object, bool>>();
+            var conditions = new List<Func<object, object, object, bool>>();
             var next = 0;
             if (m.Groups["where"].Success)
                 foreach (var part in Regex.Split(m.Groups["where"].Value, @"\s+AND\s+", RegexOptions.IgnoreCase))
                 {
-                    var t = Term.Match(part);
+                    var term = part.Trim();
+                    while (term.StartsWith("(") && term.EndsWith(")")) term = term.Substring(1, term.Length - 2).Trim();
+                    var t = Term.Match(term);
                     if (!t.Success) throw new NotSupportedException("The in-memory store cannot evaluate this query: " + oql);
-                    var path = relative(t.Groups["path"].Value.Trim());
+                    var full = t.Groups["path"].Value.Trim();
+                    var onJoined = join != null && (full == join || full.StartsWith(join + "."));
+                    var path = onJoined ? (full == join ? "" : full.Substring(join.Length + 1)) : relative(full);
                     var text = t.Groups["val"].Value;
                     var value = text == "?" ? args[next++] : text.StartsWith("{") ? args[int.Parse(text.Trim('{', '}'))]
                         : text.StartsWith("'") ? text.Substring(1, text.Length - 2).Replace("''", "'")
                         : text.Equals("NULL", StringComparison.OrdinalIgnoreCase) ? null : (object)decimal.Parse(text, CultureInfo.InvariantCulture);
                     var op = t.Groups["op"].Value;
-                    conditions.Add((root, item) =>
+                    conditions.Add((root, item, joined) =>
                     {
-                        var values = path == select ? new[] { item }
+                        var values = onJoined ? PathValues.ReadAll(joined, path)
+                            : path == select ? new[] { item }
                             : select.Length > 0 && path.StartsWith(select + ".") ? PathValues.ReadAll(item, path.Substring(select.Length + 1))
                             : select.Length == 0 ? PathValues.ReadAll(item, path) : PathValues.ReadAll(root, path);
                         return values.DefaultIfEmpty(null).Any(v => Test(v, op, value));
                     });
                 }
 
+            var joinedType = join == null ? null : PathValues.EntityType(join);
             var rows = ObjectStore.All(PathValues.EntityType(entity))
                 .SelectMany(root => PathValues.ReadAll(root, select).OfType<BaseObject>().Select(item => new { root, item }))
-                .Where(r => conditions.All(c => c(r.root, r.item)))
+                .SelectMany(r => (join == null ? new object[] { null } : PathValues.ReadAll(r.root, relative(m.Groups["on"].Value.Trim())).Where(joinedType.IsInstanceOfType))
+                    .Select(joined => new { r.root, r.item, joined }))
+                .Where(r => conditions.All(c => c(r.root, r.item, r.joined)))
                 .Select(r => r.item).Distinct();
             if (m.Groups["order"].Success)
             {
