@@ -478,7 +478,7 @@ namespace Order.Common
     /// <summary>
     /// Предложения
     /// </summary>
-    public ChildList Offers { get; }
+    public ChildList Offers { get; } = new ChildList(typeof(CreditOffer), "CreditRequest", null);
 
 
     /// <summary>
