@@ -72,25 +72,26 @@ namespace Order.Common
 
         /// <summary>
         /// The rest of the body still to go to the deposit account (credit sum less what is returned), null when nothing
-        /// is left; pay books it as a write-off to the credit organisation.
+        /// is left; pay counts it as returned (the body itself goes back through Вернуть_тело_кредита).
         /// </summary>
         public decimal? Оплатить_на_депониружемый_аккаунт( bool pay ) {
             var rest = this.CreditSum - ( this.ReturnedSum ?? 0 );
             if ( rest <= 0 )
                 return null;
-            if ( pay ) {
-                this.ProcessCreditFunds( "Оплата на депонируемый аккаунт", AccountType.Customer, rest, null, AccountType.CreditOrganization, null ).Spisanie.Save();
+            if ( pay )
                 this.ReturnedSum = ( this.ReturnedSum ?? 0 ) + rest;
-            }
             return rest;
         }
 
         /// <summary>
-        /// Moves the sum from one party of the credit to another: a write-off (payment order) of the sum is made out,
-        /// with the kinds of the debit and credit operations; the caller completes and saves it.
+        /// Moves the sum from one party of the credit to another: a transfer from the main account of the one to the main
+        /// account of the other is booked, and a write-off (payment order) of it is made out with the kinds of the debit
+        /// and credit operations; the caller completes and saves the write-off.
         /// </summary>
         public CreditFundsMovement ProcessCreditFunds( string mess, AccountType from, decimal sum, object debitKind, AccountType to, object creditKind ) {
+            var transaction = this.MainAccountOf( from ).Перевод_на_другой_виртуальный_счет( sum, mess, null, this.MainAccountOf( to ), null );
             var spisanie = new Spisanie {
+                Transaction = transaction,
                 CreditOffer = this,
                 From = from,
                 To = to,
@@ -101,6 +102,17 @@ namespace Order.Common
                 Date = DateTime.Now
             };
             return new CreditFundsMovement { Spisanie = spisanie, Sum = sum };
+        }
+
+        /// <summary>
+        /// The main account of the party: the credit organisation's, the procedure organiser's, or the borrower's (the
+        /// participant of the request) for the customer of the credit.
+        /// </summary>
+        private Account MainAccountOf( AccountType party ) {
+            var participant = party == AccountType.CreditOrganization ? this.CreditOrganization
+                : party == AccountType.Organizer ? this.CreditRequest.Procedure.Organizer
+                : this.CreditRequest.Participant;
+            return participant.Accounts.GetMainAccount( false );
         }
 
         /// <summary>Pays the interest to the organiser and counts it as paid.</summary>
@@ -281,6 +293,8 @@ namespace Order.Common
 
         public int ID { get; set; }
         public CreditOffer CreditOffer { get; set; }
+        /// <summary>The transfer booked for it.</summary>
+        public AccountTransaction Transaction { get; set; }
         public AccountType From { get; set; }
         public AccountType To { get; set; }
         public decimal Sum { get; set; }
