@@ -10,17 +10,22 @@ namespace Order.Common
     /// The credit protocol of a request with one credit organisation: its entries in order, the moderation of the
     /// entries by the organisation's hierarchy.
     /// </summary>
+    [CommonTableName(SelectTableName = "Order_CreditProtocol")]
     public partial class CreditProtocol
     {
         public CreditProtocol()
         {
+            CreationTime = DateTime.Now;
         }
 
         /// <summary>A protocol created within the object context: it is attached to it.</summary>
-        public CreditProtocol(object context)
+        public CreditProtocol(object context) : this()
         {
             ((dynamic)context).Attach(this);
         }
+
+        /// <summary>When the protocol was made; its history is listed newest first by it.</summary>
+        public DateTime CreationTime { get; set; }
 
         public Procedure Procedure { get; set; }
 
