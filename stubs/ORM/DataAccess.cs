@@ -110,13 +110,15 @@ namespace ORM.Engine
     }
 
     /// <summary>
-    /// SQL text over the store: SELECT * FROM [Entity] [WHERE simple condition], and SELECT [DISTINCT] T.* FROM A
-    /// [INNER] JOIN B ON A.column = B.column [WHERE simple conditions, each on Table.column].
+    /// SQL text over the store: SELECT [TOP n] * | alias.* FROM [Entity] [alias] [WHERE simple condition] [ORDER BY column
+    /// [DESC]], and SELECT [DISTINCT] T.* FROM A [INNER] JOIN B ON A.column = B.column [WHERE simple conditions, each on
+    /// Table.column].
     /// </summary>
     public static class SqlText
     {
         private static readonly System.Text.RegularExpressions.Regex SelectText = new System.Text.RegularExpressions.Regex(
-            @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?\*\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?(?:\s+(?!WHERE\b)(?<alias>\w+))?\s*(?:WHERE\s+(?<where>.+?))?\s*;?\s*$",
+            @"^\s*SELECT\s+(?:TOP\s+(?<top>\d+)\s+)?(?:\[?\w+\]?\.)?\*\s+FROM\s+\[?(?<from>[\w\u0400-\u04FF]+)\]?(?:\s+(?!WHERE\b|ORDER\b)(?<alias>\w+))?\s*(?:WHERE\s+(?<where>.+?))?" +
+            @"\s*(?:ORDER\s+BY\s+(?<order>[\w\u0400-\u04FF.\[\]]+)(?:\s+(?<dir>ASC|DESC))?)?\s*;?\s*$",
             System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
 
         private static readonly System.Text.RegularExpressions.Regex JoinText = new System.Text.RegularExpressions.Regex(
@@ -131,8 +133,19 @@ namespace ORM.Engine
             if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this SQL: " + sql);
             var where = m.Groups["where"].Value;
             if (m.Groups["alias"].Success) where = System.Text.RegularExpressions.Regex.Replace(where, @"\[?\b" + m.Groups["alias"].Value + @"\]?\.", "");
+            // The store keeps no deleted rows (Delete removes them): the ORM's deleted flag is 0 on every stored row.
+            where = string.Join(" AND ", System.Text.RegularExpressions.Regex.Split(where, @"\s+AND\s+", System.Text.RegularExpressions.RegexOptions.IgnoreCase)
+                .Where(t => !System.Text.RegularExpressions.Regex.IsMatch(t, @"^\s*\[?Sign_DeletedFlag\]?\s*=\s*0\s*$", System.Text.RegularExpressions.RegexOptions.IgnoreCase)));
             var condition = m.Groups["where"].Success ? SqlCondition.Parse(where, parameters) : null;
             var rows = ObjectStore.All(PathValues.EntityType(m.Groups["from"].Value)).Where(o => condition == null || condition.Match(o));
+            if (m.Groups["order"].Success)
+            {
+                var column = m.Groups["order"].Value.Replace("[", "").Replace("]", "");
+                column = column.Substring(column.LastIndexOf('.') + 1);
+                var comparer = Comparer<object>.Create((x, y) => x == null ? (y == null ? 0 : -1) : y == null ? 1 : Criterion.Compare(x, y) ?? 0);
+                rows = m.Groups["dir"].Value.Equals("DESC", StringComparison.OrdinalIgnoreCase)
+                    ? rows.OrderByDescending(o => PathReader.Read(o, column), comparer) : rows.OrderBy(o => PathReader.Read(o, column), comparer);
+            }
             return (m.Groups["top"].Success ? rows.Take(int.Parse(m.Groups["top"].Value)) : rows).ToList();
         }
 
