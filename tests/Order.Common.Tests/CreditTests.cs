@@ -8,7 +8,7 @@ namespace Order.Common.Tests
 	{
 		private static Account NewAccount(Etp etp, string name)
 		{
-			var participant = new Participant { Name = name };
+			var participant = new Participant { Name = name, RuleLevel = 1 };
 			participant.Save();
 			var account = new Account { Participant = participant, Etp = etp };
 			account.Save();
@@ -22,7 +22,7 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
-		public void CreditTaken_BodyFeeAndInterestRepaidThroughTheAccounts()
+		public void CreditTaken_AcceptanceUnblocked_BodyFeeAndInterestRepaidThroughTheAccounts()
 		{
 			var etp = new Etp { Name = "Площадка кредита", Code = "RTS" };
 			etp.Save();
@@ -43,6 +43,7 @@ namespace Order.Common.Tests
 				CreditRequest = request,
 				CreditOrganization = bankAccount.Participant,
 				CreditSum = 10000m,
+				InitialDeposit = 1000m,
 				Commission = 150m,
 				InterestOnCredit = 50m,
 				CreditReturnDate = DateTime.Today,
@@ -51,9 +52,15 @@ namespace Order.Common.Tests
 			};
 			offer.Save();
 
-			// The credit is taken: the bank transfers its sum to the borrower's account.
+			// The offer is accepted with the block of its deposit and contract fee, which is released when the credit comes.
+			var reduction = new Reduction { UnblockSum = offer.Сумма_разблокировки_при_возврате };
+			reduction.Save();
+			account.Зачисление_участником_суммы_на_виртуальный_счет(3000m, "П-11-2", "Средства заемщика");
+			account.Блокирование_средств_на_виртуальном_счете(reduction, offer.Сумма_блокировки_для_акцепта, "Акцепт оферты");
+			Assert.Equal(3000m, account.BlockedSum);
 			bankAccount.Перевод_денег_между_счетами_c_блокировкой(offer.CreditSum, "Выдача кредита", account, null, request);
-			offer.Сменить_статус(CreditOfferStatus.Кредит_получен, "Кредит получен", "Средства перечислены");
+			offer.Разблокировать_средства_акцепт_оферты(account, reduction, "Кредит получен", "Акцепт");
+			Assert.Equal(0m, account.BlockedSum);
 
 			Assert.Equal("Операция завершена", offer.Вернуть_кредит(null, account, "Возврат по выписке"));
 
@@ -62,9 +69,43 @@ namespace Order.Common.Tests
 			Assert.Equal(new[] { 50m, 150m, 10000m }, toBank.Select(t => t.Sum));
 			Assert.Equal(new[] { "Перевод_средств_на_другой_счет", "Перевод_средств_на_другой_счет", "Вернуть_кредитные_средства_для_оплаты_услуг" },
 				toBank.Select(t => Code(t.Type)));
-			var withdrawal = bankAccount.AccountTransactions.Cast<AccountTransaction>().Single(t => Code(t.Type) == "Снятие_средств");
-			Assert.Equal(10000m, withdrawal.Sum);
+			Assert.Equal(10000m, bankAccount.AccountTransactions.Cast<AccountTransaction>().Single(t => Code(t.Type) == "Снятие_средств").Sum);
+			Assert.Equal(40000m, bankAccount.Sum);
 			Assert.Equal(10000m, offer.GetReturnedSum(false));
+		}
+
+		[Fact]
+		public void CreditRequest_FindsItsProtocolThroughTheOffer_ListsItAndItsHistory()
+		{
+			var etp = new Etp { Name = "Площадка протоколов", Code = "RTS" };
+			etp.Save();
+			var supplier = NewAccount(etp, "ООО Поставщик протокола").Participant;
+			var bank = NewAccount(etp, "Банк протокола").Participant;
+			var request = new CreditRequest { Procedure = new Procedure(), Participant = supplier, CreditRequestStatus = new CreditRequestStatus(null, 1) };
+			request.Save();
+			var offer = new CreditOffer { CreditRequest = request, CreditOrganization = bank, EvaluationResult = false };
+			offer.Save();
+
+			var entry = request.CreateCreditProtocolEntry(supplier, bank, offer, "Оферта", false, false, null);
+			Assert.Same(entry.CreditProtocol, request.GetCreditProtocol(bank));
+			Assert.Same(entry.CreditProtocol, request.CreateCreditProtocolEntry(supplier, bank, offer, "Уточнение", false, false, null).CreditProtocol);
+			Assert.Same(entry.CreditProtocol, request.GetCreditProtocols().Single());
+
+			// The bank's message revokes the offer: the flag is copied into the history's protocol.
+			var message = new Message { MarkAsRevokingCreditOffer = true };
+			message.Save();
+			CreditProtocol.AddCreditProtocolEntry(request, offer, CreditProtocolInitiator.Банк, message, true);
+			var history = (CreditProtocol)CreditProtocol.GetCreditProtocolHistory(request.ID, bank.ID).Single();
+			Assert.True(history.CreditOfferRevokedFlag);
+			Assert.True(history.RequestForReturnCredit);
+
+			// A promotion code given with the request is active once the offer's protocol carries it.
+			var code = new CreditPromotionCode { CreditRequest = request, CreditOrganization = bank, Value = "КР-" + request.ID, ValidThroughDate = DateTime.Today.AddDays(5) };
+			code.Save();
+			Assert.True(request.Промокод_верный(code.Value, DateTime.Today));
+			Assert.False(request.Промокод_активирован(code.Value, DateTime.Today));
+			new CreditPromotionCodeTP { PromotionCode = code, TP = entry.CreditProtocol }.Save();
+			Assert.True(request.Промокод_активирован(code.Value, DateTime.Today));
 		}
 	}
 }
