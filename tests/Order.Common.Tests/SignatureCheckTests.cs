@@ -7,16 +7,15 @@ using Xunit;
 
 namespace Order.Common.Tests
 {
-	public class SignatureCheckTests : IDisposable
+	public class SignatureCheckTests
 	{
 		private static readonly byte[] Data = Encoding.UTF8.GetBytes("Протокол рассмотрения заявок");
-		private readonly SignatureValidationServer server = new SignatureValidationServer(
+		// One server on the configured port for the class: a host closed and opened again at once may find the port taken.
+		private static readonly SignatureValidationServer Server = new SignatureValidationServer(
 			new Uri(ConfigurationManager.AppSettings["SignatureValidationServiceUrl"]).Port, AppDomain.CurrentDomain.BaseDirectory);
 
-		public void Dispose()
-		{
-			server.Dispose();
-		}
+		// Started before the first test of the class runs.
+		static SignatureCheckTests() { }
 
 		[Fact]
 		public void VerifySignatureOnService_AcceptsDetachedSignatureAndNamesSigner()
