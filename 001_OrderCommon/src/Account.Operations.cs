@@ -47,9 +47,10 @@ namespace Order.Common {
         private static readonly string[] DebitTypes = { "Снятие_средств", "Перевести_заказчику_свои_средства", "Перевести_для_оплаты_услуг",
             "Снятие_с_расчетного_счета_по_заявке", "Перевод_средств_на_другой_счет", "Вернуть_кредитные_средства_для_оплаты_услуг" };
 
-        /// <summary>Type codes of the holds on the account's money.</summary>
+        /// <summary>Type codes of the holds on the account's money (the reblocking for the customer too, which its return releases).</summary>
         private static readonly string[] HoldTypes = { "Блокирование_средств", "Блокирование_суммы_на_30_дней", "Сумма_заблокирована_на_оплату",
-            "Блокирование_в_рамках_подачи_заявки", "Блокирование_в_рамках_подачи_заявки_на_несколько_лотов", "Блокирование_денег_для_перевода_организатору" };
+            "Блокирование_в_рамках_подачи_заявки", "Блокирование_в_рамках_подачи_заявки_на_несколько_лотов", "Блокирование_денег_для_перевода_организатору",
+            "Сумма_переблокирована_для_перечисления_заказчику" };
 
         /// <summary>Type codes that release held money: the unblocking, and the payments and returns made from held money.</summary>
         private static readonly string[] ReleaseTypes = { "Снятие_блокировки_средств", "Перевести_для_оплаты_услуг", "Снятие_с_расчетного_счета_по_заявке",
