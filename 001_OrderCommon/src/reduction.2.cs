@@ -629,6 +629,13 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Размещено(bool enableRegistratorHistory)
         {
+            // Извещение размещено на площадке: открывается подача заявок.
+            PublicationDate = DateTime.Now;
+            State = ReductionState.Подача_заявок;
+            AddAction(ReductionActionType.Размещено.Name);
+            if (enableRegistratorHistory)
+                CreateRegistratorHistory(RegistratorEventTypes.i_1002_uvedomlenie_o_rezultatax_publikacii_izveshheniya_o_vnesenii_izmenenij_v_izveshhenie_i__dokumentaciyu_ob_ea_na_etp_confirmation).Save();
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -811,6 +818,11 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Появился_победитель(LotParticipant lot_part)
         {
+            lot_part.IsWinner = true;
+            lot_part.Save();
+            WinnerBestOffer = lot_part;
+            WinnerParticipant = lot_part.Participant;
+            State = ReductionState.Заключение_контрактов;
         }
 
         #endregion Разблокировка
@@ -852,6 +864,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddAction(string type, DocumentFile documentFile = null, User user = null, bool signAction = true)
         {
+            AddAction(type, null, false, null, documentFile, user, signAction);
         }
 
         /// <summary>
@@ -863,6 +876,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddAction(string type, bool direct_save, DocumentFile documentFile = null, User user = null, bool signAction = true)
         {
+            AddAction(type, null, direct_save, null, documentFile, user, signAction);
         }
 
         /// <summary>
@@ -873,12 +887,17 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddAction(string type, string comment, DocumentFile documentFile = null, User user = null, bool signAction = true)
         {
+            AddAction(type, comment, false, null, documentFile, user, signAction);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddAction(string type, string comment, bool directSave, DateTime? actionDate = null,
                               DocumentFile documentFile = null, User user = null, bool signAction = true)
         {
+            // The action is stored at once; with directSave the procedure is saved too.
+            CreateAction(type, comment, actionDate, directSave, documentFile, user, signAction).Save();
+            if (directSave)
+                Save();
         }
 
         /// <summary>
@@ -890,9 +909,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReductionAction CreateAction(string type, string comment, DateTime? actionDate = null, bool forDirectSave = true, DocumentFile documentFile = null, User user = null, bool signAction = true)
         {
-            // Returns null whatever forDirectSave and signAction are. The created action cannot be
-            // saved or inspected by the caller.
-            return null;
+            // The action notes the procedure's stage, status and state at this moment; the session's user acts unless one is given.
+            return new ReductionAction { Reduction = this, ActionType = type, Comment = comment, ActionDate = actionDate ?? DateTime.Now,
+                DocumentFile = documentFile, User = user ?? User.CurrentUser, Stage = Stage, Status = Status, State = State };
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -903,6 +922,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddAction(string actionType, int executorId, string executorType, string comment, byte[] sign, DocumentFile documentFile = null)
         {
+            AddAction(ID, Stage, Status, actionType, executorId, executorType, comment, sign, documentFile);
         }
 
         /// <summary>
@@ -912,6 +932,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddAction(string actionType, int executorId, string executorType, string comment, DocumentFile documentFile, byte[] sign = null)
         {
+            AddAction(actionType, executorId, executorType, comment, sign, documentFile);
         }
 
         /// <summary>
@@ -922,6 +943,12 @@ namespace Order.Common
         public static void AddAction(int reductionId, ReductionStage reductionStage, ReductionStatus reductionStatus,
                                      string actionType, int executorId, string executorType, string comment, byte[] sign, DocumentFile documentFile = null)
         {
+            // The executor is a customer or a supplier (participant), as for the contracts' actions.
+            var reduction = LoadObject<Reduction>(reductionId);
+            var byCustomer = (ContractAction.ExecutorTypeEnum)Enum.Parse(typeof(ContractAction.ExecutorTypeEnum), executorType, true) == ContractAction.ExecutorTypeEnum.Customer;
+            new ReductionAction { Reduction = reduction, Stage = reductionStage, Status = reductionStatus, State = reduction == null ? null : reduction.State,
+                ActionType = actionType, ActionDate = DateTime.Now, Comment = comment, Signature = sign, DocumentFile = documentFile,
+                Customer = byCustomer ? LoadObject<Customer>(executorId) : null, Participant = byCustomer ? null : LoadObject<Participant>(executorId) }.Save();
         }
         #endregion Действия с закупкой
 

@@ -49,9 +49,7 @@ namespace Order.Common.Tests
 			reduction.TradeBeginDate = new DateTimeOffset(2026, 3, 2, 10, 0, 0, TimeSpan.FromHours(3));
 			Assert.Equal(new DateTime(2026, 3, 2, 14, 0, 0), reduction.TradeBeginDate_Local.DateTime);
 
-			reduction.PublicationDate = DateTime.Now;
-			reduction.State = ReductionState.Подача_заявок;
-			reduction.Save(true, false);
+			reduction.Размещено(false);
 			Assert.False(reduction.Вопрос_Разрешено_удалять());
 			Assert.True(reduction.Вопрос_Разрешено_вносить_изменения());
 			Assert.True(reduction.Вопрос_Разрешено_подавать_запрос_на_разъяснения());

@@ -239,13 +239,9 @@ namespace Order.Common.Logic
 		{
 			var winner = reduction.Победитель;
 			if (winner != null)
-			{
-				winner.IsWinner = true;
-				winner.Save();
-			}
-			reduction.WinnerBestOffer = winner;
-			reduction.WinnerParticipant = winner?.Participant;
-			reduction.State = winner != null ? ReductionState.Заключение_контрактов : ReductionState.Завершена_без_заключения_контрактов;
+				reduction.Появился_победитель(winner);
+			else
+				reduction.State = ReductionState.Завершена_без_заключения_контрактов;
 		}
 	}
 }
