@@ -315,9 +315,12 @@ namespace Order.Common
             if (x509Certificate == null || !authenticator.Authenticate())
                 return false;
 
-            // Субъект сессии работает с ключом этого сертификата (его запись участника, если она есть).
+            // Субъект сессии работает с ключом этого сертификата (его запись участника, если она есть);
+            // участник сессии - владелец этой записи.
             var certificate = ParticipantDigitCertificate.GetDigitCertificateForAuthenitcation(x509Certificate);
             CurrentPrincipal = new GenericPrincipal(new ParticipantIdentity(entityName, certificate == null ? 0 : certificate.ID, null), null);
+            if (certificate != null)
+                CurrentParticipant = certificate.Participant;
             if (clientType != null)
                 PrincipalTable["ClientType"] = clientType;
             return true;

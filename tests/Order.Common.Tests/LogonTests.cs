@@ -44,7 +44,6 @@ namespace Order.Common.Tests
 
 			protected override void InitializeSession()
 			{
-				GlobalProcessor.CurrentParticipant = Participant;
 			}
 
 			public override bool IsCertificateAuthentification()
