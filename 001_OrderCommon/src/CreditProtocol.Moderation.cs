@@ -10,17 +10,22 @@ namespace Order.Common
     /// The credit protocol of a request with one credit organisation: its entries in order, the moderation of the
     /// entries by the organisation's hierarchy.
     /// </summary>
+    [CommonTableName(SelectTableName = "Order_CreditProtocol")]
     public partial class CreditProtocol
     {
         public CreditProtocol()
         {
+            CreationTime = DateTime.Now;
         }
 
         /// <summary>A protocol created within the object context: it is attached to it.</summary>
-        public CreditProtocol(object context)
+        public CreditProtocol(object context) : this()
         {
             ((dynamic)context).Attach(this);
         }
+
+        /// <summary>When the protocol was made; its history is listed newest first by it.</summary>
+        public DateTime CreationTime { get; set; }
 
         public Procedure Procedure { get; set; }
 
@@ -29,6 +34,12 @@ namespace Order.Common
 
         /// <summary>The participant whose request the protocol is about.</summary>
         public Participant Participant { get; set; }
+
+        /// <summary>The offer the protocol is about.</summary>
+        public CreditOffer Offer
+        {
+            get { return CreditOffer; }
+        }
 
         /// <summary>The paths that the list of protocols loads.</summary>
         public static PathsCollection AllBaseAttributesForList
@@ -98,12 +109,17 @@ namespace Order.Common
             }
         }
 
-        /// <summary>Confirms the entry with the offer: the entry keeps the offer and the protocol refers to it.</summary>
+        /// <summary>
+        /// Confirms the entry with the offer: the entry keeps the offer, the protocol refers to it and the offer to
+        /// the entry (through which its request finds the protocol).
+        /// </summary>
         public void ConfirmEntry(CreditOffer creditOffer)
         {
             ConfirmedOffer = creditOffer;
             if (CreditProtocol != null && creditOffer != null)
                 CreditProtocol.CreditOffer = creditOffer;
+            if (creditOffer != null)
+                creditOffer.CreditProtocolEntry = this;
         }
     }
 
