@@ -43,8 +43,18 @@ namespace Order.Common {
       }
     }
 
+    /// <summary>
+    /// A new request of the participant for clarification of the results, tied to its application
+    /// and to the current revision, and registered.
+    /// </summary>
     public RequestForClarificationDoc Создать_Запрос_на_разъяснение_результатов_аукциона(Participant participant) {
-      return default(RequestForClarificationDoc);
+      var request = new RequestForClarificationDoc {
+        Reduction = this, ReductionChangeNumber = ChangeNumber, Participant = participant, CreateDate = DateTime.Now, IsNew = true,
+        LotParticipant = LotParticipants.FirstOrDefault(lp => !lp.IsCancel && lp.Participant == participant), State = CommonState.New
+      };
+      request.Save();
+      AddRegistrator(RegistratorEventTypes.i_24001_registraciya_zaprosa_o_razyasnenii_rezultatov_otkrytogo_aukciona_vklyuchaya_rezultaty_obrabotki_zaprosa_);
+      return request;
     }
 
     /// <summary>
@@ -99,7 +109,12 @@ namespace Order.Common {
 
     public bool ProductionCountriesRequired => false;
 
-    public Commission DelegatedCommission => default(Commission);
+    /// <summary>
+    /// The commission of the delegation by which the procedure's customer (on whose behalf it is held)
+    /// entrusted the consideration of applications; null without one.
+    /// </summary>
+    public Commission DelegatedCommission => SearchByAttributes<CustomerConsiderationDelegation>(new Hashtable { { "Customer", ForCustomer ?? Customer } })
+      .Select(d => d.Commission).FirstOrDefault(c => c != null);
 
     ///<summary>
     /// Пересчитать по таймзоне заказчика
@@ -183,7 +198,11 @@ namespace Order.Common {
     /// Reduction instance. Callers can use it without loading the procedure.
     /// </summary>
     public static DateTime GetParticipantContractActionDeadline(Contract contract) {
-      return default(DateTime);
+      // The deadline set on the contract; else five days from the customer's sending of the draft
+      // (ч. 3 ст. 70 44-ФЗ); default(DateTime) before it is sent.
+      if (contract.ParticipantContractActionDeadline != default(DateTime))
+        return contract.ParticipantContractActionDeadline;
+      return contract.ContractSendByCustomer?.AddDays(5) ?? default(DateTime);
     }
 
     /// <summary>
@@ -191,7 +210,10 @@ namespace Order.Common {
     ///</summary>
     /// <returns>если торги вообще не были опубликованы, то уже можно судить</returns>
     public bool WasFirstProtocolPublishedTheSameDay() {
-      return default(bool);
+      // Both must be published; without the second protocol the answer is already no.
+      var first = Протоколы(ProtocolType.Протокол_рассмотрения_заявок).Select(p => p.PublicationDate).FirstOrDefault(d => d != null);
+      var second = Протоколы(ProtocolType.Протокол_подведения_итогов).Select(p => p.PublicationDate).FirstOrDefault(d => d != null);
+      return first != null && second != null && first.Value.Date == second.Value.Date;
     }
 
     /// <summary>
@@ -207,7 +229,8 @@ namespace Order.Common {
       return Contracts().Count > 0;
     }
 
-    public Customer ReductionInitiator => default(Customer);
+    /// <summary>The customer for whom the procedure is held: the one on whose behalf, else the organizer.</summary>
+    public Customer ReductionInitiator => ForCustomer ?? Customer;
 
     public bool HasAnyPriceOffers() {
       return HasAnyPriceOffersExcept(null);
@@ -448,7 +471,7 @@ namespace Order.Common {
     ///<summary>
     ///Количество участвующих в закупке организаций (с учетом преференций)
     ///</summary>
-    public int ParticipantsCount => default(int);
+    public int ParticipantsCount => Получить_число_поданных_заявок;
 
     ///<summary>
     ///Торги на понижение

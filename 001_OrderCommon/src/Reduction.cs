@@ -232,7 +232,8 @@ namespace Order.Common
         /// <summary>
         /// Продолжительность торгов
         /// </summary>
-        public TimeSpan Продолжительность_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>От начала торгов лота до их окончания; ноль, пока время окончания не наступило позже начала.</remarks>
+        public TimeSpan Продолжительность_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => ReductionLot == null || ReductionLot.EndTime <= ReductionLot.TradeBeginDate ? TimeSpan.Zero : ReductionLot.EndTime - ReductionLot.TradeBeginDate; }
 
         /// <summary>
         /// Начальная цена торгов
@@ -249,24 +250,29 @@ namespace Order.Common
         /// <summary>
         /// Размер обеспечения в рублях (система электронных торгов)
         /// </summary>
-        public decimal Размер_обеспечения_заявки_на_участие_в_рублях { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Сумма обеспечения заявок заказчиков процедуры (ReductionCustomer.TradeGuaranteeSum).</remarks>
+        public decimal Размер_обеспечения_заявки_на_участие_в_рублях { [MethodImpl(MethodImplOptions.NoInlining)] get => CalculateTotalTradeGuaranteeSum(); }
 
         /// <summary>
         /// Направление торгов
         /// </summary>
-        public string Направление_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        public string Направление_торгов { [MethodImpl(MethodImplOptions.NoInlining)] get => Направление_торгов_несекретное; }
 
         /// <summary>
         /// Направление торгов не секретное
         /// </summary>
-        public string Направление_торгов_несекретное { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Направление торгов открыто: на понижение или на повышение цены.</remarks>
+        public string Направление_торгов_несекретное { [MethodImpl(MethodImplOptions.NoInlining)] get => DownturnTrading ? "На понижение" : "На повышение"; }
 
         /// <summary>
         /// Учитывать преференции
         /// </summary>
-        public bool Учитывать_преференции { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Процедура предоставляет преференции, и хотя бы одна заявка их заявила.</remarks>
+        public bool Учитывать_преференции { [MethodImpl(MethodImplOptions.NoInlining)] get => HasEnabledReductionPreferences
+            && LotParticipants.Any(lp => SearchByAttributes<LotParticipantPreference>(new System.Collections.Hashtable { { "LotParticipant", lp } }).Any(p => p.Enable != false)); }
 
-        public bool HasEnabledReductionPreferences { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Среди преференций процедуры есть действующие.</remarks>
+        public bool HasEnabledReductionPreferences { [MethodImpl(MethodImplOptions.NoInlining)] get => SearchByAttributes<ReductionPreference>(new System.Collections.Hashtable { { "Reduction", this } }).Any(p => p.Enable); }
 
         /// <summary>
         /// Крайний срок публикации первого протокола (ч. 16 ст 3 94-ФЗ)
@@ -697,12 +703,14 @@ namespace Order.Common
         /// <summary>
         /// Файлы для отображения в вебе [LotDoc]
         /// </summary>
-        public List<BaseObject> Файлы_для_отображения_в_вебе_LotDoc { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Документация об аукционе, кроме скрытых файлов.</remarks>
+        public List<BaseObject> Файлы_для_отображения_в_вебе_LotDoc { [MethodImpl(MethodImplOptions.NoInlining)] get => AuctionFiles.Cast<DocumentFile>().Where(f => !f.IsHidden).Cast<BaseObject>().ToList(); }
 
         /// <summary>
         /// Файлы для отображения в вебе
         /// </summary>
-        public List<BaseObject> Файлы_для_отображения_в_вебе { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Документация, иные файлы и файлы отмены, кроме скрытых; история изменений не показывается.</remarks>
+        public List<BaseObject> Файлы_для_отображения_в_вебе { [MethodImpl(MethodImplOptions.NoInlining)] get => AuctionFiles.Concat(OtherFiles).Concat(CancelFiles).Cast<DocumentFile>().Where(f => !f.IsHidden).Cast<BaseObject>().ToList(); }
 
         #region Поля таблицы Reduction не соотв. объекту
 
@@ -715,7 +723,8 @@ namespace Order.Common
         /// <summary>
         /// Валюта аукциона
         /// </summary>
-        public string Валюта_аукциона { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Без заданной валюты - российский рубль.</remarks>
+        public string Валюта_аукциона { [MethodImpl(MethodImplOptions.NoInlining)] get => (Currency ?? Currency.RussianRouble)?.Name; }
         #endregion
 
         /// <summary>
@@ -1037,7 +1046,8 @@ namespace Order.Common
         /// <summary>
         /// ФЗ-44 Закупка признана неосуществленной?
         /// </summary>
-        public bool IsFrustratedReductionByFL44 { [MethodImpl(MethodImplOptions.NoInlining)] get => default; }
+        /// <remarks>Процедура завершена без заключения контрактов.</remarks>
+        public bool IsFrustratedReductionByFL44 { [MethodImpl(MethodImplOptions.NoInlining)] get => В_состоянии(ReductionState.Завершена_без_заключения_контрактов); }
 
         /// <summary>
         /// ФЗ-44. Получить окончательный результат проверки закупки комиссией оос.

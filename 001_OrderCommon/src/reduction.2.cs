@@ -2,6 +2,7 @@ using ORM.Engine;
 using Order.Common.Config;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Web;
 using System.Security.Cryptography;
@@ -13,22 +14,37 @@ namespace Order.Common
     public partial class Reduction : BaseObject
     {
         /// <summary>
-        /// Returns true for any customer, including null. A caller cannot detect a failed approval
-        /// from this result.
+        /// Утвердить процедуру заказчиком из списка заказчиков. False, если заказчика нет в списке на
+        /// утверждение.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Утвердить_заказчика_в_списке(Customer customer)
         {
+            if (!Вопрос_Есть_ли_в_списке_заказчик_на_утверждение(customer))
+                return false;
+
+            var record = Запись_заказчика(customer);
+            record.State = CommonState.Утвержден;
+            record.Save();
+            Пересчитать_статус_группового_контракта(customer);
             return true;
         }
 
         /// <summary>
-        /// Returns true for any customer and comment. The comment is not stored anywhere by this
-        /// method.
+        /// Отклонить процедуру заказчиком из списка заказчиков; комментарий - причина отклонения в записи
+        /// заказчика. False, если заказчика нет в списке на утверждение.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Отклонить_заказчика_в_списке(Customer customer, string comment)
         {
+            if (!Вопрос_Есть_ли_в_списке_заказчик_на_утверждение(customer))
+                return false;
+
+            var record = Запись_заказчика(customer);
+            record.State = CommonState.Отклонен;
+            record.RejectReason = comment;
+            record.Save();
+            Пересчитать_статус_группового_контракта(customer);
             return true;
         }
 
@@ -38,6 +54,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Пересчитать_статус_группового_контракта(Customer customer)
         {
+            // Процедура утверждена, когда ее утвердили все заказчики списка, и отклонена отказом любого из них.
+            if (Вопрос_Все_ли_заказчики_утвердили_аукцион())
+                Утверждено();
+            else if (Same(Запись_заказчика(customer)?.State, CommonState.Отклонен))
+            {
+                RejectReason = Запись_заказчика(customer).RejectReason;
+                Отклонено();
+            }
         }
 
         #region Экспресс-доставка
@@ -47,15 +71,21 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CreateExpressDelivery()
         {
+            // Письмо организатору и победителю уходит при обработке отложенного уведомления.
+            var message = Message.Создать_письмо((BaseObject)null, "Экспресс-доставка документов по процедуре № " + Number,
+                string.Format("Документы по процедуре № {0} «{1}» направляются экспресс-доставкой.", Number, Subject), true, reduction: this);
+            message.Customer = Customer;
+            message.Participant = WinnerParticipant;
+            AddNotification(message);
         }
         #endregion Экспресс-доставка
 
         #region TotalTradeGuarantee
 
         /// <summary>
-        /// The getter returns null directly rather than calling
-        /// CalculateTotalTradeGuaranteeProcedure. The value stays null whether or not
-        /// RecalculateTotalTradeGuaranteeData has run.
+        /// Порядок внесения обеспечения заявок заказчиков, которым оно требуется (разные - через точку с
+        /// запятой). Значения обеспечения считаются при первом чтении и пересчитываются
+        /// RecalculateTotalTradeGuaranteeData.
         /// </summary>
         public string TotalTradeGuaranteeProcedure
         {
@@ -63,66 +93,85 @@ namespace Order.Common
             // into the caller, so it appears by name in stack traces and profilers. The same
             // attribute on every member here has the same effect.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { EnsureTotalTradeGuaranteeData(); return _totalTradeGuaranteeProcedure; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string CalculateTotalTradeGuaranteeProcedure()
         {
-            return null;
+            return TradeGuaranteeValues(rc => rc.TradeGuaranteeProcedure);
         }
 
         /// <summary>
-        /// Decimal zero, not null. A template cannot tell an absent guarantee from a zero sum by
-        /// this value alone.
+        /// Сумма обеспечения заявок заказчиков, которым оно требуется.
         /// </summary>
         public decimal TotalTradeGuaranteeSum
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return 0; }
+            get { EnsureTotalTradeGuaranteeData(); return _totalTradeGuaranteeSum; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private decimal CalculateTotalTradeGuaranteeSum()
         {
-            return 0;
+            return Заказчики_процедуры().Where(rc => rc.TradeGuaranteeRequired).Sum(rc => rc.TradeGuaranteeSum ?? 0);
         }
 
         public string TotalTradeGuaranteeSettlementAccount
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { EnsureTotalTradeGuaranteeData(); return _totalTradeGuaranteeSettlementAccount; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string CalculateTotalTradeGuaranteeSettlementAccount()
         {
-            return null;
+            return TradeGuaranteeValues(rc => rc.TradeGuaranteeSettlementAccount);
         }
 
         public string TotalTradeGuaranteePersonalAccount
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { EnsureTotalTradeGuaranteeData(); return _totalTradeGuaranteePersonalAccount; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string CalculateTotalTradeGuaranteePersonalAccount()
         {
-            return null;
+            return TradeGuaranteeValues(rc => rc.TradeGuaranteePersonalAccount);
         }
 
         public string TotalTradeGuaranteeBIK
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { EnsureTotalTradeGuaranteeData(); return _totalTradeGuaranteeBIK; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string CalculateTotalTradeGuaranteeBIK()
         {
-            return null;
+            return TradeGuaranteeValues(rc => rc.TradeGuaranteeBIK);
         }
+
+        /// <summary>Различные заданные значения реквизита обеспечения заявок заказчиков, которым оно требуется; null, если их нет.</summary>
+        private string TradeGuaranteeValues(Func<ReductionCustomer, string> value)
+        {
+            var values = Заказчики_процедуры().Where(rc => rc.TradeGuaranteeRequired).Select(value).Where(v => !string.IsNullOrEmpty(v)).Distinct().ToList();
+            return values.Count == 0 ? null : string.Join("; ", values);
+        }
+
+        private void EnsureTotalTradeGuaranteeData()
+        {
+            if (!_totalTradeGuaranteeCalculated)
+                RecalculateTotalTradeGuaranteeData();
+        }
+
+        private bool _totalTradeGuaranteeCalculated;
+        private string _totalTradeGuaranteeProcedure;
+        private decimal _totalTradeGuaranteeSum;
+        private string _totalTradeGuaranteeSettlementAccount;
+        private string _totalTradeGuaranteePersonalAccount;
+        private string _totalTradeGuaranteeBIK;
         #endregion
 
         /// <summary>
@@ -131,27 +180,34 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RecalculateTotalTradeGuaranteeData()
         {
+            _totalTradeGuaranteeProcedure = CalculateTotalTradeGuaranteeProcedure();
+            _totalTradeGuaranteeSum = CalculateTotalTradeGuaranteeSum();
+            _totalTradeGuaranteeSettlementAccount = CalculateTotalTradeGuaranteeSettlementAccount();
+            _totalTradeGuaranteePersonalAccount = CalculateTotalTradeGuaranteePersonalAccount();
+            _totalTradeGuaranteeBIK = CalculateTotalTradeGuaranteeBIK();
+            _totalTradeGuaranteeCalculated = true;
         }
 
         /// <summary>
-        /// Returns decimal zero. Any division by this value throws DivideByZeroException.
+        /// Процент снижения цены контракта от начальной цены торгов (0 без начальной цены).
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Decimal GetLoweringServicesTotalCostPercent()
         {
-            return 0;
+            var startPrice = Начальная_цена_торгов;
+            return startPrice == 0 ? 0 : Math.Round((startPrice - Цена_контракта) / startPrice * 100, 2);
         }
 
         #region Закон
 
         /// <summary>
-        /// Virtual, so a subclass may supply the law. Here the value is always null, and callers
-        /// branching on it must handle null.
+        /// Virtual, so a subclass may supply the law (FL44Reduction - 44-ФЗ). Торги этого класса
+        /// проводятся по 94-ФЗ.
         /// </summary>
         public virtual FederalLaw FederalLaw
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return FederalLaw.ФЗ94; }
         }
 
         #endregion Закон
@@ -164,20 +220,22 @@ namespace Order.Common
         public string ReductionNameByFL
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return IsFL44 ? "электронный аукцион" : "открытый аукцион в электронной форме"; }
         }
 
         public string ReductionNameByFLAbout
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return IsFL44 ? "об электронном аукционе" : "об открытом аукционе в электронной форме"; }
         }
 
         public string ReductionNameByFLOf
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return IsFL44 ? "электронного аукциона" : "открытого аукциона в электронной форме"; }
         }
+
+        private bool IsFL44 => FederalLaw != null && FederalLaw.ID == (int)FederalLaws.FZ44;
 
         #endregion Получить имена по закону.
 
@@ -187,8 +245,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CanCustomerPublishProtocols()
         {
-            // Always true, so the parameterless check never blocks protocol publication.
-            return true;
+            // The customer of the current session.
+            return CanCustomerPublishProtocols(Customer.AsCustomer());
         }
 
         /// <summary>
@@ -197,9 +255,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CanCustomerPublishProtocols(Customer customer)
         {
-            // Returns true whatever customer is passed, null included, matching the parameterless
-            // overload.
-            return true;
+            // Протоколы размещает организатор, а заказчик из списка заказчиков - если организатор делегировал ему их публикацию.
+            return customer != null && (Same(customer, Customer)
+                || Запись_заказчика(customer) != null && Customer != null && Customer.IsProtocolPublicationDelegated(customer));
         }
 
         /// <summary>
@@ -209,15 +267,23 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetResultProtocolIsPublishedMessageTheme(int allowedLotParticipantsCount)
         {
-            // Returns null for any participant count, including zero or negative.
-            return null;
+            // С одной допущенной заявкой (или без них) торги не состоялись.
+            var theme = string.Format("Опубликован протокол подведения итогов {0} № {1}", ReductionNameByFLOf, Number);
+            return allowedLotParticipantsCount > 1 ? theme
+                : theme + (allowedLotParticipantsCount == 1 ? ": торги признаны несостоявшимися, допущена одна заявка" : ": торги признаны несостоявшимися, допущенных заявок нет");
         }
 
+        /// <summary>
+        /// Текст заказчику о направлении проекта контракта: пять дней с публикации итогового протокола
+        /// (ч. 2 ст. 70 44-ФЗ); без допущенных заявок контракт не заключается.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetSendContractProjectToOperationMessageText(int allowedLotParticipantsCount, DateTime publishingDateTime)
         {
-            // Returns null; neither the count nor publishingDateTime affects the result.
-            return null;
+            var text = string.Format("Протокол подведения итогов {0} № {1} опубликован {2:dd.MM.yyyy HH:mm}.", ReductionNameByFLOf, Number, publishingDateTime);
+            return allowedLotParticipantsCount < 1
+                ? text + " Допущенных заявок нет, контракт не заключается."
+                : text + string.Format(" Направьте проект контракта участнику, с которым заключается контракт, до {0:dd.MM.yyyy HH:mm}.", publishingDateTime.AddDays(5));
         }
 
         /// <summary>
@@ -226,15 +292,23 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SecondPhaseHasToBeStarted(DateTime currentTime)
         {
-            // Returns true for any currentTime, including DateTime.MinValue. Because
-            // StartSecondPhase changes nothing, a repeated check-and-start cycle has no cumulative
-            // effect.
-            return true;
+            // Основное время торгов лота истекло, а второй этап (время окончания зафиксировано) еще не начат.
+            return В_состоянии(ReductionState.Идут_торги) && !IsEndTimeFixed && ReductionLot != null
+                   && ReductionLot.EndTime != default(DateTime) && ReductionLot.EndTime <= currentTime;
         }
 
+        /// <summary>
+        /// Второй этап: десять минут с окончания торгов участники подают предложения не ниже лучшего
+        /// (ч. 19 ст. 68 44-ФЗ); время окончания фиксируется.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartSecondPhase()
         {
+            ReductionLot.EndTime = ReductionLot.EndTime.AddMinutes(10);
+            ReductionLot.EndTimeFixed = true;
+            ReductionLot.Save();
+            IsEndTimeFixed = true;
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -244,6 +318,11 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetPublishDates(Reduction prevReduction, DateTimeOffset? currentVersionPublicationDate)
         {
+            // Датой публикации остается дата первой редакции; дата текущей - дата изменения.
+            var current = currentVersionPublicationDate?.DateTime ?? DateTime.Now;
+            PublicationDate = prevReduction != null && prevReduction.PublicationDate != default(DateTime) ? prevReduction.PublicationDate : current;
+            if (prevReduction != null)
+                ChangeDate = LastChangeDate = current;
         }
 
         #region ЭФ
@@ -251,9 +330,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int Generate_ExportIndexNum()
         {
-            // Returns 0 on every call, so callers that pass the result on as oldIndexNum receive
-            // the same value each time.
-            return 0;
+            // The next export number of the procedure, kept in ExportIndexNum.
+            return ++ExportIndexNum;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -469,15 +547,21 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Reduction FetchByNumberForLastChange(string number, PathsCollection path)
         {
-            // Returns null for any number and path set. Callers must treat null as "not found".
-            return null;
+            // Null when there is no procedure with the number.
+            return FetchByNumberAndVersion(number, LAST_VERSION, path);
         }
 
+        /// <summary>
+        /// Редакция процедуры по номеру: версия - номер изменения, LAST_VERSION - последняя (при равных -
+        /// действующая, а не ушедшая в историю). Null, если ее нет.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Reduction FetchByNumberAndVersion(string number, int version, PathsCollection paths)
         {
-            // Returns null for every number/version pair, including version 0 or negative.
-            return null;
+            var versions = SearchByAttributes<Reduction>(new System.Collections.Hashtable { { "Number", number } });
+            return version == LAST_VERSION
+                ? versions.OrderBy(r => r.ChangeNumber).ThenBy(r => !r.IsChangeHistory).LastOrDefault()
+                : versions.OrderBy(r => r.IsChangeHistory).FirstOrDefault(r => r.ChangeNumber == version);
         }
 
         #endregion Получение
@@ -489,9 +573,13 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<BaseObject> Все_получатели_писем_извещения()
         {
-            // Returns null rather than an empty list. A foreach over the result throws
-            // NullReferenceException, so callers must test for null first.
-            return null;
+            // Организатор, заказчики из списка заказчиков и участники, подавшие заявки; каждый один раз.
+            var receivers = new List<BaseObject>();
+            if (Customer != null)
+                receivers.Add(Customer);
+            receivers.AddRange(Заказчики_процедуры().Select(rc => rc.Customer).Where(c => c != null));
+            receivers.AddRange(Полученные_заявки_на_участие.Cast<LotParticipant>().Select(lp => lp.Participant).Where(p => p != null));
+            return receivers.Distinct().ToList();
         }
 
         #endregion Список получателей письма уведомления
@@ -502,9 +590,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NotificationObject AddNotification(Message message)
         {
-            // Every AddNotification overload that returns a NotificationObject returns null, so
-            // the result cannot be used to set further notification fields.
-            return null;
+            // Every overload stores the notification of the procedure and returns it, so further
+            // notification fields can be set on the result.
+            return StoreNotification(new NotificationObject { ActionMessage = message, StartDate = message.Date != default(DateTime) ? message.Date : DateTime.Now });
         }
 
         /// <summary>
@@ -513,9 +601,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NotificationObject AddNotification(int type, DateTime startDate, int? versionModification = null)
         {
-            // versionModification defaults to null. The returned object is null whatever type and
-            // startDate are.
-            return null;
+            // versionModification defaults to null; the modification's version goes into ParametrInt.
+            return StoreNotification(new NotificationObject { Type = type, StartDate = startDate, ParametrInt = versionModification });
         }
 
         /// <summary>
@@ -524,8 +611,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NotificationObject AddNotification(SynkOOC synk)
         {
-            // Returns null for any synk argument, including null.
-            return null;
+            return StoreNotification(new NotificationObject { ActionSynkOOC = synk, StartDate = DateTime.Now });
         }
 
         /// <summary>
@@ -534,6 +620,15 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddNotification(RegistratorHistory reg_history)
         {
+            StoreNotification(new NotificationObject { RegistratorHistory = reg_history, StartDate = DateTime.Now });
+        }
+
+        private NotificationObject StoreNotification(NotificationObject notification)
+        {
+            notification.Reduction = this;
+            notification.CreateDate = DateTime.Now;
+            notification.Save();
+            return notification;
         }
 
         #endregion Писем
@@ -544,6 +639,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddRegistrator(RegistratorEventTypes registratorHistoryType, string result = null, string message = null, Customer customer = null, Participant participant = null, params DocumentFile[] openFiles)
         {
+            var history = RegistratorHistory.Create(registratorHistoryType, DateTime.Now, this, customer, participant, infoMessage: message, openFiles: openFiles);
+            history.AnswerResult = result;
+            history.Save();
         }
 
         /// <summary>
@@ -552,9 +650,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DateTime Дата_проведения_первого_лота()
         {
-            // default(DateTime) equals DateTime.MinValue. Comparisons such as "first lot already
-            // started" against the current time therefore always see it as past.
-            return default(DateTime);
+            // The procedure's trade begin, else its lot's; default(DateTime) when neither is set.
+            return TradeBeginDate != default(DateTimeOffset) ? TradeBeginDate.DateTime : ReductionLot?.TradeBeginDate ?? default(DateTime);
         }
 
         /// <summary>
@@ -573,6 +670,22 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Получено_из_ООС(int synkOocId, string indexId, DateTime occurDate, bool addRegHistory, Reduction historyReduction)
         {
+            // Редакция извещения получена из ООС: прежняя уходит в историю, ООС получает подтверждение.
+            if (historyReduction != null)
+            {
+                ChangeNumber = historyReduction.ChangeNumber + 1;
+                ChangePrevReduction = historyReduction.ID;
+                historyReduction.Отправить_в_историю();
+            }
+            var synk = LoadObject<SynkOOC>(synkOocId);
+            if (synk != null)
+                AddNotification(synk);
+            AddAction(ReductionActionType.Создан.Name, "Получено из ООС: " + indexId, false, occurDate);
+            if (addRegHistory)
+                RegistratorHistory.Create(historyReduction == null
+                    ? RegistratorEventTypes.i_1001_poluchenie_izveshheniya_ob_ea__izveshheniya_o_vnesenii_izmenenij_v_izveshhenie_i_dokumentaciyu_ob_ea_ot_oos
+                    : RegistratorEventTypes.i_2001_poluchenie_izveshheniya_o_vnesenii_izmenenij_v_izveshhenie_i__dokumentaciyu_ob_ea_ot_oos, occurDate, this, infoMessage: indexId).Save();
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -581,6 +694,11 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Документ_отправлен()
         {
+            // Извещение направлено оператору и ждет рассмотрения.
+            Stage = Stage ?? ReductionStage.Формируется;
+            CustomerManagerStatus = CommonState.На_рассмотрении;
+            AddAction(ReductionActionType.Документ_отправлен.Name);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -589,6 +707,13 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Изменение()
         {
+            // Изменение извещения: прежняя редакция остается в истории, номер изменения растет.
+            ChangePrevReduction = DublicateReductionHistory(ID);
+            ChangeNumber++;
+            ChangeDate = DateTime.Now;
+            CustomerManagerStatus = CommonState.Формирование;
+            AddAction(ReductionActionType.Формирование_документа.Name, "Изменение извещения");
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -597,6 +722,10 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Добавлено_разъяснение()
         {
+            IsContainsExplanations = true;
+            LastChangeDate = DateTime.Now;
+            AddRegistrator(RegistratorEventTypes.i_4002_uvedomlenie_o_rezultatax_publikacii_razyasnenij_polozhenij_dokumentacii_ob_ea_na_etp_confirmation);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -605,6 +734,15 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Принять_на_рассмотрение()
         {
+            // Заказчики списка, еще не рассматривавшие извещение, получают его на утверждение.
+            CustomerManagerStatus = CommonState.На_рассмотрении;
+            foreach (var record in Заказчики_процедуры().Where(rc => rc.State == null || Same(rc.State, CommonState.Формирование)))
+            {
+                record.State = CommonState.На_рассмотрении;
+                record.Save();
+            }
+            AddAction(ReductionActionType.Принято_на_рассмотрение.Name);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -613,6 +751,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Отклонено()
         {
+            CustomerManagerStatus = CommonState.Отклонен;
+            AddAction(ReductionActionType.Отклонено.Name, RejectReason);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -621,6 +762,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Утверждено()
         {
+            CustomerManagerStatus = CommonState.Утвержден;
+            AddAction(ReductionActionType.Утверждено.Name);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -644,6 +788,18 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Перенести_неотправленные_запросы_на_разъяснение()
         {
+            // Запросы, не направленные заказчику и не исполненные, относятся к прежней редакции.
+            var previous = LoadObject<Reduction>(ChangePrevReduction);
+            if (previous == null)
+                return;
+
+            foreach (var request in SearchByAttributes<RequestForClarificationDoc>(new System.Collections.Hashtable { { "Reduction", this } })
+                         .Where(r => !r.IsRedirected && !r.IsExecuted).ToList())
+            {
+                request.Reduction = previous;
+                request.ReductionChangeNumber = previous.ChangeNumber;
+                request.Save();
+            }
         }
 
         /// <summary>
@@ -652,6 +808,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Отправить_в_историю()
         {
+            IsChangeHistory = true;
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -660,6 +818,16 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Подано_повторно()
         {
+            // Отклоненное извещение подано снова: отклонившие его заказчики рассматривают его заново.
+            RejectReason = null;
+            CustomerManagerStatus = CommonState.На_рассмотрении;
+            foreach (var record in Заказчики_процедуры().Where(rc => Same(rc.State, CommonState.Отклонен)))
+            {
+                record.State = CommonState.На_рассмотрении;
+                record.Save();
+            }
+            AddAction(ReductionActionType.Подано_повторно.Name);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -668,6 +836,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Размещению_не_подлежит()
         {
+            CustomerManagerStatus = CommonState.Отменен;
+            AddAction(ReductionActionType.Размещению_не_подлежит.Name, RejectReason);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -677,6 +848,21 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Cancel(string comment, byte[] protocol)
         {
+            // Протокол отмены хранится среди файлов отмены. Действие об отмене запоминает состояние и
+            // стадию до нее: по ним процедура восстанавливается.
+            ReductionFile protocolFile = null;
+            if (protocol != null)
+            {
+                protocolFile = new ReductionFile { Name = "Протокол отмены", Content = protocol, UploadDate = DateTime.Now };
+                protocolFile.Save();
+                CancelFiles.Add(protocolFile);
+            }
+            AddAction(ReductionActionType.Отмена_аукциона.Name, comment, protocolFile);
+            State = ReductionState.Отменен;
+            Stage = ReductionStage.Отменен;
+            AddRegistrator(RegistratorEventTypes.i_19001_otpravka_uvedomlenij_o_publikacii_izveshheniya_ob_otkaze_ot_provedeniya_ea_uchastnikam__podavshim_zayavki, message: comment);
+            Известить("Процедура № " + Number + " отменена", string.Format("Процедура № {0} «{1}» отменена. {2}", Number, Subject, comment));
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -686,6 +872,17 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Restore(string reason, string tenderStage, bool fromOos)
         {
+            // Восстанавливается отмененная процедура; tenderStage - ключ стадии, с которой она продолжается
+            // (без него - стадия до отмены).
+            if (!В_состоянии(ReductionState.Отменен) || GetReductionActionAboutCancellation() == null)
+                return;
+
+            RestoreAfterCancel();
+            if (!string.IsNullOrEmpty(tenderStage))
+                Stage = (ReductionStage)tenderStage;
+            AddReductionRestoredActions(reason, fromOos);
+            SendReductionRestoredMessages(reason);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -694,8 +891,10 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private ReductionAction GetReductionActionAboutCancellation()
         {
-            // Returns null, so callers get no cancellation action to read a reason or date from.
-            return null;
+            // The latest one; null when the procedure was never cancelled.
+            return SearchByAttributes<ReductionAction>(new System.Collections.Hashtable { { "Reduction", this } })
+                .Where(a => a.ActionType == ReductionActionType.Отмена_аукциона.Name || a.ActionType == ReductionActionType.Отменено.Name)
+                .OrderBy(a => a.ActionDate).ThenBy(a => a.ObjectID).LastOrDefault();
         }
 
         /// <summary>
@@ -705,6 +904,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddReductionRestoredActions(string reason, bool fromOos)
         {
+            AddAction(ReductionActionType.Восстановлено.Name, fromOos ? "По сведениям ООС: " + reason : reason);
         }
 
         /// <summary>
@@ -714,6 +914,17 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SendReductionRestoredMessages(string reason)
         {
+            Известить("Процедура № " + Number + " восстановлена", string.Format("Процедура № {0} «{1}» восстановлена. Обоснование: {2}", Number, Subject, reason));
+        }
+
+        /// <summary>
+        /// Письмо об этой процедуре всем получателям писем извещения (если они есть).
+        /// </summary>
+        private void Известить(string theme, string text)
+        {
+            var receivers = Все_получатели_писем_извещения();
+            if (receivers.Count > 0)
+                Message.Отправить_письмо(receivers, theme, text, true, reduction: this);
         }
 
         /// <summary>
@@ -722,6 +933,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Внесены_изменения()
         {
+            Внесены_изменения(null);
         }
 
         /// <summary>
@@ -730,6 +942,13 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Внесены_изменения(string comment)
         {
+            // Участники, подавшие заявки, и заказчики извещаются об изменениях.
+            ChangeInfo = comment;
+            LastChangeDate = DateTime.Now;
+            AddAction(ReductionActionType.Внесены_изменения.Name, comment);
+            AddRegistrator(RegistratorEventTypes.i_18001_otpravka_uvedomlenij_o_vnesenii_izmenenij_uchastnikam_razmeshheniya_zakaza__podavshim_zayavku_na_uchastie_v_ea, message: comment);
+            Известить("Внесены изменения в процедуру № " + Number, string.Format("В процедуру № {0} «{1}» внесены изменения. {2}", Number, Subject, comment));
+            SaveAndSynchProcedure();
         }
         #endregion СОБЫТИЯ
 
@@ -741,6 +960,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Аукцион_заблокирован(ComplaintAction action)
         {
+            // Что блокируется - торги или заключение контракта, - указано в действии по жалобе.
+            IsBlocked = action.RequiredBlockReduction || !action.RequiredBlockContract;
+            IsContractBlocked = action.RequiredBlockContract;
+            BlockedComplaintAction = action;
+            BlockedDate = DateTime.Now;
+            BlockedReason = GetComplaintSubject(action.Complaint);
+            AddAction("Процедура заблокирована", BlockedReason);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -749,8 +976,12 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetComplaintSubject(Complaint complaint)
         {
-            // Returns null for any complaint. A history line built from it gets no subject text.
-            return null;
+            // Null without a complaint.
+            if (complaint == null)
+                return null;
+            return string.IsNullOrEmpty(complaint.ComplainantName)
+                ? "Жалоба № " + complaint.Number
+                : string.Format("Жалоба № {0} ({1})", complaint.Number, complaint.ComplainantName);
         }
 
         /// <summary>
@@ -777,9 +1008,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected bool IsUnblockingAllowed()
         {
-            // Returns true on every call, so unblocking is always allowed from this method's point
-            // of view.
-            return true;
+            // Заблокированная процедура разблокируется, когда по жалобе, по которой она заблокирована,
+            // принято решение, блокировка отменена или жалоба отозвана.
+            if (!Вопрос_Наличие_Блокировки())
+                return false;
+
+            var complaint = BlockedComplaintAction?.Complaint;
+            return complaint == null || ComplaintActions.Cast<ComplaintAction>().Any(a => Same(a.Complaint, complaint)
+                && (a.Type == ComplaintActionType.Решение || a.Type == ComplaintActionType.Отмена_блокировки || a.Type == ComplaintActionType.Уведомление_об_отзыве_жалобы));
         }
 
         /// <summary>
@@ -788,6 +1024,13 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Аукцион_разблокирован()
         {
+            // Пока разблокировать нельзя, процедура остается заблокированной.
+            if (!IsUnblockingAllowed())
+                return;
+
+            var unblockingDateTime = DateTime.Now;
+            UnblockReduction(unblockingDateTime, IsContractBlocked);
+            SendReductionUnblockedNotifications(unblockingDateTime);
         }
 
         /// <summary>
@@ -796,6 +1039,15 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnblockReduction(DateTime unblockingDateTime, bool wasContractBlocked)
         {
+            // Срок подписания контракта продлевается на время, пока заключение контракта было заблокировано.
+            if (wasContractBlocked && SignContractDeadline != null && BlockedDate != default(DateTime))
+                SignContractDeadline += unblockingDateTime - BlockedDate;
+            IsBlocked = false;
+            IsContractBlocked = false;
+            AddAction("Процедура разблокирована", GetComplaintSubject(BlockedComplaintAction?.Complaint), false, unblockingDateTime);
+            BlockedComplaintAction = null;
+            BlockedReason = null;
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -804,11 +1056,24 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SendReductionUnblockedNotifications(DateTime unblockingDateTime)
         {
+            Известить("Процедура № " + Number + " разблокирована",
+                string.Format("Процедура № {0} «{1}» разблокирована {2:dd.MM.yyyy HH:mm}.", Number, Subject, unblockingDateTime));
         }
 
+        /// <summary>
+        /// Процедура возвращается в состояние и стадию, в которых была до отмены.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RestoreAfterCancel()
         {
+            var cancellation = GetReductionActionAboutCancellation();
+            if (cancellation == null)
+                return;
+
+            State = cancellation.State;
+            Stage = cancellation.Stage;
+            Status = cancellation.Status;
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -848,12 +1113,12 @@ namespace Order.Common
         #region Действия с закупкой
 
         /// <summary>
-        /// Returns null; a caller loading with this path set gets no required attributes.
+        /// Атрибуты процедуры, которые действие записывает: идентификатор, стадия, статус и состояние.
         /// </summary>
         public static PathsCollection RequiredAttributesForAddAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return new PathsCollection { "Reduction.ID", "Reduction.Stage", "Reduction.Status", "Reduction.State" }; }
         }
 
         /// <summary>
@@ -917,6 +1182,12 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddAction(string actionType, int participant_id, DateTime lastOfferTime, byte[] sign, DocumentFile documentFile = null)
         {
+            // Действие участника (ценовое предложение) с временем его последнего предложения и подписью.
+            var action = CreateAction(actionType, null, null, true, documentFile);
+            action.Participant = LoadObject<Participant>(participant_id);
+            action.LastOfferTime = lastOfferTime;
+            action.Signature = sign;
+            action.Save();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -957,11 +1228,15 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void GenerateNumber()
         {
+            // The next number of the notices' sequence kept by the database.
+            GenerateNumber(NextNumberManager.GetNextNumber(NextNumberManager.sNotice));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void GenerateNumber(int number)
         {
+            // At least four digits, with leading zeros.
+            Number = number.ToString("D4");
         }
 
         #endregion Номер аукциона
@@ -969,14 +1244,37 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CopyTo(Reduction target)
         {
+            // Копия получает данные процедуры, кроме идентификатора и связи с реальной процедурой, и
+            // сохраняется со своими записями заказчиков (без их контрактов). Заявки, действия и протоколы
+            // остаются у процедуры.
+            base.CopyTo(target, new System.Collections.Hashtable { { "RealReduction", null }, { "TenderStateHistory", null }, { "_totalTradeGuaranteeCalculated", null } });
+            target.Save();
+            foreach (var record in Заказчики_процедуры())
+            {
+                var copy = new ReductionCustomer();
+                record.CopyTo(copy, new System.Collections.Hashtable { { "Contract", null } });
+                copy.Reduction = target;
+                copy.Save();
+            }
         }
 
+        /// <summary>
+        /// Копия процедуры с данным идентификатором как запись истории ее изменений; идентификатор копии
+        /// (0, если процедуры нет).
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int DublicateReductionHistory(int purchase_src_id)
         {
-            // Returns 0 for any source id, so a caller cannot tell a duplicated history id from a
-            // zero result.
-            return 0;
+            var source = LoadObject<Reduction>(purchase_src_id);
+            if (source == null)
+                return 0;
+
+            var history = new Reduction();
+            source.CopyTo(history);
+            history.IsChangeHistory = true;
+            history.ParentReduction = source;
+            history.Save();
+            return history.ID;
         }
 
         /// <summary>
@@ -985,15 +1283,19 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<ReductionCustomer> Заказчики_для_веба()
         {
-            // Returns null rather than an empty list, so web bindings must guard against null.
-            return null;
+            // The records of the procedure's customers, an empty list when there are none.
+            return Заказчики_процедуры();
         }
 
+        /// <summary>
+        /// Новая (несохраненная) заявка на участие в процедуре; source - откуда она подается.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LotParticipant CreateLotParticipant(string source)
         {
-            // Returns null for any source string.
-            return null;
+            var lotParticipant = new LotParticipant { Reduction = this, Etp = Etp, Status = LotParticipantStatus.Формируется, StartPrice = Начальная_цена_торгов };
+            lotParticipant.SetValue("Source", source);
+            return lotParticipant;
         }
 
         /// <summary>
@@ -1150,8 +1452,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsProtocolDelayedPublication()
         {
-            // Always true, so every reduction is reported as having delayed protocol publication.
-            return true;
+            // The organizer publishes its protocols with a delay when its setting allows it.
+            return Customer != null && Customer.ProtocolDelayedPublicationEnable;
         }
 
         /// <summary>
@@ -1160,8 +1462,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsAgreementRequired()
         {
-            // Always true.
-            return true;
+            return IsAgreementRequired(Победитель);
         }
 
         /// <summary>
@@ -1171,9 +1472,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsAgreementRequired(LotParticipant winner)
         {
-            // Returns true whatever winner is passed, null included, the same as the parameterless
-            // overload.
-            return true;
+            // Контракт с единственным участником несостоявшихся торгов согласуется с контрольным органом
+            // (ст. 71 44-ФЗ), если у процедуры он есть.
+            return winner != null && !Вопрос_Аукцион_признан_состоявшимся() && IsAgreementWithSupervisoryAuthorityRequired(Customer);
         }
     }
 }
