@@ -18,9 +18,6 @@ namespace ICLCrypt.Interop
 
         protected ICL_SignTools(StoreLocation location) { _location = location; }
 
-        /// <summary>The certificate to sign with; by default the first one with a private key.</summary>
-        public X509Certificate2 SigningCertificate { get; set; }
-
         public bool CanSign => GetCertificates().Count > 0;
 
         public List<X509Certificate2> GetCertificates()
@@ -43,7 +40,7 @@ namespace ICLCrypt.Interop
 
         public byte[] CAdES_BES_Sign(byte[] data, bool detached)
         {
-            var certificate = SigningCertificate ?? GetCertificates().FirstOrDefault();
+            var certificate = GetCertificates().FirstOrDefault();
             if (certificate == null)
                 throw new InvalidOperationException("No certificate with a private key to sign with");
             var cms = new SignedCms(new ContentInfo(data ?? new byte[0]), detached);

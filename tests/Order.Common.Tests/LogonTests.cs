@@ -111,15 +111,12 @@ namespace Order.Common.Tests
 			var certificate = SelfSignedCertificate.Create("CN=Токен 16");
 			var other = SelfSignedCertificate.Create("CN=Чужой 16");
 			var record = Register(participant, certificate);
-			var signing = (ICLCrypt.Interop.ICL_SignTools)SignTools.Current;
 
-			signing.SigningCertificate = certificate;
 			var token = SignTools.GetWebAuthParams(certificate);
-			signing.SigningCertificate = other;
-			var signedByOther = SignTools.GetWebAuthParams(certificate);
 			var lines = Encoding.GetEncoding(1251).GetString(Convert.FromBase64String(token)).Split(new[] { "\r\n" }, StringSplitOptions.None);
-			var otherThumbprint = "CertificateIdentity: " + Convert.ToBase64String(Encoding.GetEncoding(1251).GetBytes(other.Thumbprint)) + "\r\n" + lines[1];
-			var renamed = Convert.ToBase64String(Encoding.GetEncoding(1251).GetBytes(otherThumbprint));
+			var otherLines = Encoding.GetEncoding(1251).GetString(Convert.FromBase64String(SignTools.GetWebAuthParams(other))).Split(new[] { "\r\n" }, StringSplitOptions.None);
+			var signedByOther = Convert.ToBase64String(Encoding.GetEncoding(1251).GetBytes(lines[0] + "\r\n" + otherLines[1]));
+			var renamed = Convert.ToBase64String(Encoding.GetEncoding(1251).GetBytes(otherLines[0] + "\r\n" + lines[1]));
 
 			Assert.Same(participant, SignTools.GetIPrincipalFromWebAuthParams(record.ID, token, "Certificate"));
 			Assert.Null(SignTools.GetIPrincipalFromWebAuthParams(record.ID, signedByOther, "Certificate"));
