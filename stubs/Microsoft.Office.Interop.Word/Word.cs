@@ -18,6 +18,7 @@ namespace Microsoft.Office.Interop.Word
 	public enum WdLineStyle { wdLineStyleNone = 0, wdLineStyleSingle = 1 }
 	public enum WdColor { wdColorAutomatic = -16777216, wdColorBlack = 0 }
 	public enum WdParagraphAlignment { wdAlignParagraphLeft = 0, wdAlignParagraphCenter = 1, wdAlignParagraphRight = 2 }
+	public enum WdFieldType { wdFieldEmpty = -1 }
 
 	/// <summary>Text of a paragraph or of a table cell.</summary>
 	internal class TextHolder
@@ -385,6 +386,14 @@ namespace Microsoft.Office.Interop.Word
 
 		/// <summary>Fields count from 1, as in Word.</summary>
 		public Field this[int index] { get { return _fields[index - 1]; } }
+
+		/// <summary>Puts a field of the given code at the end of the range's (first) paragraph or cell.</summary>
+		public Field Add(Range range, object type = null, object text = null, object preserveFormatting = null)
+		{
+			var holder = range.Holders().First();
+			holder.Text += "{{" + text + "}}";
+			return new Field(holder, (string)text, range.Document);
+		}
 
 		public IEnumerator GetEnumerator() { return _fields.GetEnumerator(); }
 	}

@@ -10,13 +10,24 @@ namespace Order.Common.Documents.Generating
     /// </summary>
     public class DelegateField : Field
     {
+        private readonly System.Func<BaseObject, Word.Field, object> _getValue;
+
+        /// <summary>
+        /// Поле шаблона с этим именем, значение которого дает делегат.
+        /// </summary>
+        public DelegateField(string name, System.Func<BaseObject, Word.Field, object> getValue)
+            : base(name, new string[0], false)
+        {
+            _getValue = getValue;
+        }
+
         /// <summary>
         /// Overrides Field.GetValue to supply the value for one Word template field of the given
-        /// base object.
+        /// base object: the delegate's value.
         /// </summary>
         public override object GetValue(BaseObject baseObject, Word.Field mswordField)
         {
-            return null;
+            return _getValue(baseObject, mswordField);
         }
     }
 }

@@ -8,12 +8,24 @@ namespace Order.Common.Documents.Generating
     /// </summary>
     public class DelegateSplitField : SplitField
     {
+        private readonly System.Func<BaseObject, IEnumerable<object>> _getValues;
+
         /// <summary>
-        /// Overrides SplitField.GetValues to supply the split values for the given base object.
+        /// Разделитель с этим именем, значения которого дает делегат.
+        /// </summary>
+        public DelegateSplitField(string name, System.Func<BaseObject, IEnumerable<object>> getValues)
+            : base(name)
+        {
+            _getValues = getValues;
+        }
+
+        /// <summary>
+        /// Overrides SplitField.GetValues to supply the split values for the given base object: the
+        /// delegate's values.
         /// </summary>
         public override IEnumerable<object> GetValues(BaseObject baseObject)
         {
-            return null;
+            return _getValues(baseObject);
         }
     }
 }

@@ -212,6 +212,15 @@ namespace Order.Common.Documents.Generating
         /// <param name="mswordField">Поле шаблона, на место которого вставляется таблица.</param>
         protected virtual void InsertTable(Field field, Microsoft.Office.Interop.Word.Field mswordField)
         {
+            // The table has one row with a cell for each field of a split field (for another field, the field
+            // itself); each cell holds its field's template field, filled afterwards like any other.
+            var splitField = field as SplitField;
+            var fields = splitField != null ? splitField.Fields : new List<Field> { field };
+            Range range = mswordField.Result;
+            mswordField.Delete();
+            Table table = range.Tables.Add(range, 1, fields.Count);
+            for (int i = 0; i < fields.Count; i++)
+                oWordDoc.Fields.Add(table.Cell(1, i + 1).Range, WdFieldType.wdFieldEmpty, fields[i].FindString, false);
         }
 
         /// <summary>

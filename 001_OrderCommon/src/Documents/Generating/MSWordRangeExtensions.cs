@@ -8,9 +8,9 @@ namespace Order.Common.Documents.Generating
     public static class MSWordRangeExtensions
     {
         /// <summary>
-        /// Always returns null without invoking action, so calls chained on the result get null.
+        /// Applies the action to the range and returns the range, so calls can be chained.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Range Set(this Range range, Action<Range> action) { return null; }
+        public static Range Set(this Range range, Action<Range> action) { action(range); return range; }
     }
 }

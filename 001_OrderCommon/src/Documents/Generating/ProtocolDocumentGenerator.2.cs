@@ -29,9 +29,9 @@ namespace Order.Common.Documents.Generating
 			/// <returns>Объект со значением, соответствующим указанному шагу</returns>
 			public override object GetAttributeValue(string step)
 			{
-				// Every step name, known or unknown, yields null here, so callers must accept null
-				// for any field of this object.
-				return null;
+				// The row is no stored object: a step names one of its properties.
+				var property = GetType().GetProperty(step);
+				return property != null ? property.GetValue(this, null) : base.GetAttributeValue(step);
 			}
 		}
 
@@ -48,9 +48,7 @@ namespace Order.Common.Documents.Generating
 			{
 				get
 				{
-					// The count is always zero here, whatever votes or filters exist, so no caller
-					// can rely on it being positive or use it as a divisor.
-					return 0;
+					return AcceptCount + DeclineCount;
 				}
 			}
 
@@ -61,9 +59,8 @@ namespace Order.Common.Documents.Generating
 			/// <returns>Объект со значением, соответствующим указанному шагу</returns>
 			public override object GetAttributeValue(string step)
 			{
-				// Null is returned for any step, so vote fields of this object carry no value into
-				// the template.
-				return null;
+				var property = GetType().GetProperty(step);
+				return property != null ? property.GetValue(this, null) : base.GetAttributeValue(step);
 			}
 		}
 
@@ -80,9 +77,8 @@ namespace Order.Common.Documents.Generating
 			/// <returns>Объект со значением, соответствующим указанному шагу</returns>
 			public override object GetAttributeValue(string step)
 			{
-				// Null is returned for every step, so comments and scores per criterion are never
-				// supplied from here.
-				return null;
+				var property = GetType().GetProperty(step);
+				return property != null ? property.GetValue(this, null) : base.GetAttributeValue(step);
 			}
 		}
 	}

@@ -13,6 +13,6 @@ namespace Order.Common.Documents.Generating
 
         public abstract IEnumerable<object> GetValues(BaseObject baseObject);
 
-        public bool IsMatched(Word.Field field) { return true; }
+        public bool IsMatched(Word.Field field) { return string.Equals(field.Code.Text.Trim(), _name, System.StringComparison.InvariantCultureIgnoreCase); }
     }
 }
