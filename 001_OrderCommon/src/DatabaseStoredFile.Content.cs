@@ -6,12 +6,12 @@ namespace Order.Common
     public partial class DatabaseStoredFile
     {
         /// <summary>
-        /// True when the object may store its data in the files' content table (FILES_CONTENTS);
-        /// document files say so, a plain stored file does not.
+        /// True when the object may store its data in the files' content table (FILES_CONTENTS): its type
+        /// is a document file's type or one of its bases.
         /// </summary>
         protected virtual bool IsAssignableFromDocumentFile
         {
-            get { return false; }
+            get { return GetType().IsAssignableFrom(typeof(DocumentFile)); }
         }
 
         /// <summary>

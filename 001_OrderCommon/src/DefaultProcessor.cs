@@ -44,7 +44,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int Test_DublicateReduction(int ReductionID, int ind)
         {
-            return 0;
+            // Копия процедуры, отмеченная в наименовании номером ind; 0, если процедуры нет.
+            int copyId = DublicateReduction(ReductionID);
+            if (copyId == 0)
+                return 0;
+            var copy = BaseObject.LoadObject<Reduction>(copyId);
+            copy.Name = copy.Name + " (" + ind + ")";
+            copy.Save();
+            return copyId;
         }
 
         #endregion
@@ -54,7 +61,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int Test_DublicateCustomer(int CustomerID, int ind)
         {
-            return 0;
+            var source = BaseObject.LoadObject<Customer>(CustomerID);
+            if (source == null)
+                return 0;
+            var copy = new Customer();
+            source.CopyTo(copy, null);
+            copy.Name = source.Name + " (" + ind + ")";
+            copy.Save();
+            return copy.ID;
         }
 
         #endregion
@@ -64,7 +78,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int Test_DublicateParticipant(int ParticipantID, int ind)
         {
-            return 0;
+            var source = BaseObject.LoadObject<Participant>(ParticipantID);
+            if (source == null)
+                return 0;
+            var copy = new Participant();
+            source.CopyTo(copy, null);
+            copy.Name = source.Name + " (" + ind + ")";
+            copy.Save();
+            return copy.ID;
         }
 
         #endregion
@@ -74,8 +95,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual ClientType GetClientType()
         {
-			// Returns the enum's zero value, not a value read from any client.
-			return default(ClientType);
+			return GlobalProcessor.ClientType;
         }
 			
  
@@ -87,7 +107,20 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] GetPackedDescriptions(string hash)
         {
-			return default(byte[]);
+			// Описания сущностей площадки (строка на тип: его открытые свойства с их типами), упакованные GZip;
+			// null, если у клиента они те же: hash - SHA-256 неупакованного текста в Base64 (DocumentFile.CalcHash).
+			var text = new System.Text.StringBuilder();
+			foreach (var type in typeof(DefaultProcessor).Assembly.GetTypes().Where(t => t.IsPublic && typeof(BaseObject).IsAssignableFrom(t)).OrderBy(t => t.FullName))
+				text.AppendLine(type.FullName + ": " + string.Join(", ", type.GetProperties().Select(p => p.Name + " " + p.PropertyType.Name)));
+			byte[] descriptions = System.Text.Encoding.UTF8.GetBytes(text.ToString());
+			if (hash == DocumentFile.CalcHash(descriptions))
+				return null;
+			using (var packed = new MemoryStream())
+			{
+				using (var gzip = new System.IO.Compression.GZipStream(packed, System.IO.Compression.CompressionMode.Compress))
+					gzip.Write(descriptions, 0, descriptions.Length);
+				return packed.ToArray();
+			}
         }
 			
  
@@ -100,7 +133,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCurrentAddress()
         {
-			return default(string);
+			// Адрес клиента текущего веб-запроса; null вне запроса.
+			var context = System.Web.HttpContext.Current;
+			return context == null ? null : context.Request.UserHostAddress;
         }
 			
  
@@ -112,8 +147,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DateTime GetServerMoscowDateTime()
         {
-			// Returns DateTime.MinValue, so any time arithmetic on the result starts from year 1.
-			return default(DateTime);
+			return TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, GetServerMoscowTimeZoneInfo());
         }
 			
  
@@ -125,8 +159,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DateTime GetServerDateTime()
         {
-			// Returns DateTime.MinValue as well, not the current server time.
-			return default(DateTime);
+			// Время сервера в UTC, как его ведет GlobalProcessor.ServerUtcDateTime клиента.
+			return DateTime.UtcNow;
         }
 			
  
@@ -138,8 +172,15 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TimeZoneInfo GetServerMoscowTimeZoneInfo()
         {
-			// Null here; calling ConvertTime with it would fail, so callers must check for null.
-			return default(TimeZoneInfo);
+			// Московский пояс под именем Windows, иначе под именем IANA.
+			try
+			{
+				return TimeZoneInfo.FindSystemTimeZoneById("Russian Standard Time");
+			}
+			catch (TimeZoneNotFoundException)
+			{
+				return TimeZoneInfo.FindSystemTimeZoneById("Europe/Moscow");
+			}
         }
 			
  
@@ -151,8 +192,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int GetMoskowHourOffset()
         {
-			// A zero offset, so times shifted by it come back unchanged.
-			return 0;
+			// На сколько часов московское время впереди местного времени сервера.
+			var now = DateTime.UtcNow;
+			return (int)Math.Round((GetServerMoscowTimeZoneInfo().GetUtcOffset(now) - TimeZoneInfo.Local.GetUtcOffset(now)).TotalHours);
         }
 			
  
@@ -185,7 +227,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int DublicateReduction(int PurchaseID)
         {
-			return default(int);
+			// Идентификатор сохраненной копии процедуры; 0, если процедуры нет.
+			var source = BaseObject.LoadObject<Reduction>(PurchaseID);
+			if (source == null)
+				return 0;
+			var copy = new Reduction();
+			source.CopyTo(copy);
+			copy.Save();
+			return copy.ID;
         }
 			
  
@@ -197,9 +246,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] LoadHtml(string page, string postData)
         {
-            // Null rather than an empty array; callers must test for null before reading the
-            // length.
-            return null;
+            return BaseLoadHtml(page, postData);
         }
 
         #endregion
@@ -209,7 +256,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] LoadHtml(string page, X509Certificate2 cert, string postData)
         {
-            return null;
+            return BaseLoadHtml(page, cert, postData);
         }
 
         #endregion
@@ -219,25 +266,47 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] BaseLoadHtml(string url)
         {
-            return null;
+            return BaseLoadHtml(url, null, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] BaseLoadHtml(string url, string postData)
         {
-            return null;
+            return BaseLoadHtml(url, null, postData);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] BaseLoadHtml(string url, X509Certificate2 cert)
         {
-            return null;
+            return BaseLoadHtml(url, cert, null);
         }
 
+        /// <summary>
+        /// Содержимое страницы по адресу: GET, а с данными postData - POST формы (UTF-8); с сертификатом cert
+        /// клиента, если он задан.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] BaseLoadHtml(string url, X509Certificate2 cert, string postData)
         {
-            return null;
+            var request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
+            if (cert != null)
+                request.ClientCertificates.Add(cert);
+            if (postData != null)
+            {
+                byte[] body = System.Text.Encoding.UTF8.GetBytes(postData);
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = body.Length;
+                using (var requestStream = request.GetRequestStream())
+                    requestStream.Write(body, 0, body.Length);
+            }
+            using (var response = request.GetResponse())
+            using (var responseStream = response.GetResponseStream())
+            using (var content = new MemoryStream())
+            {
+                responseStream.CopyTo(content);
+                return content.ToArray();
+            }
         }
 
         #endregion
@@ -247,7 +316,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool TempFile_Append(string guid, byte[] buff)
         {
-			// Reports success although no bytes are stored for the guid.
+			// Часть дописывается в конец временного файла guid.
+			using (var file = new FileStream(GlobalProcessor.GetTempFilePath(guid), FileMode.Append, FileAccess.Write))
+				file.Write(buff, 0, buff.Length);
 			return true;
         }
 			
@@ -260,8 +331,31 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool TempFile_SaveToDocumentFile(string guid, int document_id, uint crc)
         {
-			// Reports success without checking the crc or writing any document file.
+			// Содержимое временного файла становится содержимым документа, если его CRC-32 равна crc;
+			// сохраненный временный файл удаляется.
+			string path = GlobalProcessor.GetTempFilePath(guid);
+			if (!File.Exists(path))
+				return false;
+			byte[] content = File.ReadAllBytes(path);
+			if (ComputeCrc32(content) != crc || !GlobalProcessor.SetContentToDocumentFile(document_id, content))
+				return false;
+			File.Delete(path);
 			return true;
+        }
+
+        /// <summary>
+        /// CRC-32 (IEEE 802.3) содержимого.
+        /// </summary>
+        private static uint ComputeCrc32(byte[] content)
+        {
+			uint crc = 0xFFFFFFFF;
+			foreach (byte b in content)
+			{
+				crc ^= b;
+				for (int bit = 0; bit < 8; bit++)
+					crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+			}
+			return ~crc;
         }
 			
  
@@ -351,8 +445,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual string GetReductionsStatisticReportName(bool bIsOrganized = true)
         {
-            // Null regardless of bIsOrganized.
-            return null;
+            // Имя файла отчета на текущую московскую дату.
+            return string.Format("{0}_{1:dd.MM.yyyy}.xls", bIsOrganized ? "Статистика_организованных_процедур" : "Статистика_процедур", GetServerMoscowDateTime());
         }
  
         #region ICommonProcessor Members
@@ -380,15 +474,17 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetRecaptchaPublicKey()
         {
-            // Null here; callers rendering the captcha must cope with a missing public key.
-            return null;
+            return Config.Options.CaptchaPublicKey;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsRecaptchaRequired(string userName)
         {
-            // Always true here, so every logon goes through captcha validation.
-            return true;
+            // Captcha нужна, когда неудачных попыток ввода пароля пользователя (у неизвестного - ни одной) не
+            // меньше параметра FailedLogonAttemptNumberCaptchaCheck.
+            var user = BaseObject.LoadObject<User>("Login", userName);
+            int failedAttempts = user == null ? 0 : user.GetValue<int>("FailedPasswordAttemptCount");
+            return failedAttempts >= Value.FailedLogonAttemptNumberForCaptcha;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -396,8 +492,7 @@ namespace Order.Common
         {
             errorMessage = null;
             // When IsRecaptchaRequired returns false, the short-circuit skips ValidateRecaptcha
-            // entirely and errorMessage stays null. In this class IsRecaptchaRequired always
-            // returns true, so the captcha is always checked.
+            // entirely and errorMessage stays null.
             var isValid = !IsRecaptchaRequired(userName) || ValidateRecaptcha(userHostAddress, captchaChallenge, captchaResponse, out errorMessage);
 
             // The failed-attempt counter is reset only after the captcha has passed or was not

@@ -536,14 +536,31 @@ namespace Order.Common
             return CommonProcessor.SetContentToDocumentFile(document_id, buffer);
         }
 
+        /// <summary>
+        /// Записывает содержимое во временный файл guid (прежнее содержимое заменяется).
+        /// </summary>
         public static bool SetContentToTempFile(string guid, byte[] buffer)
         {
-            return false;
+            File.WriteAllBytes(GetTempFilePath(guid), buffer);
+            return true;
         }
 
+        /// <summary>
+        /// Записывает во временный файл guid все содержимое потока (прежнее содержимое заменяется).
+        /// </summary>
         public static bool SetContentToTempFileStream(string guid, Stream rd)
         {
-            return false;
+            using (var file = new FileStream(GetTempFilePath(guid), FileMode.Create, FileAccess.Write))
+                rd.CopyTo(file);
+            return true;
+        }
+
+        /// <summary>
+        /// Путь временного файла загрузки guid во временной папке сервера.
+        /// </summary>
+        internal static string GetTempFilePath(string guid)
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "TempFile_" + Guid.Parse(guid).ToString("N"));
         }
 
         public static DigitCertificate CurrentDigitCertificate

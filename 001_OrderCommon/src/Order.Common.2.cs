@@ -724,17 +724,22 @@ namespace Order.Common
         
         public static List<SmtpAccount> GetAll()
         {
-            return default(List<SmtpAccount>);
+            return new List<SmtpAccount>(SearchByAttributes<SmtpAccount>());
         }
 
         public static SmtpAccount GetById(int smtpAccountId)
         {
-            return default(SmtpAccount);
+            return LoadObject<SmtpAccount>(smtpAccountId);
         }
 
+        /// <summary>
+        /// The account marked as the default one; null when none is.
+        /// </summary>
         public static SmtpAccount GetDefault()
         {
-            return default(SmtpAccount);
+            foreach (SmtpAccount account in SearchByAttributes<SmtpAccount>(new System.Collections.Hashtable { { "IsDefault", true } }))
+                return account;
+            return null;
         }
 		
 		#endregion // Additional Methods

@@ -16,7 +16,9 @@ namespace Order.Common
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool IsLoggingRequired()
         {
-            return default(bool);
+            // The access of the platform's staff (an administrator's or operator's session) is logged.
+            var clientType = GlobalProcessor.ClientType;
+            return clientType != null && (clientType.ID == ClientType.Администратор.ID || clientType.ID == ClientType.Оператор.ID);
         }
 
         /// <summary>
@@ -30,12 +32,33 @@ namespace Order.Common
                     string reason = default(string),
                     string comment = default(string))
         {
-            return default(Order.Common.AccessLog);
+            // The stored start of the access to the object (its form, reason and comment) by the session's
+            // user from the client's address; null when no logging is required.
+            if (!IsLoggingRequired())
+                return null;
+            var log = new AccessLog
+            {
+                UserDigitCertificate = GlobalProcessor.CurrentDigitCertificate,
+                ClientHostAddress = new DefaultProcessor().GetCurrentAddress(),
+                StartDate = DateTime.Now,
+                Reason = reason,
+                Comment = comment,
+                ObjectID = baseObject == null ? (int?)null : baseObject.ObjectID,
+                ClientType = GlobalProcessor.ClientType,
+                FormType = formType
+            };
+            log.Save();
+            return log;
         }
 
+        /// <summary>
+        /// Records the end of the access now.
+        /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void EndAccess()
         {
+            EndDate = DateTime.Now;
+            Save();
         }
 
         public static ORM.Engine.PathsCollection AllBaseAttributes

@@ -8,6 +8,14 @@ namespace Order.Common.Config
     public static class Options
     {
         /// <summary>
+        /// Открытый ключ сервиса captcha (параметр CaptchaPublicKey).
+        /// </summary>
+        public static string CaptchaPublicKey
+        {
+            get { return ConfigurationManager.AppSettings["CaptchaPublicKey"]; }
+        }
+
+        /// <summary>
         /// Закрытый ключ сервиса captcha (параметр CaptchaPrivateKey).
         /// </summary>
         public static string CaptchaPrivateKey
