@@ -732,8 +732,13 @@ namespace Order.Common {
         public AccountTransaction Перевод_денег_между_счетами_c_блокировкой(decimal sum, string comment, Account destinationAccount, LotParticipant lotParticipant, CreditRequest creditRequest = null)
         {
             AccountTransactionType type = TradeContext.AccountTransactionTypes.GetObjectByKey(AccountTransactionTypes.ПеревестиДляОплатыУслуг.ID.ToString()) as AccountTransactionType;
-            AccountTransactionState state = TradeContext.AccountTransactionStates.GetObjectByKey("Создан") as AccountTransactionState;
-            return this.AddTransaction(type, state, lotParticipant, null, sum, comment, destinationAccount, creditRequest);
+            AccountTransactionState state = TradeContext.AccountTransactionStates.GetObjectByKey("Исполнен") as AccountTransactionState;
+            // The sum is blocked here and sent from the block at once; it arrives blocked on the destination account,
+            // where its return (Возврат_кредитных_средств_ко_и_снятие_с_виртуального_счета) releases it.
+            this.Блокирование_средств_на_виртуальном_счете(null, sum, comment, lotParticipant);
+            var trans = this.AddTransaction(type, state, lotParticipant, null, sum, comment, destinationAccount, creditRequest);
+            destinationAccount.Блокирование_средств_на_виртуальном_счете(null, sum, comment, lotParticipant);
+            return trans;
         }
 
         // Возврат кредитных средств КО и снятие 
@@ -749,7 +754,9 @@ namespace Order.Common {
 
             var transType = TradeContext.AccountTransactionTypes.GetObjectByKey(AccountTransactionTypes.ВернутьКредитныеСредстваДляОплатыУслуг.ID.ToString()) as AccountTransactionType;
             var transState = TradeContext.AccountTransactionStates.GetObjectByKey("Создан") as AccountTransactionState;
-            return this.AddTransaction(transType, transState, lotParticipant, null, sum, comment, destinationAccount, creditRequest, new AccountTransactionInfo(withdrawTrans1));
+            // The return is a billing operation with the withdrawal: confirmed it is executed, rolled back both are cancelled.
+            var operation = new AccountTransactionInfo(withdrawTrans1) { BusinessOperation = BusinessOperation.Перевод_на_чужой_виртуальный_счет, CreationDate = DateTime.Now };
+            return this.AddTransaction(transType, transState, lotParticipant, null, sum, comment, destinationAccount, creditRequest, operation);
         }
         
         // Передвжение средств на другой счет с блокировкой(Денежные средства отозваны со счета оператора Расчетной организацией)

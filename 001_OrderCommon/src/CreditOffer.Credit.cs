@@ -85,11 +85,11 @@ namespace Order.Common
 
         /// <summary>
         /// Moves the sum from one party of the credit to another: a transfer from the main account of the one to the main
-        /// account of the other is booked, and a write-off (payment order) of it is made out with the kinds of the debit
-        /// and credit operations; the caller completes and saves the write-off.
+        /// account of the other is booked and executed, and a write-off (payment order) of it is made out with the kinds of
+        /// the debit and credit operations; the caller completes and saves the write-off.
         /// </summary>
         public CreditFundsMovement ProcessCreditFunds( string mess, AccountType from, decimal sum, object debitKind, AccountType to, object creditKind ) {
-            var transaction = this.MainAccountOf( from ).Перевод_на_другой_виртуальный_счет( sum, mess, null, this.MainAccountOf( to ), null );
+            var transaction = Исполнить( this.MainAccountOf( from ).Перевод_на_другой_виртуальный_счет( sum, mess, null, this.MainAccountOf( to ), null ) );
             var spisanie = new Spisanie {
                 Transaction = transaction,
                 CreditOffer = this,
@@ -102,6 +102,12 @@ namespace Order.Common
                 Date = DateTime.Now
             };
             return new CreditFundsMovement { Spisanie = spisanie, Sum = sum };
+        }
+
+        /// <summary>Executes the booked transfer at once, as the accounts execute theirs: the sums of both accounts move.</summary>
+        private static AccountTransaction Исполнить( AccountTransaction transaction ) {
+            TradeContext.SetState( transaction, AccountTransactionState.Исполнен );
+            return transaction;
         }
 
         /// <summary>

@@ -137,17 +137,18 @@ namespace Order.Common
                                             Account account,
                                             Account creditOrgAccount )
         {
-            // The body goes back to the credit organisation, which takes it off its account to the credit's requisites.
+            // The body goes back to the credit organisation, which takes it off its account to the credit's requisites;
+            // its billing operation is confirmed, so the return is executed and releases the credit held on the account.
             AccountTransaction withdrawal;
             account.Возврат_кредитных_средств_ко_и_снятие_с_виртуального_счета( this.CreditSum, mess, creditOrgAccount, this.CreditRequest.LotParticipant,
-                                                                                 null, this.CreditPaymentRequisites, out withdrawal, this.CreditRequest );
+                                                                                 null, this.CreditPaymentRequisites, out withdrawal, this.CreditRequest ).AccountTransactionInfo.Confirm();
         }
         protected void Оплатить_комиссию_за_кредит(
                                                    string mess,
                                                    Account account,
                                                    Account creditOrgAccount )
         {
-            account.Перевод_на_другой_виртуальный_счет( this.Commission, mess, null, creditOrgAccount, null );
+            Исполнить( account.Перевод_на_другой_виртуальный_счет( this.Commission, mess, null, creditOrgAccount, null ) );
         }
         /// <summary>
         /// оплатить проценты за кредит

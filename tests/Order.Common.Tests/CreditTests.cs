@@ -22,20 +22,21 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
-		public void CreditTaken_AcceptanceUnblocked_BodyFeeAndInterestRepaidThroughTheAccounts()
+		public void CreditIssuedAndReturned_EveryPartysBalanceFollowsTheTerms()
 		{
 			var etp = new Etp { Name = "Площадка кредита", Code = "RTS" };
 			etp.Save();
 			var account = NewAccount(etp, "ООО Заемщик");
 			var bankAccount = NewAccount(etp, "Банк Кредитор");
+			var organizerAccount = NewAccount(etp, "Организатор процедуры");
 			bankAccount.Зачисление_участником_суммы_на_виртуальный_счет(50000m, "П-11-1", "Средства банка");
 			var request = new CreditRequest
 			{
-				Procedure = new Procedure(),
+				Procedure = new Procedure { Organizer = organizerAccount.Participant },
 				Participant = account.Participant,
 				Заказчик_по_кредиту = CreditCustomerType.Заказчик,
 				Дата_рассмотрения = DateTime.Today.AddDays(-30),
-				OpenLot = new Lot { LotTypeParameters = new LotTypeParameters { InterestDays = 30 } }
+				OpenLot = new Lot { LotTypeParameters = new LotTypeParameters { InterestRate = 40m, InterestDays = 30 } }
 			};
 			request.Save();
 			var offer = new CreditOffer
@@ -52,26 +53,39 @@ namespace Order.Common.Tests
 			};
 			offer.Save();
 
-			// The offer is accepted with the block of its deposit and contract fee, which is released when the credit comes.
+			// The offer is accepted with the block of its deposit and contract fee.
 			var reduction = new Reduction { UnblockSum = offer.Сумма_разблокировки_при_возврате };
 			reduction.Save();
 			account.Зачисление_участником_суммы_на_виртуальный_счет(3000m, "П-11-2", "Средства заемщика");
 			account.Блокирование_средств_на_виртуальном_счете(reduction, offer.Сумма_блокировки_для_акцепта, "Акцепт оферты");
 			Assert.Equal(3000m, account.BlockedSum);
+
+			// The credit leaves the bank and arrives held on the borrower's account; the acceptance block is released.
 			bankAccount.Перевод_денег_между_счетами_c_блокировкой(offer.CreditSum, "Выдача кредита", account, null, request);
+			Assert.Equal((40000m, 0m), (bankAccount.Sum, bankAccount.BlockedSum));
+			Assert.Equal((13000m, 13000m), (account.Sum, account.BlockedSum));
 			offer.Разблокировать_средства_акцепт_оферты(account, reduction, "Кредит получен", "Акцепт");
-			Assert.Equal(0m, account.BlockedSum);
+			Assert.Equal((13000m, 10000m), (account.Sum, account.BlockedSum));
 
 			Assert.Equal("Операция завершена", offer.Вернуть_кредит(null, account, "Возврат по выписке"));
 
-			// Interest and commission go to the bank's account, then the body, which the bank takes off its account.
+			// Interest 50 and commission 150 go to the bank, the body 10000 returns to it (releasing the held credit) and is
+			// taken off to the credit's requisites; the bank pays the organiser its interest of 40 for the 30 days.
 			var toBank = account.AccountTransactions.Cast<AccountTransaction>().Where(t => t.DestinationAccount == bankAccount).ToList();
 			Assert.Equal(new[] { 50m, 150m, 10000m }, toBank.Select(t => t.Sum));
 			Assert.Equal(new[] { "Перевод_средств_на_другой_счет", "Перевод_средств_на_другой_счет", "Вернуть_кредитные_средства_для_оплаты_услуг" },
 				toBank.Select(t => Code(t.Type)));
+			Assert.All(toBank, t => Assert.Equal("Исполнен", t.State.Name));
+			Assert.True(toBank.Last().AccountTransactionInfo.IsConfirmed);
 			Assert.Equal(10000m, bankAccount.AccountTransactions.Cast<AccountTransaction>().Single(t => Code(t.Type) == "Снятие_средств").Sum);
-			Assert.Equal(40000m, bankAccount.Sum);
+			Assert.Equal((2800m, 0m), (account.Sum, account.BlockedSum));
+			Assert.Equal((40160m, 0m), (bankAccount.Sum, bankAccount.BlockedSum));
+			Assert.Equal(40m, organizerAccount.Sum);
 			Assert.Equal(10000m, offer.GetReturnedSum(false));
+
+			// The balances recomputed from the stored transactions agree.
+			account.Обновить_статус_счета();
+			Assert.Equal((2800m, 0m), (account.Sum, account.BlockedSum));
 		}
 
 		[Fact]
