@@ -162,10 +162,10 @@ namespace Order.Common
                         }
                 }
 
-                // Picks the first tier in the list that starts at 0 and the first that ends at 1.
-                // These serve as reference tiers for the price checks below.
-                var first = this.TariffPrices.Where(price => { return (price.FromCount == 0); }, false)[0] as TariffPrice;
-                var last = this.TariffPrices.Where(price => { return (price.ToCount == 1); }, false)[0] as TariffPrice;
+                // Picks the first tier in the list that starts at 0 and the first that ends at 1 (null
+                // when there is none). These serve as reference tiers for the price checks below.
+                var first = this.TariffPrices.Where(price => { return (price.FromCount == 0); }, false).FirstOrDefault() as TariffPrice;
+                var last = this.TariffPrices.Where(price => { return (price.ToCount == 1); }, false).FirstOrDefault() as TariffPrice;
 
                 // Second pass over all pairs. It looks for tiers whose ends meet, plus unpriced
                 // first and last tiers.

@@ -38,12 +38,13 @@ namespace Order.Common {
     public decimal Value { get; set; }
 
     /// <summary>
-    /// Picks the fee for a participant's service. The row must match the ETP's tariff policy and
-    /// the service, and the start price must fall in [FromMaxPrice, ToMaxPrice] with both ends
-    /// inclusive. For example, a start price of 500000 matches a band of 0 to 500000.
+    /// Picks the fee for a participant's service. The row must belong to the ETP's tariff policy in
+    /// force at the planned publication date and match the service, and the start price must fall
+    /// in [FromMaxPrice, ToMaxPrice] with both ends inclusive. For example, a start price of 500000
+    /// matches a band of 0 to 500000; with no policy in force the fee is 0.
     /// </summary>
     public static decimal GetTariffPrice(Order.Common.LotParticipant lotParticipant) {
-      List<TariffPrice> bestMatchingPrices = GetTariffPrice(lotParticipant.TariffService.PlanedPublicationDate).Where(p => p.TariffPolicy.ID == lotParticipant.Etp.TariffPolicy.ID)
+      List<TariffPrice> bestMatchingPrices = GetTariffPrice(lotParticipant.TariffService.PlanedPublicationDate).Where(p => p.TariffPolicy.Etp != null && p.TariffPolicy.Etp.ID == lotParticipant.Etp.ID)
         .Where(p => p.TariffService.ID == lotParticipant.TariffService.ID).Where(p => p.FromMaxPrice <= lotParticipant.StartPrice)
         .Where(p => p.ToMaxPriceIsNull || p.ToMaxPrice >= lotParticipant.StartPrice).ToList();
 
@@ -54,7 +55,7 @@ namespace Order.Common {
     /// before a LotParticipant exists.
     /// </summary>
     public static decimal GetTariffPrice(decimal startPrice, DateTime planedPublicationDate, TariffService tariffService, Etp etp) {
-      List<TariffPrice> bestMatchingPrices = GetTariffPrice(planedPublicationDate).Where(p => p.TariffPolicy.ID == etp.TariffPolicy.ID)
+      List<TariffPrice> bestMatchingPrices = GetTariffPrice(planedPublicationDate).Where(p => p.TariffPolicy.Etp != null && p.TariffPolicy.Etp.ID == etp.ID)
         .Where(p => p.TariffService.ID == tariffService.ID).Where(p => p.FromMaxPrice <= startPrice)
         .Where(p => p.ToMaxPriceIsNull || p.ToMaxPrice >= startPrice).ToList();
 

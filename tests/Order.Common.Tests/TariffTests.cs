@@ -17,7 +17,7 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
-		public void TariffPrice_FeeOfASumUnderThePlatformsCurrentPolicy()
+		public void TariffPrice_FeeOfASumUnderThePlatformsPolicyInForceAtTheDate()
 		{
 			var service = TariffService.Подача_заявки_на_участие_в_аукционе;
 			var etp = new Etp { Name = "Tariff platform " + Guid.NewGuid() };
@@ -46,6 +46,35 @@ namespace Order.Common.Tests
 			Assert.Same(second, TariffPolicy.GetTariffPolicy(second.ID));
 			Assert.Equal(1000m, TariffPrice.GetTariffPrice(500000m, DateTime.Now, service, etp));
 			Assert.Equal(2000m, TariffPrice.GetTariffPrice(600000m, DateTime.Now, service, etp));
+
+			// Five days back the first policy was in force; a policy scheduled for later is found on its date.
+			Assert.Equal(500m, TariffPrice.GetTariffPrice(600000m, DateTime.Now.AddDays(-5), service, etp));
+			var third = second.CreateCopy();
+			third.BeginTime = DateTime.Now.AddDays(5);
+			((TariffPrice)third.TariffPrices[0]).Value = 1500;
+			TariffPolicy.EditTariffPolicy(third);
+			Assert.Equal(1000m, TariffPrice.GetTariffPrice(500000m, DateTime.Now, service, etp));
+			Assert.Equal(1500m, TariffPrice.GetTariffPrice(500000m, DateTime.Now.AddDays(6), service, etp));
+
+			// A platform with no policy charges nothing.
+			var bare = new Etp { Name = "Tariff platform without policy " + Guid.NewGuid() };
+			bare.Save();
+			Assert.Equal(0m, TariffPrice.GetTariffPrice(500000m, DateTime.Now, service, bare));
+		}
+
+		[Fact]
+		public void TariffPolicy_IsValid_PassesOpenTiersWithNoTierEndingAtOne()
+		{
+			var single = new TariffPolicy { BeginTime = new DateTime(2030, 1, 1) };
+			single.TariffPrices.Add(Tier(0, null, 500, 3m));
+			single.Save();
+			var split = new TariffPolicy { BeginTime = new DateTime(2030, 1, 1) };
+			split.TariffPrices.Add(Tier(0, 500000, 1000, 3m));
+			split.TariffPrices.Add(Tier(500000.01m, null, 2000, 3m));
+			split.Save();
+
+			Assert.Null(single.isValid);
+			Assert.Null(split.isValid);
 		}
 
 		[Fact]
