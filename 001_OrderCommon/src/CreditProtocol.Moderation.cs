@@ -111,13 +111,17 @@ namespace Order.Common
 
         /// <summary>
         /// Confirms the entry with the offer: the entry keeps the offer, the protocol refers to it and the offer to
-        /// the entry (through which its request finds the protocol).
+        /// the entry (through which its request finds the protocol); the request's promotion codes of the offer's
+        /// credit organisation are activated in the protocol.
         /// </summary>
         public void ConfirmEntry(CreditOffer creditOffer)
         {
             ConfirmedOffer = creditOffer;
             if (CreditProtocol != null && creditOffer != null)
+            {
                 CreditProtocol.CreditOffer = creditOffer;
+                CreditPromotionCode.Activate(creditOffer, CreditProtocol);
+            }
             if (creditOffer != null)
                 creditOffer.CreditProtocolEntry = this;
         }

@@ -304,7 +304,12 @@ namespace Order.Common
             AddAction(null);
         }
 
-        public void SendNotificationsAboutCreditRequests(CreditRequest creditRequest) {}
+        /// <summary>The credit organisation is told of the credit request by a letter.</summary>
+        public void SendNotificationsAboutCreditRequests(CreditRequest creditRequest)
+        {
+            Message.Отправить_письмо(this, "Заявка на кредит", string.Format("Поступила заявка на кредит № {0} участника {1} на сумму {2:n}.",
+                creditRequest.Number, creditRequest.Participant == null ? null : creditRequest.Participant.Name, creditRequest.CreditSum), true);
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Внесены_изменения()
@@ -568,13 +573,16 @@ namespace Order.Common
 
         public bool Дважды_отклонен_по_вторым_частям_FL94(DateTime date) { return true; }
 
-        public bool Подписано_Соглашение_по_кредитам() { return true; }
+        /// <summary>The participant signed the credit agreement: its credit order file carries its signature.</summary>
+        public bool Подписано_Соглашение_по_кредитам() { return CreditOrder != null && CreditOrder.Signature != null; }
 
-        public bool Заявка_на_кредит_проходит_по_промокоду(int creditRequestId, string promotionCode, DateTime date, int? creditorganizationId = null) { return true; }
+        /// <summary>The request goes by the code: the code exists and the request may use it (reusable, unused or used by it).</summary>
+        public bool Заявка_на_кредит_проходит_по_промокоду(int creditRequestId, string promotionCode, DateTime date, int? creditorganizationId = null) { return CreditPromotionCode.Find(promotionCode, date, creditorganizationId).Any(code => code.IsFreeFor(creditRequestId)); }
 
-        public bool Промокод_существует(int creditRequestId, string promotionCode, DateTime date, int? creditorganizationId = null) { return true; }
+        /// <summary>A code of the value valid on the date is stored, of the credit organisation when one is given.</summary>
+        public bool Промокод_существует(int creditRequestId, string promotionCode, DateTime date, int? creditorganizationId = null) { return CreditPromotionCode.Find(promotionCode, date, creditorganizationId).Any(); }
 
-        public CreditOrganizationParameters GetCreditParameters() { return null; }
+        public CreditOrganizationParameters GetCreditParameters() { return GetCreditOrganizationParameters(); }
 
         /// <summary>
         /// Returns 0 whether or not onlyEnabled is set.
@@ -585,7 +593,13 @@ namespace Order.Common
 
         public int GetInterestProcedureCount(List<Procedure> procedureList) { return 0; }
 
-        public void SendNotificationAboutCreditLimit(Account account) {}
+        /// <summary>The participant is told by a letter of its account's credit limit, or that the limit is closed.</summary>
+        public void SendNotificationAboutCreditLimit(Account account)
+        {
+            Message.Отправить_письмо(this, "Кредитный лимит", account.CloseCreditLimit
+                ? string.Format("Кредитный лимит счета {0} закрыт.", account.Number)
+                : string.Format("Кредитный лимит счета {0}: {1:n}.", account.Number, account.CreditLimit), true);
+        }
 
         public string GetParticipantRequestAgreement(FederalLaw federalLaw) { return null; }
 
@@ -599,9 +613,11 @@ namespace Order.Common
 
         public DocumentFile CreateAccreditationPrintForm(byte[] signature) { return null; }
 
-        public static Criteria GetShowBlockedMoneyCriteria() { return null; }
+        /// <summary>The criteria of the accounts that have blocked money to show.</summary>
+        public static Criteria GetShowBlockedMoneyCriteria() { return new Criteria(typeof(Account), new Filter(Criterion.Create("BlockedSum", 0m, CriterionOperator.Greater))); }
 
-        public CreditOrganizationParameters GetCreditOrganizationParameters() { return null; }
+        /// <summary>The participant's latest parameters as a credit organisation; null when it has none.</summary>
+        public CreditOrganizationParameters GetCreditOrganizationParameters() { return CreditOrganizationParameters.Cast<CreditOrganizationParameters>().LastOrDefault(); }
 
 
         /// <summary>

@@ -64,6 +64,7 @@ namespace Order.Common.Tests
 			bankAccount.Перевод_денег_между_счетами_c_блокировкой(offer.CreditSum, "Выдача кредита", account, null, request);
 			Assert.Equal((40000m, 0m), (bankAccount.Sum, bankAccount.BlockedSum));
 			Assert.Equal((13000m, 13000m), (account.Sum, account.BlockedSum));
+			Assert.Contains(account, ORM.Engine.ORManager.GetObjectCollection(Participant.GetShowBlockedMoneyCriteria()).Cast<Account>());
 			offer.Разблокировать_средства_акцепт_оферты(account, reduction, "Кредит получен", "Акцепт");
 			Assert.Equal((13000m, 10000m), (account.Sum, account.BlockedSum));
 
@@ -80,6 +81,7 @@ namespace Order.Common.Tests
 			Assert.Equal(10000m, bankAccount.AccountTransactions.Cast<AccountTransaction>().Single(t => Code(t.Type) == "Снятие_средств").Sum);
 			Assert.Equal((2800m, 0m), (account.Sum, account.BlockedSum));
 			Assert.Equal((40160m, 0m), (bankAccount.Sum, bankAccount.BlockedSum));
+			Assert.DoesNotContain(account, ORM.Engine.ORManager.GetObjectCollection(Participant.GetShowBlockedMoneyCriteria()).Cast<Account>());
 			Assert.Equal(40m, organizerAccount.Sum);
 			Assert.Equal(10000m, offer.GetReturnedSum(false));
 
@@ -113,13 +115,70 @@ namespace Order.Common.Tests
 			Assert.True(history.CreditOfferRevokedFlag);
 			Assert.True(history.RequestForReturnCredit);
 
-			// A promotion code given with the request is active once the offer's protocol carries it.
+			// A promotion code given with the request is activated when the bank's offer is confirmed in the protocol.
 			var code = new CreditPromotionCode { CreditRequest = request, CreditOrganization = bank, Value = "КР-" + request.ID, ValidThroughDate = DateTime.Today.AddDays(5) };
 			code.Save();
 			Assert.True(request.Промокод_верный(code.Value, DateTime.Today));
 			Assert.False(request.Промокод_активирован(code.Value, DateTime.Today));
-			new CreditPromotionCodeTP { PromotionCode = code, TP = entry.CreditProtocol }.Save();
+			request.CreateCreditProtocolEntry(supplier, bank, offer, "Оферта с промокодом", false, false, null);
 			Assert.True(request.Промокод_активирован(code.Value, DateTime.Today));
+			Assert.Same(request, code.UsedByCreditRequest);
+		}
+
+		[Fact]
+		public void CreditChecks_WrongExpiredOrTakenPromotionCodeAndUnsignedAgreementAreRefused()
+		{
+			var etp = new Etp { Name = "Площадка промокодов", Code = "RTS" };
+			etp.Save();
+			var supplier = NewAccount(etp, "ООО Поставщик с промокодом").Participant;
+			var bank = NewAccount(etp, "Банк промокодов").Participant;
+			var first = new CreditRequest { Procedure = new Procedure(), Participant = supplier };
+			first.Save();
+			var second = new CreditRequest { Procedure = new Procedure(), Participant = supplier };
+			second.Save();
+			var code = new CreditPromotionCode { CreditOrganization = bank, Value = "ПК-" + first.ID, ValidThroughDate = DateTime.Today.AddDays(5),
+				PromotionCodeType = PromotionCodeType.Одноразовый_промо_код };
+			code.Save();
+
+			Assert.True(supplier.Промокод_существует(first.ID, code.Value, DateTime.Today, bank.ID));
+			Assert.True(supplier.Заявка_на_кредит_проходит_по_промокоду(first.ID, code.Value, DateTime.Today));
+			Assert.False(supplier.Промокод_существует(first.ID, code.Value + "-0", DateTime.Today, bank.ID));
+			Assert.False(supplier.Заявка_на_кредит_проходит_по_промокоду(first.ID, code.Value + "-0", DateTime.Today));
+			Assert.False(supplier.Промокод_существует(first.ID, code.Value, DateTime.Today.AddDays(6), bank.ID));
+			Assert.False(supplier.Промокод_существует(first.ID, code.Value, DateTime.Today, supplier.ID));
+
+			// A single-use code taken by one request does not pass for another.
+			code.IsUsed = true;
+			code.UsedByCreditRequest = first;
+			code.Save();
+			Assert.True(supplier.Заявка_на_кредит_проходит_по_промокоду(first.ID, code.Value, DateTime.Today, bank.ID));
+			Assert.False(supplier.Заявка_на_кредит_проходит_по_промокоду(second.ID, code.Value, DateTime.Today, bank.ID));
+
+			Assert.False(supplier.Подписано_Соглашение_по_кредитам());
+			supplier.CreditOrder = new ParticipantFile { Participant = supplier, Signature = new byte[] { 1 } };
+			Assert.True(supplier.Подписано_Соглашение_по_кредитам());
+		}
+
+		[Fact]
+		public void CreditNotifications_TheBankIsToldOfTheRequest_TheParticipantOfItsCreditLimit()
+		{
+			var etp = new Etp { Name = "Площадка уведомлений", Code = "RTS" };
+			etp.Save();
+			var account = NewAccount(etp, "ООО Поставщик уведомлений");
+			var bank = NewAccount(etp, "Банк уведомлений").Participant;
+			var request = new CreditRequest { Procedure = new Procedure(), Participant = account.Participant, Number = "К-7", CreditSum = 2500m };
+			request.Save();
+			account.Установка_кредитного_лимита(700m, "Лимит");
+
+			bank.SendNotificationsAboutCreditRequests(request);
+			account.Participant.SendNotificationAboutCreditLimit(account);
+
+			var toBank = ORM.Engine.BaseObject.SearchByAttributes<MessageSend>(new System.Collections.Hashtable { { "Participant", bank } }).Single().Message;
+			Assert.Contains("К-7", toBank.MessageText);
+			Assert.Contains("ООО Поставщик уведомлений", toBank.MessageText);
+			var toParticipant = ORM.Engine.BaseObject.SearchByAttributes<MessageSend>(new System.Collections.Hashtable { { "Participant", account.Participant } }).Single().Message;
+			Assert.Contains(account.Number, toParticipant.MessageText);
+			Assert.Contains(700m.ToString("n"), toParticipant.MessageText);
 		}
 	}
 }
