@@ -16,7 +16,6 @@ namespace BaseTrade.Public.CommonServices.Infrastructures.Localization.Services 
 namespace BaseTrade.Public.CommonServices.Utils { internal static class NamespaceMarker { } }
 namespace BaseTrade.Public.Cryptography.Message { internal static class NamespaceMarker { } }
 namespace ClientConfig { internal static class NamespaceMarker { } }
-namespace Common { internal static class NamespaceMarker { } }
 namespace Common.Client { internal static class NamespaceMarker { } }
 namespace Common.Config { internal static class NamespaceMarker { } }
 namespace CryptoServiceBase { internal static class NamespaceMarker { } }

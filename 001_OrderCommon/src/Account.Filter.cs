@@ -7,15 +7,18 @@ namespace Order.Common {
             public Filter(params Criterion[] criteria) : base(criteria) { }
 
             /// <summary>
-            /// A condition on the account the filtered objects belong to (their Account link): set, it is added to the
-            /// filter; read, it is the last one set.
+            /// A condition on the account the filtered objects belong to (their Account link): set, the filter takes
+            /// the objects whose account is one of the stored accounts that meet it; read, it is the last one set.
             /// </summary>
             public Criterion AccountToOrPaths {
                 get { return _accountCriterion; }
                 set {
                     _accountCriterion = value;
-                    if (value != null)
-                        AddCriterion(new Criterion(o => value.Match(PathReader.Read(o, "Account")), "Account: " + value));
+                    if (value != null) {
+                        var accounts = new BaseCollection<Account>();
+                        accounts.SetFilter(new ORM.Engine.Filter(value));
+                        AddCriterion(new AccountPath("Account").Equal(GetCollection(accounts, new PathsCollection()), true));
+                    }
                 }
             }
 

@@ -53,7 +53,7 @@ namespace Order.Common
 
         public void SetPropertyValue(string field, object value)
         {
-            _owner.SetRaw(field, value);
+            _owner.SetValue(field, value);
         }
     }
 
@@ -152,7 +152,8 @@ namespace Order.Common
         public override bool Match(Account candidate)
         {
             var stored = BaseObject.LoadObject<AccountFile>(_file.ObjectID);
-            return stored != null && Criterion.Same(stored.GetRaw(OrderFields.AccountField), candidate);
+            var account = stored == null ? null : stored.GetValue<Account>(OrderFields.AccountField);
+            return account != null && account.ID == candidate.ID;
         }
     }
 
@@ -169,7 +170,8 @@ namespace Order.Common
         public override bool Match(AccountTransaction candidate)
         {
             var stored = BaseObject.LoadObject<AccountFile>(_file.ObjectID);
-            return stored != null && Criterion.Same(stored.GetRaw(OrderFields.TransactionField), candidate);
+            var transaction = stored == null ? null : stored.GetValue<AccountTransaction>(OrderFields.TransactionField);
+            return transaction != null && transaction.ID == candidate.ID;
         }
     }
 }

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Text;
 using ORM.Engine;
 using static BaseTrade.CommonServices.AccountingServiceConstants.ViewNames;
 
@@ -55,19 +58,32 @@ namespace Order.Common
             var filter = new Filter();
             filter.AddRange(TransactionFilter);
             if (AccountFilter != null)
-                filter.AddCriterion(new Criterion(o => AccountFilter.Match(((AccountTransaction)o).Account), "Account: " + AccountFilter));
+                filter.AddCriterion(AccountTransactionPaths.Account.Equal(Accounts(AccountFilter), true));
             if (DestinationAccountFilter != null)
-                filter.AddCriterion(new Criterion(o => DestinationAccountFilter.Match(((AccountTransaction)o).DestinationAccount),
-                    "DestinationAccount: " + DestinationAccountFilter));
+                filter.AddCriterion(AccountTransactionPaths.DestinationAccount.Equal(Accounts(DestinationAccountFilter), true));
             Filter = filter;
             if (PageSize > 0)
             {
                 Limit = PageSize;
                 Offset = (PageNumber - 1) * PageSize;
             }
-            foreach (var item in OrderByItems ?? new OrderByItem[0])
-                AddQuerable(item, EnumQueryTarget.OrderBy);
             return (DataTable)((IQuery)this).Run();
+        }
+
+        /// <summary>The stored accounts that pass the filter.</summary>
+        private static BaseCollection<Account> Accounts(IFilter filter)
+        {
+            var accounts = new BaseCollection<Account>();
+            accounts.SetFilter(filter);
+            return BaseObject.GetCollection(accounts, new PathsCollection());
+        }
+
+        /// <summary>The ORDER BY clause of the order items (OrderByItems), over the query's table.</summary>
+        protected override void ParseOrderByClause(CommandBuilder builder, StringBuilder sb, SqlParameterCollection parameters, ref int joinsCounter)
+        {
+            var items = (OrderByItems ?? new OrderByItem[0]).ToList();
+            if (items.Count > 0)
+                sb.AppendFormat("ORDER BY {0} \n", string.Join(", ", items.Select(x => string.Format("[{0}].[{1}]{2}", Alias, x.Field, x.Descending ? " DESC" : ""))));
         }
 
         /// <summary>One page of the report: the combined query over the transaction views.</summary>

@@ -12,8 +12,7 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// The combined query: all columns of the transactions source view, under this query's condition, order and
-        /// page.
+        /// The combined query over the transactions source view, under this query's condition, order and page.
         /// </summary>
         private IQuery CreateQuery()
         {
@@ -22,11 +21,9 @@ namespace Order.Common
                 ViewType = AccountTransactionViewType.AccountTransactionViewFirst,
                 Filter = Filter,
                 Limit = Limit,
-                Offset = Offset
+                Offset = Offset,
+                OrderByItems = OrderByItems
             };
-            query.AddQuerable(new ListQuery(), EnumQueryTarget.Select);
-            foreach (var order in GetQuerables(EnumQueryTarget.OrderBy))
-                query.AddQuerable(order.Target, EnumQueryTarget.OrderBy);
             return query;
         }
     }

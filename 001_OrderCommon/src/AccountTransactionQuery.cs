@@ -175,6 +175,10 @@ namespace Order.Common
                 set;
             }
             /// <summary>
+            /// The order of the rows
+            /// </summary>
+            public System.Collections.Generic.IEnumerable<OrderByItem> OrderByItems { get; set; }
+            /// <summary>
             /// Отрабатывает секцию Select запроса
             /// </summary>
             protected override void ParseSelectClause(CommandBuilder commandBuilder, StringBuilder sb, SqlParameterCollection parameters, ref int joinsCounter)
@@ -242,7 +246,7 @@ namespace Order.Common
             protected override void ParseOrderByClause(CommandBuilder builder, StringBuilder sb, System.Data.SqlClient.SqlParameterCollection parameters, ref int joinsCounter)
             {
                 // The order items name columns of the view, qualified like the select list.
-                var items = GetQuerables(EnumQueryTarget.OrderBy).Select(q => (OrderByItem)q.Target).ToList();
+                var items = (OrderByItems ?? new OrderByItem[0]).ToList();
                 if (items.Count > 0)
                     sb.AppendFormat("ORDER BY {0} \n", string.Join(", ", items.Select(x => string.Format("[{0}].[{1}]{2}", GetFromClauseForView(), x.Field, x.Descending ? " DESC" : ""))));
             }

@@ -19,19 +19,20 @@ namespace Order.Common
     {
         /// <summary>
         /// The attachment of a stored file: its index, description, link, file name (the Name when
-        /// it has no FileName) and content, read from the object's attributes of those names.
+        /// it has no FileName) and content, read from the object's members of those names.
         /// </summary>
         public static AttachmentModel GetAttachmentModel(this BaseObject file)
         {
             if (file == null)
                 throw new ArgumentNullException("file");
+            var members = PathExpressionExecutor.Instance;
             return new AttachmentModel
             {
-                NumberOf = Convert.ToString(PathReader.Read(file, "Index")),
-                DescriptionOf = Convert.ToString(PathReader.Read(file, "Description")),
-                LinkNet = Convert.ToString(PathReader.Read(file, "Link")),
-                OriginalFileName = Convert.ToString(PathReader.Read(file, "FileName") ?? PathReader.Read(file, "Name")),
-                Content = PathReader.Read(file, "Content") as byte[]
+                NumberOf = Convert.ToString(members.Member(file, "Index")),
+                DescriptionOf = Convert.ToString(members.Member(file, "Description")),
+                LinkNet = Convert.ToString(members.Member(file, "Link")),
+                OriginalFileName = Convert.ToString(members.Member(file, "FileName") ?? members.Member(file, "Name")),
+                Content = members.Member(file, "Content") as byte[]
             };
         }
     }

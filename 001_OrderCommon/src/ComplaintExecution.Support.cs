@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using ORM.Engine;
 
@@ -100,11 +102,24 @@ namespace Order.Common
         {
             foreach (var target in objects)
             {
-                var value = PathReader.Read(target, expression.Trim());
+                object value = target;
+                foreach (var name in expression.Trim().Split('.'))
+                    value = value == null ? null : Member(value, name.Trim());
                 if (value != null)
                     return value;
             }
             return null;
+        }
+
+        /// <summary>The object's property of that name; for a stored object without such a property, its attribute.</summary>
+        public object Member(object target, string name)
+        {
+            var property = target.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                .FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
+            if (property != null)
+                return property.GetValue(target);
+            var stored = target as BaseObject;
+            return stored == null ? null : stored.GetValue(name);
         }
     }
 

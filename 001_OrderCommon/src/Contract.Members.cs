@@ -126,11 +126,8 @@ public partial class Contract {
     /// </summary>
     public static void AddContractEntitiesToProcessList(List<Process> processList, int contractId) {
         foreach (var type in typeof(Contract).Assembly.GetTypes().Where(t => typeof(BaseObject).IsAssignableFrom(t) && !t.ContainsGenericParameters)) {
-            foreach (var o in ORManager.GetObjectCollection(new Criteria(type, null)).Where(x => x.GetType() == type)) {
-                var owner = PathReader.Read(o, "Contract") as Contract;
-                if (owner != null && owner.ID == contractId) {
-                    processList.Add(new Process { ID = o.ObjectID, Name = type.Name });
-                }
+            foreach (var o in ORManager.GetObjectCollection(new Criteria(type, new Filter(Criterion.Create("Contract.ID", contractId)))).Where(x => x.GetType() == type)) {
+                processList.Add(new Process { ID = o.ObjectID, Name = type.Name });
             }
         }
     }

@@ -195,11 +195,11 @@ namespace Order.Common
         private void UpdateDocumentFile( DocumentFile file, byte[] content, byte[] sign ) {
             if ( file == null ) {
                 file = new DocumentFile();
-                file.SetRaw( "Тип_файла", DocumentFileType.Безотзывная_заявка );
+                file.SetValue( "Тип_файла", DocumentFileType.Безотзывная_заявка );
                 this.CreditOfferFiles.Add( file );
             }
-            file.SetRaw( "Content", content );
-            file.SetRaw( "Signature", sign );
+            file.SetValue( "Content", content );
+            file.SetValue( "Signature", sign );
         }
 
         private void AddAction( string actionType, string comment ) {
@@ -316,21 +316,11 @@ namespace Order.Common
         }
     }
 
-    /// <summary>The log of errors sent to the platform's log queue; kept in memory.</summary>
-    public static class Log4U {
-        public static readonly List<Tuple<string, Exception, string>> Sent = new List<Tuple<string, Exception, string>>();
-
-        public static void log_send_kafka_custom_log_file( string message, Exception exception, string logFile ) {
-            lock ( Sent )
-                Sent.Add( Tuple.Create( message, exception, logFile ) );
-        }
-    }
-
     /// <summary>Extensions over the accounts of a participant.</summary>
     public static class AccountListExtensions {
         /// <summary>The participant's main account: the first one not deleted or disabled; null when there is none.</summary>
         public static Account GetMainAccount( this ChildList accounts, bool includeDisabled ) {
-            return accounts.OfType<Account>().Where( a => !Equals( a.GetRaw( "IsDeleted" ), true ) && ( includeDisabled || !a.Disable ) ).OrderBy( a => a.ID ).FirstOrDefault();
+            return accounts.OfType<Account>().Where( a => !a.IsDeleted && ( includeDisabled || !a.Disable ) ).OrderBy( a => a.ID ).FirstOrDefault();
         }
     }
 

@@ -16,7 +16,7 @@ namespace Order.Common
 
         /// <summary>
         /// The child list of the calling property: made once by the function, with the children linked to this
-        /// certificate by the searched master attribute, and kept.
+        /// certificate by the searched master attribute, and kept as this certificate's attribute of the property's name.
         /// </summary>
         private ChildList GetChildListPrivate(global::ORM.Engine.Path searchedMasterAttribute, Func<ChildList> createChildListFunc,
             [CallerMemberName] string listName = null)
@@ -27,7 +27,8 @@ namespace Order.Common
             if (!_childLists.TryGetValue(listName, out list))
             {
                 attribConnect = searchedMasterAttribute;
-                list = createChildListFunc().OwnedBy(this);
+                list = createChildListFunc();
+                SetValue(listName, list);
                 _childLists[listName] = list;
             }
             return list;

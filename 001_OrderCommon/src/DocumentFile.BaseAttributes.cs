@@ -26,7 +26,7 @@ namespace Order.Common
         /// <summary>The kind of the file (a stored DocumentFileKind row), null when not set.</summary>
         public BaseObject Тип_файла
         {
-            get { return GetRaw("Тип_файла") as BaseObject; }
+            get { return GetValue("Тип_файла") as BaseObject; }
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Order.Common
 		/// <summary>All stored exchange rates, to be narrowed by a selection.</summary>
 		private static ExchangeRateSelection Все()
 		{
-			return new ExchangeRateSelection(SearchByAttributes<ExchangeRate>());
+			return new ExchangeRateSelection(new Criterion[0]);
 		}
 	}
 
@@ -20,35 +20,38 @@ namespace Order.Common
 	/// </summary>
 	public class ExchangeRateSelection
 	{
-		private readonly IEnumerable<ExchangeRate> _rows;
+		private readonly IEnumerable<Criterion> _criteria;
 
-		public ExchangeRateSelection(IEnumerable<ExchangeRate> rows)
+		public ExchangeRateSelection(IEnumerable<Criterion> criteria)
 		{
-			_rows = rows;
+			_criteria = criteria;
 		}
 
 		/// <summary>A new selection over the same rates.</summary>
 		public ExchangeRateSelection NewSelect()
 		{
-			return new ExchangeRateSelection(_rows);
+			return new ExchangeRateSelection(_criteria);
 		}
 
 		public ExchangeRateSelection Where(string attribute, object value)
 		{
-			Func<ExchangeRate, bool> holds;
+			var path = new Path(attribute);
+			Criterion holds;
 			if (attribute == "BeginDate")
-				holds = r => PathReader.Read(r, attribute) is DateTime begin && begin <= (DateTime)value;
+				holds = path <= value;
 			else if (attribute == "EndDate")
-				holds = r => !(PathReader.Read(r, attribute) is DateTime end) || end >= (DateTime)value;
+				holds = path == null | path >= value;
 			else
-				holds = r => Criterion.Same(PathReader.Read(r, attribute), value);
-			return new ExchangeRateSelection(_rows.Where(holds).ToList());
+				holds = path == value;
+			return new ExchangeRateSelection(_criteria.Concat(new[] { holds }).ToList());
 		}
 
 		/// <summary>The first rate selected, or null.</summary>
 		public T GetT<T>() where T : ExchangeRate
 		{
-			return _rows.OfType<T>().FirstOrDefault();
+			var rates = new BaseCollection<T>();
+			rates.SetFilter(new Filter(_criteria.ToArray()));
+			return BaseObject.GetCollection(rates, new PathsCollection()).FirstOrDefault();
 		}
 	}
 }

@@ -34,7 +34,9 @@ namespace Order.Common
 		/// <summary>The stored rows that the query selects.</summary>
 		public List<T> ToList(FModelQuery query)
 		{
-			return BaseObject.SearchByAttributes<T>().Where(query.Match).ToList();
+			var rows = new BaseCollection<T>();
+			rows.SetFilter(new Filter(query.Criterion));
+			return BaseObject.GetCollection(rows, Attributes()).ToList();
 		}
 	}
 
@@ -43,13 +45,13 @@ namespace Order.Common
 	{
 		public static object Read(BaseObject target, FModelAttribute attribute)
 		{
-			return target.GetRaw(attribute.Name);
+			return target.GetValue(attribute.Name);
 		}
 
 		/// <summary>Stores the value and gives it back, as an assignment does.</summary>
 		public static object Write(BaseObject target, FModelAttribute attribute, object value)
 		{
-			target.SetRaw(attribute.Name, value);
+			target.SetValue(attribute.Name, value);
 			return value;
 		}
 	}
@@ -78,9 +80,10 @@ namespace Order.Common
 			return this;
 		}
 
-		public bool Match(object row)
+		/// <summary>The conditions joined by OR (the query needs one at least).</summary>
+		public Criterion Criterion
 		{
-			return _conditions.Any(c => c.Criterion.Match(row));
+			get { return _conditions.Select(c => c.Criterion).Aggregate((a, b) => a | b); }
 		}
 	}
 

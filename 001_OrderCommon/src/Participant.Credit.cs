@@ -38,7 +38,7 @@ namespace Order.Common
 		/// <summary>The accounting type of the entity (Value is null when none is set).</summary>
 		public ParticipantEntityValue AccountingType
 		{
-			get { return new ParticipantEntityValue(_participant.GetRaw("AccountingType")); }
+			get { return new ParticipantEntityValue(_participant.GetValue("AccountingType")); }
 		}
 	}
 

@@ -8,7 +8,7 @@ namespace Order.Common
         protected bool HasData(object attribute)
         {
             var name = attribute is Path ? ((Path)attribute).Name : attribute == null ? null : attribute.ToString();
-            return name != null && HasValue(name) && GetRaw(name) != null;
+            return name != null && GetValue(name) != null;
         }
     }
 }

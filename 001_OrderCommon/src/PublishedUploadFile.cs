@@ -104,14 +104,12 @@ namespace Order.Common
 
         public List<PublishedUploadFile> Fetch()
         {
-            IEnumerable<PublishedUploadFile> found = BaseObject.SearchByAttributes<PublishedUploadFile>(new Hashtable { { "DocumentFile", _document } })
-                .Where(f => _conditions.All(c => c(new PublishedUploadFileCondition(f))));
+            var found = new BaseCollection<PublishedUploadFile>();
+            found.SetFilter(new Filter(Criterion.Create("DocumentFile", _document)));
             foreach (var name in _descending)
-            {
-                var key = name;
-                found = found.OrderByDescending(f => PathReader.Read(f, key), Comparer<object>.Create((a, b) => Criterion.Compare(a, b) ?? (a == null ? (b == null ? 0 : -1) : 1)));
-            }
-            return found.ToList();
+                found.AddSortAttribute(name, false);
+            return BaseObject.GetCollection(found, new PathsCollection())
+                .Where(f => _conditions.All(c => c(new PublishedUploadFileCondition(f)))).ToList();
         }
 
         public PublishedUploadFile FirstOrDefault()

@@ -31,7 +31,7 @@ namespace Order.Common
         /// <summary>The object at the path from the reduction, if it is a T.</summary>
         public T DirectSelectFirst<T>(Path path) where T : BaseObject
         {
-            return PathReader.Read(this, path.Name) as T;
+            return GetValue(path.Name) as T;
         }
 
         /// <summary>The stored T that refers to this reduction; a new one referring to it when none is stored.</summary>

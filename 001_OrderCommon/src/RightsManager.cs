@@ -22,7 +22,7 @@ namespace Order.Common
 			if (!user.IsInRole(operation))
 				throw new UnauthorizedAccessException("The user " + user.Name + " may not perform the operation " + operation);
 
-			var signature = target == null ? null : PathReader.Read(target, "Signature") as byte[];
+			var signature = target == null ? null : PathExpressionExecutor.Instance.Member(target, "Signature") as byte[];
 			if (signature == null || signature.Length == 0)
 				return null;
 

@@ -305,16 +305,11 @@ namespace Order.Common
     /// </summary>
     private static ObjectCollection FindObjectsByOneCriterionOrdering(PathsCollection paths, string path, CriterionOperator op, object value, params object[] orderBy)
     {
-      IEnumerable<BaseObject> found = FindObjectsByOneCriterion(paths, path, op, value);
-      IOrderedEnumerable<BaseObject> ordered = null;
+      var found = new BaseCollection<SynkOOC>();
+      found.SetFilter(new Filter(Criterion.Create(path, value, op)));
       foreach (var order in orderBy)
-      {
-        var key = order is ORM.Engine.Path ? ((ORM.Engine.Path)order).Name : Convert.ToString(order);
-        ordered = ordered == null
-          ? found.OrderBy(o => PathReader.Read(o, key), Comparer<object>.Default)
-          : ordered.ThenBy(o => PathReader.Read(o, key), Comparer<object>.Default);
-      }
-      return new ObjectCollection(ordered ?? found);
+        found.AddSortAttribute(order is ORM.Engine.Path ? ((ORM.Engine.Path)order).Name : Convert.ToString(order), true);
+      return new ObjectCollection(GetCollection(found, paths));
     }
 
     private static ObjectCollection FindObjectsByOneCriterion(PathsCollection paths, string path, CriterionOperator op, object value)
@@ -324,13 +319,13 @@ namespace Order.Common
     }
 
     /// <summary>
-    /// Stored messages whose link list (the link table named) holds the given message.
+    /// Stored messages whose link list (the link table named, SynkOOCHistoryIndexIDs_SynkOOC: their
+    /// SynkOOCHistoryIndexIDs) holds the given message.
     /// </summary>
     private static ObjectCollection FindLinkedFrom(PathsCollection paths, string link, SynkOOC linkedTo)
     {
-      var list = link.Split('_')[0];
       return new ObjectCollection(SearchByAttributes<SynkOOC>()
-        .Where(o => PathReader.Read(o, list) is ChildList links && links.Contains(linkedTo)));
+        .Where(o => o.SynkOOCHistoryIndexIDs.Contains(linkedTo)));
     }
 
     /// <summary>
@@ -349,7 +344,7 @@ namespace Order.Common
         return;
       }
       foreach (var path in paths)
-        target.SetRaw(path.Name, stored.GetRaw(path.Name));
+        target.SetValue(path.Name, stored.GetValue(path.Name));
     }
   }
 }

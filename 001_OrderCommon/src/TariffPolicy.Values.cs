@@ -23,7 +23,7 @@ namespace Order.Common
 
         private object GetObjectValue(string name)
         {
-            return GetRaw(name);
+            return GetValue(name);
         }
 
         /// <summary>Every attribute of the type, as paths.</summary>

@@ -18,10 +18,10 @@ namespace Order.Common
 		public static AccountTransactionTable AccountTransactions { get; } = new AccountTransactionTable();
 		public static TradeConnectionStorage ConnectionStorage { get; } = new TradeConnectionStorage();
 
-		/// <summary>The condition every object of the type meets when it is read through this context.</summary>
+		/// <summary>The condition every object of the type meets when it is read through this context: it is stored (has an ID).</summary>
 		public static Criterion CreationFilter(Type type)
 		{
-			return new Criterion(o => type.IsInstanceOfType(o), "type is " + type.Name);
+			return Criterion.IsNotNull("ID");
 		}
 
 		/// <summary>Writes an action of the account into its history; direct_save stores it at once.</summary>
@@ -216,7 +216,7 @@ namespace Order.Common
 			var done = AccountTransactionState.Done;
 			return BaseObject.SearchByAttributes<AccountTransaction>()
 				.Where(t => t.State != null && done.Contains(t.State.ObjectID))
-				.Where(t => t.GetRaw("Date") is DateTime d && (inclusive ? d <= date : d < date));
+				.Where(t => t["Date"] is DateTime d && (inclusive ? d <= date : d < date));
 		}
 
 		private static bool IsFrom(AccountTransaction t, HashSet<int> ids) { return t.Account != null && ids.Contains(t.Account.ObjectID); }
@@ -235,10 +235,9 @@ namespace Order.Common
 		/// <summary>The account's latest transactions (from it or to it) up to the date, newest first, at most top.</summary>
 		public IEnumerable<AccountTransaction> GetLastTransactionsByDate(Account account, DateTime date, int top, params Path[] paths)
 		{
-			return BaseObject.SearchByAttributes<AccountTransaction>()
-				.Where(t => Criterion.Same(t.Account, account) || Criterion.Same(t.DestinationAccount, account))
-				.Where(t => t.GetRaw("Date") is DateTime d && d <= date)
-				.OrderByDescending(t => (DateTime)t.GetRaw("Date"))
+			return Find((AccountTransactionPaths.Account == account | AccountTransactionPaths.DestinationAccount == account)
+				& AccountTransactionPaths.Date <= date, paths)
+				.OrderByDescending(t => (DateTime)t["Date"])
 				.Take(top)
 				.ToList();
 		}
@@ -251,7 +250,7 @@ namespace Order.Common
 		{
 			var rows = BaseObject.SearchByAttributes<T>();
 			var row = rows.FirstOrDefault(o => key == o.ObjectID.ToString())
-				?? rows.FirstOrDefault(o => Equals(o.GetRaw("Name"), key) || Equals(o.GetRaw("Code"), key));
+				?? rows.FirstOrDefault(o => Equals(o["Name"], key) || Equals(o["Code"], key));
 			if (row == null)
 				throw new KeyNotFoundException(typeof(T).Name + " '" + key + "' is not stored");
 			return row;

@@ -32,7 +32,7 @@ namespace ORM.Engine
         public bool HasValue(string name) => _values.ContainsKey(name);
 
         /// <summary>Untyped read: the stored value, a ChildList for a ChildList property, or null.</summary>
-        public object GetRaw(string name)
+        internal object GetRaw(string name)
         {
             if (_values.TryGetValue(name, out var v)) return v;
             var p = GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -44,7 +44,12 @@ namespace ORM.Engine
             return null;
         }
 
-        public void SetRaw(string name, object value) => _values[name] = value;
+        /// <summary>Untyped write; a child list without an owner, kept as an object's attribute, becomes that object's list.</summary>
+        internal void SetRaw(string name, object value)
+        {
+            if (value is ChildList list) list.Adopt(this);
+            _values[name] = value;
+        }
 
         internal static T ConvertValue<T>(object v)
         {
@@ -336,7 +341,7 @@ namespace ORM.Engine
     /// Reads dotted paths: the attribute dictionary first, then the C# property, then the property mapped to a
     /// column of that name ([DBName(schema, table, column)] or [DBField(column)]), following references.
     /// </summary>
-    public static class PathReader
+    internal static class PathReader
     {
         private static readonly System.Collections.Concurrent.ConcurrentDictionary<Tuple<Type, string>, PropertyInfo> _columns =
             new System.Collections.Concurrent.ConcurrentDictionary<Tuple<Type, string>, PropertyInfo>();

@@ -37,7 +37,7 @@ namespace ORM.Engine
         private readonly Func<object, bool> _test;
         private readonly List<Criterion> _and = new List<Criterion>();
 
-        public Criterion(Func<object, bool> test, string text) { _test = test; Text = text; }
+        internal Criterion(Func<object, bool> test, string text) { _test = test; Text = text; }
 
         public string Text { get; private set; }
         public override string ToString() => Text;
@@ -91,7 +91,7 @@ namespace ORM.Engine
         private static IEnumerable<object> Values(object value) => value is IEnumerable e && !(value is string) ? e.Cast<object>() : new[] { value };
 
         /// <summary>Equality as the database sees it: objects by type and ID, an object equals its ID, numbers by value.</summary>
-        public static bool Same(object a, object b)
+        internal static bool Same(object a, object b)
         {
             if (a is BaseObject oa && b is BaseObject ob) return ReferenceEquals(oa, ob) || oa.GetType() == ob.GetType() && oa.ObjectID == ob.ObjectID && oa.ObjectID != 0;
             if (a is BaseObject x) a = x.ObjectID;
@@ -100,7 +100,7 @@ namespace ORM.Engine
             return Compare(a, b) == 0;
         }
 
-        public static int? Compare(object a, object b)
+        internal static int? Compare(object a, object b)
         {
             if (a is BaseObject x) a = x.ObjectID;
             if (b is BaseObject y) b = y.ObjectID;

@@ -154,13 +154,6 @@ namespace ORM.Engine
     {
         /// <summary>An owner-less list of the children whose attribute points at the owner that adopts it.</summary>
         public ChildList(Type childType, Path attribConnect) : this(null, childType, attribConnect is null ? null : attribConnect.Name, null) { }
-
-        /// <summary>Binds an owner-less list to its owner; returns the list.</summary>
-        public ChildList OwnedBy(BaseObject owner)
-        {
-            Adopt(owner);
-            return this;
-        }
     }
 }
 

@@ -57,7 +57,6 @@ namespace ORM.Engine
 
         public IEnumerable<Tuple<string, string>> GetSelectClauseColumnReferences() => SelectColumns;
 
-        public void AddQuerable(object target, EnumQueryTarget clause) => _querables.Add(new Querable(target, clause));
         protected IEnumerable<Querable> GetQuerables(EnumQueryTarget clause) => _querables.Where(q => q.Clause == clause).ToList();
 
         protected virtual void ParseSelectClause(CommandBuilder commandBuilder, StringBuilder sb, SqlParameterCollection parameters, ref int joinsCounter)
@@ -76,12 +75,9 @@ namespace ORM.Engine
             return 1;
         }
 
-        /// <summary>Writes the ORDER BY clause of the order items (OrderByItem) added for EnumQueryTarget.OrderBy.</summary>
+        /// <summary>Writes the ORDER BY clause: the base query has no order; a query with one overrides this step.</summary>
         protected virtual void ParseOrderByClause(CommandBuilder builder, StringBuilder sb, SqlParameterCollection parameters, ref int joinsCounter)
         {
-            var items = GetQuerables(EnumQueryTarget.OrderBy).Select(q => (OrderByItem)q.Target).ToList();
-            if (items.Count > 0)
-                sb.Append("ORDER BY ").Append(string.Join(", ", items.Select(i => "[" + Alias + "].[" + i.Field + "]" + (i.Descending ? " DESC" : "")))).Append('\n');
         }
 
         /// <summary>The SQL text of the query and its parameters.</summary>
