@@ -37,7 +37,7 @@ namespace Order.Common
         public T GetByCode(string code)
         {
             return BaseObject.SearchByAttributes<T>()
-                .FirstOrDefault(o => o.HasValue("Code")
+                .FirstOrDefault(o => o.GetValue("Code") != null
                     ? string.Equals(Convert.ToString(o.GetValue("Code")), code, StringComparison.Ordinal)
                     : o.ObjectID.ToString() == code);
         }
