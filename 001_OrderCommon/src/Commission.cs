@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using ORM.Engine;
 
@@ -17,8 +18,8 @@ namespace Order.Common
         /// </summary>
         public bool IsImported
         {
-            // Always true, so every commission reports itself as an imported entity.
-            get { return true; }
+            // A commission taken from the registry carries its registration number there.
+            get { return RegNumber != null; }
         }
 
         /// <summary>
@@ -26,8 +27,8 @@ namespace Order.Common
         /// </summary>
         public string ImportDisplayString
         {
-            // Always null, so callers need a fallback when showing an imported commission.
-            get { return null; }
+            // The name, with the registration number of an imported commission.
+            get { return RegNumber == null ? Name : string.Format("{0} (№ {1})", Name, RegNumber); }
         }
 
         public int ID
@@ -108,44 +109,73 @@ namespace Order.Common
 
         public Commission MakeCopy()
         {
-            // Always returns null, so a caller must check the result before using the copy.
-            return null;
+            // A new commission of the customer with the same data and a copy of each member; it is not imported.
+            var copy = new Commission { Name = Name, Actual = Actual, Competent = Competent, Comment = Comment, Customer = Customer, ChangeDate = DateTime.Now,
+                Parent = Parent, IsLegitimately = IsLegitimately };
+            foreach (CommissionUser user in CommissionUsers)
+                copy.CommissionUsers.Add(new CommissionUser { Commission = copy, Name = user.Name, LastName = user.LastName, FirstName = user.FirstName,
+                    MiddleName = user.MiddleName, Post = user.Post, CommissionRole = user.CommissionRole, Customer = user.Customer, Active = user.Active,
+                    Flags = user.Flags });
+            return copy;
         }
         #endregion
         #region ↓ Статические методы, видимые клиенту
         // Отсортированные члены комиссии от более важного к менее важному
         public static IEnumerable<CommissionUser> GetSortedCommissionUsers(IEnumerable<CommissionUser> commissionUsers)
         {
-            // Always returns null, whatever input is passed, including an empty sequence.
-            return null;
+            // By the roles' sort order, then by the roles' rank, then by name.
+            return commissionUsers
+                .OrderBy(GetCommissionUserOrderByRoleOrder)
+                .ThenBy(GetCommissionUserOrderByRoleName)
+                .ThenBy(u => u.GetFullName())
+                .ToList();
         }
 
         public static IEnumerable<LotParticipantCommission> GetSortedLotParticipantCommissions(
             IEnumerable<LotParticipantCommission> lotParticipantCommissions)
         {
-            return null;
+            // In the order of their members.
+            var list = lotParticipantCommissions.ToList();
+            var members = GetSortedCommissionUsers(list.Where(c => c.CommissionUser != null).Select(c => c.CommissionUser).Distinct()).ToList();
+            return list.OrderBy(c => c.CommissionUser == null ? int.MaxValue : members.IndexOf(c.CommissionUser)).ToList();
         }
 
         /// <summary>
-        /// Always 0, so every member gets the same rank by role name.
+        /// Председатель, заместитель председателя, секретарь, член комиссии; any other role after them.
         /// </summary>
         private static int GetCommissionUserOrderByRoleName(CommissionUser commissionUser)
         {
-            return 0;
+            var name = commissionUser.CommissionRole == null || commissionUser.CommissionRole.Name == null ? string.Empty : commissionUser.CommissionRole.Name.ToLowerInvariant();
+            return name.StartsWith("председатель") ? 0
+                : name.StartsWith("заместитель") ? 1
+                : name.StartsWith("секретарь") ? 2
+                : name.StartsWith("член") ? 3
+                : 4;
         }
 
         /// <summary>
-        /// Always 0, so ordering by role order never separates members.
+        /// The role's sort order; a role without one (or no role) after those that have it.
         /// </summary>
         private static int GetCommissionUserOrderByRoleOrder(CommissionUser commissionUser)
         {
-            return 0;
+            return commissionUser.CommissionRole == null ? int.MaxValue : commissionUser.CommissionRole.Order ?? int.MaxValue;
         }
 
+        /// <summary>
+        /// The role's name in the plural (its first word): "Член комиссии" - "Члены комиссии", "Секретарь комиссии" -
+        /// "Секретари комиссии".
+        /// </summary>
         public static string CommissionRoleNameToPluralNumber(string roleName)
         {
-            // Always null, for any role name including null.
-            return null;
+            if (string.IsNullOrWhiteSpace(roleName))
+                return roleName;
+            var words = roleName.Trim().Split(new[] { ' ' }, 2);
+            var word = words[0];
+            var last = char.ToLowerInvariant(word[word.Length - 1]);
+            var plural = last == 'ь' || last == 'й' ? word.Substring(0, word.Length - 1) + "и"
+                : "кгхжшщч".IndexOf(last) >= 0 ? word + "и"
+                : word + "ы";
+            return words.Length > 1 ? plural + " " + words[1] : plural;
         }
 
 		/// <summary>	

@@ -21,7 +21,7 @@ namespace Order.Common {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public bool HasRightVote() {return true;}
+    public bool HasRightVote() {return CommissionRole != null && CommissionRole.RightVote;}
 
     public static PathsCollection AllBaseAttributes {
       [MethodImpl(MethodImplOptions.NoInlining)]
