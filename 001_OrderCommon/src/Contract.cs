@@ -403,12 +403,18 @@ public partial class Contract : BaseObject {
         if ( reductionCancelContract != null ) {
             reductionCancelContract.Delete(); 
         }
+
+        // With its one refusal cancelled the contract is back in the state it had before the refusal.
+        var stateBeforeRefusal = reductionCancelContract is ReductionCancelContract refusal ? refusal.ContractStateBeforeRefusal : null;
+        if ( stateBeforeRefusal != null && this.GetReductionCancelContract(false) == null ) {
+            this.ContractState = stateBeforeRefusal;
+            this.Save();
+        }
     }
 
     public ContractAction GetLastContractAction(params string[] actionTypes) {
-        // Each action type narrows the same query in turn, and the newest by create time is
-        // returned.
-        return actionTypes.Aggregate( Actions.QueryFacade, ( queryFacade, p ) => queryFacade.WhereByIdArch( ContractActionType.TableResourcePath( p ) ) )
+        // The newest by create time of the actions of any of the types.
+        return Actions.QueryFacade.Where( new Path( typeof( ContractAction ), "ContractActionType.Name" ), PathExpression.In( null, actionTypes ) )
                           .OrderByDesc( ContractAction.GetCreateTime() )
                           .FetchOne<ContractAction>();
     }
@@ -849,7 +855,7 @@ public partial class Contract : BaseObject {
     public ReductionCancelContract GetReductionCancelContract(bool createIfNotExist) {
         ReductionCancelContract rcanc = null;
 
-        rcanc = ReductionCancelContracts.Fetcher.ByIDArch(this.ID)
+        rcanc = ReductionCancelContracts.Fetcher
                                                 .Select(ReductionCancelContract.GetDatePublishPath())
                                           .FetchOne<ReductionCancelContract>();
             
@@ -869,7 +875,6 @@ public partial class Contract : BaseObject {
 
     public ReductionParticipantCancelContract GetReductionParticipantCancelContract(bool createIfNotExist = false) {
         return this.ReductionParticipantCancelContracts.Fetcher
-                   .ByIDArch(this.ID)
                    .Select(ReductionParticipantCancelContract.GetDatePublishPath())
                                                        .FetchOne<ReductionParticipantCancelContract>() ??
                (createIfNotExist

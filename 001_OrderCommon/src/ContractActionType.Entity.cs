@@ -57,12 +57,6 @@ namespace Order.Common
             return type.ObjectID;
         }
 
-        /// <summary>The condition on an action that its type has the constant identifier.</summary>
-        public static Criterion TableResourcePath(string constId)
-        {
-            return Criterion.Equal("ContractActionType.Name", constId);
-        }
-
         /// <summary>A query over the stored action types; a type's constant identifier is its name.</summary>
         public static new ContractActionTypeFetcher Fetcher
         {

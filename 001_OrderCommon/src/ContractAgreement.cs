@@ -9,23 +9,24 @@ namespace Order.Common
     public class ContractAgreement : global::ORM.Engine.BaseObject
 	{
         /// <summary>
-        /// Returns true in every case, so no state of the record blocks editing or deleting its
-        /// files.
+        /// The files are edited or deleted until the consent is confirmed.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool CanEditOrDeleteFiles()
         {
-            return true;
+            return !IsContractAgreed;
         }
 
         /// <summary>
-        /// The contract argument is not read; the answer is true for any contract passed, null
-        /// included.
+        /// Files are added to a consent not yet confirmed, for a contract still being concluded (not concluded,
+        /// terminated, cancelled or refused).
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool CanAddFiles(Contract contract)
         {
-            return true;
+            var state = contract == null ? null : contract.ContractState;
+            return CanEditOrDeleteFiles() && contract != null && (state == null || !(state.ID == ContractState.ConcludedId || state.ID == ContractState.TerminatedId
+                || state.ID == ContractState.AnnulledId || state.IsCancel || state.ID == ContractState.Участник_признан_уклонившимся_от_подписания.ID));
         }
 
 		/// <summary>

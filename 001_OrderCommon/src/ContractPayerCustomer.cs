@@ -17,6 +17,8 @@ namespace Order.Common
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SignByCustomer()
         {
+            SignedByCustomer = global::Order.Common.SessionContext.GetTimestamp();
+            Save();
         }
 
         /// <summary>

@@ -13,6 +13,9 @@ namespace Order.Common
 		{
 			return new PropertyPath("DatePublish");
 		}
+
+		/// <summary>Состояние контракта до отказа: контракт возвращается в него, когда отказ отменен</summary>
+		public ContractState ContractStateBeforeRefusal { get { return GetObjectRef<ContractState>(); } set { SetObjectRef(value); } }
 	}
 
 	public partial class ReductionParticipantCancelContract

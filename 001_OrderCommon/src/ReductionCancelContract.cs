@@ -175,6 +175,7 @@ namespace Order.Common
 		{
 			State = CommonState.ByName(CommonState.PLACED_STATE);
 			DatePublish = SessionContext.GetTimestamp();
+			ContractStateBeforeRefusal = ContractStateBeforeRefusal ?? Contract.ContractState;
 			Save();
 
 			ContractState contractState;

@@ -84,8 +84,15 @@ namespace Order.Common
 
         #endregion
 
+        /// <summary>
+        /// The action carries the signature of the side that acts: the request's sender signs as the user,
+        /// a party of the contract as the customer.
+        /// </summary>
         public void Sign(RequestForContractTermination requset)
         {
+            Signature = Order.Common.Helpers.UsersHelper.IsCurrentUserParticipant(requset.User == null ? null : requset.User.Participant)
+                ? requset.UserSignature
+                : requset.CustomerSignature;
         }
     }
 }
