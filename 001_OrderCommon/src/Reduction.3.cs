@@ -87,6 +87,14 @@ namespace Order.Common {
     }
 
     private void CopyCommissionFromFirstProtocolToSecond(ReductionProtocol newSecondProtocol) {
+      // The commission of the latest first protocol, deciding the same way, considers the second parts.
+      var firstProtocol = Протоколы(ProtocolType.Протокол_рассмотрения_заявок).LastOrDefault();
+      if (firstProtocol == null || firstProtocol.Commission == null)
+        return;
+      newSecondProtocol.Commission = firstProtocol.Commission;
+      newSecondProtocol.ComissionName = firstProtocol.ComissionName;
+      newSecondProtocol.CommissionResolutionType = firstProtocol.CommissionResolutionType;
+      newSecondProtocol.Синхронизировать_комиссию();
     }
 
     /// <summary>

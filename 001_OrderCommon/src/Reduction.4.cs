@@ -39,9 +39,10 @@ namespace Order.Common
 
         /// <summary>
         /// Best non-cancelled bid, ordered by Index descending, then matched by reference back into
-        /// the unordered child list. Returns null when there are no bids or every bid is cancelled.
+        /// the unordered child list. Returns null when there are no bids or every bid is cancelled;
+        /// an application that made no offer holds no bid.
         /// </summary>
-        public LotParticipant BestOffer { get { return GetChildList<LotParticipant>().Cast<LotParticipant>().FirstOrDefault(c => c == GetOrderedChildList<LotParticipant>(b => b.Index, false).FirstOrDefault(o => !o.IsCancel)); } }
+        public LotParticipant BestOffer { get { return GetChildList<LotParticipant>().Cast<LotParticipant>().FirstOrDefault(c => c == GetOrderedChildList<LotParticipant>(b => b.Index, false).FirstOrDefault(o => !o.IsCancel && o.LastOfferDate != null)); } }
 
         /// <summary>
         /// Unlike BestOffer, this orders by Index ascending, so the two properties can return

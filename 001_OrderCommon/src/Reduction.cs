@@ -52,7 +52,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string ExportProtocolEFInvalidationFL44_OOS_5_1(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject)
         {
-            return null;
+            // The trading protocol's number and print form, with the reason of the cancellation when there is one.
+            var xml = ReductionEFExport.Begin("fcsProtocolEFInvalidation", this, oldIndexNum, notificationObject, null);
+            ReductionEFExport.Element(xml, "protocolNumber", ProtocolTradeNumber);
+            var cancelReason = new XmlTools();
+            AddProtocolCancelReason(cancelReason);
+            xml.Append(cancelReason);
+            ReductionEFExport.AppendFiles(xml, includeFileContent, "printForm", ProtocolTrade);
+            return ReductionEFExport.End(xml, "fcsProtocolEFInvalidation");
         }
 
         /// <summary>

@@ -53,6 +53,16 @@ namespace Order.Common
     /// </summary>
     public enum ExportEvent
     {
+        /// <summary>Опубликован протокол рассмотрения заявок</summary>
+        FirstProtocolPublished,
+        /// <summary>Опубликован протокол проведения торгов</summary>
+        TradeProtocolPublished,
+        /// <summary>Опубликован протокол подведения итогов</summary>
+        SecondProtocolPublished,
+        /// <summary>Опубликован протокол рассмотрения единственной заявки</summary>
+        SingleRequestProtocolPublished,
+        /// <summary>Процедура отменена</summary>
+        Canceled
     }
 
     /// <summary>
@@ -60,5 +70,19 @@ namespace Order.Common
     /// </summary>
     public enum ExportProtocol
     {
+        /// <summary>Протокол рассмотрения первых частей заявок</summary>
+        ProtocolEF1,
+        /// <summary>Протокол проведения ЭА</summary>
+        ProtocolEF2,
+        /// <summary>Протокол подведения итогов</summary>
+        ProtocolEF3,
+        /// <summary>Протокол рассмотрения единственной заявки</summary>
+        ProtocolEFSingleApp,
+        /// <summary>Протокол рассмотрения заявки единственного участника</summary>
+        ProtocolEFSinglePart,
+        /// <summary>Протокол о признании ЭА несостоявшимся</summary>
+        ProtocolEFInvalidation,
+        /// <summary>Протокол об отмене определения поставщика</summary>
+        ProtocolCancel
     }
 }

@@ -20,7 +20,7 @@ namespace Order.Common
             NotificationObject notificationObject, int? versionModification)
         {
             return BuildProtocol("fcsProtocolEF1", reduction, reduction.ProtocolFirstValuation, includeFileContent, oldIndexNum,
-                notificationObject, versionModification);
+                notificationObject, versionModification, AddAdmissionResult44FL);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace Order.Common
             NotificationObject notificationObject, int? versionModification)
         {
             return BuildProtocol("fcsProtocolEF3", reduction, reduction.ProtocolSecondValuation, includeFileContent, oldIndexNum,
-                notificationObject, versionModification);
+                notificationObject, versionModification, AddAdmissionResult44FL);
         }
 
         /// <summary>
@@ -79,9 +79,25 @@ namespace Order.Common
         {
             builder.OpenTag("admissionResult");
             builder.OpenTag("admitted");
-            builder.AppendContent(commissionResult == CommissionResult.Допущен_к_участию ? "true" : "false");
+            builder.AppendContent(IsAdmitted(commissionResult) ? "true" : "false");
             builder.CloseCurrentTag();
             builder.CloseCurrentTag();
+        }
+
+        /// <summary>
+        /// Результат допуска заявки (44-ФЗ)
+        /// </summary>
+        public static void AddAdmissionResult44FL(XmlTools builder, CommissionResult commissionResult)
+        {
+            builder.OpenTag("admittedInfo");
+            builder.AppendIfNotEmpty("admitted", IsAdmitted(commissionResult));
+            builder.CloseCurrentTag();
+        }
+
+        /// <summary>Заявка допущена (по первым частям) или соответствует требованиям (по вторым)</summary>
+        private static bool IsAdmitted(CommissionResult commissionResult)
+        {
+            return commissionResult == CommissionResult.Допущен_к_участию || commissionResult == CommissionResult.Соответствует_требованиям;
         }
 
         /// <summary>
@@ -89,7 +105,7 @@ namespace Order.Common
         /// </summary>
         public static string ExportProtocolEF1FL94(Reduction reduction, bool includeFileContent, int oldIndexNum)
         {
-            return BuildProtocol("protocolEF1", reduction, reduction.ProtocolFirstValuation, includeFileContent, oldIndexNum, null, null);
+            return BuildProtocol("protocolEF1", reduction, reduction.ProtocolFirstValuation, includeFileContent, oldIndexNum, null, null, AddAdmissionResult94FL);
         }
 
         /// <summary>
@@ -107,21 +123,41 @@ namespace Order.Common
         /// </summary>
         public static string ExportProtocolEF3FL94(Reduction reduction, bool includeFileContent, int oldIndexNum)
         {
-            return BuildProtocol("protocolEF3", reduction, reduction.ProtocolSecondValuation, includeFileContent, oldIndexNum, null, null);
+            return BuildProtocol("protocolEF3", reduction, reduction.ProtocolSecondValuation, includeFileContent, oldIndexNum, null, null, AddAdmissionResult94FL);
         }
 
         private static string BuildProtocol(string tag, Reduction reduction, ReductionProtocol protocol, bool includeFileContent,
-            int oldIndexNum, NotificationObject notificationObject, int? versionModification)
+            int oldIndexNum, NotificationObject notificationObject, int? versionModification, Action<XmlTools, CommissionResult> addAdmissionResult)
         {
             var xml = Begin(tag, reduction, oldIndexNum, notificationObject, versionModification);
             if (protocol != null)
             {
                 Element(xml, "protocolNumber", protocol.ProtocolNumber);
                 Element(xml, "protocolDate", protocol.ProtocolDate == null ? null : protocol.ProtocolDate.Value.ToString("yyyy-MM-ddTHH:mm:ss"));
+                AppendApplications(xml, protocol, addAdmissionResult);
                 AppendFiles(xml, includeFileContent, "printForm", protocol.PrintFormFile);
                 AppendFiles(xml, includeFileContent, "attachments", protocol.ProtocolFiles.OfType<DocumentFile>().ToArray());
             }
             return End(xml, tag);
+        }
+
+        /// <summary>Заявки протокола: номер заявки, ИНН участника и решение комиссии; без заявок тег не выгружается</summary>
+        private static void AppendApplications(StringBuilder xml, ReductionProtocol protocol, Action<XmlTools, CommissionResult> addAdmissionResult)
+        {
+            var applications = protocol.ProtocolLotParticipants.Cast<ProtocolLotParticipant>().Where(p => p.LotParticipant != null).ToList();
+            if (applications.Count == 0)
+                return;
+            var builder = new XmlTools().OpenTag("applications");
+            foreach (var application in applications)
+            {
+                builder.OpenTag("application")
+                    .AppendIfHasValue("journalNumber", application.LotParticipant.ApplicationNumber)
+                    .AppendIfNotEmpty("INN", application.LotParticipant.ParticipantINN);
+                if (application.CommissionResult != null)
+                    addAdmissionResult(builder, application.CommissionResult);
+                builder.CloseCurrentTag();
+            }
+            xml.Append(builder.CloseCurrentTag());
         }
 
         private static string BuildCancel(string tag, Reduction reduction, bool includeFileContent, string protocolNumber,

@@ -209,7 +209,10 @@ namespace Order.Common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ReductionProtocol GetDelayedPublicationProtocolCopy()
 		{
-			return default(ReductionProtocol);
+			// The copy of the same type of the same procedure (a copy has none of its own).
+			if (IsDelayedPublicationCopy || Reduction == null || ProtocolType == null)
+				return null;
+			return Reduction.ProtocolLine_DB.LastOrDefault(p => p.IsDelayedPublicationCopy && p.ProtocolType != null && p.ProtocolType.ID == ProtocolType.ID);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -285,7 +288,11 @@ namespace Order.Common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public DocumentTemplateType GetMatchedDocumentTemplateType()
 		{
-			return default(DocumentTemplateType);
+			// The first protocol prints on the template of the applications' consideration, the final and the
+			// single request protocols on the template of the results.
+			if (ProtocolType == null)
+				return null;
+			return ProtocolType.ID == FIRST_PROTOCOL_VERSION ? DocumentTemplateType.Протокол_рассмотрения_заявок : DocumentTemplateType.Протокол_подведения_итогов;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -2,6 +2,7 @@ using ORM.Engine;
 using Order.Common.Config;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Web;
 using System.Security.Cryptography;
@@ -259,15 +260,17 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ExportTimeEF(int oldIndexNum)
         {
-            // Returns null for any oldIndexNum. Concatenating the result yields an empty segment,
-            // while calling a method on it throws.
-            return null;
+            // The time of the auction in the form of the procedure's law.
+            return IsFL44Reduction() ? ExportTimeEFFL44(oldIndexNum) : ExportTimeEFFL94(oldIndexNum);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string ExportTimeEFFL44(int oldIndexNum)
         {
-            return null;
+            // Уведомление об изменении даты и времени проведения ЭА.
+            var xml = ReductionEFExport.Begin("fcsNotificationEFDateChange", this, oldIndexNum, null, null);
+            ReductionEFExport.Element(xml, "auctionTime", TradeBeginDate == default(DateTimeOffset) ? null : TradeBeginDate.ToString("yyyy-MM-ddTHH:mm:sszzz"));
+            return ReductionEFExport.End(xml, "fcsNotificationEFDateChange");
         }
 
         #region HELPERS
@@ -275,23 +278,39 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AddAdmissionResult44FL(XmlTools builder, CommissionResult commissionResult)
         {
+            ReductionEFExport.AddAdmissionResult44FL(builder, commissionResult);
         }
 
         /// <summary>
-        /// Returns null for any protocol and notificationObjectTypeId.
+        /// The code of the protocol's document type (the trading protocol has no protocol row); a cancelled
+        /// publication is the void one. notificationObjectTypeId is the registry message type of the notification.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetPurchaseDocumentTypeCode(ReductionProtocol protocol, int notificationObjectTypeId)
         {
-            return null;
+            if (notificationObjectTypeId == SynkMessageType.Отмена_публикации_протоколов.ID || notificationObjectTypeId == SynkMessageType.Извещение_об_отказе_от_проведения_ЭА.ID)
+                return PurchaseDocumentTypeCode.ProtocolVoid;
+            var typeId = protocol == null || protocol.ProtocolType == null ? 0 : protocol.ProtocolType.ID;
+            return typeId == ProtocolType.Протокол_рассмотрения_заявок.ID ? PurchaseDocumentTypeCode.ProtocolQuery
+                : typeId == ProtocolType.Протокол_подведения_итогов.ID ? PurchaseDocumentTypeCode.ProtocolResult
+                : typeId == ProtocolType.Протокол_рассмотрения_единственной_заявки.ID ? PurchaseDocumentTypeCode.ProtocolSingleParticipant
+                : PurchaseDocumentTypeCode.ProtocolTrade;
         }
 
         /// <summary>
-        /// baseTag defaults to "cancelReason". The method writes nothing into xmlBuilder.
+        /// baseTag defaults to "cancelReason": the reason and the date of the procedure's cancellation, when it
+        /// is cancelled.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddProtocolCancelReason(XmlTools xmlBuilder, string baseTag = "cancelReason")
         {
+            var cancellation = GetReductionActionAboutCancellation();
+            if (cancellation == null)
+                return;
+            xmlBuilder.OpenTag(baseTag)
+                .AppendIfNotEmpty("reason", cancellation.Comment)
+                .AppendIfHasValue("date", cancellation.ActionDate)
+                .CloseCurrentTag();
         }
 
         #endregion HELPERS
@@ -302,9 +321,14 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static SynkMessageType GetMessageTypeProtocolEF1(NotificationObject notificationObject)
         {
-            // Returns null for any notificationObject, including null, so no message type is
-            // chosen among the three EF protocols.
-            return null;
+            // The notified protocol (else the procedure's first one): the single request protocol, the one
+            // admitting a single application, or the protocol of the first parts.
+            var protocol = notificationObject == null ? null : notificationObject.ReductionProtocol ?? (notificationObject.Reduction == null ? null : notificationObject.Reduction.ProtocolFirstValuation);
+            if (protocol != null && protocol.ProtocolType != null && protocol.ProtocolType.ID == ProtocolType.Протокол_рассмотрения_единственной_заявки.ID)
+                return SynkMessageType.Протокол_рассмотрения_единственной_заявки_на_участие_в_электронном_аукционе;
+            if (protocol != null && protocol.ProtocolLotParticipants.Cast<ProtocolLotParticipant>().Count(p => p.CommissionResult != null && p.CommissionResult.ID == CommissionResult.Допущен_к_участию.ID) == 1)
+                return SynkMessageType.Протокол_рассмотрения_заявки_единственного_участника_электронного_аукциона;
+            return SynkMessageType.Протокол_рассмотрения_первых_частей_заявок;
         }
 
         /// <summary>
@@ -315,9 +339,10 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ExportProtocolEF1(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject, int? versionModification = null)
         {
-            // Returns null regardless of includeFileContent and versionModification. A caller
-            // writing the result out must handle null.
-            return null;
+            // The form of the procedure's law.
+            return IsFL44Reduction()
+                ? ExportProtocolEF1FL44_OOS_4_4(includeFileContent, oldIndexNum, notificationObject, versionModification)
+                : ExportProtocolEF1FL94(includeFileContent, oldIndexNum);
         }
 
         /// <summary>
@@ -328,8 +353,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ExportProtocolEF2(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject)
         {
-            // Returns null regardless of includeFileContent or the notification object passed.
-            return null;
+            return IsFL44Reduction()
+                ? ExportProtocolEF2FL44_OOS_4_4(includeFileContent, oldIndexNum, notificationObject)
+                : ExportProtocolEF2FL94(includeFileContent, oldIndexNum);
         }
 
         /// <summary>
@@ -340,8 +366,8 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ExportProtocolEFInvalidation(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject)
         {
-            // Returns null regardless of its arguments, like the other EF protocol exports.
-            return null;
+            // The registry has this protocol in the 44-ФЗ form only.
+            return ExportProtocolEFInvalidationFL44_OOS_5_1(includeFileContent, oldIndexNum, notificationObject);
         }
 
         /// <summary>
@@ -352,8 +378,9 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ExportProtocolEF3(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject, int? versionModification = null)
         {
-            // Returns null regardless of versionModification, matching ExportProtocolEF1.
-            return null;
+            return IsFL44Reduction()
+                ? ExportProtocolEF3FL44_OOS_4_4(includeFileContent, oldIndexNum, notificationObject, versionModification)
+                : ExportProtocolEF3FL94(includeFileContent, oldIndexNum);
         }
 
         /// <summary>
@@ -364,17 +391,36 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ExportProtocolCancel(bool includeFileContent, string protocolNumber, DocumentFile printForm, string comment, int oldIndexNum, params ChildList[] filesLists)
         {
-            // filesLists is an empty array when no lists are passed. The result is null in every
-            // case.
-            return null;
+            // The files of all the lists given (none when no list is passed).
+            var files = filesLists.Where(l => l != null).SelectMany(l => l.Cast<BaseObject>()).ToList();
+            return IsFL44Reduction()
+                ? ExportProtocolCancelFL44_OOS_4_4(includeFileContent, protocolNumber, printForm, comment, oldIndexNum, files)
+                : ExportProtocolCancelFL94(includeFileContent, protocolNumber, printForm, comment, oldIndexNum, files);
         }
 
+        /// <summary>
+        /// The 44-ФЗ protocol the event exports: the first protocol is the single application's one when one
+        /// application was received and the single participant's one when one was admitted (ст. 66, 67);
+        /// the trading protocol declares the auction failed when no offer was made (ч. 20 ст. 68).
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ExportProtocol GetExportProtocolType44FL(ExportEvent exportEvent, Reduction reduction)
         {
-            // default(ExportProtocol) is null if ExportProtocol is a reference type and its zero
-            // value if it is an enum or struct, for any exportEvent and reduction.
-            return default(ExportProtocol);
+            switch (exportEvent)
+            {
+                case ExportEvent.FirstProtocolPublished:
+                    return reduction.Получить_число_поданных_заявок == 1 ? ExportProtocol.ProtocolEFSingleApp
+                        : reduction.Допущенные_заявки_на_участие.Count == 1 ? ExportProtocol.ProtocolEFSinglePart
+                        : ExportProtocol.ProtocolEF1;
+                case ExportEvent.TradeProtocolPublished:
+                    return reduction.HasAnyPriceOffers() ? ExportProtocol.ProtocolEF2 : ExportProtocol.ProtocolEFInvalidation;
+                case ExportEvent.SingleRequestProtocolPublished:
+                    return ExportProtocol.ProtocolEFSingleApp;
+                case ExportEvent.Canceled:
+                    return ExportProtocol.ProtocolCancel;
+                default:
+                    return ExportProtocol.ProtocolEF3;
+            }
         }
 
         #endregion ЭФ
@@ -838,9 +884,18 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Опубликовать_протокол_проведения_торгов(DocumentFile protocolFile, bool enableRegistratorHistory, out NotificationObject exportNotificationObject)
         {
-            // C# requires the out parameter to be assigned on every path. Null here means no
-            // export notification object was produced, so callers must check it before use.
-            exportNotificationObject = null;
+            // Вторые части рассматриваются после публикации протокола: итоговый протокол - в три дня с неё
+            // (Крайний_срок_публикации_итогового_протокола); протокол выгружается в ЕФ.
+            ProtocolTrade = protocolFile;
+            TradeProtocolPublishDate = DateTime.Now;
+            State = ReductionState.Подведение_итогов;
+            AddAction("Опубликован протокол проведения торгов", protocolFile);
+            if (enableRegistratorHistory)
+                CreateRegistratorHistory(RegistratorEventTypes.i_7001_publikaciya_protokola_provedeniya_ea_na_etp).Save();
+            SaveAndSynchProcedure();
+            CalendarEvent.ProtocolTradePublished(this);
+            exportNotificationObject = new NotificationObject { Reduction = this, Type = SynkMessageType.Протокол_проведения_ЭА.ID, CreateDate = DateTime.Now, StartDate = DateTime.Now };
+            exportNotificationObject.Save();
         }
 
         #endregion Опубликовать протокол проведения торгов
@@ -1002,18 +1057,36 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DeleteFirstReductionProtocol(int executorId, string executorType, string comment, byte[] sign, DateTime? considerationStartDate = null)
         {
+            DeleteProtocols(ProtocolType.Протокол_рассмотрения_заявок, false);
+            ProtocolFirstValuation = null;
+            AddAction("Удаление протокола рассмотрения заявок", executorId, executorType, comment, sign);
+            FirstReductionProtocolReturnInStateFormation(ID, comment, considerationStartDate);
         }
 
+        /// <summary>
+        /// Протокол рассмотрения заявок снова формируется: заявки ожидают рассмотрения, процедура - на их рассмотрении.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FirstReductionProtocolReturnInStateFormation(int reductionId, string comment, DateTime? considerationStartDate = null)
         {
+            var reduction = LoadObject<Reduction>(reductionId);
+            reduction.QueryProtocolPublishDate = null;
+            reduction.ReturnProtocolsInStateFormation(ProtocolType.Протокол_рассмотрения_заявок, LotParticipantStatus.Ожидает_рассмотрения,
+                ReductionState.Рассмотрение_заявок, considerationStartDate, "Протокол рассмотрения заявок возвращен на формирование", comment,
+                LotParticipantStatus.Первая_часть_соответствует, LotParticipantStatus.Первая_часть_не_соответствует);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReductionProtocol CreateFirstReductionProtocol(bool IsForDelayedPublication = false)
         {
-            // IsForDelayedPublication defaults to false. The method returns null either way.
-            return null;
+            // IsForDelayedPublication: a copy of the protocol for its delayed publication.
+            var protocol = CreateProtocol(ProtocolType.Протокол_рассмотрения_заявок, IsForDelayedPublication);
+            if (!IsForDelayedPublication)
+            {
+                ProtocolFirstValuation = protocol;
+                Save();
+            }
+            return protocol;
         }
 
         /// <summary>
@@ -1022,8 +1095,16 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReductionProtocol CreateFirstOrSingleRequestProtocol(bool IsForDelayedPublication = false)
         {
-            // Returns null even when exactly one request exists.
-            return null;
+            // With more than one request it is the first protocol.
+            if (Получить_число_поданных_заявок != 1)
+                return CreateFirstReductionProtocol(IsForDelayedPublication);
+            var protocol = CreateProtocol(ProtocolType.Протокол_рассмотрения_единственной_заявки, IsForDelayedPublication);
+            if (!IsForDelayedPublication)
+            {
+                ProtocolFirstValuation = protocol;
+                Save();
+            }
+            return protocol;
         }
 
         /// <summary>
@@ -1032,6 +1113,13 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DeleteTradeReductionProtocol(int executorId, string executorType, string comment, byte[] sign)
         {
+            // The trading has ended and waits for its protocol again.
+            ProtocolTrade = null;
+            ProtocolTradeNumber = null;
+            TradeProtocolPublishDate = null;
+            State = ReductionState.Идут_торги;
+            AddAction("Удаление протокола проведения торгов", executorId, executorType, comment, sign);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -1040,6 +1128,21 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ClearTradeHistory(int executorId, string executorType, string comment, byte[] sign)
         {
+            // The offers are deleted, the applications hold none and the trading is to be held again.
+            foreach (var offer in SearchByAttributes<Offer>(new System.Collections.Hashtable { { "Reduction", this } }).ToList())
+                offer.Delete();
+            foreach (var offer in Offers.Cast<BaseObject>().ToList())
+                offer.Delete();
+            foreach (var lotParticipant in LotParticipants.Where(lp => lp.LastOfferDate != null).ToList())
+            {
+                lotParticipant.Index = 0;
+                lotParticipant.LastOfferDate = null;
+                lotParticipant.Save();
+            }
+            BestPriceValue = 0;
+            State = ReductionState.Ожидает_начала_торгов;
+            AddAction("Очистка истории торгов", executorId, executorType, comment, sign);
+            SaveAndSynchProcedure();
         }
 
         /// <summary>
@@ -1048,18 +1151,41 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReductionProtocol CreateSecondReductionProtocol(bool IsForDelayedPublication = false)
         {
-            // Returns null regardless of IsForDelayedPublication.
-            return null;
+            // The admitted applications, considered by the commission of the first protocol.
+            var protocol = CreateProtocol(ProtocolType.Протокол_подведения_итогов, IsForDelayedPublication);
+            if (IsForDelayedPublication)
+                return protocol;
+            CopyCommissionFromFirstProtocolToSecond(protocol);
+            protocol.Save();
+            ProtocolSecondValuation = protocol;
+            Save();
+            return protocol;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DeleteDelayedPublicationSecondReductionProtocol()
         {
+            DeleteProtocols(ProtocolType.Протокол_подведения_итогов, true);
         }
 
+        /// <summary>
+        /// A contract not concluded with a participant whose second part no longer conforms is taken off its
+        /// customer and deleted.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DeleteInvalidatedContracts()
         {
+            var conforming = Допущенные_по_второй_части_заявки;
+            foreach (var contract in Contracts().Where(c => c.LotParticipant != null && !conforming.Contains(c.LotParticipant)
+                && (c.ContractState == null || c.ContractState.ID != ContractState.ConcludedId)))
+            {
+                foreach (var reductionCustomer in Заказчики_процедуры().Where(rc => rc.Contract == contract))
+                {
+                    reductionCustomer.Contract = null;
+                    reductionCustomer.Save();
+                }
+                contract.Delete();
+            }
         }
 
         /// <summary>
@@ -1068,18 +1194,37 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DeleteSecondReductionProtocol(int executorId, string executorType, string comment, byte[] sign, DateTime? considerationStartDate = null)
         {
+            DeleteProtocols(ProtocolType.Протокол_подведения_итогов, false);
+            ProtocolSecondValuation = null;
+            AddAction("Удаление протокола подведения итогов", executorId, executorType, comment, sign);
+            SecondReductionProtocolReturnInStateFormation(ID, comment, considerationStartDate);
         }
 
+        /// <summary>
+        /// Итоговый протокол снова формируется: вторые части допущенных заявок рассматриваются заново, победителя нет.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SecondReductionProtocolReturnInStateFormation(int reductionId, string comment, DateTime? considerationStartDate = null)
         {
+            var reduction = LoadObject<Reduction>(reductionId);
+            foreach (var winner in reduction.LotParticipants.Where(lp => lp.IsWinner).ToList())
+            {
+                winner.IsWinner = false;
+                winner.Save();
+            }
+            reduction.WinnerBestOffer = null;
+            reduction.WinnerParticipant = null;
+            reduction.ResultProtocolPublishDate = null;
+            reduction.ReturnProtocolsInStateFormation(ProtocolType.Протокол_подведения_итогов, LotParticipantStatus.Первая_часть_соответствует,
+                ReductionState.Подведение_итогов, considerationStartDate, "Протокол подведения итогов возвращен на формирование", comment,
+                LotParticipantStatus.Вторая_часть_соответствует, LotParticipantStatus.Вторая_часть_не_соответствует, LotParticipantStatus.Вторая_часть_не_рассмотрена);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LotParticipant GetContractor()
         {
-            // Returns null, so no contractor is ever reported.
-            return null;
+            // The application a contract is made with, else the winner.
+            return LotParticipants.FirstOrDefault(lp => lp.IsContractor && !lp.IsCancel) ?? WinnerBestOffer ?? Победитель;
         }
 
         /// <summary>
@@ -1088,22 +1233,42 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Participant GetFirstWinnerForContract()
         {
-            // Returns null, meaning no winner is found for a contract.
-            return null;
+            return WinnerParticipant ?? (Победитель == null ? null : Победитель.Participant);
         }
 
+        /// <summary>
+        /// The best conforming application whose participant has not refused, or been refused, the customer's
+        /// contract: the contract goes to the next one then (ч. 14 ст. 70 44-ФЗ).
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private LotParticipant GetSupplierForContract(ReductionCustomer red_customer)
         {
-            return null;
+            var refused = Contracts().Where(c => Same(c.Customer, red_customer.Customer) && c.ContractState != null
+                && (ContractState.ParticipantCancelStates.Contains(c.ContractState) || c.ContractState.ID == ContractState.Участник_признан_уклонившимся_от_подписания.ID
+                    || c.ContractState.ID == ContractState.EvadedParticipantId))
+                .Select(c => c.LotParticipant).ToList();
+            return Получить_победителей.Cast<LotParticipant>().FirstOrDefault(lp => !refused.Contains(lp));
         }
 
+        /// <summary>
+        /// The supplier's offer (with its preference when considered; the initial price without an offer), the
+        /// customer's share of it in proportion to its maximal price; a recomputed price is the one the
+        /// customer's contract holds.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public decimal GetContractPrice(ReductionCustomer reductionCustomer, LotParticipant contractSupplier,
             bool considerPriceRecomputing = true, bool considerPreference = true)
         {
-            // Returns 0 whatever considerPriceRecomputing and considerPreference are set to.
-            return 0;
+            var contract = considerPriceRecomputing && ContractPriceRecomputed == true ? GetContractByReductionCustomer(reductionCustomer.ID) : null;
+            if (contract != null)
+                return contract.ContractPrice;
+            var startPrice = Начальная_цена_торгов;
+            var price = considerPreference && contractSupplier.PriceWithPreference != null ? contractSupplier.PriceWithPreference.Value
+                : contractSupplier.LastOfferDate != null ? contractSupplier.Index
+                : startPrice;
+            return startPrice == 0 || reductionCustomer.MaxPrice == 0 || reductionCustomer.MaxPrice == startPrice
+                ? price
+                : Math.Round(price * reductionCustomer.MaxPrice / startPrice, 2);
         }
 
         /// <summary>
@@ -1112,36 +1277,63 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public decimal GetContractPrice(ReductionCustomer reductionCustomer)
         {
-            // Returns 0 even when a contract participant is defined for the customer.
-            return 0;
+            // Without a contract participant the price is 0.
+            var supplier = GetSupplierForContract(reductionCustomer);
+            return supplier == null ? 0 : GetContractPrice(reductionCustomer, supplier);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ExistsParticipantForContract(ReductionCustomer redCustomer)
         {
-            // Returns true for any reductionCustomer, including null. GetSupplierForContract still
-            // yields null, so a true result does not guarantee a supplier object.
-            return true;
+            return GetSupplierForContract(redCustomer) != null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Contract GetContractByReductionCustomer(int reductionCustomerId)
         {
-            return null;
+            // The customer's contract, else the latest contract made for its record.
+            var reductionCustomer = Заказчики_процедуры().FirstOrDefault(rc => rc.ID == reductionCustomerId);
+            return reductionCustomer == null ? null
+                : reductionCustomer.Contract ?? Contracts().LastOrDefault(c => c.ReductionCustomer == reductionCustomer);
         }
 
+        /// <summary>
+        /// The customer's contract with the participant it goes to, at that participant's price; the contract is
+        /// forming and is the customer's contract of the procedure. Null when no participant is left for it.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Contract CreateContract(ReductionCustomer reductionCustomer, bool isTriPersonSigning)
         {
-            // Returns null for both values of isTriPersonSigning.
-            return null;
+            var supplier = GetSupplierForContract(reductionCustomer);
+            if (supplier == null)
+                return null;
+            var contract = new Contract
+            {
+                Reduction = this, ReductionCustomer = reductionCustomer, Customer = reductionCustomer.Customer,
+                LotParticipant = supplier, Participant = supplier.Participant, ContractPrice = GetContractPrice(reductionCustomer, supplier),
+                ContractState = ContractState.Формируется, ContractCreateDate = DateTime.Now, Subject = ContractSubject ?? Subject,
+                Guid = System.Guid.NewGuid().ToString(), IsTriPersonSigning = isTriPersonSigning
+            };
+            contract.Save();
+            reductionCustomer.Contract = contract;
+            reductionCustomer.Save();
+            supplier.IsContractor = true;
+            supplier.Save();
+            return contract;
         }
 
+        /// <summary>
+        /// The notice to the contract's parties that the twenty days to sign it, from the participant's signature,
+        /// are over; it starts then and is saved by the caller.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NotificationObject Create20DaysToSignContractAreExpiredNotification(Contract contract)
         {
-            // Returns null, so no expiry notification is created for the contract.
-            return null;
+            var notificationObject = contract.AddNotification(Order.Common.MessageObject.Common.Contract.Factories.MessageFactory.Contract_20DaysToSignContractAreExpired,
+                contract.ContractSignByParticipant.AddDays(20));
+            notificationObject.Contract = contract;
+            notificationObject.Reduction = this;
+            return notificationObject;
         }
 
         /// <summary>

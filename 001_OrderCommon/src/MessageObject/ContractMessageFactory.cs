@@ -12,6 +12,7 @@ namespace Order.Common.MessageObject.Common.Contract.Factories
         public const int Contract_ReductionCancelContractPublished = 4;
         public const int Contract_ReductionCancelContractCanceled = 5;
         public const int Contract_ParticipantWithCreditAvoidedSigning = 6;
+        public const int Contract_20DaysToSignContractAreExpired = 7;
 
         private static readonly Dictionary<int, string> Themes = new Dictionary<int, string>
         {
@@ -21,6 +22,7 @@ namespace Order.Common.MessageObject.Common.Contract.Factories
             { Contract_ReductionCancelContractPublished, "Размещен протокол отказа от заключения контракта" },
             { Contract_ReductionCancelContractCanceled, "Отменен протокол отказа от заключения контракта" },
             { Contract_ParticipantWithCreditAvoidedSigning, "Участник, получивший кредит, признан уклонившимся от заключения контракта" },
+            { Contract_20DaysToSignContractAreExpired, "Истекли двадцать дней на подписание контракта" },
         };
 
         /// <summary>A notice of the type about the contract for its participant and customer, dated at the start (an unknown type has the theme "Уведомление по контракту").</summary>
