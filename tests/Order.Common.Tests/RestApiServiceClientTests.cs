@@ -19,7 +19,7 @@ namespace Order.Common.Tests
 	public class RestApiServiceClientTests
 	{
 		// The client reads its address once per process, so the server stays on the configured port.
-		private static readonly RestApiServiceServer Server = StartServer();
+		internal static readonly RestApiServiceServer Server = StartServer();
 
 		private static RestApiServiceServer StartServer()
 		{

@@ -19,7 +19,7 @@ namespace Order.Common.Commands
         /// <summary>
         /// The REST API searches go to the REST API service through its client, as the user the
         /// current thread runs under; their filters and lists are the client's models under the
-        /// names of the domain library.
+        /// names of the domain library. The lookups of their filters are the client's reference lists.
         /// </summary>
         static Executor()
         {
@@ -37,6 +37,65 @@ namespace Order.Common.Commands
                 RestApiServiceClient.GetClarificationForParticipant(login, Convert<Search.ParticipantClarificationSearchFilter>(contract.Filter)));
             RegisterSearch<Contract.CustomerClarifications, ObjectList<ProcedureClarificationShort>>((contract, login) =>
                 RestApiServiceClient.GetClarificationForCustomer(login, Convert<Search.CustomerClarificationSearchFilter>(contract.Filter)));
+
+            RegisterInitFilters<Contract.ProcedureInitFilters>((contract, login) => Populate(contract, new
+            {
+                ProcedureTypes = RestApiServiceClient.GetDicProcedureTypes(login),
+                ProcedureStates = RestApiServiceClient.GetDicProcedureStates(login),
+                Industries = RestApiServiceClient.GetDicIndustries(login),
+                RussiaRegions = RestApiServiceClient.GetDicRussiaRegions(login),
+                Okpd = RestApiServiceClient.GetDicOkpd(login),
+                FederalLaw = RestApiServiceClient.DicFederalLaw.Value,
+                CustomerLevel = RestApiServiceClient.DicCustomerLevel.Value,
+                Okdp = RestApiServiceClient.GetDicOkdp(login),
+                Responsibles = RestApiServiceClient.GetDicСustomerResponsibles(login)
+            }), (contract, error) => contract.Exception = error);
+            RegisterInitFilters<Contract.ContractInitFilters>((contract, login) => Populate(contract, new
+            {
+                ContractStates = RestApiServiceClient.GetDicContractStates(login),
+                ProcedureStates = RestApiServiceClient.GetDicProcedureStates(login),
+                FederalLaw = RestApiServiceClient.DicFederalLaw.Value
+            }), (contract, error) => contract.Exception = error);
+            RegisterInitFilters<Contract.ApplicationInitFilters>((contract, login) => Populate(contract, new
+            {
+                ApplicationStates = RestApiServiceClient.GetDicApplicationStates(login),
+                ProcedureStates = RestApiServiceClient.GetDicProcedureStates(login),
+                ProcedureTypes = RestApiServiceClient.GetDicProcedureTypes(login),
+                FederalLaw = RestApiServiceClient.DicFederalLaw.Value
+            }), (contract, error) => contract.Exception = error);
+            RegisterInitFilters<Contract.ClarificationInitFilters>((contract, login) => Populate(contract, new
+            {
+                Responsibles = RestApiServiceClient.GetDicСustomerResponsibles(login),
+                ClarificationStates = RestApiServiceClient.GetDicClarificationStates(login)
+            }), (contract, error) => contract.Exception = error);
+        }
+
+        /// <summary>
+        /// Registers the lookups of a search's filters: the client's reference lists fill the
+        /// contract, or the error's text goes to its Exception.
+        /// </summary>
+        private static void RegisterInitFilters<T>(Action<T, string> fill, Action<T, string> fail) where T : class
+        {
+            Register<T>(contract =>
+            {
+                try
+                {
+                    fill(contract, OrderManager.GetCurrentContextIdentity());
+                }
+                catch (Exception e)
+                {
+                    fail(contract, e.Message);
+                }
+                return contract;
+            });
+        }
+
+        /// <summary>
+        /// Sets the contract's lists of the same names to the client's lists (as Convert does).
+        /// </summary>
+        private static void Populate(object contract, object lists)
+        {
+            JsonConvert.PopulateObject(JsonConvert.SerializeObject(lists), contract);
         }
 
         /// <summary>
