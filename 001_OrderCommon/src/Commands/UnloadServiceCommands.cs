@@ -21,9 +21,9 @@ namespace Order.Common.Commands
     public abstract class UnloadServiceCommandBase : ICommand
     {
       /// <summary>
-      /// Returns the service's reply for Ids and UserId. Subclasses send only these two values;
-      /// with IncludeReferencedDocuments set, Execute asks for the documents with their referenced
-      /// ones instead (GetResult).
+      /// Returns the service's reply for Ids and UserId. Subclasses send only these two values; the
+      /// contract unload, with IncludeReferencedDocuments set, asks for the documents with their
+      /// referenced ones instead (GetResult).
       /// </summary>
       protected abstract string CallServiceMethod(UnloadServiceClient client);
 
@@ -67,8 +67,6 @@ namespace Order.Common.Commands
       {
         using (var client = new UnloadServiceClient())
         {
-          if (IncludeReferencedDocuments == true)
-            return GetResult(client);
           return CallServiceMethod(client);
         }
       }
@@ -91,10 +89,11 @@ namespace Order.Common.Commands
       }
 
       /// <summary>
-      /// Execute calls it when IncludeReferencedDocuments is set. When IncludeReferencedDocuments
-      /// is null, the current user's setting decides whether referenced documents are expanded.
+      /// The contract unload calls it when IncludeReferencedDocuments is set. When
+      /// IncludeReferencedDocuments is null, the current user's setting decides whether referenced
+      /// documents are expanded.
       /// </summary>
-      private string GetResult(UnloadServiceClient client)
+      protected string GetResult(UnloadServiceClient client)
       {
         if (IncludeReferencedDocuments ?? CurrentUser.Get().CommonSettings.Unload_WithReferenceDocuments)
         {
@@ -145,6 +144,8 @@ namespace Order.Common.Commands
 
       protected override string CallServiceMethod(UnloadServiceClient client)
       {
+        if (IncludeReferencedDocuments == true)
+          return GetResult(client);
         return client.UnloadporPurchasePart162(Ids, UserId);
       }
     }
