@@ -20,8 +20,8 @@ namespace Order.Common.StoredQuery
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            // Gives null, not a description of the query.
-            return null;
+            // The name the query is requested by and the procedure it runs.
+            return StoredQueries.ReductionOffersForGraph + " (" + StoredProcedure.ReductionOffersForGraph.Name + ")";
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

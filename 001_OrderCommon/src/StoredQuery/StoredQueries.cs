@@ -60,6 +60,8 @@ namespace Order.Common.StoredQuery
                     return new ThreePartySigningContractCustomer.ThreePartySigningContractCustomerQuery();
                 case ThreePartySigningContractCustomerMerge:
                     return new ThreePartySigningContractCustomer.ThreePartySigningContractCustomerSecondQuery();
+                case AdministrationQuerySynkOocRegeneration:
+                    return new AdministrationQuery.SynkOocRegeneration();
             }
             // Иначе имя - это имя класса запроса, с окончанием Query или без него (ListForCustomer,
             // OfferGraphQuery, Contracts - ContractsQuery, GetDocValidationRulesPage); нет такого - null.
