@@ -264,7 +264,8 @@ namespace Order.Common
         /// </summary>
         public static PlacingWay GetByCode(string code, PathsCollection paths = null)
         {
-            return null;
+            // Записей одного кода может быть несколько; сейчас применяется (Actual) одна из них.
+            return SearchByAttributes<PlacingWay>(new System.Collections.Hashtable { { "Code", code }, { "Actual", true } }).FirstOrDefault();
         }
     }
 }

@@ -22,10 +22,10 @@ namespace Order.Common
 		
 		/// <summary>
 		/// This also hides the base static RunCache; static members bind at compile time, so the
-		/// call must name MeasureUnit.
+		/// call must name MeasureUnit. The rows of the units that meet filter, in order, at most top (0: all).
 		/// </summary>
 		public static new List<BaseObject> RunCache(string filter, string order, int top) {
-			return null;
+			return LookupCache.Run(new MeasureUnit(), filter, order, top);
 		}
 		
 		public static new PathsCollection AllAttributes { get { return null; } }

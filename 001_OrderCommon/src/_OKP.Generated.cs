@@ -21,10 +21,10 @@ namespace Order.Common
 		
 		
 		/// <summary>
-		/// This hides the base RunCache the same way.
+		/// This hides the base RunCache the same way: the rows of OKP that meet filter, in order, at most top (0: all).
 		/// </summary>
 		public static new List<BaseObject> RunCache(string filter, string order, int top) {
-			return null;
+			return LookupCache.Run(new OKP(), filter, order, top);
 		}
 		
 		/// <summary>
