@@ -82,9 +82,10 @@ namespace Order.Common
         /// </summary>
         protected override void ParseSelectClause(CommandBuilder commandBuilder, StringBuilder sb, SqlParameterCollection parameters, ref int joinsCounter)
         {
-            // The trader columns are added only for a plain, unpaged query issued by a trader; in
-            // every other case the base select list is emitted instead, so a paged or combined
-            // query never carries the external system order columns.
+            // The base select list always comes first. The trader columns follow it only for a
+            // plain, unpaged query issued by a trader, so a paged or combined query never carries
+            // the external system order columns.
+            base.ParseSelectClause(commandBuilder, sb, parameters, ref joinsCounter);
             if (Limit == null
                 && QueryKind == EnumQueryKind.Base
                 && UserType == EnumUserType.Trader)
@@ -98,10 +99,11 @@ namespace Order.Common
                 // Получение имени внешней системы
                 sb.AppendFormat(",[Ord_EXTERNAL_SYSTEM_ORDERS].[EXTERNALSYSTEMSERVICENAME] as [{0}]\n",
                     DataTableColumnName.ExternalServiceName);
-            }
-            else
-            {
-                base.ParseSelectClause(commandBuilder, sb, parameters, ref joinsCounter);
+
+                // Заказ внешней системы - по идентификатору заказа транзакции (может отсутствовать)
+                commandBuilder.AddJoin(string.Format("LEFT JOIN [{0}] [{0}] ON [{0}].[{1}] = [{2}].[{1}]",
+                    Ord_EXTERNAL_SYSTEM_ORDERS.Alias, ExternalSystemOrderId, Alias));
+                joinsCounter++;
             }
         }
 

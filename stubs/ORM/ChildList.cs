@@ -239,7 +239,14 @@ namespace ORM.Engine
 
     public enum LockingHint { None, NoLock, UpdLock, RowLock }
     public interface ISQLExpression { }
-    public class CommandBuilder { }
+
+    /// <summary>What a query's clauses add to its command besides their own text: the joins of its FROM clause.</summary>
+    public class CommandBuilder
+    {
+        public List<string> Joins { get; } = new List<string>();
+
+        public void AddJoin(string join) => Joins.Add(join);
+    }
 }
 
 namespace TELSAVEL.Professional.ORM.Engine.Utils

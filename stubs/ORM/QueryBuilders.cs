@@ -60,13 +60,19 @@ namespace ORM.Engine
         public void AddQuerable(object target, EnumQueryTarget clause) => _querables.Add(new Querable(target, clause));
         protected IEnumerable<Querable> GetQuerables(EnumQueryTarget clause) => _querables.Where(q => q.Clause == clause).ToList();
 
+        /// <summary>The selected columns; none named: all columns of the main table.</summary>
         protected virtual void ParseSelectClause(CommandBuilder commandBuilder, StringBuilder sb, SqlParameterCollection parameters, ref int joinsCounter)
         {
             foreach (var c in SelectColumns) sb.AppendFormat(",[{0}].[{1}]", c.Item1, c.Item2);
+            if (SelectColumns.Count == 0) sb.AppendFormat(",[{0}].*", Alias);
         }
 
-        protected virtual void AppendFromClause(CommandBuilder commandBuilder, StringBuilder sqlQueryBuilder) =>
+        /// <summary>The main table under its alias, then the joins the other clauses added.</summary>
+        protected virtual void AppendFromClause(CommandBuilder commandBuilder, StringBuilder sqlQueryBuilder)
+        {
             sqlQueryBuilder.AppendFormat("From {0} {1} \n", TableName, Alias);
+            foreach (var join in commandBuilder.Joins) sqlQueryBuilder.Append(join).Append('\n');
+        }
 
         /// <summary>Writes the WHERE clause of a filter given as condition text; returns the number of conditions.</summary>
         protected virtual int ParseWhereCaluse(CommandBuilder commandBuilder, StringBuilder command, IFilter entityFilter, SqlParameterCollection parameters, ref int joinsCounter)
