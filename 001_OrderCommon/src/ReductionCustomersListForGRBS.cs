@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 using ORM.Engine;
 using System.Data;
@@ -157,6 +159,9 @@ namespace Order.Common
             ds.SetXmlNode("/DT_RESPONSE/RECORDSET/ITEM/JOIN_DATE", System.DBNull.Value);
             //Правило 4 (комментарий ЕП5)
             var list = GetCustomersListDataTable();
+            FillWarnings(list);
+            KeyValuePair<string, bool> ordering = GetParameterValue<KeyValuePair<string, bool>>("Ordering");
+            list = ApplySortingAndPaging(list, ordering.Key, ordering.Value);
 
             // The customers list replaces DT_REQ_ID only for the four VID constants; when the VID
             // node is absent the list is computed but not written.
@@ -198,6 +203,8 @@ namespace Order.Common
         private void AddRequiredAttributes()
         {
             //Добавлять required аттрибуты
+            //последнее дополнение выбирается по дате загрузки - она загружается с ним
+            Create<Entity_CONTRACT_ADDENDUM_LIST>("Lot_Application/CONTRACT/CONTRACT_ADDENDUM_LIST").AddRequiredAttribute(CONTRACT_ADDENDUM_LIST.UPLOAD_DATE);
         }
 
         private void FillWarnings(DataTable table)
@@ -210,17 +217,42 @@ namespace Order.Common
 
         private void GetWarningLevel(DataRow row)
         {
-            //вычисление уровня события
+            //вычисление уровня события: договор ждёт действия заказчика, срок действия - сегодня или прошёл
+            //(высокий), завтра (средний), позже (низкий); иначе уровня нет
+            const string column = "WARNING_LEVEL";
+            if (!row.Table.Columns.Contains(column))
+                row.Table.Columns.Add(column, typeof(int));
+            int state;
+            DateTime deadline;
+            var level = Reduction.AttentionLevels.None;
+            if (int.TryParse(Convert.ToString(row["CONTRACT_STATE"]), out state) && CheckContractState(state)
+                && DateTime.TryParse(Convert.ToString(row["CUSTOMER_CONTRACT_ACTION_DEADLINE"]), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out deadline))
+            {
+                var days = (deadline.Date - DateTime.Now.Date).TotalDays;
+                level = days <= 0 ? Reduction.AttentionLevels.High : days <= 1 ? Reduction.AttentionLevels.Medium : Reduction.AttentionLevels.Low;
+            }
+            row[column] = (int)level;
         }
 
         private bool CheckContractState(int contractState)
         {
-            return true;
+            //действия заказчика ждёт договор на формировании, подписанный участником или отклонённый им
+            return contractState == ContractState.FormationId
+                || contractState == ContractState.SignedByParticipantId
+                || contractState == ContractState.RejectedByParticipantId;
         }
 
         private DataTable ApplySortingAndPaging(DataTable table, string columnName, bool descending)
         {
-            return null;
+            //по столбцу columnName (не задан - в исходном порядке), страница Index (с 0) по Size строк (0 - все)
+            var view = new DataView(table);
+            if (!string.IsNullOrEmpty(columnName) && table.Columns.Contains(columnName))
+                view.Sort = "[" + columnName + "]" + (descending ? " DESC" : "");
+            int size = GetParameterValue<int>("Size");
+            var result = table.Clone();
+            foreach (DataRowView row in view.Cast<DataRowView>().Skip(size > 0 ? GetParameterValue<int>("Index") * size : 0).Take(size > 0 ? size : int.MaxValue))
+                result.ImportRow(row.Row);
+            return result;
         }
         #endregion
     }

@@ -92,8 +92,8 @@ namespace ORM.Engine
         public T GetParameterValue<T>(string name) => BaseObject.ConvertValue<T>(GetParameterValue(name));
         public void SetParameterValue(string name, object value) => _parameters[name] = value;
 
-        /// <summary>Runs the listing: its rows come from the platform's data service, which the in-memory store does not hold.</summary>
-        public virtual object Run() => throw new NotSupportedException("The in-memory store cannot run the listing " + GetType().Name);
+        /// <summary>Runs the listing: its rows come from the platform's data service (DataService); none given, it throws.</summary>
+        public virtual object Run() => (object)DataService.Answer(this) ?? throw new NotSupportedException("The in-memory store cannot run the listing " + GetType().Name);
 
         public virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
@@ -106,6 +106,26 @@ namespace ORM.Engine
             if (!(GetParameterValue("Fields") is FieldsCollection fields)) SetParameterValue("Fields", fields = new FieldsCollection());
             var path = new AliasPath(new[] { "e", name });
             if (!fields.Exists(path)) fields.Add(path);
+        }
+    }
+
+    /// <summary>
+    /// The platform's data service as its host fills it: the response (a DataSet) it gives each kind of listing that
+    /// runs through it; each run gets its own copy.
+    /// </summary>
+    public static class DataService
+    {
+        private static readonly Dictionary<Type, System.Data.DataSet> Responses = new Dictionary<Type, System.Data.DataSet>();
+
+        public static void SetResponse(Type listing, System.Data.DataSet response)
+        {
+            lock (Responses) Responses[listing] = response;
+        }
+
+        /// <summary>A copy of the response for the listing's kind; null when the host gave none.</summary>
+        public static System.Data.DataSet Answer(QueryValueEx listing)
+        {
+            lock (Responses) return Responses.TryGetValue(listing.GetType(), out var response) ? response.Copy() : null;
         }
     }
 

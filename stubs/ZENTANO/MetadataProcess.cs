@@ -316,11 +316,12 @@ namespace ZENTANO.Metadata.Process
     {
         private static XDocument Read(DataSet ds) => XDocument.Parse(ds.GetXml());
 
+        /// <summary>The DataSet read again from the document, its tables too (a table's rows written in are new tables).</summary>
         private static void Write(DataSet ds, XDocument doc)
         {
-            ds.Clear();
+            ds.Reset();
             using (var reader = new StringReader(doc.ToString()))
-                ds.ReadXml(reader, XmlReadMode.IgnoreSchema);
+                ds.ReadXml(reader, XmlReadMode.InferSchema);
         }
 
         /// <summary>The first node at the XPath; throws when there is none.</summary>
