@@ -40,10 +40,10 @@ namespace Order.Common
         public string PostIndex { get; set; }
 
         /// <summary>
-        /// Returns true for every instance; Country and CountryCode are not consulted, so callers
-        /// get the domestic branch whatever the stored country is.
+        /// The address is in Russia: its country code is Russia's (643 by ОКСМ), or, without a
+        /// code, no other country is named.
         /// </summary>
-        public bool IsРоссия { get { return true; } }
+        public bool IsРоссия { get { return string.IsNullOrEmpty(CountryCode) ? string.IsNullOrEmpty(Country) || Country.StartsWith("Росси") : CountryCode == "643"; } }
 
         /// <summary>
         /// Matches a bracketed run of digits plus at most one following whitespace character, e.g.

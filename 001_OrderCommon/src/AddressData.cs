@@ -99,7 +99,10 @@ namespace Order.Common
         public static AddressData Create(Participant organization, ParticipantDigitCertificate user)
         {
             // The organization's address as stored; the country code is numeric (0 when not given).
+            // An organization without an address gives no address data.
             var address = organization.Address;
+            if (address == null)
+                return null;
             int countryId;
             int.TryParse(address.CountryCode, out countryId);
             return new AddressData

@@ -356,9 +356,16 @@ namespace Order.Common
 	        Flags = fl ? Flags | (1 << index) : Flags & ~(1 << index);
         }
 
+		/// <summary>
+		/// A notification that sends the message (to this customer when it names no one), added to
+		/// the customer's list and saved with the customer.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddNotification(Message message)
 		{
+			if (message.Customer == null)
+				message.Customer = this;
+			Notifications.Add(new NotificationObject { Customer = this, ActionMessage = message, CreateDate = DateTime.Now, StartDate = DateTime.Now });
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -366,9 +373,15 @@ namespace Order.Common
 		{
 		}
 
+		/// <summary>
+		/// The customer's data is changed: the change is recorded as its action.
+		/// </summary>
+		// # chosen: the action's text.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Внести_изменения()
 		{
+			LastChangeDate = DateTime.Now;
+			AddAction("Внесение изменений");
 		}
 
 		// # chosen: the texts of the customer's action types below.
@@ -500,9 +513,18 @@ namespace Order.Common
 			}
         }
 
+		/// <summary>
+		/// Sends the customer a letter to confirm its e-mail: the platform's site and the customer's
+		/// code (its Guid, made when it has none) to confirm with.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SendMessage_ForEmailChecked()
 		{
+			if (string.IsNullOrEmpty(Guid))
+				Guid = System.Guid.NewGuid().ToString();
+			Message.Отправить_письмо(this, "Подтверждение адреса электронной почты",
+				"Адрес " + EMail + " указан для " + Name + " на площадке " + EtpSetting.SiteHref
+				+ ". Для подтверждения адреса введите на площадке код " + Guid + ".", true);
 		}
 
 		/// <summary>
@@ -568,10 +590,17 @@ namespace Order.Common
 			return UtcOffsetFor(DateTime.UtcNow);
 		}
 
+		/// <summary>
+		/// Whether the certificate is a user's of a specialized organization that may act for the
+		/// customer: its organization holds that role and the certificate carries the specialized
+		/// organization's administrator or authorized specialist OID.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool Проверка_прав_пользователя_спец_организации(CustomerDigitCertificate dig_spec_org)
 		{
-			return true;
+			Order.Common.CertificateInfo info = Order.Common.CertificateInfo.Create(dig_spec_org);
+			return info != null && Роль_Специализированная_организация(dig_spec_org.GetValue<Customer>("Customer"))
+				&& (info.HasOid(CertificateOid.id_eku_GF05_specializedOrg_admin) || info.HasOid(CertificateOid.id_eku_GF05_specializedOrg_authorized));
 		}
 
 		/// <summary>
@@ -621,12 +650,13 @@ namespace Order.Common
 
 		/// <summary>
 		/// Static helper that works only from the given begin date and does not depend on any
-		/// customer.
+		/// customer: the nearest actions of the regulations are those due by the end of the next
+		/// working day after the date (the last second of that day).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime GetNearestRegulationsActionMaxDateTime(DateTime beginDate)
 		{
-			return default;
+			return CalendarDay.GetFirstWorkingDateSince(beginDate.Date, 1).AddDays(1).AddSeconds(-1);
 		}
 
 		/// <summary>
@@ -637,32 +667,45 @@ namespace Order.Common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool CheckExistenceCustomersForThreePartySigning()
 		{
-			return true;
+			// The customers this one (as the managing party) signs contracts with.
+			return SearchByAttributes<ThreePartySigningContractCustomer>(new Hashtable { { "CustomerManager", this } }).Any();
 		}
 
+		// # chosen: the themes and texts of the three-party signing letters below.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void MessageSendToCustomersThreePartyAdd(Customer to)
 		{
+			Message.Отправить_письмо(to, "Трехстороннее подписание контрактов",
+				Name + " включил " + to.Name + " в число заказчиков, контракты которых подписываются с его участием.", true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void MessageSendToCustomersThreePartyDelete(Customer to)
 		{
+			Message.Отправить_письмо(to, "Трехстороннее подписание контрактов",
+				Name + " исключил " + to.Name + " из числа заказчиков, контракты которых подписываются с его участием.", true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void MessageSendToCustomersThreePartyUseAdd(Customer to, Contract contract)
 		{
+			Message.Отправить_письмо(to, "Трехстороннее подписание контракта № " + contract.ContractNumber,
+				"Контракт № " + contract.ContractNumber + " подписывается с участием " + Name + ".", true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void MessageSendToCustomersThreePartyUseDelete(Customer to, Contract contract)
 		{
+			Message.Отправить_письмо(to, "Трехстороннее подписание контракта № " + contract.ContractNumber,
+				"Контракт № " + contract.ContractNumber + " подписывается без участия " + Name + ".", true);
 		}
 
+		/// <summary>The contract's customer is told that this customer allows the contract to be signed.</summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void MessageSendToCustomersThreePartyAllowSigning(Contract contract)
 		{
+			Message.Отправить_письмо(contract.Customer, "Трехстороннее подписание контракта № " + contract.ContractNumber,
+				Name + " разрешил подписание контракта № " + contract.ContractNumber + ".", true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1265,10 +1308,14 @@ namespace Order.Common
 				&& HasRole(customer, correlation.Role)
 				&& IsInOidRole(correlation.Oid));
 		}
+		/// <summary>
+		/// Whether the session's customer user may work with requests for contract termination: an
+		/// administrator or a specialist with the right to sign contracts.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool HasAccessToRequestForContractTermination()
 		{
-			return true;
+			return Роль_Администратор() || Роль_Специалист_с_правом_подписи_контракта();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1732,8 +1779,13 @@ namespace Order.Common
         }
 
 		// Специализированная организация с помошью данного метода отправляет сообщения заказчикам
+		// # chosen: the theme and text of the invitation.
 		public void SendInviteForParticipants(Reduction reduction)
 		{
+			foreach (var customer in SearchByAttributes<ReductionCustomer>(new Hashtable { { "Reduction", reduction } })
+				.Select(reductionCustomer => reductionCustomer.Customer).Where(customer => customer != null && customer.ID != ID))
+				Message.Отправить_письмо(customer, "Приглашение к участию в закупке № " + reduction.Number,
+					Name + " приглашает " + customer.Name + " принять участие в закупке № " + reduction.Number + ".", true, null, reduction);
 		}
 
 		public bool SendContractDisagreementNotification
@@ -1790,9 +1842,12 @@ namespace Order.Common
 		/// </summary>
 		public bool IsProtocolPublicationDelegated(Customer customer) => true;
 
+		/// <summary>The commission of the customer's delegation of consideration to the delegate; null without one.</summary>
 		public Commission GetDelegateCommission(Customer delegateCustomer)
 		{
-			return null;
+			return CustomerConsiderationDelegations.OfType<CustomerConsiderationDelegation>()
+				.Where(delegation => delegation.CustomerDelegate != null && delegateCustomer != null && delegation.CustomerDelegate.ID == delegateCustomer.ID)
+				.Select(delegation => delegation.Commission).FirstOrDefault();
 		}
 
 		#endregion

@@ -13,11 +13,20 @@ namespace Order.Common
 	public class CustomerInfo : BaseObject
 	{
 		/// <summary>
-		/// Copies nothing into the target, so the argument is left unchanged and a null argument is
-		/// never dereferenced.
+		/// Copies the customer's data into the target; the target keeps its own ID.
 		/// </summary>
 		public void CopyTo(Order.Common.CustomerInfo CustomerInfo)
 		{
+			CustomerInfo.Name = Name;
+			CustomerInfo.FullName = FullName;
+			CustomerInfo.INN = INN;
+			CustomerInfo.KPP = KPP;
+			CustomerInfo.Address = Address;
+			CustomerInfo.AddressUR = AddressUR;
+			CustomerInfo.EMail = EMail;
+			CustomerInfo.Phone = Phone;
+			CustomerInfo.Active = Active;
+			CustomerInfo.CustomerRole = CustomerRole;
 		}
 		
 		/// <summary>

@@ -89,9 +89,39 @@ namespace Order.Common
             return info != null && info.HasOid(oid);
         }
 
-        public void AppendExportParticipantInfo(XmlTools builder) {}
+        /// <summary>
+        /// The participant as the registry (OOS) exports it: its type, its identifiers (INN, KPP and
+        /// OGRN for a Russian one, its identification number and country for a foreign one), name and
+        /// postal address.
+        /// </summary>
+        public void AppendExportParticipantInfo(XmlTools builder)
+        {
+            builder.AppendIfNotEmpty("participantType", GetExportParticipantType());
+            if (IsРоссия)
+            {
+                builder.AppendIfNotEmpty("inn", INN);
+                builder.AppendIfNotEmpty("kpp", KPP);
+                builder.AppendIfNotEmpty("ogrn", OGRN);
+            }
+            else
+            {
+                builder.AppendIfNotEmpty("idNumber", GetParticipantStringIdNumber());
+                builder.AppendIfNotEmpty("countryCode", CountryCode);
+            }
+            builder.AppendIfNotEmpty("organizationName", FullName ?? Name);
+            builder.AppendIfNotEmpty("postAddress", Address == null ? null : Address.FullPostAddress ?? Address.FullAddress);
+        }
 
-        private string GetExportParticipantType() { return null; }
+        /// <summary>
+        /// The registry's participant type: U a legal entity, IP a sole trader, P a natural person
+        /// (a participant of no type is a legal entity); F is added for a foreign one.
+        /// </summary>
+        private string GetExportParticipantType()
+        {
+            var code = ParticipantType == null ? ReductionParticipant.Legal : ParticipantType.Code;
+            var type = code == ReductionParticipant.Person ? "P" : code == ReductionParticipant.Entrepreneur ? "IP" : "U";
+            return IsРоссия ? type : type + "F";
+        }
 
         /// <summary>
         /// The participant of the current session; null when the session is not a participant's.
@@ -151,9 +181,17 @@ namespace Order.Common
 
         protected override void BeforeSave() {}
 
-        public List<BaseObject> GetFilesByName(string doc_type) { return null; }
+        /// <summary>The participant's files kept under the document type that are not disabled.</summary>
+        public List<BaseObject> GetFilesByName(string doc_type)
+        {
+            return GetAllFilesByName(doc_type).Where(file => !((ParticipantFile)file).IsDisable).ToList();
+        }
 
-        public List<BaseObject> GetAllFilesByName(string doc_type) { return null; }
+        /// <summary>All the participant's files kept under the document type, disabled ones included.</summary>
+        public List<BaseObject> GetAllFilesByName(string doc_type)
+        {
+            return (ParticipantFiles.GetFilesByName(doc_type) ?? new BaseObject[0]).ToList();
+        }
 
         /// <summary>
         /// 'new' hides the base static member. Code that reaches it through BaseObject gets the
@@ -165,7 +203,11 @@ namespace Order.Common
 
         public static PathsCollection AllAttributesForConsole { get { return null; } }
 
-        public int Сколько_имеется_не_прочтенных_писем() { return 0; }
+        /// <summary>The letters sent to the participant that it has not read (hidden ones left out).</summary>
+        public int Сколько_имеется_не_прочтенных_писем()
+        {
+            return SearchByAttributes<MessageSend>(new Hashtable { { "Participant", this } }).Count(send => !send.IsRead && !send.IsHidden);
+        }
 
         /// <summary>
         /// The out parameter is always assigned: null when the answer is true, else why not. A
@@ -237,11 +279,35 @@ namespace Order.Common
             return account != null && !account.Disable;
         }
 
-        public void AddNotification(Message message) {}
+        // The notifications are added to the participant's list and saved with the participant.
 
-        public NotificationObject AddNotification(Int32 type, DateTime startDate) { return null; }
+        /// <summary>A notification that sends the message (to this participant when it names no one).</summary>
+        public void AddNotification(Message message)
+        {
+            if (message.Participant == null)
+                message.Participant = this;
+            Notifications.Add(new NotificationObject { Participant = this, ActionMessage = message, CreateDate = DateTime.Now, StartDate = DateTime.Now });
+        }
 
-        public void AddNotification(RegistratorHistory reg_history) {}
+        /// <summary>
+        /// A notification of the type from startDate; at most one of each type is kept, so an
+        /// existing one is returned as it is.
+        /// </summary>
+        public NotificationObject AddNotification(Int32 type, DateTime startDate)
+        {
+            var existing = Notifications.OfType<NotificationObject>().FirstOrDefault(notification => notification.Type == type);
+            if (existing != null)
+                return existing;
+            var added = new NotificationObject { Participant = this, Type = type, CreateDate = DateTime.Now, StartDate = startDate };
+            Notifications.Add(added);
+            return added;
+        }
+
+        /// <summary>A notification of the registrator's event.</summary>
+        public void AddNotification(RegistratorHistory reg_history)
+        {
+            Notifications.Add(new NotificationObject { Participant = this, RegistratorHistory = reg_history, CreateDate = DateTime.Now, StartDate = DateTime.Now });
+        }
 
         // The life-cycle steps change the participant and record an action named after the step;
         // the caller saves the participant, and the action with it.
@@ -378,7 +444,19 @@ namespace Order.Common
                 .OrderBy(action => action.Date).ThenBy(action => action.ID).LastOrDefault();
         }
 
-        public void Создать_все_счета() {}
+        /// <summary>
+        /// An account on each stored platform where the participant has none; the account on the
+        /// state orders' platform (Rts) follows the participant's 94-FL accreditation.
+        /// </summary>
+        public void Создать_все_счета()
+        {
+            foreach (var etp in SearchByAttributes<Etp>())
+            {
+                var account = GetPlatformAccount(etp.ID) ?? Создать_счет(etp.ID);
+                if (Etp.Rts != null && etp.ID == Etp.Rts.ID)
+                    Update94FLAccount(account);
+            }
+        }
 
         public Account Создать_счет(int platformId) { return Создать_счет(platformId, false); }
 
@@ -400,7 +478,12 @@ namespace Order.Common
             return account;
         }
 
-        private void Update94FLAccount(Account account) {}
+        /// <summary>The account is enabled while the participant is accredited on 94-FL, else disabled; stored at once.</summary>
+        private void Update94FLAccount(Account account)
+        {
+            account.Disable = !IsAccreditatedOn94FL;
+            account.Save();
+        }
 
         /// <summary>The participant's account on the platform; null when it has none.</summary>
         public Account GetPlatformAccount(Int32 platformId)
@@ -408,13 +491,29 @@ namespace Order.Common
             return SearchByAttributes<Account>(new Hashtable { { "Participant", this }, { "Etp.ID", platformId } }).FirstOrDefault();
         }
 
-        public void GenerateNumber(){}
+        /// <summary>
+        /// The next number of the year of registration (this year when the participant is not
+        /// registered yet): one more than the greatest number of that year.
+        /// </summary>
+        public void GenerateNumber()
+        {
+            var year = (RegistrationDate == default(DateTime) ? DateTime.Now : RegistrationDate).Year;
+            var prefix = year + "-";
+            var last = SearchByAttributes<Participant>().Where(participant => participant.Number != null && participant.Number.StartsWith(prefix))
+                .Select(participant => { int number; return int.TryParse(participant.Number.Substring(prefix.Length), out number) ? number : 0; })
+                .DefaultIfEmpty(0).Max();
+            GenerateNumber(year, last + 1);
+        }
 
-        public void GenerateNumber(Int32 year, Int32 number){}
+        // # chosen: the participant's number is the year and its place among that year's
+        // participants, "2025-17".
+        public void GenerateNumber(Int32 year, Int32 number) { Number = year + "-" + number; }
 
-        public Boolean EMailCheckedIsNull { get { return true; } }
+        /// <summary>Whether the e-mail has not been checked either way yet (no value is stored).</summary>
+        public Boolean EMailCheckedIsNull { get { return Get<Boolean?>("EMailChecked") == null; } }
 
-        public Boolean IsAccreditatedOn94FL { get { return true; } }
+        /// <summary>Whether the participant's state orders' (Госзаказ, 94-FL) accreditation is approved and in force now.</summary>
+        public Boolean IsAccreditatedOn94FL { get { return CheckAccreditationByDate(AccreditationType.Госзаказ.ID, DateTime.Now); } }
 
         /// <summary>
         /// Hides the base login attribute set with 'new', so the static type used at the call site
@@ -422,7 +521,18 @@ namespace Order.Common
         /// </summary>
         public new static PathsCollection AllBaseAttributesForLogin { get { return null; } }
 
-        public void SendMessage_ForEmailChecked(String specificSite = null) {}
+        /// <summary>
+        /// Sends the participant a letter to confirm its e-mail: the site (specificSite, else the
+        /// platform's) and the participant's code (its Guid, made when it has none) to confirm with.
+        /// </summary>
+        public void SendMessage_ForEmailChecked(String specificSite = null)
+        {
+            if (string.IsNullOrEmpty(Guid))
+                Guid = System.Guid.NewGuid().ToString();
+            Message.Отправить_письмо(this, "Подтверждение адреса электронной почты",
+                "Адрес " + EMail + " указан для " + Name + " на площадке " + (specificSite ?? EtpSetting.SiteHref)
+                + ". Для подтверждения адреса введите на площадке код " + Guid + ".", true);
+        }
 
         public static Participant Найти_по_INNKPP(String inn, String kpp) { return Найти_по_INNKPP(inn, kpp, true); }
 
@@ -436,46 +546,99 @@ namespace Order.Common
             return found.FirstOrDefault(participant => participant.KPP == kpp) ?? (bExactKPPMatch ? null : found.FirstOrDefault());
         }
 
-        public static Participant SelectByUNP(string unp) { return null; }
+        /// <summary>The participant of the UNP (Belarus); null when there is none. The same for IIN and BIN (Kazakhstan) below.</summary>
+        public static Participant SelectByUNP(string unp) { return SearchByAttributes<Participant>(new Hashtable { { "UNP", unp } }).FirstOrDefault(); }
 
-        public static Participant SelectByIIN(string iin, PathsCollection returnAttributes) { return null; }
+        public static Participant SelectByIIN(string iin, PathsCollection returnAttributes) { return SearchByAttributes<Participant>(new Hashtable { { "IIN", iin } }).FirstOrDefault(); }
 
-        public static Participant SelectByBIN(string bin, PathsCollection returnAttributes) { return null; }
-
-        /// <summary>
-        /// Reports unique for any input, including null inn, null kpp or a null current
-        /// participant.
-        /// </summary>
-        public static Boolean Проверка_INNKPP_является_уникальным(String inn, String kpp, Participant current) { return true; }
-
-        public static Boolean IsUniqueUnpExists(String unp) { return true; }
-
-        public static Boolean Проверка_Names_является_уникальным(String full_name, String name, Participant current) { return true; }
-
-        public void UpdateAllowTransferDataValue(Boolean newValue) {}
-
-        public Boolean IsRegisteredOnB2B() { return true; }
-
-        public void AddPartnerParticipant(int partnerParticipantId) {}
-
-        public void CreatePaymentRequisites(PaymentRequisites paymentRequisites) {}
+        public static Participant SelectByBIN(string bin, PathsCollection returnAttributes) { return SearchByAttributes<Participant>(new Hashtable { { "BIN", bin } }).FirstOrDefault(); }
 
         /// <summary>
-        /// Always returns 0, so ids taken from it are not distinct between calls.
+        /// No other participant has the INN and KPP; the current participant is not counted as its
+        /// own duplicate.
         /// </summary>
-        private int GetNextRequisiteHistoryID() { return 0; }
+        public static Boolean Проверка_INNKPP_является_уникальным(String inn, String kpp, Participant current)
+        {
+            return !SearchByAttributes<Participant>(new Hashtable { { "INN", inn }, { "KPP", kpp } }).Any(participant => !IsSame(participant, current));
+        }
 
-        public void DeletePaymentRequisites(PaymentRequisites paymentRequisites) {}
+        /// <summary>Whether a participant with the UNP (the payer's unique number) is already registered.</summary>
+        public static Boolean IsUniqueUnpExists(String unp) { return SelectByUNP(unp) != null; }
 
-        public PaymentRequisites GetPaymentRequisites(int requisiteId) { return null; }
+        /// <summary>No other participant has the full name or the name (an empty one is not compared).</summary>
+        public static Boolean Проверка_Names_является_уникальным(String full_name, String name, Participant current)
+        {
+            return !SearchByAttributes<Participant>().Any(participant => !IsSame(participant, current)
+                && (!string.IsNullOrEmpty(full_name) && participant.FullName == full_name || !string.IsNullOrEmpty(name) && participant.Name == name));
+        }
+
+        /// <summary>Sets whether the participant's data may be passed on, and stores the participant.</summary>
+        public void UpdateAllowTransferDataValue(Boolean newValue)
+        {
+            AllowTransferData = newValue;
+            LastChangeDate = DateTime.Now;
+            Save();
+        }
+
+        /// <summary>Whether the participant has an account on the B2B-Center platform.</summary>
+        public Boolean IsRegisteredOnB2B() { return Etp.B2BCenter != null && GetPlatformAccount(Etp.B2BCenter.ID) != null; }
+
+        /// <summary>Records the participant of the ID as this one's partner (once), stored at once.</summary>
+        public void AddPartnerParticipant(int partnerParticipantId)
+        {
+            if (!SearchByAttributes<PartnerParticipant>(new Hashtable { { "Participant", this }, { "PartnerParticipantID", partnerParticipantId } }).Any())
+                new PartnerParticipant { Participant = this, PartnerParticipantID = partnerParticipantId }.Save();
+        }
 
         /// <summary>
-        /// Returns null, not an empty list, whatever the filter. Enumerating the result needs a
-        /// null check.
+        /// Stores the requisites as the participant's, in force from now; new requisites (not a
+        /// copy of older ones) start a history of their own.
         /// </summary>
-        public List<PaymentRequisites> GetPaymentRequisiteList(bool creditPaymentRequisitesOnly = false) { return null; }
+        public void CreatePaymentRequisites(PaymentRequisites paymentRequisites)
+        {
+            paymentRequisites.Participant = this;
+            if (paymentRequisites.ActivationTime == null)
+                paymentRequisites.ActivationTime = DateTime.Now;
+            if (paymentRequisites.RequisiteHistoryID == 0)
+                paymentRequisites.RequisiteHistoryID = GetNextRequisiteHistoryID();
+            paymentRequisites.Save();
+        }
 
-        public bool CheckRequisiteExistenceByName(string requisiteName) { return true; }
+        /// <summary>One more than the greatest history ID of the stored requisites.</summary>
+        private int GetNextRequisiteHistoryID()
+        {
+            return SearchByAttributes<PaymentRequisites>().Select(requisites => requisites.RequisiteHistoryID).DefaultIfEmpty(0).Max() + 1;
+        }
+
+        /// <summary>The requisites stop being in force now; they stay stored for the history.</summary>
+        public void DeletePaymentRequisites(PaymentRequisites paymentRequisites)
+        {
+            paymentRequisites.EndTime = DateTime.Now;
+            paymentRequisites.Save();
+        }
+
+        /// <summary>The participant's requisites of the ID; null when it has none of that ID.</summary>
+        public PaymentRequisites GetPaymentRequisites(int requisiteId)
+        {
+            return SearchByAttributes<PaymentRequisites>(new Hashtable { { "Participant", this } }).FirstOrDefault(requisites => requisites.ID == requisiteId);
+        }
+
+        /// <summary>
+        /// The participant's requisites in force (not ended); with creditPaymentRequisitesOnly only
+        /// those given for a borrower's credit.
+        /// </summary>
+        public List<PaymentRequisites> GetPaymentRequisiteList(bool creditPaymentRequisitesOnly = false)
+        {
+            return SearchByAttributes<PaymentRequisites>(new Hashtable { { "Participant", this } })
+                .Where(requisites => (requisites.EndTime == null || requisites.EndTime > DateTime.Now) && (!creditPaymentRequisitesOnly || requisites.Borrower != null))
+                .ToList();
+        }
+
+        /// <summary>Whether the participant has requisites in force of the name.</summary>
+        public bool CheckRequisiteExistenceByName(string requisiteName)
+        {
+            return GetPaymentRequisiteList().Any(requisites => requisites.RequisiteName == requisiteName);
+        }
 
         /// <summary>
         /// A request of the type may be made when there is none of it, or the last one was rejected,
@@ -488,23 +651,53 @@ namespace Order.Common
                 || current.EndDate.HasValue && current.EndDate.Value < DateTime.Now;
         }
 
-        public List<ParticipantFile> GetOnlyRequiredDocumentsForLotParticipant() { return null; }
+        /// <summary>The participant's files (not disabled) of the required document types, which go with its applications.</summary>
+        public List<ParticipantFile> GetOnlyRequiredDocumentsForLotParticipant()
+        {
+            return GetRequiredDocumentTypes().SelectMany(GetFilesByName).Cast<ParticipantFile>().ToList();
+        }
 
-        public bool HasAllRequiredDocumentsForLotParticipant() { return true; }
+        public bool HasAllRequiredDocumentsForLotParticipant() { return GetMissedRequiredDocumentTypes(GetOnlyRequiredDocumentsForLotParticipant()).Count == 0; }
 
-        public List<string> GetMissedRequiredDocumentTypes(List<ParticipantFile> currentFiles) { return null; }
+        /// <summary>The required document types of which none of the files (not disabled) is.</summary>
+        public List<string> GetMissedRequiredDocumentTypes(List<ParticipantFile> currentFiles)
+        {
+            return GetRequiredDocumentTypes().Where(type => !currentFiles.Any(file => file.Name == type && !file.IsDisable)).ToList();
+        }
 
-        public bool CanDisableFile(ParticipantFile fileToDisable) { return true; }
+        /// <summary>A file may be disabled unless it is the last one (not disabled) of a required type.</summary>
+        public bool CanDisableFile(ParticipantFile fileToDisable)
+        {
+            return !IsDocumentTypeRequired(fileToDisable.Name) || GetFilesByName(fileToDisable.Name).Any(file => !ReferenceEquals(file, fileToDisable) && file.ObjectID != fileToDisable.ObjectID);
+        }
 
-        public bool IsDocumentTypeRequired(string documentType) { return true; }
+        public bool IsDocumentTypeRequired(string documentType) { return GetRequiredDocumentTypes().Contains(documentType); }
 
-        public string[] GetRequiredDocumentTypes() { return null; }
+        // # chosen: the document types (the names a participant's files are kept under) required by
+        // the participant's type, after the accreditation documents of 44-FL; a foreign participant
+        // gives its registration document in place of the Russian register's extract.
+        /// <summary>The document types the participant must keep by its type (a participant of no type is a legal entity).</summary>
+        public string[] GetRequiredDocumentTypes()
+        {
+            var code = ParticipantType == null ? ReductionParticipant.Legal : ParticipantType.Code;
+            var identity = "Копия документа, удостоверяющего личность";
+            var register = !IsРоссия ? "Документ о государственной регистрации" : code == ReductionParticipant.Entrepreneur ? "Выписка из ЕГРИП" : "Выписка из ЕГРЮЛ";
+            return code == ReductionParticipant.Person ? new[] { identity }
+                : code == ReductionParticipant.Entrepreneur ? new[] { register, identity }
+                : new[] { register, "Учредительные документы", "Документ о полномочиях руководителя", "Решение об одобрении крупной сделки" };
+        }
 
-        public string GetMinimalDocumentSetListHelp() { return null; }
+        public string GetMinimalDocumentSetListHelp() { return "Минимальный набор документов: " + string.Join(", ", GetRequiredDocumentTypes()) + "."; }
 
-        public string GetMissedDocumentTypeListHelp() { return null; }
+        /// <summary>The required document types the participant has no file of; empty when none is missed.</summary>
+        public string GetMissedDocumentTypeListHelp()
+        {
+            var missed = GetMissedRequiredDocumentTypes(GetOnlyRequiredDocumentsForLotParticipant());
+            return missed.Count == 0 ? string.Empty : "Не приложены документы: " + string.Join(", ", missed) + ".";
+        }
 
-        public ParticipantSubdomain GetSubdomain() { return null; }
+        /// <summary>The participant's subdomain; null when it has none.</summary>
+        public ParticipantSubdomain GetSubdomain() { return SearchByAttributes<ParticipantSubdomain>(new Hashtable { { "Participant", this } }).FirstOrDefault(); }
 
         public bool CanReaccreditate(out string errorMessage) { errorMessage = null; return true; }
 
@@ -526,7 +719,8 @@ namespace Order.Common
                 && (!accreditation.EndDate.HasValue || checkedDate <= accreditation.EndDate.Value);
         }
 
-        public List<Account> GetAllEnabledAccounts() { return null; }
+        /// <summary>The participant's accounts that are not disabled.</summary>
+        public List<Account> GetAllEnabledAccounts() { return SearchByAttributes<Account>(new Hashtable { { "Participant", this } }).Where(account => !account.Disable).ToList(); }
 
         /// <summary>
         /// The participant's accreditation of the type made a new request again (a new one when it
@@ -559,14 +753,33 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// Rejection checks return true for any date. A params call with no reject types gives the
-        /// same answer.
+        /// Whether two or more of the participant's applications were rejected on one of the grounds
+        /// (on any, when none is given) by protocols dated in the calendar quarter of the date.
         /// </summary>
-        public bool RejectedBySecondPartTwiceInAQuarter(DateTime date, params RejectTypeByLaw[] rejectTypes) { return true; }
+        public bool RejectedBySecondPartTwiceInAQuarter(DateTime date, params RejectTypeByLaw[] rejectTypes)
+        {
+            var quarter = new DateTime(date.Year, (date.Month - 1) / 3 * 3 + 1, 1);
+            return SearchByAttributes<LotParticipantRejectByLaw>(new Hashtable { { "LotParticipant.Participant", this } })
+                .Where(reject => rejectTypes.Length == 0 || reject.RejectTypeByLaw != null && rejectTypes.Any(type => type != null && type.ID == reject.RejectTypeByLaw.ID))
+                .Where(reject =>
+                {
+                    var protocolDate = reject.ProtocolLotParticipant == null || reject.ProtocolLotParticipant.ReductionProtocol == null ? null : reject.ProtocolLotParticipant.ReductionProtocol.ProtocolDate;
+                    return protocolDate >= quarter && protocolDate < quarter.AddMonths(3);
+                })
+                .Select(reject => reject.LotParticipant.ID).Distinct().Count() >= 2;
+        }
 
-        public bool RejectedBySecondPartTwiceOrMoreFL44(DateTime date) { return true; }
+        /// <summary>Rejected by second parts (ч.6 ст.69 of 44-FL) twice or more in the quarter of the date.</summary>
+        public bool RejectedBySecondPartTwiceOrMoreFL44(DateTime date)
+        {
+            return RejectedBySecondPartTwiceInAQuarter(date, RejectTypeByLaw.Отклонен_по_пп_1_2_ч_6_ст_69_44_ФЗ, RejectTypeByLaw.Отклонен_по_п_1_ч_6_ст_69_44_ФЗ, RejectTypeByLaw.Отклонен_по_п_2_ч_6_ст_69_44_ФЗ);
+        }
 
-        public bool Дважды_отклонен_по_вторым_частям_FL94(DateTime date) { return true; }
+        /// <summary>Rejected by second parts (ч.6 ст.41.11 of 94-FL) twice in the quarter of the date.</summary>
+        public bool Дважды_отклонен_по_вторым_частям_FL94(DateTime date)
+        {
+            return RejectedBySecondPartTwiceInAQuarter(date, RejectTypeByLaw.Отклонен_по_пп_1_2_ч_6_ст_41_11, RejectTypeByLaw.Отклонен_по_п_1_ч_6_ст_41_11, RejectTypeByLaw.Отклонен_по_п_2_ч_6_ст_41_11);
+        }
 
         public bool Подписано_Соглашение_по_кредитам() { return true; }
 
@@ -576,28 +789,96 @@ namespace Order.Common
 
         public CreditOrganizationParameters GetCreditParameters() { return null; }
 
+        /// <summary>The number of the participant's accounts; with onlyEnabled of those not disabled.</summary>
+        public int GetAccountCount(bool onlyEnabled) { return SearchByAttributes<Account>(new Hashtable { { "Participant", this } }).Count(account => !onlyEnabled || !account.Disable); }
+
         /// <summary>
-        /// Returns 0 whether or not onlyEnabled is set.
+        /// Whether one of the codes is among the participant's goods of interest (the code or one
+        /// under it); a participant that chose no goods is interested in all.
         /// </summary>
-        public int GetAccountCount(bool onlyEnabled) { return 0; }
+        public bool CheckInterestGoods(List<string> okdpList)
+        {
+            var interests = InterestGoods.OfType<ParticipantInterestGood>().Where(good => good.OKDP != null && !string.IsNullOrEmpty(good.OKDP.Kod)).Select(good => good.OKDP.Kod).ToList();
+            return interests.Count == 0 || okdpList.Any(code => code != null && interests.Any(code.StartsWith));
+        }
 
-        public bool CheckInterestGoods(List<string> okdpList) { return true; }
-
-        public int GetInterestProcedureCount(List<Procedure> procedureList) { return 0; }
+        /// <summary>
+        /// How many of the procedures fit the participant's interests: their goods, their region and
+        /// their price within the participant's range (an interest not chosen lets every procedure in).
+        /// </summary>
+        public int GetInterestProcedureCount(List<Procedure> procedureList)
+        {
+            var regions = InterestRegions.OfType<ParticipantInterestRegion>().Where(region => region.Region != null && region.Region.CodeRegionRF != null).Select(region => region.Region.CodeRegionRF).ToList();
+            var parameters = InterestParameters;
+            return procedureList.Count(procedure =>
+                CheckInterestGoods(procedure.Productions.OfType<Production>().Select(production => production.ProductionProper).ToList())
+                && (regions.Count == 0 || procedure.KladrCodeRegionRF != null && regions.Any(procedure.KladrCodeRegionRF.StartsWith))
+                && (parameters == null || (parameters.ProcedurePriceMin == null || procedure.Price >= parameters.ProcedurePriceMin)
+                    && (parameters.ProcedurePriceMax == null || procedure.Price <= parameters.ProcedurePriceMax)));
+        }
 
         public void SendNotificationAboutCreditLimit(Account account) {}
 
-        public string GetParticipantRequestAgreement(FederalLaw federalLaw) { return null; }
+        // # chosen: the wording of the participant's consent in its application, by the law (94-FL's
+        // for 94-FL, 44-FL's for the others).
+        /// <summary>The participant's consent to the terms of the procedure as its application under the law states it.</summary>
+        public string GetParticipantRequestAgreement(FederalLaw federalLaw)
+        {
+            return federalLaw != null && federalLaw.ID == 94
+                ? Name + " согласен на поставку товаров (выполнение работ, оказание услуг) на условиях, предусмотренных документацией об открытом аукционе в электронной форме."
+                : Name + " согласен поставить товар, выполнить работу, оказать услугу на условиях, предусмотренных документацией о закупке, и не подлежащих изменению по результатам ее проведения.";
+        }
 
-        public bool IsРоссия { get { return true; } }
+        // # chosen: the code of Russia by the countries' classifier (ОКСМ).
+        private const string RussiaCountryCode = "643";
 
-        public string CountryCode { get { return null; } }
+        /// <summary>A participant is Russian unless it is a non-resident of another country.</summary>
+        public bool IsРоссия { get { return CountryCode == RussiaCountryCode; } }
 
-        public bool IsFromTheSameRegion(Customer customer) { return true; }
+        /// <summary>The code of the participant's country: its non-resident country's, else Russia's.</summary>
+        public string CountryCode { get { return NonResidentCountry != null && !string.IsNullOrEmpty(NonResidentCountry.Code) ? NonResidentCountry.Code : RussiaCountryCode; } }
 
-        public string GetParticipantStringIdNumber() { return null; }
+        /// <summary>Whether the participant's address is in the region (of the Russian Federation) of the customer's.</summary>
+        public bool IsFromTheSameRegion(Customer customer)
+        {
+            var mine = Address == null ? null : Address.KladrCodeRegionRF;
+            var theirs = customer == null || customer.Address == null ? null : customer.Address.KladrCodeRegionRF;
+            return !string.IsNullOrEmpty(mine) && !string.IsNullOrEmpty(theirs) && mine.Length >= 2 && theirs.Length >= 2 && mine.Substring(0, 2) == theirs.Substring(0, 2);
+        }
 
-        public DocumentFile CreateAccreditationPrintForm(byte[] signature) { return null; }
+        /// <summary>
+        /// The participant's taxpayer number by its country: the INN of a Russian one, the UNP of a
+        /// Belarusian one, the BIN (else IIN) of a Kazakh one, else its identification number.
+        /// </summary>
+        public string GetParticipantStringIdNumber()
+        {
+            if (IsРоссия)
+                return INN;
+            return !string.IsNullOrEmpty(UNP) ? UNP : !string.IsNullOrEmpty(BIN) ? BIN : !string.IsNullOrEmpty(IIN) ? IIN : IdentificationNumber;
+        }
+
+        /// <summary>
+        /// The print form of the participant's accreditation request: a text of its data with the
+        /// signature given, stored and kept as the participant's PrintForm (the caller saves the participant).
+        /// </summary>
+        public DocumentFile CreateAccreditationPrintForm(byte[] signature)
+        {
+            var text = new System.Text.StringBuilder();
+            text.AppendLine("Заявка на аккредитацию участника");
+            text.AppendLine("Наименование: " + (FullName ?? Name));
+            text.AppendLine("Сокращенное наименование: " + Name);
+            text.AppendLine("ИНН: " + GetParticipantStringIdNumber());
+            text.AppendLine("КПП: " + KPP);
+            text.AppendLine("ОГРН: " + OGRN);
+            text.AppendLine("Адрес: " + (Address == null ? null : Address.FullAddress));
+            text.AppendLine("Почтовый адрес: " + (Address == null ? null : Address.FullPostAddress));
+            text.AppendLine("Телефон: " + Phone);
+            text.AppendLine("E-mail: " + EMail);
+            var file = new DocumentFile { FileName = "Заявка на аккредитацию.txt", DocumentName = "Заявка на аккредитацию", Content = System.Text.Encoding.UTF8.GetBytes(text.ToString()), Signature = signature };
+            file.Save();
+            PrintForm = file;
+            return file;
+        }
 
         public static Criteria GetShowBlockedMoneyCriteria() { return null; }
 

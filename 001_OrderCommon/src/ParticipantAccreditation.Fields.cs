@@ -48,7 +48,7 @@ namespace Order.Common
 
         /// <summary>
         /// Writes the decision to the participant's action history: an action of the given result at
-        /// the given date, with the text and, when given, the reason on a new line.
+        /// the given date by the session's user, with the text and, when given, the reason on a new line.
         /// </summary>
         private ParticipantAction ToHistory(DateTime date, string result, string text, string reason = null)
         {
@@ -56,7 +56,7 @@ namespace Order.Common
             {
                 ParticipantParent = _участник,
                 Participant = _участник,
-                User = _idUser,
+                User = Order.Common.User.CurrentUser,
                 Type = result,
                 Date = date,
                 Comment = string.IsNullOrEmpty(reason) ? text : text + Environment.NewLine + reason,

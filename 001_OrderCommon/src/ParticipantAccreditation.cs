@@ -30,12 +30,19 @@ namespace Order.Common
             // date already in the future is kept as it is.
             if (дата_аккредитации < dateNow)
                 дата_аккредитации = dateNow;
+            // The request is approved: the accreditation is in force from now (unless its period is
+            // already set) and the participant's flag of the type is set; the caller saves them.
+            State = CommonState.Утвержден;
+            LastChangeDate = dateNow;
+            if (StartDate == null)
+                StartDate = dateNow;
+            if (_участник != null && Type != null)
+                _участник.SetAccreditationFlag(Type);
             // The result is not used here, so the call only matters for any side effects
             // GetMessageTemplate may have; the history entry below uses its own accept text.
             var template = GetMessageTemplate(код_сообщения, idOrganization, "Решение о присвоении квалификации {0}принято.",
                 "Заявка на выдачу квалификации {0}была принята");
-            // When the flag is false, acceptance only adjusts the request date and writes no
-            // history record.
+            // When the flag is false, no history record is written.
             if (enableRegistratorHistory)
                 this.ToHistory(дата_аккредитации, "Положительно", this.GetAcceptNotificationText());
         }
@@ -48,6 +55,9 @@ namespace Order.Common
             // {0} brings its own trailing space, as in the accept templates.
             var template = GetMessageTemplate(код_сообщения, idOrganization, "Решение о присвоении квалификации {0}отклонено.",
                 "Заявка на выдачу квалификации {0}была отклонена");
+            // The request is rejected (a new one may be made); the caller saves it.
+            State = CommonState.Отклонен;
+            LastChangeDate = DateTime.Now;
             // The rejection is logged with the current time rather than the request date, and the
             // reason is passed in alongside the template text. Nothing is recorded when the flag
             // is false.

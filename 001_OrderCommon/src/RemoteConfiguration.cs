@@ -60,16 +60,20 @@ namespace Order.Common
         /// Пользователь проверяющий жалоб
         /// </summary>
         public static User SupervisoryAuthorityUser {
-            // Always null, so any member access on the result throws.
-            get { return null; }
+            // Null when no user is set (or none of that ID is stored).
+            get { return SupervisoryAuthorityUserId == 0 ? null : ORM.Engine.BaseObject.LoadObject<User>(SupervisoryAuthorityUserId); }
         }
         /// <summary>
         /// Ид Пользователя проверяющего жалоб
         /// </summary>
         public static int SupervisoryAuthorityUserId
         {
-            // Always 0 here.
-            get { return 0; }
+            // The parameter's integer value; 0 when it is not set.
+            get
+            {
+                Value value = Value.FetchByName(Value.ParameterName.SupervisoryAuthorityUserId);
+                return value == null ? 0 : value.IntValue.GetValueOrDefault();
+            }
         }
 
         public static bool FcsProtocolDeviationExportEnabled

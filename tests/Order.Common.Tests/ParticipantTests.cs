@@ -58,11 +58,15 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
-		public void Accreditation_RequestedSentRejectedAndApprovedForAPeriod()
+		public void Accreditation_RejectedThenRequestedAgainAndAcceptedByTheSessionUser()
 		{
 			var participant = new Participant { Name = "ООО Аккредитация 14", INN = "7700014002" };
 			participant.Save();
 			var type = AccreditationType.Госзаказ;
+			var operatorUser = new User { Name = "Оператор аккредитации", Login = "accreditation-operator-14" };
+			operatorUser.Save();
+			GlobalProcessor.CurrentThreadGuid = Guid.NewGuid().ToString();
+			GlobalProcessor.CurrentUser = operatorUser;
 
 			var accreditation = participant.AddOrResetAccreditation(type, DateTime.Now);
 			Assert.False(participant.CanAccreditate(type));
@@ -70,20 +74,25 @@ namespace Order.Common.Tests
 			Assert.Equal(CommonState.На_рассмотрении.ID, accreditation.State.ID);
 			Assert.Equal("Заявка на присвоение квалификации \"Госзаказ\" подана.", participant.GetLastAction().Comment);
 			accreditation.Reject("Нет документов", true);
+			accreditation.Save();
+			Assert.Equal(CommonState.Отклонен.ID, participant.GetAccreditationState(type.ID).State.ID);
 			Assert.Equal("Решение о присвоении квалификации \"Госзаказ\" отклонено." + Environment.NewLine + "Нет документов", participant.GetLastAction().Comment);
+			Assert.Same(operatorUser, participant.GetLastAction().User);
+			Assert.False(participant.CheckAccreditationByDate(type.ID, DateTime.Now));
 
-			accreditation.State = CommonState.Отклонен;
 			Assert.True(participant.CanAccreditate(type));
 			Assert.Same(accreditation, participant.AddOrResetAccreditation(type, DateTime.Now));
-			accreditation.State = CommonState.Утвержден;
-			accreditation.StartDate = new DateTime(2024, 1, 1);
-			accreditation.EndDate = new DateTime(2026, 12, 31);
-			participant.SetAccreditationFlag(type);
-
-			Assert.True(participant.CheckAccreditationByDate(type.ID, new DateTime(2025, 6, 1)));
-			Assert.False(participant.CheckAccreditationByDate(type.ID, new DateTime(2027, 1, 1)));
-			Assert.False(participant.CheckAccreditationByDate(AccreditationType.Поставщик223.ID, new DateTime(2025, 6, 1)));
+			accreditation.SendQuery(new byte[] { 4, 5, 6 }, true);
+			accreditation.Accept(true);
+			accreditation.Save();
+			Assert.Equal(CommonState.Утвержден.ID, participant.GetAccreditationState(type.ID).State.ID);
+			Assert.Equal("Положительно", participant.GetLastAction().Type);
+			Assert.Same(operatorUser, participant.GetLastAction().User);
+			Assert.True(participant.CheckAccreditationByDate(type.ID, DateTime.Now.AddDays(1)));
+			Assert.False(participant.CheckAccreditationByDate(type.ID, DateTime.Now.AddDays(-1)));
+			Assert.True(participant.IsAccreditatedOn94FL);
 			Assert.Equal(1, participant.AccreditationFlags);
+			Assert.False(participant.CanAccreditate(type));
 			Assert.Single(participant.GetAllAccreditations());
 		}
 
