@@ -41,10 +41,11 @@ namespace ORM.Engine
         }
 
         /// <summary>
-        /// Puts the reference rows into the store: those of the given type (and its subtypes), or all of them. Each
-        /// entity type's rows are put by whichever thread asks first, after that type's initializer has run, so that
-        /// an initializer that reads the store finds its own rows, and no thread waits on another one's initializer
-        /// while it holds a lock. Storing a row does not start a thread on the other types' rows.
+        /// Puts the reference rows into the store: those of the given type (and its subtypes), or all of them. A
+        /// thread that finds an entity type's rows not yet stored makes them itself, after that type's initializer
+        /// has run (so that an initializer that reads the store finds its own rows) and holding no lock; the first
+        /// thread done stores its rows, another one's are dropped. So no thread holds a lock while it waits on another
+        /// thread's initializer or rows. Storing a row does not start a thread on the other types' rows.
         /// </summary>
         internal static void EnsureLoaded(Type type = null)
         {
@@ -75,12 +76,12 @@ namespace ORM.Engine
             public string[] Header;
             public readonly List<string> Lines = new List<string>();
             public volatile bool Done;
-            public Thread Putter;
         }
 
         private static readonly object _gate = new object();
         private static readonly List<Section> _sections = new List<Section>();
         [ThreadStatic] private static int _putting;
+        [ThreadStatic] private static List<Section> _making;
 
         private static void Read(Assembly source, TextReader reader)
         {
@@ -103,39 +104,44 @@ namespace ORM.Engine
 
         private static void Materialize(Section section)
         {
-            if (section.Done) return;
+            var making = _making ?? (_making = new List<Section>());
+            if (section.Done || making.Contains(section)) return;
             RuntimeHelpers.RunClassConstructor(section.Type.TypeHandle);
-            lock (section)
+            if (section.Done) return;
+            making.Add(section);
+            _putting++;
+            try
             {
-                if (section.Done || section.Putter == Thread.CurrentThread) return;
-                section.Putter = Thread.CurrentThread;
-                _putting++;
-                try
+                var rows = new List<BaseObject>();
+                foreach (var line in section.Lines)
                 {
-                    foreach (var line in section.Lines)
+                    var values = line.Split('\t');
+                    var row = (BaseObject)Activator.CreateInstance(section.Type, true);
+                    for (var i = 0; i < section.Header.Length && i < values.Length; i++)
                     {
-                        var values = line.Split('\t');
-                        var row = (BaseObject)Activator.CreateInstance(section.Type, true);
-                        for (var i = 0; i < section.Header.Length && i < values.Length; i++)
+                        var text = values[i].Trim();
+                        if (text.Length == 0) continue;
+                        var column = section.Header[i];
+                        if (text.StartsWith("@"))
                         {
-                            var text = values[i].Trim();
-                            if (text.Length == 0) continue;
-                            var column = section.Header[i];
-                            if (text.StartsWith("@"))
-                            {
-                                var target = text.Substring(1).Split(':');
-                                var targetType = FindType(section.Source, target[0]) ?? throw new InvalidOperationException("ReferenceRows.txt: no entity type " + target[0]);
-                                Assign(row, column, ObjectStore.Find(targetType, int.Parse(target[1])));
-                                continue;
-                            }
-                            Assign(row, column, text);
+                            var target = text.Substring(1).Split(':');
+                            var targetType = FindType(section.Source, target[0]) ?? throw new InvalidOperationException("ReferenceRows.txt: no entity type " + target[0]);
+                            Assign(row, column, ObjectStore.Find(targetType, int.Parse(target[1])));
+                            continue;
                         }
-                        ObjectStore.Put(row);
+                        Assign(row, column, text);
                     }
-                    section.Done = true;
+                    rows.Add(row);
                 }
-                finally { _putting--; section.Putter = null; }
+                // Only storing takes the lock, and storing runs no entity code.
+                lock (section)
+                    if (!section.Done)
+                    {
+                        foreach (var row in rows) ObjectStore.Put(row);
+                        section.Done = true;
+                    }
             }
+            finally { _putting--; making.Remove(section); }
         }
 
         private static Type FindType(Assembly source, string name) =>
