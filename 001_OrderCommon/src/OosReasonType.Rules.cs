@@ -7,9 +7,9 @@ namespace Order.Common
     public partial class OosReasonType
     {
         /// <summary>
-        /// Класс причины "Удовлетворение требований" (class 1 is the partial satisfaction of the demands).
+        /// ID причины "Удовлетворение требований" (its class is OosReasonTypeConstants.Удовлетворение_требований).
         /// </summary>
-        public const int Удовлетворение_требований = OosReasonTypeConstants.Удовлетворение_требований;
+        public const int Удовлетворение_требований = 6;
 
         /// <summary>Paths of the reason type's attributes.</summary>
         public static class Paths
