@@ -168,28 +168,48 @@ namespace ORM.Engine
             {
                 var m = Term.Match(part);
                 if (!m.Success) throw new NotSupportedException("The in-memory store cannot evaluate this condition: " + where);
-                var path = m.Groups["path"].Value.Replace("[", "").Replace("]", "");
-                Criterion c;
-                if (m.Groups["in"].Success)
-                {
-                    var values = Regex.Matches(m.Groups["list"].Value, @"'(?:[^']|'')*'|-?\d+(?:\.\d+)?|@\w+").Cast<Match>().Select(v => Literal(v.Value, parameters, where)).ToList();
-                    c = Criterion.Create(path, values, m.Groups["in"].Value.StartsWith("NOT", StringComparison.OrdinalIgnoreCase) ? CriterionOperator.NotIn : CriterionOperator.In);
-                }
-                else if (!m.Groups["op"].Success)
-                    c = Criterion.Create(path, null, m.Groups["not"].Success ? CriterionOperator.IsNotNull : CriterionOperator.IsNull);
-                else
-                {
-                    var value = Literal(m.Groups["val"].Value, parameters, where);
-                    var op = m.Groups["op"].Value;
-                    c = Criterion.Create(path, value,
-                        op == "=" ? (value == null ? CriterionOperator.IsNull : CriterionOperator.Equal) :
-                        op == "<>" || op == "!=" ? (value == null ? CriterionOperator.IsNotNull : CriterionOperator.NotEqual) :
-                        op == "<" ? CriterionOperator.Less : op == "<=" ? CriterionOperator.LessOrEqual :
-                        op == ">" ? CriterionOperator.Greater : CriterionOperator.GreaterOrEqual);
-                }
+                var column = m.Groups["path"].Value.Replace("[", "").Replace("]", "");
+                var c = Column(column, path => Condition(m, path, parameters, where));
                 result = result == null ? c : result & c;
             }
             return result;
+        }
+
+        /// <summary>
+        /// A column [XID] of an entity that has no attribute XID but the reference X is that reference's ID (the
+        /// reference compares by its ID); any other column or path is read as it is named.
+        /// </summary>
+        private static Criterion Column(string column, Func<string, Criterion> term)
+        {
+            var named = term(column);
+            if (column.Length <= 2 || column.Contains(".") || !column.EndsWith("ID", StringComparison.OrdinalIgnoreCase)) return named;
+            var reference = column.Substring(0, column.Length - 2);
+            var byReference = term(reference);
+            return new Criterion(o => (PathReader.Read(o, column) == null && o.GetType().GetProperties()
+                .Any(p => p.Name == reference && typeof(BaseObject).IsAssignableFrom(p.PropertyType)) ? byReference : named).Match(o), named.Text);
+        }
+
+        private static Criterion Condition(Match m, string path, IDictionary<string, object> parameters, string where)
+        {
+            Criterion c;
+            if (m.Groups["in"].Success)
+            {
+                var values = Regex.Matches(m.Groups["list"].Value, @"'(?:[^']|'')*'|-?\d+(?:\.\d+)?|@\w+").Cast<Match>().Select(v => Literal(v.Value, parameters, where)).ToList();
+                c = Criterion.Create(path, values, m.Groups["in"].Value.StartsWith("NOT", StringComparison.OrdinalIgnoreCase) ? CriterionOperator.NotIn : CriterionOperator.In);
+            }
+            else if (!m.Groups["op"].Success)
+                c = Criterion.Create(path, null, m.Groups["not"].Success ? CriterionOperator.IsNotNull : CriterionOperator.IsNull);
+            else
+            {
+                var value = Literal(m.Groups["val"].Value, parameters, where);
+                var op = m.Groups["op"].Value;
+                c = Criterion.Create(path, value,
+                    op == "=" ? (value == null ? CriterionOperator.IsNull : CriterionOperator.Equal) :
+                    op == "<>" || op == "!=" ? (value == null ? CriterionOperator.IsNotNull : CriterionOperator.NotEqual) :
+                    op == "<" ? CriterionOperator.Less : op == "<=" ? CriterionOperator.LessOrEqual :
+                    op == ">" ? CriterionOperator.Greater : CriterionOperator.GreaterOrEqual);
+            }
+            return c;
         }
 
         private static object Literal(string text, IDictionary<string, object> parameters, string where)
