@@ -16,7 +16,7 @@ namespace Order.Common.Tests
 {
 	using Country = Telsavel.Tender.RestApiService.Models.Country;
 
-	public class RestApiServiceClientTests
+	public partial class RestApiServiceClientTests
 	{
 		// The client reads its address once per process, so the server stays on the configured port.
 		private static readonly RestApiServiceServer Server = StartServer();

@@ -16,11 +16,13 @@ using Telsavel.Tender.RestApiService.Models;
 namespace Stubs.Servers.RestApiService
 {
 	/// <summary>
-	/// Serves the lists its caller puts into Lists, by path: GET answers the whole list, POST the
-	/// page that the filter in the body selects (each set filter field keeps the items whose field of
-	/// the same name matches: a string as a part, ignoring case, other values whole). GET
-	/// procedures/{number}/id answers the procedure of that number from Procedures. A request without
-	/// a valid authorization string gets 401, an unknown path or procedure number 404.
+	/// Serves the lists its caller puts into Lists, by path: GET answers the whole list (a GET with
+	/// query parameters the list put under the path and its unescaped parameters in the order sent, as
+	/// "procedures/states?context=Default&amp;type=1,2"), POST the page that the filter in the body
+	/// selects (each set filter field keeps the items whose field of the same name matches: a string as
+	/// a part, ignoring case, other values whole). GET procedures/{number}/id answers the procedure of
+	/// that number (escaped in the path, so it may hold "/") from Procedures. A request without a valid
+	/// authorization string gets 401, an unknown path or procedure number 404.
 	/// </summary>
 	public class RestApiServiceServer : IDisposable
 	{
@@ -59,7 +61,9 @@ namespace Stubs.Servers.RestApiService
 		private void Handle(HttpListenerContext context)
 		{
 			HttpListenerRequest request = context.Request;
-			string path = request.Url.AbsolutePath.Trim('/');
+			// The path as sent: an escaped "/" inside a segment stays part of it.
+			string[] target = request.RawUrl.Split(new[] { '?' }, 2);
+			string path = target[0].Trim('/');
 			Match number = ProcedureByNumber.Match(path);
 			HttpStatusCode status = HttpStatusCode.OK;
 			JToken answer = null;
@@ -77,7 +81,7 @@ namespace Stubs.Servers.RestApiService
 					else
 						answer = JToken.FromObject(procedure);
 				}
-				else if (!Lists.TryGetValue(path, out list))
+				else if (!Lists.TryGetValue(request.HttpMethod == "GET" ? path + Query(target) : path, out list))
 					status = HttpStatusCode.NotFound;
 				else if (request.HttpMethod == "POST")
 					answer = Page(list, ReadFilter(request));
@@ -97,6 +101,14 @@ namespace Stubs.Servers.RestApiService
 				context.Response.OutputStream.Write(body, 0, body.Length);
 			}
 			context.Response.Close();
+		}
+
+		/// <summary>"?name=value&amp;..." unescaped, in the order sent; empty without parameters.</summary>
+		private static string Query(string[] target)
+		{
+			if (target.Length < 2 || target[1].Length == 0)
+				return "";
+			return "?" + string.Join("&", target[1].Split('&').Select(p => Uri.UnescapeDataString(p.Replace('+', ' '))));
 		}
 
 		/// <summary>The authorization string is the base64 of "type:login" for a known user type.</summary>
