@@ -30,7 +30,7 @@ namespace Order.Common.Tests
 		{
 			var server = RestApiServiceClientTests.Server;
 			server.Lists[Urls.ProcedureTypes] = new List<ProcedureType> { new ProcedureType { Id = 1, Name = "Электронный аукцион" } };
-			server.Lists[Urls.ProcedureStates] = new List<ProcedureState> { new ProcedureState { Id = 4, Name = "Идут торги" } };
+			server.Lists[Urls.ProcedureStates + "?context=Default"] = new List<ProcedureState> { new ProcedureState { Id = 4, Name = "Идут торги" } };
 			server.Lists[Urls.Industries] = new List<Industry> { new Industry { Id = 2, Name = "Строительство" } };
 			server.Lists[Urls.RussiaRegions] = new List<Region> { new Region { Id = 77, Name = "Москва" } };
 			server.Lists[Urls.Okpd] = new List<Okpd> { new Okpd { Id = 5, Name = "Бумага" } };
