@@ -15,6 +15,16 @@ namespace Stubs.Servers.SignatureValidation
 		/// </summary>
 		public static X509Certificate2 Create(string subject, params string[] enhancedKeyUsages)
 		{
+			// Now and then Mono attaches a fresh key to the certificate as public only (it cannot sign
+			// with it then): such a certificate is made again with another key.
+			X509Certificate2 certificate;
+			do certificate = Make(subject, enhancedKeyUsages);
+			while (certificate.GetRSAPrivateKey() == null);
+			return certificate;
+		}
+
+		private static X509Certificate2 Make(string subject, string[] enhancedKeyUsages)
+		{
 			var rsa = new RSACryptoServiceProvider(2048);
 			var key = rsa.ExportParameters(false);
 			var sha256Rsa = Der(0x30, CryptoConfig.EncodeOID("1.2.840.113549.1.1.11"), new byte[] { 5, 0 });
