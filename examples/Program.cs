@@ -41,7 +41,7 @@ namespace Example
 		{
 			using (RestApiServiceServer server = new RestApiServiceServer(new Uri(ConfigurationManager.AppSettings["RestApiServiceUrl"]).Port))
 			{
-				server.Lists[RestApiServiceClient.Urls.ProcedureStates] = new List<ProcedureState> { new ProcedureState { Id = 1, Name = "Подача заявок" }, new ProcedureState { Id = 2, Name = "Завершена" } };
+				server.Lists[RestApiServiceClient.Urls.ProcedureStates + "?context=Default"] = new List<ProcedureState> { new ProcedureState { Id = 1, Name = "Подача заявок" }, new ProcedureState { Id = 2, Name = "Завершена" } };
 				server.Lists[RestApiServiceClient.Urls.ProceduresForCustomer] = new List<CustomerProcedureShort> {
 					new CustomerProcedureShort { Id = 10, Number = "0010", Name = "Поставка бумаги", StateId = 1 },
 					new CustomerProcedureShort { Id = 11, Number = "0011", Name = "Ремонт кровли", StateId = 2 }
