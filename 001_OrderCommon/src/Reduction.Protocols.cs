@@ -10,12 +10,6 @@ namespace Order.Common
     /// </summary>
     public partial class Reduction
     {
-        /// <summary>Процедура по 44-ФЗ (выгружается в формах 44-ФЗ)</summary>
-        private bool IsFL44Reduction()
-        {
-            return FederalLaw != null && FederalLaw.ID == (byte)FederalLaws.FZ44;
-        }
-
         /// <summary>
         /// A new protocol of the type, forming, over the applications it considers; for the delayed publication a
         /// copy of the procedure's protocol of the type, with its data and the commission's decisions.

@@ -338,7 +338,7 @@ namespace Order.Common
         public string ExportTimeEF(int oldIndexNum)
         {
             // The time of the auction in the form of the procedure's law.
-            return IsFL44Reduction() ? ExportTimeEFFL44(oldIndexNum) : ExportTimeEFFL94(oldIndexNum);
+            return IsFL44 ? ExportTimeEFFL44(oldIndexNum) : ExportTimeEFFL94(oldIndexNum);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -417,7 +417,7 @@ namespace Order.Common
         public string ExportProtocolEF1(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject, int? versionModification = null)
         {
             // The form of the procedure's law.
-            return IsFL44Reduction()
+            return IsFL44
                 ? ExportProtocolEF1FL44_OOS_4_4(includeFileContent, oldIndexNum, notificationObject, versionModification)
                 : ExportProtocolEF1FL94(includeFileContent, oldIndexNum);
         }
@@ -430,7 +430,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ExportProtocolEF2(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject)
         {
-            return IsFL44Reduction()
+            return IsFL44
                 ? ExportProtocolEF2FL44_OOS_4_4(includeFileContent, oldIndexNum, notificationObject)
                 : ExportProtocolEF2FL94(includeFileContent, oldIndexNum);
         }
@@ -455,7 +455,7 @@ namespace Order.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ExportProtocolEF3(bool includeFileContent, int oldIndexNum, NotificationObject notificationObject, int? versionModification = null)
         {
-            return IsFL44Reduction()
+            return IsFL44
                 ? ExportProtocolEF3FL44_OOS_4_4(includeFileContent, oldIndexNum, notificationObject, versionModification)
                 : ExportProtocolEF3FL94(includeFileContent, oldIndexNum);
         }
@@ -470,7 +470,7 @@ namespace Order.Common
         {
             // The files of all the lists given (none when no list is passed).
             var files = filesLists.Where(l => l != null).SelectMany(l => l.Cast<BaseObject>()).ToList();
-            return IsFL44Reduction()
+            return IsFL44
                 ? ExportProtocolCancelFL44_OOS_4_4(includeFileContent, protocolNumber, printForm, comment, oldIndexNum, files)
                 : ExportProtocolCancelFL94(includeFileContent, protocolNumber, printForm, comment, oldIndexNum, files);
         }
