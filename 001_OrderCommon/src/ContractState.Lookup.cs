@@ -34,6 +34,7 @@ namespace Order.Common
 		public int Id
 		{
 			get { return ID; }
+			set { ID = value; }
 		}
 
 		/// <summary>On agreement (in time or late).</summary>

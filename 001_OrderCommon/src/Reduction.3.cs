@@ -111,9 +111,9 @@ namespace Order.Common {
     /// An expression-bodied property, so it is computed on every read and never stored; read it
     /// again after the winner changes.
     /// </summary>
-    public bool WinnerBestOfferIsNull => false;
+    public bool WinnerBestOfferIsNull => WinnerBestOffer == null;
 
-    public bool WinnerParticipantIsNull => false;
+    public bool WinnerParticipantIsNull => WinnerParticipant == null;
 
     public bool ProductionCountriesRequired => false;
 

@@ -898,7 +898,7 @@ namespace Order.Common
             ReductionFile protocolFile = null;
             if (protocol != null)
             {
-                protocolFile = new ReductionFile { Name = "Протокол отмены", Content = protocol, UploadDate = DateTime.Now };
+                protocolFile = new ReductionFile { Name = "Протокол отмены", FileName = "Протокол отмены", Content = protocol, UploadDate = DateTime.Now };
                 protocolFile.Save();
                 CancelFiles.Add(protocolFile);
             }

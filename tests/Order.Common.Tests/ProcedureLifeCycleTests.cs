@@ -85,6 +85,7 @@ namespace Order.Common.Tests
 			Assert.Same(ReductionState.Подача_заявок, cancellation.State);
 			Assert.Equal(new byte[] { 2, 4 }, cancellation.DocumentFile.Content);
 			Assert.Contains(cancellation.DocumentFile, reduction.CancelFiles);
+			Assert.Contains("Протокол отмены</", reduction.ExportProtocolCancel(false, "ПО-24-1", null, "Отказ от проведения", 0, reduction.CancelFiles));
 
 			reduction.Restore("Предписание контрольного органа", null, true);
 			Assert.Same(ReductionState.Подача_заявок, reduction.State);

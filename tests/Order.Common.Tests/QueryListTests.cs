@@ -36,13 +36,16 @@ namespace Order.Common.Tests
 			server.Lists[Urls.Okpd] = new List<Okpd> { new Okpd { Id = 5, Name = "Бумага" } };
 			server.Lists[Urls.Okdp] = new List<Okdp> { new Okdp { Id = 6, Name = "Картон" } };
 			server.Lists[Urls.СustomerResponsibles] = new List<ProcedureResponsiblePerson> { new ProcedureResponsiblePerson { Id = 9, Name = "Сидоров" } };
+			server.Lists[Urls.ContractStates] = new List<Telsavel.Tender.RestApiService.Models.ContractState> { new Telsavel.Tender.RestApiService.Models.ContractState { Id = 60, Name = "Подписан" }, new Telsavel.Tender.RestApiService.Models.ContractState { Id = 1022, Name = "Расторгнут" } };
 
 			IPrincipal previous = Thread.CurrentPrincipal;
 			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("filters-customer"), null);
 			RestApiServiceCommands.ProcedureInitFilters filters;
+			RestApiServiceCommands.ContractInitFilters contractFilters;
 			try
 			{
 				filters = new RestApiServiceCommands.GetProcedureInitFilters().Execute<RestApiServiceCommands.ProcedureInitFilters>();
+				contractFilters = new RestApiServiceCommands.GetContractInitFilters().Execute<RestApiServiceCommands.ContractInitFilters>();
 			}
 			finally
 			{
@@ -56,6 +59,8 @@ namespace Order.Common.Tests
 			Assert.Contains(new KeyValuePair<Rts.Tender.RestApiService.Models.Filters.ProcedureGroupFilter, string>(
 				Rts.Tender.RestApiService.Models.Filters.ProcedureGroupFilter.Fz223, "223-ФЗ"), filters.FederalLaw);
 			Assert.Equal(new[] { 1, 2, 3 }, filters.CustomerLevel.Select(l => l.Key));
+			Assert.Null(contractFilters.Exception);
+			Assert.Equal(new[] { "60:Подписан", "1022:Расторгнут" }, contractFilters.ContractStates.Select(c => c.Id + ":" + c.Name));
 
 			// Without a signed-in user the service refuses: the error's text comes back, nothing is thrown.
 			Assert.NotNull(new RestApiServiceCommands.GetClarificationInitFilters().Execute<RestApiServiceCommands.ClarificationInitFilters>().Exception);
