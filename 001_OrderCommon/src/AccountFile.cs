@@ -52,8 +52,9 @@ namespace Order.Common
             {
                 IDataService ds = DataService.GetDataService(PropertyHolder.CurrentUser());
                 AccountFileDocumentOrderTransactionQuery query = new AccountFileDocumentOrderTransactionQuery(ds);
-                // As with Account, an empty result throws and extra matches are ignored.
-                return ds.RetrieveByFilter(query, new AccountFileDocumentOrderTransactionFilter(this)).Orders[0];
+                // An empty result yields null and extra matches are ignored.
+                var orders = ds.RetrieveByFilter(query, new AccountFileDocumentOrderTransactionFilter(this)).Orders;
+                return orders.Count > 0 ? orders[0] : null;
             }
 
             #endregion
