@@ -77,9 +77,9 @@ namespace Order.Common.Commands.ComplaintExecution
                 // after the record has already been created.
                 if (this.ComplaintExecutionActionIdList.Contains(3)) // ActionId = 3 - рассмотрена жалоба и вынесено решение
                 {
-                    // Either a name or a number is enough to add the doc, but DocDate is cast
-                    // without a check, so a null DocDate throws InvalidOperationException.
-                    if (!String.IsNullOrEmpty(this.DocName) || !String.IsNullOrEmpty(this.DocNumber))
+                    // Either a name or a number is enough to add the doc, provided DocDate is set;
+                    // without a date the doc is not added.
+                    if ((!String.IsNullOrEmpty(this.DocName) || !String.IsNullOrEmpty(this.DocNumber)) && this.DocDate != null)
                     {
                         client.AddComplaintExecutionAttachedDoc(complaintExecutionId, this.DocName, (DateTime)this.DocDate, this.DocNumber);
                     }
@@ -126,10 +126,9 @@ namespace Order.Common.Commands.ComplaintExecution
 
                     }
 
-                    // Any one of name, number or date triggers the call, yet DocDate is cast
-                    // without a check, so name or number alone with no date throws. DocName is
-                    // tested but CourtOrAuthorityName is what gets sent.
-                    if (!String.IsNullOrEmpty(this.DocName) || !String.IsNullOrEmpty(this.DocNumber) || this.DocDate != null)
+                    // The call needs DocDate; without a date it is skipped. CourtOrAuthorityName
+                    // and the number are sent with it.
+                    if (this.DocDate != null)
                     {
                         client.AddComplaintExecutionDecommendation(complaintExecutionId, (DateTime)this.DocDate, this.CourtOrAuthorityName, this.DocNumber);
                     }
