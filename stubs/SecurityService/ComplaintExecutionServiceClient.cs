@@ -235,6 +235,10 @@ namespace SecurityService.Client.ComplaintExecutionService
 			}
 		}
 
+		public void Close() { }
+
+		public void Abort() { }
+
 		public void Dispose() { }
 	}
 }

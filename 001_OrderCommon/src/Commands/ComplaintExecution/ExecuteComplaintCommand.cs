@@ -21,9 +21,18 @@ namespace Order.Common.Commands.ComplaintExecution
 
         public object Execute()
         {
-            // A new service client is opened for every call and never closed or disposed here.
+            // A new service client is opened for every call and closed or aborted once the call completes.
             ComplaintExecutionServiceClient client = new ComplaintExecutionServiceClient();
-            Execute(client);
+            try
+            {
+                Execute(client);
+                client.Close();
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
 
             return null;
         }
