@@ -17,7 +17,17 @@ namespace Order.Common.Commands.ComplaintExecution
         {
             // One fresh client per call. Any service fault propagates to the caller unchanged.
             ComplaintExecutionServiceClient client = new ComplaintExecutionServiceClient();
-            ComplaintExecutionCommandInfo info = Execute(client);
+            ComplaintExecutionCommandInfo info;
+            try
+            {
+                info = Execute(client);
+                client.Close();
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
 
             return info;
         }
