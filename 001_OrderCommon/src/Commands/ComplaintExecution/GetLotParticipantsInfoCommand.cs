@@ -23,7 +23,17 @@ namespace Order.Common.Commands.ComplaintExecution
         public object Execute()
         {
             ComplaintExecutionServiceClient client = new ComplaintExecutionServiceClient();
-            LotParticipantsInfo info = Execute(client);
+            LotParticipantsInfo info;
+            try
+            {
+                info = Execute(client);
+                client.Close();
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
 
             return info;
         }
