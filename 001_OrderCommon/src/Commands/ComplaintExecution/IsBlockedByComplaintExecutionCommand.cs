@@ -15,7 +15,17 @@ namespace Order.Common.Commands.ComplaintExecution
         public object Execute()
         {
             ComplaintExecutionServiceClient client = new ComplaintExecutionServiceClient();
-            bool isBlocked = Execute(client);
+            bool isBlocked;
+            try
+            {
+                isBlocked = Execute(client);
+                client.Close();
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
 
             return isBlocked;
         }
