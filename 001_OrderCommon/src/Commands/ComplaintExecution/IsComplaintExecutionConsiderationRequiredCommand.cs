@@ -15,9 +15,18 @@ namespace Order.Common.Commands.ComplaintExecution
         public object Execute()
         {
             ComplaintExecutionServiceClient client = new ComplaintExecutionServiceClient();
-            bool isRequired = Execute(client);
+            try
+            {
+                bool isRequired = Execute(client);
+                client.Close();
 
-            return isRequired;
+                return isRequired;
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
         }
 
         private bool Execute(ComplaintExecutionServiceClient client)
