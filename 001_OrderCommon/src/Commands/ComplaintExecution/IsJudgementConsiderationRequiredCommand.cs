@@ -15,7 +15,17 @@ namespace Order.Common.Commands.ComplaintExecution
         public object Execute()
         {
             ComplaintExecutionServiceClient client = new ComplaintExecutionServiceClient();
-            bool isRequired = Execute(client);
+            bool isRequired;
+            try
+            {
+                isRequired = Execute(client);
+                client.Close();
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
 
             return isRequired;
         }
