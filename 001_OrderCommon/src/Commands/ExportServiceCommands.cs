@@ -176,7 +176,8 @@ namespace Order.Common.Commands
 					// The old-side copy, when there is one, receives the end date. The object is
 					// then moved onto the new copy further down.
 					obj.TgFr = oldTgFrOO ?? newTgFrOO; //Когда каждый ФТО имеет свое представление
-					obj.TgFr.EndDate = DateTime.Now;
+					if (oldTgFrOO != null)
+						obj.TgFr.EndDate = DateTime.Now;
 					 
 					// Clears LastOrgOrder so that it is carried over again after copying.
 					obj.Attach("LastOrgOrder", null); //После копирования последней ОО должен быть перенесен
