@@ -25,7 +25,7 @@ namespace Order.Common
                 if (Order.Purchase.Categories.Length == 1 && Order.Purchase.MainCategory == null) return false;
 
                 // Правило оставлено для обратной совместимости
-                return State.ID == 2 && HasAction(ComplaintExecutionActionType.ReceivingFASDocument) && ReasonType.ID == 1;
+                return State.ID == 2 && HasAction(ComplaintExecutionActionType.ReceivingFASDocument) && ReasonType != null && ReasonType.ID == 1;
             }
         }
 
@@ -124,7 +124,7 @@ namespace Order.Common
                     x => x.ParticipationState.ClassID == 7 || // Получивший согласие (для уточненного указан связанный документ)
                         ((x.ParticipationState.ClassID == 3 || x.ParticipationState.ClassID == 26) && // Один из кандидатов на согласие или неактуального
                          (!Order.Purchase.Is_44
-                          || !(x.ReviseFinishDate == null ||
+                          || (x.ReviseFinishDate == null ||
                                x.ReviseFinishDate.GetValueOrDefault() > DateTime.Now)) // Согласие без отмены или со сроком согласия в будущем 
                         ));
             }
@@ -151,8 +151,7 @@ namespace Order.Common
             if (contextMenuCondition) return true;
 
             // Each entry is evaluated only for its own action type; the method returns true if any
-            // entry holds. Several entries read ReasonType.IsEmpty without a null check, and &&
-            // short-circuits them only when the type differs.
+            // entry holds. Entries that read ReasonType check it for null first.
             var conditionList = new[]
             {
                 // Необходимо "получить предписание"
@@ -164,14 +163,14 @@ namespace Order.Common
                 // Необходимо "заполнить протокол ООС ФАС"
                 type == ComplaintExecutionActionType.FillOosFASProtocol && State.ID == 2 && ReasonType != null && !ReasonType.IsEmpty,
                 // Необходимо "вернуть запросы из закрытых ящиков в открытые"
-                type == ComplaintExecutionActionType.ReturnRequestsToParticipants && State.ID == 2 && !ReasonType.IsEmpty,
+                type == ComplaintExecutionActionType.ReturnRequestsToParticipants && State.ID == 2 && ReasonType != null && !ReasonType.IsEmpty,
                 // Необходимо "перенести сроки подачи заявок"
-                type == ComplaintExecutionActionType.ReblockRequestsPeriod && State.ID == 2 && (ReasonType.IsEmpty ||
+                type == ComplaintExecutionActionType.ReblockRequestsPeriod && State.ID == 2 && ReasonType != null && (ReasonType.IsEmpty ||
                 // для предписания по жалобе может быть корректировка дат в случае другого вынесенного предписания
                     !ReasonType.IsEmpty && Purchase.FAS_Complaint_Judgement_Ticket != null &&
                     Purchase.FAS_Complaint_Judgement_Ticket.FAS_Complaint_Judgement.Class == ReasonType),
                 // Отмена протокола
-                type == ComplaintExecutionActionType.CancelProtocol && State.ID == 2 && (ReasonType.IsEmpty ||
+                type == ComplaintExecutionActionType.CancelProtocol && State.ID == 2 && ReasonType != null && (ReasonType.IsEmpty ||
                 // для предписания по жалобе может быть корректировка дат в случае другого вынесенного предписания
                     !ReasonType.IsEmpty && Purchase.FAS_Complaint_Judgement_Ticket != null &&
                     Purchase.FAS_Complaint_Judgement_Ticket.FAS_Complaint_Judgement.Class == ReasonType),

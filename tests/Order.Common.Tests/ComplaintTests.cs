@@ -140,6 +140,19 @@ namespace Order.Common.Tests
 			return user;
 		}
 
+		[Fact]
+		public void FirstPartConsideration_UnderLaw44_IsHeldOnlyByACandidateWhoseConsentLasts()
+		{
+			var candidate = new OrderParticipant { ParticipationState = new ParticipationState { ClassID = 3 }, ReviseFinishDate = DateTime.Now.AddDays(1) };
+			var order = new PurchaseOrder { Purchase = new Purchase { Is_44 = true } };
+			order.Participants.Add(candidate);
+			var execution = new ComplaintExecution { Order = order };
+
+			Assert.False(execution.IsAllowedToStartFirstPartConsideration);
+			candidate.ReviseFinishDate = DateTime.Now.AddDays(-1);
+			Assert.True(execution.IsAllowedToStartFirstPartConsideration);
+		}
+
 		private static Reduction NewReduction(string number)
 		{
 			var participant = new Participant { Name = "ООО Заявитель " + number };
