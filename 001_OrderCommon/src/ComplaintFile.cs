@@ -21,18 +21,19 @@ namespace Order.Common
     {
         #region Свойства и поля ORM
 
+        private static bool _complaintFileAttributesAdded;
+
       
 
         public static PathsCollection AllBaseAttributes
         {
             get
             {
-                // The category map doubles as the built flag: it is filled only while it is still
-                // null.
-                if (!(_categoryBaseAttributesPath != null))
+                // The category map is filled once, tracked by a flag of this class.
+                if (!_complaintFileAttributesAdded)
                 {
-                    // Reading the base map first initializes the shared collections, including
-                    // _categoryBaseAttributesPath, before the Add calls below use it.
+                    // Reading the base map first initializes the shared collections before the Add
+                    // calls below use them.
                     var _ = DocumentFile.AllBaseAttributes;
                     // Each key is built from the base path's Name under
                     // "[ComplaintFile.DocumentFile.", and the base path object is reused as the
@@ -52,6 +53,7 @@ namespace Order.Common
                     _categoryBaseAttributesPath.Add("[ComplaintFile.DocumentFile." + DocumentFile.AllBaseAttributes["LargenessSign"].Name + "]", DocumentFile.AllBaseAttributes["LargenessSign"]);
                     _categoryBaseAttributesPath.Add("[ComplaintFile.DocumentFile." + DocumentFile.AllBaseAttributes["CreatorUser"].Name + "]", DocumentFile.AllBaseAttributes["CreatorUser"]);
                     _categoryBaseAttributesPath.Add("[ComplaintFile.DocumentFile." + DocumentFile.AllBaseAttributes["CreateDateTime"].Name + "]", DocumentFile.AllBaseAttributes["CreateDateTime"]);
+                    _complaintFileAttributesAdded = true;
                 }
                 // Returns the category map, not the base map, unlike the other records.
                 return _categoryBaseAttributesPath;
