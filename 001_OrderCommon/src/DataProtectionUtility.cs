@@ -153,17 +153,16 @@ namespace Order.Common
         }
 
         /// <summary>
-        /// The hash covers only data[offset..offset+count], but the whole data array is copied in
-        /// front of it, so Verify only accepts the result when offset is 0 and count is
-        /// data.Length.
+        /// The hash covers data[offset..offset+count], and that same range is copied in front of
+        /// it, so Verify accepts the result for any valid offset and count.
         /// </summary>
         public static byte[] Sign(KeyedHashAlgorithm algorithm, byte[] data, int offset, int count)
         {
             byte[] hash = algorithm.ComputeHash(data, offset, count);
 
-            byte[] data1 = new byte[data.Length + hash.Length];
-            Buffer.BlockCopy(data, 0, data1, 0, data.Length);
-            Buffer.BlockCopy(hash, 0, data1, data.Length, hash.Length);
+            byte[] data1 = new byte[count + hash.Length];
+            Buffer.BlockCopy(data, offset, data1, 0, count);
+            Buffer.BlockCopy(hash, 0, data1, count, hash.Length);
             return data1;
         }
 

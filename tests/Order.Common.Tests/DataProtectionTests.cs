@@ -28,6 +28,9 @@ namespace Order.Common.Tests
 				DataProtectionUtility.SerializeEncryptSign(section, obj));
 			Assert.Equal(7, back["LotId"]);
 			Assert.Equal("Лот", back["Name"]);
+
+			// A signed part of a buffer verifies as that part.
+			Assert.Equal(new byte[] { 2, 3 }, DataProtectionUtility.Verify(section, DataProtectionUtility.Sign(section, new byte[] { 1, 2, 3, 4 }, 1, 2)));
 		}
 
 		[Fact]
