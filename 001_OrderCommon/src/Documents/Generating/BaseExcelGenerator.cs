@@ -286,8 +286,8 @@ namespace Order.Common.Documents.Generating
             // cells use DefaultData through MoneyStyle or DateStyle.
             var styleString = "Default";
 
-            // Boolean cells are written as Number, so the value text must already be numeric for
-            // Excel to accept the cell.
+            // Boolean cells are written as Number, so a bool value in such a cell is written as 1 or 0
+            // for Excel to accept the cell.
             if (cellDataType == ExcelDataType.Boolean || cellDataType == ExcelDataType.Number) typeString = "Number";
             if (cellDataType == ExcelDataType.DateTime) typeString = "DateTime";
 
@@ -300,6 +300,8 @@ namespace Order.Common.Documents.Generating
             // type is Number or DateTime.
             if (data == null)
                 value = defaultValue;
+            else if (data is bool && cellDataType == ExcelDataType.Boolean)
+                value = (bool)data ? "1" : "0";
             else if (data is DateTime)
                 value = ((DateTime)data).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
             else
