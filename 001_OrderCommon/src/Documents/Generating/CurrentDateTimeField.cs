@@ -21,10 +21,10 @@ namespace Order.Common.Documents.Generating
         #region Переопределенные методы
         public override object GetValue(BaseObject baseObject, Word.Field mswordField)
         {
-            // With no format and the shift enabled, the raw DateTime is returned without any shift
+            // With no format and the shift enabled, the raw DateTime is returned with the shift
             // applied.
             if (this.dateTimeFormat == null && this.toMoscow == true)
-                return DateTime.Now;
+                return GeneratingUtility.ConvertYkstToMsk(DateTime.Now);
             else
             {
                 DateTime result = DateTime.Now;
