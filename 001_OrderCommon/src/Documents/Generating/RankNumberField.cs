@@ -39,8 +39,8 @@ namespace Order.Common.Documents.Generating
             int curUsedRow = mswordField.Result.Cells[1].Range.Rows.First.Rows.First.RowIndex;
             int curUsedRank;
             
-            //Если пришло с другого столбца или строка была не следующая, то нужно обнулить ранг
-            if (this.lastUsedColumn != curUsedColumn || this.lastUsedRow + 1 != curUsedRow)            
+            //Если пришло с другого столбца или строка была не та же и не следующая, то нужно обнулить ранг
+            if (this.lastUsedColumn != curUsedColumn || (this.lastUsedRow + 1 != curUsedRow && this.lastUsedRow != curUsedRow))            
                 curUsedRank = 1;
             else            
                 //Если пришло с той же строки, то ранг тот же
