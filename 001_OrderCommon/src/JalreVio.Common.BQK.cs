@@ -147,10 +147,10 @@ namespace Order.Common
 		public const string id_eku_subject_ogrn = "1.2.643.100.1";
 		public const string id_eku_ext_subject_regnum = "1.2.643.3.61.502710.1.5";
 		/// <summary>
-		/// Both this and id_eku_ext_subject_alt_name are the subjectAltName extension identifier,
-		/// so a comparison cannot tell them apart.
+		/// This is the subjectKeyIdentifier extension identifier, and id_eku_ext_subject_alt_name
+		/// is the subjectAltName extension identifier.
 		/// </summary>
-		public const string id_eku_ext_subject_keyid = "2.5.29.17";
+		public const string id_eku_ext_subject_keyid = "2.5.29.14";
 		public const string id_eku_ext_subject_alt_name = "2.5.29.17";
 		public const string id_alg_sign_belarus = "1.3.6.1.4.1.12656.1.42";
 		public const string id_alg_hash_belarus = "1.3.6.1.4.1.12656.1.43";
