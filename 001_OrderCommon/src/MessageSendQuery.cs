@@ -18,7 +18,7 @@ namespace Order.Common
             command.Append("update MESSAGE_SEND " + Environment.NewLine +
                             "set NB_TRIES = isnull(NB_TRIES, 0) + 1," +
                             " LAST_DATE = getdate()"+ Environment.NewLine +
-                            "where VID = #MESSAGE_VID and NB_TRIES < 20");
+                            "where VID = #MESSAGE_VID and isnull(NB_TRIES, 0) < 20");
             //параметры
             command.Replace("#MESSAGE_VID", "@MESSAGE_VID" + parameters.Count);
             // The placeholder and the parameter share parameters.Count read before Add, so the
