@@ -26,12 +26,12 @@ namespace Order.Common
         #region Properties
 
         /// <summary>
-        /// Returns a new collection on each call, holding only the base attributes; this type adds
-        /// no attribute paths of its own.
+        /// Returns a new collection on each call, holding the base attributes together with this
+        /// type's own attribute paths.
         /// </summary>
         public static new PathsCollection AllBaseAttributes
         {
-            get { return new PathsCollection(BaseObject.AllBaseAttributes) {}; }
+            get { return new PathsCollection(BaseObject.AllBaseAttributes) { "ID", "Number", "Date", "DecreeFiles" }; }
         }
 
         public int ID
