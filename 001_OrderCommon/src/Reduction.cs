@@ -1424,11 +1424,11 @@ namespace Order.Common
                 return;
             }
 
-            // When the flag is true, IsEndTimeFixed is also cleared. When it is false,
-            // IsEndTimeFixed keeps its value.
+            // IsEndTimeFixed is cleared when trading may start or when the caller forces it.
+            // Otherwise IsEndTimeFixed keeps its value.
             EnableToTradeStart = IsTimingOverlapped(pTid.Value);
 
-            if (EnableToTradeStart)
+            if (EnableToTradeStart || forceResetEndTimeFixedFlag)
             {
                 IsEndTimeFixed = false;
             }
