@@ -165,7 +165,7 @@ namespace Order.Common
 
             // The customers list replaces DT_REQ_ID only for the four VID constants; when the VID
             // node is absent the list is computed but not written.
-            if (ds.TryGetXmlNode(CONTRACT.VID.PATH) is var vidNode &&
+            if (ds.TryGetXmlNode(CONTRACT.VID.PATH) is var vidNode && vidNode != null &&
                 (int)vidNode.InnerValue() is var vidValue &&
                 (vidValue == Constant.Constant.VID_PKI ||
                  vidValue == Constant.Constant.VID_UCHET_PKI ||
