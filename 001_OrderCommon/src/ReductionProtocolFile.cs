@@ -15,12 +15,12 @@ namespace Order.Common
         public void ResetReferencesToProtocol()
         {
             //основной протокол
-            if (this.ReductionProtocol != null)
+            if (this.ProtocolFile != null)
             {
                 // Each back-reference is cleared and saved separately, so a protocol that points
                 // at this file no longer refers to it once the method returns.
-                this.ReductionProtocol.ProtocolFile = null;
-                this.ReductionProtocol.Save();
+                this.ProtocolFile.ProtocolFile = null;
+                this.ProtocolFile.Save();
             }
 
 
