@@ -74,6 +74,25 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
+		public void ContractsCount_TheSecondRowReportsBothCountsAndTheSumPaid()
+		{
+			var table = new DataTable();
+			foreach (var column in new[] { "IsAggregateRowMark", "CountFull", "CountZip" })
+				table.Columns.Add(column, typeof(int));
+			table.Columns.Add("TotalPayed", typeof(decimal));
+			table.Columns.Add("CustomAggregate", typeof(string));
+			table.Rows.Add(1, null, 3, 450m, "x");
+			table.Rows.Add(2, 10, null, null, null);
+			var response = new StoredResponse();
+			response.Data.Tables.Add(table);
+
+			new ContractsCountQuery().RunServerPostProcessing(ref response, new StoredParams { SelectionParameters = new ContractsQueryParameters() });
+
+			DataRow counts = table.Rows[1];
+			Assert.Equal(new object[] { 10, 3, 450m }, new[] { counts["CountFull"], counts["CountZip"], counts["TotalPayed"] });
+		}
+
+		[Fact]
 		public void ListForCustomer_NamedQuery_SelectsCustomerReductionsAndMarksDueActions()
 		{
 			var query = StoredQueries.GetClass(StoredQueries.ListForCustomer);

@@ -89,19 +89,17 @@ namespace Order.Common.StoredQuery
             if (allItems.Count() == 0 || selectionParameters == null)
                 return;
 
-            // Row with mark 1 carries the filtered count and the sum paid; its CountZip is zeroed
-            // here so only the mark 2 row reports counts to the client.
+            // Row with mark 1 carries the filtered count and the sum paid.
             var cFull = allItems.FirstOrDefault(row => (int)row["IsAggregateRowMark"] == QUERY_VALUE_AGGREGATEROWMARK_TOTAL);
-            cFull["CountZip"] = 0;
             cFull["CustomAggregate"] = null;
 
             var zip = allItems.FirstOrDefault(row => (int)row["IsAggregateRowMark"] == QUERY_VALUE_AGGREGATEROWMARK_ZIP);
             if (zip["IsAggregateRowMark"] == null)
                 return;
 
-            // The mark 2 row copies TotalPayed from the mark 1 row, since its own SQL branch
-            // returns NULL for that column.
-            zip["CountFull"] = 0;
+            // The mark 2 row copies CountZip and TotalPayed from the mark 1 row, since its own SQL
+            // branch returns NULL for those columns.
+            zip["CountZip"] = cFull["CountZip"];
             zip["TotalPayed"] = cFull["TotalPayed"];
         }
         #region CreateSqlCommand
