@@ -477,7 +477,7 @@ namespace Order.Common
         {
           // Related messages that carry a different IndexID lose AnswerXML and take this message's
           // ActionReason. A New message also loses its OosId, and any other type takes this OosId.
-          // After AnswerXML is cleared, DoubleSave reaches LoadXml with null.
+          // After AnswerXML is cleared, DoubleSave saves without rewriting the answer document.
           if (s.IndexID != IndexID)
           {
             s.AnswerXML = null;
@@ -600,20 +600,24 @@ namespace Order.Common
 
     /// <summary>
     /// Saves twice. The first save stores AnswerXML after IndexID processing. The second stores it
-    /// after UpdateIndexNumberInMessageXml has rewritten the same document. AnswerXML must not be
-    /// null here, because LoadXml needs a document.
+    /// after UpdateIndexNumberInMessageXml has rewritten the same document. When AnswerXML is
+    /// null, both saves run without rewriting the answer document.
     /// </summary>
     public void DoubleSave()
     {
-      XmlDocument answerDocument = new XmlDocument();
-      answerDocument.XmlResolver = null;
-      answerDocument.LoadXml(AnswerXML);
-      AnswerXML = OrderSynkHelper.IndexIDSynkProcessing(answerDocument, IndexID, MessageType, ActionReason, IndexNum).OuterXml;
+      if (AnswerXML != null)
+      {
+        XmlDocument answerDocument = new XmlDocument();
+        answerDocument.XmlResolver = null;
+        answerDocument.LoadXml(AnswerXML);
+        AnswerXML = OrderSynkHelper.IndexIDSynkProcessing(answerDocument, IndexID, MessageType, ActionReason, IndexNum).OuterXml;
+      }
       // DataContext is reassigned, and between the two saves it is cleared and read back. Keep
       // this order together with the two Save calls.
       DataContext = DataContext;
       Save();
-      UpdateIndexNumberInMessageXml();
+      if (AnswerXML != null)
+        UpdateIndexNumberInMessageXml();
       DataContext = null;
       DataContext = DataContext;
       Save();

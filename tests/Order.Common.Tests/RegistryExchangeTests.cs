@@ -56,6 +56,23 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
+		public void FixIndexNumbers_RenumbersTheObjectsMessagesAndDropsTheAnswersOfOtherIndexes()
+		{
+			string objectId = Guid.NewGuid().ToString("N");
+			var other = new SynkOOC { IndexID = "RTS.44.1." + objectId, ObjectId = objectId, IndexNum = 1,
+				AnswerXML = "<Synk><Message><Service><IndexID>RTS.44.1." + objectId + "</IndexID><IndexNum>1</IndexNum></Service><MessageType>Active</MessageType></Message></Synk>" };
+			other.Save();
+			var message = new SynkOOC { IndexID = "RTS.44.2." + objectId, ObjectId = objectId, MessageType = SynkMessageType.New };
+			message.Save();
+
+			message.FixIndexNumbers(4);
+
+			other = BaseObject.LoadObject<SynkOOC>(other.ID);
+			Assert.Equal(4, other.IndexNum);
+			Assert.Null(other.AnswerXML);
+		}
+
+		[Fact]
 		public void CurrentComplaint_IsTheLatestVersionOfItsNumber()
 		{
 			string number = "Ж-" + Guid.NewGuid().ToString("N");
