@@ -31,12 +31,11 @@ namespace Order.Common
         #region Properties
 
         /// <summary>
-        /// The empty initializer adds nothing, so the result equals the base attribute set; new
-        /// paths for this entity would go inside the braces.
+        /// The base attributes together with this type's own attribute paths.
         /// </summary>
         public static new PathsCollection AllBaseAttributes
         {
-            get { return new PathsCollection(BaseObject.AllBaseAttributes) {}; }
+            get { return new PathsCollection(BaseObject.AllBaseAttributes) { "ID", "Date", "Reduction", "ComplaintCheckResult", "TenderSuspension", "YearPlan", "Description", "Info" }; }
         }
 
         public int ID

@@ -19,12 +19,12 @@ namespace Order.Common
         #region Properties
 
         /// <summary>
-        /// A fresh copy of the base attributes on every call, so changing the returned collection
-        /// does not affect other callers.
+        /// A fresh copy of the base attributes and this type's own paths on every call, so changing
+        /// the returned collection does not affect other callers.
         /// </summary>
         public static new PathsCollection AllBaseAttributes
         {
-            get { return new PathsCollection(BaseObject.AllBaseAttributes) {}; }
+            get { return new PathsCollection(BaseObject.AllBaseAttributes) { "ID", "Representation", "Name" }; }
         }
 
         public int ID
