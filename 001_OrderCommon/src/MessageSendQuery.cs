@@ -5,16 +5,13 @@ using System.Data.SqlClient;
 
 namespace Order.Common
 {
-    /*Разработка сервиса В2-310*/
     [Serializable]
     public partial class MessageSendQuery : Query
     {
         #region IQuery Members
 
-        /*Разработка сервиса В2-310*/
         public override void BuildCommand(StringBuilder command, SqlParameterCollection parameters, ref int joinsCounter)
         {
-            /*Разработка сервиса В2-310*/
             command.Append("update MESSAGE_SEND " + Environment.NewLine +
                             "set NB_TRIES = isnull(NB_TRIES, 0) + 1," +
                             " LAST_DATE = getdate()"+ Environment.NewLine +
@@ -25,7 +22,6 @@ namespace Order.Common
             // name stays unique when several queries fill one collection. The NB_TRIES < 20 filter
             // makes the update touch no row once 20 attempts are reached.
             parameters.Add(new SqlParameter("@MESSAGE_VID" + parameters.Count, this.NotificationId));
-            /*Конец разработки сервиса В2-310*/
         } 
         #endregion
     }

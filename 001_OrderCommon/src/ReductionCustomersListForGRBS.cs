@@ -16,7 +16,6 @@ using SignatureValidator.Result;
 
 namespace Order.Common
 {
-    /*Разработка сервиса В2-310*/
     [Serializable]
     public partial class ReductionCustomersListForGRBS : QueryValueEx, IQuery
     {
@@ -71,14 +70,12 @@ namespace Order.Common
 
             //DT_REQ
             //ЭФ_ОДЗ
-            /*Разработка сервиса В2-310*/
             Query1<Entity_DT_REQ> QueryDT_REQ = Create<Entity_DT_REQ>("DT_REQ");
             QueryDT_REQ.ADD_ATTRIBUTES.Populate();
             QueryDT_REQ.AddRequiredAttribute(DT_REQ.DT_REQ_ID);
             QueryDT_REQ.AddRequiredAttribute(DT_REQ.EVENT_YEAR);
             QueryDT_REQ.AddRequiredAttribute(DT_REQ.INFO);
             QueryDT_REQ.AddRequiredAttribute(DT_REQ.PROC_NO);
-            /*Конец разработки сервиса В2-310*/
             QueryDT_REQ.INTERNAL_VALIDATION_LOG.Create().Where(INTERNAL_VALIDATION_LOG.IS_REJECT_ORDER, true);
             using (QueryDT_REQ.EVENT_FZ44.Populate())
             {
@@ -144,7 +141,7 @@ namespace Order.Common
                 return null;
             }
 
-            //Правила 1 и 2 (комментарий ЕП11)
+            //Правила 1 и 2
             if (!CheckRequestConsistency(new DataSetXmlNodeContainer(ds)))
             {
                 // CheckRequestConsistency reports its own outcome, so nothing is logged here
@@ -152,12 +149,12 @@ namespace Order.Common
                 return null;
             }
 
-            //Правило 3 (комментарий ЕП3)
+            //Правило 3
             ds.SetXmlNode("/DT_RESPONSE/RECORDSET/ITEM/VALID_LEVEL", 3);
             // JOIN_DATE is written as DBNull so the column becomes empty rather than dropping the
             // node.
             ds.SetXmlNode("/DT_RESPONSE/RECORDSET/ITEM/JOIN_DATE", System.DBNull.Value);
-            //Правило 4 (комментарий ЕП5)
+            //Правило 4
             var list = GetCustomersListDataTable();
             FillWarnings(list);
             KeyValuePair<string, bool> ordering = GetParameterValue<KeyValuePair<string, bool>>("Ordering");
