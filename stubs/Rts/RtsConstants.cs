@@ -1,5 +1,5 @@
 // Stands in for the platform's constants (RTS.Web.Utils.RtsConstants): the IDs of the users' roles, each the ID
-// of its own Role row in 001_OrderCommon/ReferenceRows.txt.
+// of its own Role row in Order.Common/ReferenceRows.txt.
 namespace RTS.Web.Utils
 {
 	public static class RtsConstants
