@@ -9,7 +9,7 @@ namespace Order.Common
     using System.Data;
     using System.Linq;
     using System.Security.Cryptography.X509Certificates;
-    using System.Security.Cryptography.Cms;
+    using System.Security.Cryptography.Pkcs;
     using System.Transactions;
 
     /// <summary>

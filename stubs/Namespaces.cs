@@ -164,4 +164,3 @@ namespace infrastructure.DependencyInjection { internal static class NamespaceMa
 namespace infrastructure.Logging { internal static class NamespaceMarker { } }
 namespace infrastructure.Misc { internal static class NamespaceMarker { } }
 namespace rts.Email { internal static class NamespaceMarker { } }
-namespace System.Security.Cryptography.Cms { internal static class NamespaceMarker { } }
