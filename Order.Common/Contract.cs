@@ -311,13 +311,12 @@ public partial class Contract : BaseObject {
     /// Действие контракта <see cref="ContractAction"/>.
     /// </returns>
     public ContractAction Подписан_участником(byte[] actionSignature = null) {
+        // Reload runs before the state assignment, so the saved state is the signed one.
+        this.Reload();
+
         this.ContractState = ContractState.Fetcher
                                           .ByConstIdArch(ContractState.SignedByParticipantId)
                                           .FetchOne();
-
-        // Reload runs after the state assignment; the saved state at the end is whatever Reload
-        // leaves in ContractState.
-        this.Reload();
 
         var typeSigned = ContractActionType.Fetcher
                                             .ByConstIdArch(ContractActionType.ContractSignedParticipantId)
@@ -475,6 +474,8 @@ public partial class Contract : BaseObject {
 
         // The evasion action is signed if it has a certificate and always saved directly.
         this.SignAndSaveAction(action, true);
+
+        this.Save(true);
     }
 
     /// <summary>
@@ -725,9 +726,8 @@ public partial class Contract : BaseObject {
             DateTime roundDown = this.ContractDocument.ByContractState(ContractState.SignedByParticipant).ProjectStatePublicationDate.Value.AddDays(20);
 
             // Rounds the hour up to the next multiple of four, wrapping at midnight: hour 13 gives
-            // ((13 mod 4) + 1) * 4 = 8, hour 22 gives (2 + 1) * 4 = 12, and hour 23 gives ((3 + 1)
-            // * 4) % 24 = 16.
-            int newHour = ( ( roundDown.Hour.Mod( 4 ) + 1 ) * 4 ) % 24;
+            // ((13 / 4) + 1) * 4 = 16, hour 22 gives (5 + 1) * 4 % 24 = 0.
+            int newHour = ( ( roundDown.Hour / 4 + 1 ) * 4 ) % 24;
 
             // The date part is taken before the time zone shift, so the shift moves the midnight
             // base and can move it into the previous day.
@@ -758,9 +758,9 @@ public partial class Contract : BaseObject {
         if (diff.Days < 3) {
             var roundDown = dateTime.AddDays(20);
 
-            // Same arithmetic as the instance overload: hour 13 gives 8, hour 22 gives 12, hour 23
-            // gives 16; the result is then added to midnight of the deadline day.
-            var newHour = ((roundDown.Hour.Mod(4) + 1) * 4) % 24;
+            // Same arithmetic as the instance overload: hour 13 gives 16, hour 22 gives 0; the
+            // result is then added to midnight of the deadline day.
+            var newHour = ((roundDown.Hour / 4 + 1) * 4) % 24;
 
             roundDown = roundDown.Date;
             roundDown = roundDown.Subtract(TimeSpan.FromHours(timeZoneHourDiv));

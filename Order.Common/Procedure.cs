@@ -357,6 +357,13 @@ namespace Order.Common
         {
             IEnumerable<ReductionNomEquipment> nomenclatures = reduction.ReductionNomEquipments;
 
+            // The products of an earlier fill are replaced by the ones filled now.
+            foreach (Production production in procedure.Productions.List)
+            {
+                procedure.Productions.Remove(production);
+                production.Delete();
+            }
+
             // Products are read from the first ZZZious only when the reduction has no nomenclature
             // rows and that ZZZious has an object list. In every other case the nomenclature rows
             // are used, even when there are none.
@@ -382,8 +389,8 @@ namespace Order.Common
 
             foreach (ZZZiousObjects zeziousObject in zeziousObjects)
             {
-                // A new Production is added for every object on each fill, so existing items in
-                // Productions are not replaced here.
+                // A new Production is added for every object on each fill; UpdateProductions has
+                // already removed the earlier ones.
                 Production production = new Production();
                 production.Procedure = procedure;
                 // When the object has neither a nomenclature nor a service, the product is still

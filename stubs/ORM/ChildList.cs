@@ -178,8 +178,8 @@ namespace ORM.Engine
                 .ThenByDescending(p => p.Name == owner.Name).Select(p => p.Name).FirstOrDefault();
 
         /// <summary>
-        /// The child type is the entity named like the list (AccountTransactions: AccountTransaction), or the owner's
-        /// name plus the list's (Etp.PaymentRequisites: EtpPaymentRequisites), or one whose reference to the owner is
+        /// The child type is the entity named like the list (AccountTransactions: AccountTransaction), else the owner's
+        /// name plus the list's (Etp.PaymentRequisites: EtpPaymentRequisites), else one whose reference to the owner is
         /// named in the list's name.
         /// </summary>
         private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Tuple<Type, string>> _found =
@@ -203,7 +203,8 @@ namespace ORM.Engine
                 var refs = ReferencesTo(type, owner).ToList();
                 if (refs.Count == 0) continue;
                 var ic = StringComparison.OrdinalIgnoreCase;
-                var score = singular.Any(s => string.Equals(s, type.Name, ic) || string.Equals(owner.Name + s, type.Name, ic)) ? 100 + type.Name.Length
+                var score = singular.Any(s => string.Equals(s, type.Name, ic)) ? 200 + type.Name.Length
+                    : singular.Any(s => string.Equals(owner.Name + s, type.Name, ic)) ? 100 + type.Name.Length
                     : singular.Any(s => s.EndsWith(type.Name, ic)) ? 50 + type.Name.Length : 0;
                 var named = refs.Where(p => name.Contains(p.Name)).Select(p => p.Name.Length).DefaultIfEmpty(0).Max();
                 score += named;

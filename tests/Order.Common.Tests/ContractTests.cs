@@ -69,6 +69,30 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
+		public void ParticipantSigningAndEvasion_ThroughAnInstanceReadAgain_StoreTheirStates()
+		{
+			var contract = NewContract("9007", ContractState.Формируется);
+			Assert.Null(ContractsLogic.SignAndSendContractTemplateForParticipant(contract.ID));
+			var read = new Contract { ID = contract.ID };
+			read.Load();
+			read.Подписан_участником();
+			Assert.Equal(ContractState.SignedByParticipantId, Contract.GetContract(contract.ID).ContractState.ID);
+
+			read = new Contract { ID = contract.ID };
+			read.Load();
+			read.Участник_уклонился_от_подписания();
+			Assert.Equal(ContractState.EvadedParticipantId, Contract.GetContract(contract.ID).ContractState.ID);
+		}
+
+		[Fact]
+		public void BlockingDeadline_UnderThreeDaysAway_IsRoundedUpToTheNextFourthHour()
+		{
+			var published = DateTime.Today.AddDays(-19).AddHours(13);
+			var deadline = Contract.GetContractSignByCustomerBlockingDeadline(published, 0);
+			Assert.Equal(published.AddDays(20).Date.AddHours(16).ToUniversalTime(), deadline);
+		}
+
+		[Fact]
 		public void Contract_CustomerWithoutRequisitesAndBudget_CannotSignInTheConclusionState()
 		{
 			var contract = NewContract("9006", ContractState.Подписан_заказчиком);

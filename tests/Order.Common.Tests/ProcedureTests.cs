@@ -134,11 +134,16 @@ namespace Order.Common.Tests
 			var customer = new Customer();
 			customer.Save();
 			var reduction = new Reduction { Number = "15-0002", Name = "Поставка бумаги", Customer = customer, KladrCodeRegionRF = "77" };
+			new ReductionNomEquipment { Reduction = reduction, Quantity = 5, Unit = new OkeiUnit { CodeOkei = "796", Name = "шт" } }.Save();
 			reduction.SaveAndSynchProcedure();
+			Procedure.Synchronize(reduction);
+			// Synchronized again, the procedure keeps one product for the one nomenclature row.
 			Procedure.Synchronize(reduction);
 
 			var procedure = Procedure.SelectProcedure("15-0002");
 			Assert.Equal("Поставка бумаги", procedure.Name);
+			Assert.Single(procedure.Productions);
+			Assert.Equal("5 шт", procedure.Quantity);
 			Assert.Equal("http://127.0.0.1/procedure/" + reduction.ID, procedure.Url);
 			Assert.Null(Procedure.SelectProcedure("15-0404"));
 		}
