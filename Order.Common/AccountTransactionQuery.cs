@@ -195,9 +195,8 @@ namespace Order.Common
                     // only its own select column references.
                     if(x is ListQuery)
                     {
-                        // The same view name as in the FROM clause is used here, so both follow
-                        // ViewType.
-                        sb.AppendFormat(",[{0}].* \n", GetFromClauseForView());
+                        // The view is named by its alias t from the FROM clause.
+                        sb.Append(",[t].* \n");
                     }
                     else
                     {
@@ -250,7 +249,7 @@ namespace Order.Common
                 // The order items name columns of the view, qualified like the select list.
                 var items = (OrderByItems ?? new OrderByItem[0]).ToList();
                 if (items.Count > 0)
-                    sb.AppendFormat("ORDER BY {0} \n", string.Join(", ", items.Select(x => string.Format("[{0}].[{1}]{2}", GetFromClauseForView(), x.Field, x.Descending ? " DESC" : ""))));
+                    sb.AppendFormat("ORDER BY {0} \n", string.Join(", ", items.Select(x => string.Format("[t].[{0}]{1}", x.Field, x.Descending ? " DESC" : ""))));
             }
             /// <summary>
             /// The copy takes ViewType over, so cloned queries read from the same view.

@@ -42,7 +42,7 @@ namespace Order.Common
 
         static Hashtable _participantCertCache = new Hashtable();
 
-        private static TimeZoneInfo ServerTimeZoneInfo = null;
+        private static TimeZoneInfo ServerTimeZoneInfo = new DefaultProcessor().GetServerMoscowTimeZoneInfo();
         private static DateTime lastServerTimeSyncUp;
         private static DateTime timeStartSyncUp;
         static AccreditationUrls _accreditationSites = null;
@@ -512,10 +512,7 @@ namespace Order.Common
                     // reported time stays 10:20.
                     timeStartSyncUp = timeStartSyncUp.Add(DateTime.Now.ToUniversalTime() - lastServerTimeSyncUp);
                     lastServerTimeSyncUp = DateTime.Now.ToUniversalTime();
-                    // ServerTimeZoneInfo is first assigned here, so ServerLocalTimeString
-                    // dereferences null until a resync has run at least 15 minutes after the clock
-                    // started.
-                    ServerTimeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById("Russian Standard Time");
+                    ServerTimeZoneInfo = new DefaultProcessor().GetServerMoscowTimeZoneInfo();
                 }
                 // Server time is the synced start plus the local time elapsed since the last sync
                 // point. A change to the local clock therefore shifts the result by the same

@@ -61,7 +61,22 @@ namespace Order.Common
 		public static bool DisableActionSign = false;
 		public static bool DisableTimeStamp = true;
 
-		private static X509Certificate2 _CurrentCertificate = null;
+		private static X509Certificate2 _applicationCertificate = null;
+
+		/// <summary>
+		/// Сертификат, выбранный в этом запросе веб-приложения (каждому пользователю свой), вне веб-приложения - общий
+		/// </summary>
+		private static X509Certificate2 _CurrentCertificate
+		{
+			get { return HttpContext.Current != null ? (X509Certificate2)HttpContext.Current.Items["cur_cert"] : _applicationCertificate; }
+			set
+			{
+				if (HttpContext.Current != null)
+					HttpContext.Current.Items["cur_cert"] = value;
+				else
+					_applicationCertificate = value;
+			}
+		}
 		private static ICL_SignTools _icl_SignTools = new ICL_SignTools();
 		private static CMS_SignTools _cms_SignTools = new CMS_SignTools();
 

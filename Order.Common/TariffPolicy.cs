@@ -117,9 +117,9 @@ namespace Order.Common
                 for (var i = 0; i < this.TariffPrices.Count; i++)
                 {
                     var p = (TariffPrice)this.TariffPrices[i];
-                    // Indexes [0] directly, unlike the guarded lookups inside the inner loop.
-                    var firstTariffBlock = p.Tariff.DecimalParameters.GetObjects("Тип параметра", "Тариф", "Номер тарифного блока", "1")[0];
-                    var tariffParameter = firstTariffBlock.GetObjectValue("Тариф");
+                    // A tier without block "1" has no parameter; the inner loop skips its pairs.
+                    var firstTariffBlock = p.Tariff.DecimalParameters.GetObjects("Тип параметра", "Тариф", "Номер тарифного блока", "1").FirstOrDefault();
+                    var tariffParameter = firstTariffBlock?.GetObjectValue("Тариф");
                     var priceId = p.Id;
 
                     
@@ -172,8 +172,8 @@ namespace Order.Common
                 for (var i = 0; i < this.TariffPrices.Count; i++)
                 {
                     var p = (TariffPrice)this.TariffPrices[i];
-                    var firstTariffBlock = p.Tariff.DecimalParameters.GetObjects("Тип параметра", "Тариф", "Номер тарифного блока", "1")[0];
-                    var tariffParameter = firstTariffBlock.GetObjectValue("Тариф");
+                    var firstTariffBlock = p.Tariff.DecimalParameters.GetObjects("Тип параметра", "Тариф", "Номер тарифного блока", "1").FirstOrDefault();
+                    var tariffParameter = firstTariffBlock?.GetObjectValue("Тариф");
                         
                     for (var j = 0; j < this.TariffPrices.Count; j++)
                         if (i != j)

@@ -180,7 +180,8 @@ namespace ORM.Engine
 
         /// <summary>
         /// SQL text over the store as a table: SELECT [TOP n] * | [t].* | [t].[Column] [AS [Name]], ... FROM Entity-or-view [alias]
-        /// [WHERE ...] [ORDER BY [t].[Column] [DESC], ...] [OFFSET n ROWS [FETCH NEXT m ROWS ONLY]]. The entity is found by its
+        /// [WHERE ...] [ORDER BY [t].[Column] [DESC], ...] [OFFSET n ROWS [FETCH NEXT m ROWS ONLY]]; a column is qualified by the
+        /// alias, or by the table's name when it has none. The entity is found by its
         /// name or by the table it is selected from; the condition is the given filter (the WHERE text written from it), else
         /// the simple forms; a column is an attribute path of the entity, a reference reads as its ID.
         /// </summary>
@@ -193,7 +194,7 @@ namespace ORM.Engine
             Func<string, System.Text.RegularExpressions.Match> column = text =>
             {
                 var c = Column.Match(text.Trim());
-                if (!c.Success || c.Groups["table"].Success && c.Groups["table"].Value != alias && c.Groups["table"].Value != from)
+                if (!c.Success || c.Groups["table"].Success && c.Groups["table"].Value != alias)
                     throw new NotSupportedException("The in-memory store cannot evaluate the column " + text + " in: " + sql);
                 return c;
             };

@@ -25,6 +25,12 @@ namespace Order.Common.Tests
 		}
 
 		[Fact]
+		public void ServerLocalTimeString_IsMoscowsOffsetFromTheStart()
+		{
+			Assert.Equal("UTC +03:00", GlobalProcessor.ServerLocalTimeString);
+		}
+
+		[Fact]
 		public void TempFile_AppendedInParts_IsSavedIntoTheDocumentFileOnlyWithItsCrc()
 		{
 			var document = new DocumentFile { FileName = "заявка.txt" };

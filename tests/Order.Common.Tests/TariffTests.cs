@@ -75,6 +75,13 @@ namespace Order.Common.Tests
 
 			Assert.Null(single.isValid);
 			Assert.Null(split.isValid);
+
+			// A tier whose tariff has no block numbered 1 is left out of the checks.
+			var secondBlock = Tier(0, null, 700, 3m);
+			secondBlock.Tariff.DecimalParameters.GetObjects("Тип параметра", "Тариф")[0].SetObjectValue("Номер тарифного блока", "2");
+			split.TariffPrices.Add(secondBlock);
+			split.Save();
+			Assert.Null(split.isValid);
 		}
 
 		[Fact]
