@@ -14,7 +14,7 @@ namespace Order.Common
     /// </summary>
     public static PathsCollection AllBaseAttributes => new PathsCollection()
     {
-      0, 1
+      0, 1, 2
     };
     public CustomerBudgets()
     {

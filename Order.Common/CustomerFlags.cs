@@ -13,7 +13,7 @@ namespace Order.Common
     /// </summary>
     public static PathsCollection AllBaseAttributes => new PathsCollection()
     {
-      0, 1, 2, 3
+      0, 1, 2, 3, 4
     };
     public CustomerFlags()
     {

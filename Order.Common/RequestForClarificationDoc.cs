@@ -366,8 +366,9 @@ namespace Order.Common
         public string ExportClarificationRequest(int oldIndexNum)
         {
             // This file name and Word worker only serve to confirm that the template exports and
-            // that the Word library loads. Each FL94/FL44 branch exports and opens the template
-            // again on its own. A failure at either step returns null before any branch runs.
+            // that the Word library loads; the worker is closed again. Each FL94/FL44 branch exports
+            // and opens the template again on its own. A failure at either step returns null
+            // before any branch runs.
             string fileName = Order.Common.Properties.Settings.Default.RequestNumTemplate.Replace("#initiator#", Common.ToValidFileName(Question ?? string.Empty)).Replace("#number#", Number).Replace("#indexnum#", IndexNum.ToString());
             if (!Common.Export(Participant.LotParticipant.Lot.RequestForClarificationDocTemplateFile, fileName))
             {
@@ -393,6 +394,9 @@ namespace Order.Common
             {
                 return null;
             }
+            object eventArgs = true;
+            dwwAnswer.Document.Close(ref missingValue, ref missingValue, ref eventArgs);
+            dwwAnswer.Doc.Quit(ref eventArgs, ref eventArgs, ref eventArgs);
             // Commercial tenders use the FL94 layout and all others the FL44 layout. Both rebuild
             // the document from scratch.
             if (Participant.LotParticipant.Lot.Purchase.IsCommercialTender)
@@ -901,10 +905,10 @@ namespace Order.Common
                     }
                 }
 
-                // The two flags are exact opposites. They keep the offer-request checks and the
-                // answer-table check readable separately.
+                // As in the other exports, the answer table is kept only for offer-request
+                // procedures.
                 bool isOfferRequestProc = Participant.LotParticipant.Lot.Purchase.ProcedureType == Purchase.PROCEDURE_TYPE_RAMOCS_COMMERCIAL_OFFER_REQUEST;
-                bool isTableNeeded = Participant.LotParticipant.Lot.Purchase.ProcedureType != Purchase.PROCEDURE_TYPE_RAMOCS_COMMERCIAL_OFFER_REQUEST;
+                bool isTableNeeded = Participant.LotParticipant.Lot.Purchase.ProcedureType == Purchase.PROCEDURE_TYPE_RAMOCS_COMMERCIAL_OFFER_REQUEST;
 
                 dwwAnswer.InsertTableField(10, Number, 1);
 

@@ -41,14 +41,14 @@ namespace ORM.Engine
         public PathsCollection Concat(PathsCollection other) { var r = Clone(); r.AddRange(other); return r; }
 
         /// <summary>
-        /// The attribute with the index: the entity's public properties other than ID, in declaration order
+        /// The attribute with the index: the entity's public properties in declaration order, ID first at 0
         /// (the entity is the one whose code builds the collection).
         /// </summary>
         public void Add(int index)
         {
             var entity = BaseObject.CallingEntity();
             var name = entity?.GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly)
-                .Where(p => p.Name != "ID" && p.GetIndexParameters().Length == 0).Select(p => p.Name).ElementAtOrDefault(index);
+                .Where(p => p.GetIndexParameters().Length == 0).Select(p => p.Name).ElementAtOrDefault(index);
             Add(new Path(entity, name ?? "#" + index));
         }
 

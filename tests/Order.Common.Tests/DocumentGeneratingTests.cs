@@ -15,6 +15,8 @@ namespace Order.Common.Tests
 		{
 			public ProcedureForm(int templateId, int reductionId) : base(templateId, reductionId) { }
 
+			public bool DeleteRow { get; set; }
+
 			protected override BaseObject SelectDataObject(object primaryKey)
 			{
 				return BaseObject.LoadObject<Reduction>(Convert.ToInt32(primaryKey));
@@ -30,6 +32,7 @@ namespace Order.Common.Tests
 				var name = new DelegateField("ROW_NAME", (o, f) => ((Participant)o).Name) { CellIndex = "1" };
 				var inn = new DelegateField("ROW_INN", (o, f) => ((Participant)o).INN) { CellIndex = "2" };
 				var table = new DelegateTableFields(o => new BaseObject[] { new Participant { Name = "ООО Альфа", INN = "7701028001" }, new Participant { Name = "ООО Бета", INN = "7701028002" } }, name, name, inn);
+				table.DeleteRow = DeleteRow;
 				table.AddSplitFieldContainer(new SplitFieldContainer(new DelegateSplitField("LOTS", o => new object[] { "Лот 1 " + ((Reduction)o).Name, "Лот 2" }), SplitDirection.Horizontal));
 				return new[] { table };
 			}
@@ -54,6 +57,11 @@ namespace Order.Common.Tests
 			Assert.Contains("Процедура: Аукцион 28", document);
 			Assert.Contains("| ООО Альфа | 7701028001 |" + Environment.NewLine + "| ООО Бета | 7701028002 |", document);
 			Assert.Contains("| Лот 1 Аукцион 28 | Лот 2 |", document);
+
+			// With its marker row deleted, the table's rows are the values in the rows below it.
+			file.Content = Encoding.UTF8.GetBytes(string.Join("\n", "| {{ROW_NAME}} | {{ROW_INN}} |", "| | |"));
+			document = Encoding.UTF8.GetString(new DefaultProcessor().GenerateDocument(new ProcedureForm(template.ID, reduction.ID) { DeleteRow = true }));
+			Assert.Equal("| ООО Альфа | 7701028001 |" + Environment.NewLine + "| ООО Бета | 7701028002 |", document.Trim().Trim('\uFEFF'));
 		}
 
 		[Fact]

@@ -163,33 +163,40 @@ namespace Order.Common.Documents.Generating
             _dataObject = SelectDataObject(DataObjectPrimaryKey);
             //Создаем и открываем файл шаблона
             OpenDocument(Template.File);
-            //Выполняем действия перед заполнением таблиц
-            BeforeFillTableFields();
-            //Создаем репитеры таблиц
-            CreateAndFillTableRepeaters();
-            //Заполняем таблицы значениями полей
-            FillTableFields();
-            //Заполняем статические поля, найденные не в таблицах
-            FillFixedTableFields();
-            //Выполняем действия после заполнения таблиц
-            AfterFillTableFields();
-            //Выполняем действия перед заполенением статических полей
-            BeforeFillSingleFields();
-            //Заполняем поля, найденные не в таблицах
-            FillSingleFields();
-            //Заполняем статические поля разделенные на несколько ячеек таблицы
-            FillSplitFields();
-            //Выполняем действия после заполенения статических полей
-            AfterfillSingleFields();
-            //Удаляем все найденные поля
-            DeleteAllFields();
-            // The document is saved under the template title as a relative path, read back in full
-            // and then deleted, so the file exists only for the duration of this call.
-            DocumentSaveAs(Template.Title);
-            //Закрываем файл документа
-            CloseDocument();
-            //Закрываем MS Word
-            QuiteApplication();
+            try
+            {
+                //Выполняем действия перед заполнением таблиц
+                BeforeFillTableFields();
+                //Создаем репитеры таблиц
+                CreateAndFillTableRepeaters();
+                //Заполняем таблицы значениями полей
+                FillTableFields();
+                //Заполняем статические поля, найденные не в таблицах
+                FillFixedTableFields();
+                //Выполняем действия после заполнения таблиц
+                AfterFillTableFields();
+                //Выполняем действия перед заполенением статических полей
+                BeforeFillSingleFields();
+                //Заполняем поля, найденные не в таблицах
+                FillSingleFields();
+                //Заполняем статические поля разделенные на несколько ячеек таблицы
+                FillSplitFields();
+                //Выполняем действия после заполенения статических полей
+                AfterfillSingleFields();
+                //Удаляем все найденные поля
+                DeleteAllFields();
+                // The document is saved under the template title in the working directory (given
+                // to Word as a full path), read back in full and then deleted, so the file exists
+                // only for the duration of this call.
+                DocumentSaveAs(System.IO.Path.GetFullPath(Template.Title));
+                //Закрываем файл документа
+                CloseDocument();
+            }
+            finally
+            {
+                //Закрываем MS Word, и при ошибке заполнения тоже
+                QuiteApplication();
+            }
             //Возвращаем полученный документ
             var ret = File.ReadAllBytes(Template.Title);
             File.Delete(Template.Title);
@@ -304,7 +311,7 @@ namespace Order.Common.Documents.Generating
         /// </summary>
         private void QuiteApplication()
         {
-            oWordApp.Quit(oMissing,oMissing,oMissing);
+            oWordApp.Quit(WdSaveOptions.wdDoNotSaveChanges,oMissing,oMissing);
         }
 
         /// <summary>
@@ -505,7 +512,7 @@ namespace Order.Common.Documents.Generating
             mswordTable.Cell(1, 1).Range.Select();
             mswordTable.Cell(1, mswordTable.Columns.Count).Range.Select();
             oWordApp.Selection.Range.End += mswordTable.Rows.Count;
-            oWordApp.Selection.InsertRowsBelow(tableRepeater.Count);
+            oWordApp.Selection.InsertRowsBelow(Convert.ToInt32(tableRepeater.Count.Split(new[]{':'})[0]));
             // The copy is taken as the last table in the document, which holds only while the
             // repeated table is the last one.
             return oWordDoc.Tables[oWordDoc.Tables.Count];
@@ -563,9 +570,9 @@ namespace Order.Common.Documents.Generating
                     {
                         // Each value after the first goes to a new row inserted below the last one
                         // filled; with DeleteRow set, the marker row is removed and its successor
-                        // takes its place.
+                        // takes the first value.
                         int index = mswordRow.Index + 1;
-                        if (tableField.DeleteRow)
+                        if (tableField.DeleteRow && row == 0)
                         {
                             Row nextRow = mswordTable.Rows[index];
                             DeleteRow(mswordRow);

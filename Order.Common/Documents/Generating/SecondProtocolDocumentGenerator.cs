@@ -864,13 +864,12 @@ namespace Order.Common.Documents.Generating
                 if (quale != null)
                 {
                     // Only the place-1 participant's accepted OTC results are taken. They are
-                    // paired by index with the base items ordered by the member's Position. There
-                    // must be at least as many accepted OTC results as base items, or the indexer
-                    // throws.
+                    // paired by index with the base items ordered by the member's Position; base
+                    // items beyond the last accepted OTC result have no pair.
                     var sortedOtkCommissions = quale.LotParticipant.LotApplicationResult.Where(lpr => lpr.Result).ToList();
                     var sortedPlpCommissions = items.OrderBy(ci => ci.CommissionUser.Position).ToList();
 
-                    for (var i = 0; i < sortedPlpCommissions.Count; i++)
+                    for (var i = 0; i < Math.Min(sortedPlpCommissions.Count, sortedOtkCommissions.Count); i++)
                     {
                         var result = sortedPlpCommissions[i].CommissionResult.ToString();
                         var otc = sortedOtkCommissions[i];

@@ -70,7 +70,7 @@ namespace Order.Common.Documents.Generating
         public int CollectionIndex { get; set; }
 
         /// <summary>
-        /// Each filled row takes the place of the row before it, which is deleted.
+        /// The marker row is deleted: the first value fills the row below it, each further value a new row.
         /// </summary>
         public bool DeleteRow { get; set; }
 
