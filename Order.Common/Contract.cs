@@ -725,9 +725,9 @@ public partial class Contract : BaseObject {
 
             DateTime roundDown = this.ContractDocument.ByContractState(ContractState.SignedByParticipant).ProjectStatePublicationDate.Value.AddDays(20);
 
-            // Rounds the hour up to the next multiple of four, wrapping at midnight: hour 13 gives
-            // ((13 / 4) + 1) * 4 = 16, hour 22 gives (5 + 1) * 4 % 24 = 0.
-            int newHour = ( ( roundDown.Hour / 4 + 1 ) * 4 ) % 24;
+            // Rounds the hour up to the next multiple of four: hour 13 gives ((13 / 4) + 1) * 4 =
+            // 16, hour 22 gives (5 + 1) * 4 = 24, midnight of the next day.
+            int newHour = ( roundDown.Hour / 4 + 1 ) * 4;
 
             // The date part is taken before the time zone shift, so the shift moves the midnight
             // base and can move it into the previous day.
@@ -758,9 +758,9 @@ public partial class Contract : BaseObject {
         if (diff.Days < 3) {
             var roundDown = dateTime.AddDays(20);
 
-            // Same arithmetic as the instance overload: hour 13 gives 16, hour 22 gives 0; the
+            // Same arithmetic as the instance overload: hour 13 gives 16, hour 22 gives 24; the
             // result is then added to midnight of the deadline day.
-            var newHour = ((roundDown.Hour / 4 + 1) * 4) % 24;
+            var newHour = (roundDown.Hour / 4 + 1) * 4;
 
             roundDown = roundDown.Date;
             roundDown = roundDown.Subtract(TimeSpan.FromHours(timeZoneHourDiv));

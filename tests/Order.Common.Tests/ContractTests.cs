@@ -88,8 +88,9 @@ namespace Order.Common.Tests
 		public void BlockingDeadline_UnderThreeDaysAway_IsRoundedUpToTheNextFourthHour()
 		{
 			var published = DateTime.Today.AddDays(-19).AddHours(13);
-			var deadline = Contract.GetContractSignByCustomerBlockingDeadline(published, 0);
-			Assert.Equal(published.AddDays(20).Date.AddHours(16).ToUniversalTime(), deadline);
+			Assert.Equal(published.AddDays(20).Date.AddHours(16).ToUniversalTime(), Contract.GetContractSignByCustomerBlockingDeadline(published, 0));
+			// From the last four hours of a day the deadline goes on to the next midnight.
+			Assert.Equal(published.AddDays(21).Date.ToUniversalTime(), Contract.GetContractSignByCustomerBlockingDeadline(published.AddHours(9), 0));
 		}
 
 		[Fact]
