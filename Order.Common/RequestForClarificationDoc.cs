@@ -1049,17 +1049,18 @@ namespace Order.Common
                                 else
                                 {
                                     // For example, "ans.docx" with IndexNum 2 gives "ans.txt (2)".
-                                    // FileMode.CreateNew throws if that file already exists from
-                                    // an earlier export.
+                                    // A file left from an earlier export is overwritten.
                                     string filename = $"{Path.GetFileNameWithoutExtension(f.FileName)}.txt ({this.IndexNum})";
-                                    FileStream fs = new FileStream(Path.Combine(downloadPath, filename), FileMode.CreateNew);
-                                    StreamWriter streamWriter = new StreamWriter(fs, Encoding.Unicode);
-                                    // The text file holds the answer file name, written as UTF-16
-                                    // with a byte-order mark, not the file's contents.
-                                    streamWriter.Write(answerFilesArray[0]);
-                                    streamWriter.Flush();
-                                    streamWriter.Close();
-                                    fs.Close();
+                                    using (FileStream fs = new FileStream(Path.Combine(downloadPath, filename), FileMode.Create))
+                                    using (StreamWriter streamWriter = new StreamWriter(fs, Encoding.Unicode))
+                                    {
+                                        // The text file holds the answer file name, written as UTF-16
+                                        // with a byte-order mark, not the file's contents.
+                                        streamWriter.Write(answerFilesArray[0]);
+                                        streamWriter.Flush();
+                                        streamWriter.Close();
+                                        fs.Close();
+                                    }
 
                                     dwwAnswer.AddTableField(6, filename, oldIndexNum);
                                     dwwAnswer.AddFileText(filename, downloadPath);

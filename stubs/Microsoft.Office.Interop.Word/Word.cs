@@ -224,14 +224,14 @@ namespace Microsoft.Office.Interop.Word
 			return _document.Holders();
 		}
 
-		/// <summary>Cells are joined by tabs, paragraphs and rows by "\r".</summary>
+		/// <summary>Cells are joined by tabs, paragraphs and rows by "\r"; a cell's text ends with the end-of-cell mark "\r\a", which is not written.</summary>
 		public string Text
 		{
 			get
 			{
 				if (Field != null) return Field.CodeText;
 				if (_lastCharacter) return _holder.Text.Length == 0 ? string.Empty : _holder.Text.Substring(_holder.Text.Length - 1);
-				if (_holder != null) return _holder.Text;
+				if (_holder != null) return _holder.Cell != null ? _holder.Text + "\r\a" : _holder.Text;
 				if (Row != null) return string.Join("\t", Row.CellList.Select(c => c.Holder.Text));
 				if (Table != null) return string.Join("\r", Table.RowList.Select(r => new Range(r).Text));
 				return _document.Text;
@@ -239,6 +239,7 @@ namespace Microsoft.Office.Interop.Word
 			set
 			{
 				value = value ?? string.Empty;
+				if (_holder != null && _holder.Cell != null && value.EndsWith("\r\a")) value = value.Substring(0, value.Length - 2);
 				if (Field != null) { Field.Replace(value); return; }
 				if (_lastCharacter) { _holder.Text = _holder.Text.Length == 0 ? value : _holder.Text.Substring(0, _holder.Text.Length - 1) + value; return; }
 				var holders = Holders().ToList();

@@ -16,7 +16,10 @@ namespace Order.Common.Tests
 			OtcParticipant(lot, "ООО Бета", "7701000012", 2, "Петров");
 			var member = new CommissionUser { LastName = "Сидоров", FirstName = "Сидор", MiddleName = "Сидорович" };
 			member.Save();
-			new AbstractOtcParticipant_LotParticipantResult { Participant = winner, ISR_User = member, Result = true }.Save();
+			new AbstractOtcParticipant_LotParticipantResult { Participant = winner, ISR_User = member, Result = false }.Save();
+			var voter = new CommissionUser { LastName = "Кузнецов", FirstName = "Кузьма", MiddleName = "Кузьмич" };
+			voter.Save();
+			new AbstractOtcParticipant_LotParticipantResult { Participant = winner, ISR_User = voter, Result = true }.Save();
 			var template = Template(
 				"Протокол рассмотрения заявок",
 				"Победитель: {{ORDER_WINNER_NAME}}, ИНН {{ORDER_WINNER_INN}}",
@@ -31,7 +34,15 @@ namespace Order.Common.Tests
 			Assert.Contains("Победитель: ООО Альфа, ИНН 7701000011", document);
 			Assert.Contains("| Иванов И.П. |" + Environment.NewLine + "| Петров И.П. |", document);
 			Assert.Contains("| Сидоров Сидор Сидорович |", document);
+			Assert.DoesNotContain("Кузнецов", document);
 			Assert.DoesNotContain("{{", document);
+
+			// A lot without trading results or lowering percents shows a lowering of 0.
+			var bare = new Lot();
+			bare.Save();
+			template = Template("Снижение: {{ORDER_LOWERING_SERVICES_TOTAL_COST_PERCENT}} %");
+			document = Encoding.UTF8.GetString(new DefaultProcessor().GenerateDocument(new SecondProtocolDocumentGeneratorCreator(template.ID, bare.ID)));
+			Assert.Contains("Снижение: 0 %", document);
 		}
 
 		private static Participant OtcParticipant(Lot lot, string name, string inn, int place, string lastName)

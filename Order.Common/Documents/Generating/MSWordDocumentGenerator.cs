@@ -524,11 +524,11 @@ namespace Order.Common.Documents.Generating
             for (int i = 0; i < count; i++)
             {
                 // Rows are addressed from the marker row onward, one for each of count rows, and
-                // numbering starts at 0 rather than 1.
+                // numbered from 1.
                 Row row = mswordTable.Rows[i + index];
                 foreach (Cell c in mswordTable.Rows[i + index].Cells)
                 {
-                    c.Range.Text = c.Range.Text.Replace(FieldConstants.RowNumber, i.ToString());
+                    c.Range.Text = c.Range.Text.Replace(FieldConstants.RowNumber, (i + 1).ToString());
                 }
                 // After the loop mswordRow points to the last row that still contains the
                 // row-number key, if any.
@@ -951,7 +951,7 @@ namespace Order.Common.Documents.Generating
         private Cell GetContainingCell(Row mswordRow, SplitField splitField)
         {
             return mswordRow.Cells.OfType<Cell>()
-                .FirstOrDefault(cel => cel.Range.Text.Equals("<" + splitField.FindString + ">"));
+                .FirstOrDefault(cel => cel.Range.Text.TrimEnd('\r', '\a').Equals("<" + splitField.FindString + ">"));
         }
         /// <summary>
         /// Заполняет статические поля таблиц.

@@ -279,9 +279,8 @@ namespace Order.Common.Documents.Generating
                 return ProtocolWinnerParticipantData.LoweringPercent ?? 0;
             }
 
-            // LoweringServicesTotalCostPercent must have at least one entry, because First throws
-            // on an empty sequence. A null Percent is shown as 0.
-            return Lot.LoweringServicesTotalCostPercent.First().Percent ?? 0;
+            // A lot without entries, or a null Percent, is shown as 0.
+            return Lot.LoweringServicesTotalCostPercent.FirstOrDefault()?.Percent ?? 0;
         }
 
         /// <summary>
@@ -914,9 +913,9 @@ namespace Order.Common.Documents.Generating
 
             if (UseOtcParticipantData && OtcParticipantInfo.Any())
             {
-                // The first OTC record is used, not the place-1 one. Its members with Result false
-                // go to the present list and those with Result true to the absent list, after the
-                // other participants' members were already added as absent.
+                // The first OTC record is used, not the place-1 one. Its members with Result true
+                // voted and go to the present list, those with Result false to the absent list,
+                // after the other participants' members were already added as absent.
                 var otcResult = OtcParticipantInfo.FirstOrDefault();
 
                 if (otcResult != null)
@@ -925,10 +924,10 @@ namespace Order.Common.Documents.Generating
 
                     // по умолчанию не голосовал
                     presentCommissionUsers.AddRange(otcParticipantCommissions
-                        .Where(r => !r.Result).Select(r => r.ISR_User));
+                        .Where(r => r.Result).Select(r => r.ISR_User));
 
                     absentCommissionUsers.AddRange(otcParticipantCommissions
-                        .Where(r => r.Result).Select(r => r.ISR_User));
+                        .Where(r => !r.Result).Select(r => r.ISR_User));
                 }
             }
         }
